@@ -1,0 +1,1082 @@
+using System.Windows.Forms;
+
+namespace PRIRALIO.BRADENOR
+{
+    partial class EventParameter
+    {
+        /// <summary> 
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary> 
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary> 
+        /// 设计器支持所需的方法 - 不要
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.gbMeterPara = new System.Windows.Forms.GroupBox();
+            this.ckAll = new System.Windows.Forms.CheckBox();
+            this.panel4 = new System.Windows.Forms.Panel();
+            this.panel6 = new System.Windows.Forms.Panel();
+            this.label8 = new System.Windows.Forms.Label();
+            this.numRatio = new System.Windows.Forms.NumericUpDown();
+            this.nudBypass = new System.Windows.Forms.NumericUpDown();
+            this.numOverLoadTime2 = new System.Windows.Forms.NumericUpDown();
+            this.numOverLoadValue = new System.Windows.Forms.NumericUpDown();
+            this.numOverLoadTime = new System.Windows.Forms.NumericUpDown();
+            this.numLowVoltageValue1 = new System.Windows.Forms.NumericUpDown();
+            this.numCurrentFXDelay = new System.Windows.Forms.NumericUpDown();
+            this.numLowVoltageTime = new System.Windows.Forms.NumericUpDown();
+            this.numOverVoltageTime = new System.Windows.Forms.NumericUpDown();
+            this.numOverVoltageValue = new System.Windows.Forms.NumericUpDown();
+            this.label22 = new System.Windows.Forms.Label();
+            this.label12 = new System.Windows.Forms.Label();
+            this.label17 = new System.Windows.Forms.Label();
+            this.label11 = new System.Windows.Forms.Label();
+            this.label4 = new System.Windows.Forms.Label();
+            this.label6 = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.label15 = new System.Windows.Forms.Label();
+            this.label1 = new System.Windows.Forms.Label();
+            this.pnCheck = new System.Windows.Forms.Panel();
+            this.ckLowVoltageValue1 = new System.Windows.Forms.CheckBox();
+            this.ckLowVoltageTime = new System.Windows.Forms.CheckBox();
+            this.ckRatio = new System.Windows.Forms.CheckBox();
+            this.ckOverVoltageValue = new System.Windows.Forms.CheckBox();
+            this.ckOverVoltageTime = new System.Windows.Forms.CheckBox();
+            this.cbBtnBypass = new System.Windows.Forms.CheckBox();
+            this.ckCurrentFXDelay = new System.Windows.Forms.CheckBox();
+            this.ckOverLoadValue = new System.Windows.Forms.CheckBox();
+            this.ckOverLoadTime = new System.Windows.Forms.CheckBox();
+            this.ckOverLoadTime2 = new System.Windows.Forms.CheckBox();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.ckLostPowerDelay = new System.Windows.Forms.CheckBox();
+            this.cbComOpen = new System.Windows.Forms.CheckBox();
+            this.ckGridQuityValue = new System.Windows.Forms.CheckBox();
+            this.label26 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.cbOverLoadOpen = new System.Windows.Forms.CheckBox();
+            this.ckOverLoadExValue = new System.Windows.Forms.CheckBox();
+            this.numLostCurrentValue = new System.Windows.Forms.NumericUpDown();
+            this.label5 = new System.Windows.Forms.Label();
+            this.txtOverLoadExValue = new System.Windows.Forms.TextBox();
+            this.ckLostCurrentValue = new System.Windows.Forms.CheckBox();
+            this.cbOverCurrentDelay = new System.Windows.Forms.CheckBox();
+            this.label18 = new System.Windows.Forms.Label();
+            this.nudMissNeutral = new System.Windows.Forms.NumericUpDown();
+            this.cbOverCurrentValue = new System.Windows.Forms.CheckBox();
+            this.label10 = new System.Windows.Forms.Label();
+            this.numOverCurrentValue = new System.Windows.Forms.NumericUpDown();
+            this.nudOverCurrentDelay = new System.Windows.Forms.NumericUpDown();
+            this.label21 = new System.Windows.Forms.Label();
+            this.numCutPhaseDelay = new System.Windows.Forms.NumericUpDown();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.btnWriteMeter = new System.Windows.Forms.Button();
+            this.btnStop = new System.Windows.Forms.Button();
+            this.btnReadMeter = new System.Windows.Forms.Button();
+            this.panel1.SuspendLayout();
+            this.gbMeterPara.SuspendLayout();
+            this.panel4.SuspendLayout();
+            this.panel6.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numRatio)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudBypass)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverLoadTime2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverLoadValue)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverLoadTime)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numLowVoltageValue1)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numCurrentFXDelay)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numLowVoltageTime)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverVoltageTime)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverVoltageValue)).BeginInit();
+            this.pnCheck.SuspendLayout();
+            this.panel3.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numLostCurrentValue)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudMissNeutral)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverCurrentValue)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudOverCurrentDelay)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numCutPhaseDelay)).BeginInit();
+            this.panel2.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.gbMeterPara);
+            this.panel1.Controls.Add(this.panel2);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel1.Location = new System.Drawing.Point(0, 0);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(864, 660);
+            this.panel1.TabIndex = 2;
+            // 
+            // gbMeterPara
+            // 
+            this.gbMeterPara.Controls.Add(this.ckAll);
+            this.gbMeterPara.Controls.Add(this.panel4);
+            this.gbMeterPara.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbMeterPara.Location = new System.Drawing.Point(0, 55);
+            this.gbMeterPara.Name = "gbMeterPara";
+            this.gbMeterPara.Size = new System.Drawing.Size(864, 605);
+            this.gbMeterPara.TabIndex = 1;
+            this.gbMeterPara.TabStop = false;
+            // 
+            // ckAll
+            // 
+            this.ckAll.AutoSize = true;
+            this.ckAll.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.ckAll.ForeColor = System.Drawing.SystemColors.ActiveCaption;
+            this.ckAll.Location = new System.Drawing.Point(12, 3);
+            this.ckAll.Name = "ckAll";
+            this.ckAll.Size = new System.Drawing.Size(87, 16);
+            this.ckAll.TabIndex = 0;
+            this.ckAll.Text = "checkBox1";
+            this.ckAll.UseVisualStyleBackColor = true;
+            this.ckAll.CheckedChanged += new System.EventHandler(this.ckAll_CheckedChanged);
+            // 
+            // panel4
+            // 
+            this.panel4.Controls.Add(this.panel6);
+            this.panel4.Controls.Add(this.pnCheck);
+            this.panel4.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel4.Location = new System.Drawing.Point(3, 19);
+            this.panel4.Name = "panel4";
+            this.panel4.Size = new System.Drawing.Size(858, 514);
+            this.panel4.TabIndex = 184;
+            // 
+            // panel6
+            // 
+            this.panel6.Controls.Add(this.label8);
+            this.panel6.Controls.Add(this.numRatio);
+            this.panel6.Controls.Add(this.panel3);
+            this.panel6.Controls.Add(this.nudBypass);
+            this.panel6.Controls.Add(this.numOverLoadTime2);
+            this.panel6.Controls.Add(this.numOverLoadValue);
+            this.panel6.Controls.Add(this.numOverLoadTime);
+            this.panel6.Controls.Add(this.label5);
+            this.panel6.Controls.Add(this.numLowVoltageValue1);
+            this.panel6.Controls.Add(this.numCurrentFXDelay);
+            this.panel6.Controls.Add(this.numLowVoltageTime);
+            this.panel6.Controls.Add(this.numOverVoltageTime);
+            this.panel6.Controls.Add(this.numOverVoltageValue);
+            this.panel6.Controls.Add(this.numCutPhaseDelay);
+            this.panel6.Controls.Add(this.label22);
+            this.panel6.Controls.Add(this.label12);
+            this.panel6.Controls.Add(this.label21);
+            this.panel6.Controls.Add(this.nudOverCurrentDelay);
+            this.panel6.Controls.Add(this.label17);
+            this.panel6.Controls.Add(this.label10);
+            this.panel6.Controls.Add(this.label11);
+            this.panel6.Controls.Add(this.numOverCurrentValue);
+            this.panel6.Controls.Add(this.label4);
+            this.panel6.Controls.Add(this.label6);
+            this.panel6.Controls.Add(this.label3);
+            this.panel6.Controls.Add(this.label15);
+            this.panel6.Controls.Add(this.label1);
+            this.panel6.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel6.Location = new System.Drawing.Point(332, 0);
+            this.panel6.Name = "panel6";
+            this.panel6.Size = new System.Drawing.Size(526, 514);
+            this.panel6.TabIndex = 1;
+            this.panel6.Paint += new System.Windows.Forms.PaintEventHandler(this.Panel6_Paint);
+            // 
+            // label8
+            // 
+            this.label8.AutoSize = true;
+            this.label8.Location = new System.Drawing.Point(189, 366);
+            this.label8.Name = "label8";
+            this.label8.Size = new System.Drawing.Size(19, 17);
+            this.label8.TabIndex = 196;
+            this.label8.Text = "%";
+            // 
+            // numRatio
+            // 
+            this.numRatio.Location = new System.Drawing.Point(17, 363);
+            this.numRatio.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.numRatio.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.numRatio.Name = "numRatio";
+            this.numRatio.Size = new System.Drawing.Size(152, 23);
+            this.numRatio.TabIndex = 195;
+            this.numRatio.Value = new decimal(new int[] {
+            50,
+            0,
+            0,
+            0});
+            this.numRatio.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // nudBypass
+            // 
+            this.nudBypass.Location = new System.Drawing.Point(17, 326);
+            this.nudBypass.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.nudBypass.Maximum = new decimal(new int[] {
+            900,
+            0,
+            0,
+            0});
+            this.nudBypass.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.nudBypass.Name = "nudBypass";
+            this.nudBypass.Size = new System.Drawing.Size(152, 23);
+            this.nudBypass.TabIndex = 173;
+            this.nudBypass.Value = new decimal(new int[] {
+            30,
+            0,
+            0,
+            0});
+            this.nudBypass.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // numOverLoadTime2
+            // 
+            this.numOverLoadTime2.Location = new System.Drawing.Point(17, 289);
+            this.numOverLoadTime2.Maximum = new decimal(new int[] {
+            3600,
+            0,
+            0,
+            0});
+            this.numOverLoadTime2.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.numOverLoadTime2.Name = "numOverLoadTime2";
+            this.numOverLoadTime2.Size = new System.Drawing.Size(152, 23);
+            this.numOverLoadTime2.TabIndex = 123;
+            this.numOverLoadTime2.Value = new decimal(new int[] {
+            30,
+            0,
+            0,
+            0});
+            this.numOverLoadTime2.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // numOverLoadValue
+            // 
+            this.numOverLoadValue.DecimalPlaces = 3;
+            this.numOverLoadValue.Location = new System.Drawing.Point(17, 215);
+            this.numOverLoadValue.Maximum = new decimal(new int[] {
+            87,
+            0,
+            0,
+            0});
+            this.numOverLoadValue.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.numOverLoadValue.Name = "numOverLoadValue";
+            this.numOverLoadValue.Size = new System.Drawing.Size(152, 23);
+            this.numOverLoadValue.TabIndex = 117;
+            this.numOverLoadValue.Value = new decimal(new int[] {
+            69,
+            0,
+            0,
+            0});
+            this.numOverLoadValue.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // numOverLoadTime
+            // 
+            this.numOverLoadTime.Location = new System.Drawing.Point(17, 252);
+            this.numOverLoadTime.Maximum = new decimal(new int[] {
+            3600,
+            0,
+            0,
+            0});
+            this.numOverLoadTime.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.numOverLoadTime.Name = "numOverLoadTime";
+            this.numOverLoadTime.Size = new System.Drawing.Size(152, 23);
+            this.numOverLoadTime.TabIndex = 120;
+            this.numOverLoadTime.Value = new decimal(new int[] {
+            30,
+            0,
+            0,
+            0});
+            this.numOverLoadTime.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // numLowVoltageValue1
+            // 
+            this.numLowVoltageValue1.DecimalPlaces = 2;
+            this.numLowVoltageValue1.Location = new System.Drawing.Point(17, 30);
+            this.numLowVoltageValue1.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.numLowVoltageValue1.Maximum = new decimal(new int[] {
+            600,
+            0,
+            0,
+            0});
+            this.numLowVoltageValue1.Name = "numLowVoltageValue1";
+            this.numLowVoltageValue1.Size = new System.Drawing.Size(152, 23);
+            this.numLowVoltageValue1.TabIndex = 140;
+            this.numLowVoltageValue1.Value = new decimal(new int[] {
+            207,
+            0,
+            0,
+            0});
+            this.numLowVoltageValue1.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // numCurrentFXDelay
+            // 
+            this.numCurrentFXDelay.Location = new System.Drawing.Point(17, 178);
+            this.numCurrentFXDelay.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.numCurrentFXDelay.Maximum = new decimal(new int[] {
+            900,
+            0,
+            0,
+            0});
+            this.numCurrentFXDelay.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.numCurrentFXDelay.Name = "numCurrentFXDelay";
+            this.numCurrentFXDelay.Size = new System.Drawing.Size(152, 23);
+            this.numCurrentFXDelay.TabIndex = 176;
+            this.numCurrentFXDelay.Value = new decimal(new int[] {
+            30,
+            0,
+            0,
+            0});
+            this.numCurrentFXDelay.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // numLowVoltageTime
+            // 
+            this.numLowVoltageTime.Location = new System.Drawing.Point(17, 67);
+            this.numLowVoltageTime.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.numLowVoltageTime.Maximum = new decimal(new int[] {
+            900,
+            0,
+            0,
+            0});
+            this.numLowVoltageTime.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.numLowVoltageTime.Name = "numLowVoltageTime";
+            this.numLowVoltageTime.Size = new System.Drawing.Size(152, 23);
+            this.numLowVoltageTime.TabIndex = 137;
+            this.numLowVoltageTime.Value = new decimal(new int[] {
+            30,
+            0,
+            0,
+            0});
+            this.numLowVoltageTime.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // numOverVoltageTime
+            // 
+            this.numOverVoltageTime.Location = new System.Drawing.Point(17, 141);
+            this.numOverVoltageTime.Maximum = new decimal(new int[] {
+            60,
+            0,
+            0,
+            0});
+            this.numOverVoltageTime.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.numOverVoltageTime.Name = "numOverVoltageTime";
+            this.numOverVoltageTime.Size = new System.Drawing.Size(152, 23);
+            this.numOverVoltageTime.TabIndex = 130;
+            this.numOverVoltageTime.Value = new decimal(new int[] {
+            30,
+            0,
+            0,
+            0});
+            this.numOverVoltageTime.ValueChanged += new System.EventHandler(this.NumOverVoltageTime_ValueChanged);
+            this.numOverVoltageTime.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // numOverVoltageValue
+            // 
+            this.numOverVoltageValue.DecimalPlaces = 2;
+            this.numOverVoltageValue.Location = new System.Drawing.Point(17, 104);
+            this.numOverVoltageValue.Maximum = new decimal(new int[] {
+            600,
+            0,
+            0,
+            0});
+            this.numOverVoltageValue.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.numOverVoltageValue.Name = "numOverVoltageValue";
+            this.numOverVoltageValue.Size = new System.Drawing.Size(152, 23);
+            this.numOverVoltageValue.TabIndex = 134;
+            this.numOverVoltageValue.Value = new decimal(new int[] {
+            253,
+            0,
+            0,
+            0});
+            this.numOverVoltageValue.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // label22
+            // 
+            this.label22.AutoSize = true;
+            this.label22.Location = new System.Drawing.Point(189, 329);
+            this.label22.Name = "label22";
+            this.label22.Size = new System.Drawing.Size(31, 17);
+            this.label22.TabIndex = 174;
+            this.label22.Text = "Sec.";
+            // 
+            // label12
+            // 
+            this.label12.AutoSize = true;
+            this.label12.Location = new System.Drawing.Point(189, 255);
+            this.label12.Name = "label12";
+            this.label12.Size = new System.Drawing.Size(31, 17);
+            this.label12.TabIndex = 121;
+            this.label12.Text = "Sec.";
+            // 
+            // label17
+            // 
+            this.label17.AutoSize = true;
+            this.label17.Location = new System.Drawing.Point(189, 292);
+            this.label17.Name = "label17";
+            this.label17.Size = new System.Drawing.Size(31, 17);
+            this.label17.TabIndex = 124;
+            this.label17.Text = "Sec.";
+            // 
+            // label11
+            // 
+            this.label11.AutoSize = true;
+            this.label11.Location = new System.Drawing.Point(189, 218);
+            this.label11.Name = "label11";
+            this.label11.Size = new System.Drawing.Size(31, 17);
+            this.label11.TabIndex = 118;
+            this.label11.Text = "kVA";
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(189, 33);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(16, 17);
+            this.label4.TabIndex = 139;
+            this.label4.Text = "V";
+            // 
+            // label6
+            // 
+            this.label6.AutoSize = true;
+            this.label6.Location = new System.Drawing.Point(189, 144);
+            this.label6.Name = "label6";
+            this.label6.Size = new System.Drawing.Size(31, 17);
+            this.label6.TabIndex = 131;
+            this.label6.Text = "Sec.";
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(189, 181);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(31, 17);
+            this.label3.TabIndex = 177;
+            this.label3.Text = "Sec.";
+            // 
+            // label15
+            // 
+            this.label15.AutoSize = true;
+            this.label15.Location = new System.Drawing.Point(189, 107);
+            this.label15.Name = "label15";
+            this.label15.Size = new System.Drawing.Size(16, 17);
+            this.label15.TabIndex = 133;
+            this.label15.Text = "V";
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(189, 70);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(31, 17);
+            this.label1.TabIndex = 138;
+            this.label1.Text = "Sec.";
+            // 
+            // pnCheck
+            // 
+            this.pnCheck.AutoScroll = true;
+            this.pnCheck.AutoSize = true;
+            this.pnCheck.Controls.Add(this.ckLowVoltageValue1);
+            this.pnCheck.Controls.Add(this.ckLowVoltageTime);
+            this.pnCheck.Controls.Add(this.ckRatio);
+            this.pnCheck.Controls.Add(this.ckOverVoltageValue);
+            this.pnCheck.Controls.Add(this.ckOverVoltageTime);
+            this.pnCheck.Controls.Add(this.cbBtnBypass);
+            this.pnCheck.Controls.Add(this.cbOverLoadOpen);
+            this.pnCheck.Controls.Add(this.ckCurrentFXDelay);
+            this.pnCheck.Controls.Add(this.ckOverLoadValue);
+            this.pnCheck.Controls.Add(this.ckOverLoadTime);
+            this.pnCheck.Controls.Add(this.ckOverLoadTime2);
+            this.pnCheck.Controls.Add(this.cbOverCurrentValue);
+            this.pnCheck.Controls.Add(this.cbOverCurrentDelay);
+            this.pnCheck.Dock = System.Windows.Forms.DockStyle.Left;
+            this.pnCheck.Location = new System.Drawing.Point(0, 0);
+            this.pnCheck.Name = "pnCheck";
+            this.pnCheck.Size = new System.Drawing.Size(332, 514);
+            this.pnCheck.TabIndex = 0;
+            // 
+            // ckLowVoltageValue1
+            // 
+            this.ckLowVoltageValue1.AutoSize = true;
+            this.ckLowVoltageValue1.Location = new System.Drawing.Point(24, 31);
+            this.ckLowVoltageValue1.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckLowVoltageValue1.Name = "ckLowVoltageValue1";
+            this.ckLowVoltageValue1.Size = new System.Drawing.Size(99, 21);
+            this.ckLowVoltageValue1.TabIndex = 135;
+            this.ckLowVoltageValue1.Text = "失压判断阀值";
+            this.ckLowVoltageValue1.UseVisualStyleBackColor = true;
+            this.ckLowVoltageValue1.CheckedChanged += new System.EventHandler(this.ckLowVoltageValue1_CheckedChanged);
+            // 
+            // ckLowVoltageTime
+            // 
+            this.ckLowVoltageTime.AutoSize = true;
+            this.ckLowVoltageTime.Location = new System.Drawing.Point(24, 68);
+            this.ckLowVoltageTime.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckLowVoltageTime.Name = "ckLowVoltageTime";
+            this.ckLowVoltageTime.Size = new System.Drawing.Size(99, 21);
+            this.ckLowVoltageTime.TabIndex = 136;
+            this.ckLowVoltageTime.Text = "失压判断延迟";
+            this.ckLowVoltageTime.UseVisualStyleBackColor = true;
+            // 
+            // ckRatio
+            // 
+            this.ckRatio.AutoSize = true;
+            this.ckRatio.Location = new System.Drawing.Point(24, 364);
+            this.ckRatio.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckRatio.Name = "ckRatio";
+            this.ckRatio.Size = new System.Drawing.Size(305, 21);
+            this.ckRatio.TabIndex = 194;
+            this.ckRatio.Text = "Ratio of active and reactive power consumption";
+            this.ckRatio.UseVisualStyleBackColor = true;
+            // 
+            // ckOverVoltageValue
+            // 
+            this.ckOverVoltageValue.AutoSize = true;
+            this.ckOverVoltageValue.Location = new System.Drawing.Point(24, 105);
+            this.ckOverVoltageValue.Name = "ckOverVoltageValue";
+            this.ckOverVoltageValue.Size = new System.Drawing.Size(99, 21);
+            this.ckOverVoltageValue.TabIndex = 132;
+            this.ckOverVoltageValue.Text = "过压判断阀值";
+            this.ckOverVoltageValue.UseVisualStyleBackColor = true;
+            // 
+            // ckOverVoltageTime
+            // 
+            this.ckOverVoltageTime.AutoSize = true;
+            this.ckOverVoltageTime.Location = new System.Drawing.Point(24, 142);
+            this.ckOverVoltageTime.Name = "ckOverVoltageTime";
+            this.ckOverVoltageTime.Size = new System.Drawing.Size(99, 21);
+            this.ckOverVoltageTime.TabIndex = 129;
+            this.ckOverVoltageTime.Text = "过压判断延迟";
+            this.ckOverVoltageTime.UseVisualStyleBackColor = true;
+            this.ckOverVoltageTime.CheckedChanged += new System.EventHandler(this.CkOverVoltageTime_CheckedChanged);
+            // 
+            // cbBtnBypass
+            // 
+            this.cbBtnBypass.AutoSize = true;
+            this.cbBtnBypass.Location = new System.Drawing.Point(24, 327);
+            this.cbBtnBypass.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbBtnBypass.Name = "cbBtnBypass";
+            this.cbBtnBypass.Size = new System.Drawing.Size(75, 21);
+            this.cbBtnBypass.TabIndex = 172;
+            this.cbBtnBypass.Text = "旁路时间";
+            this.cbBtnBypass.UseVisualStyleBackColor = true;
+            // 
+            // ckCurrentFXDelay
+            // 
+            this.ckCurrentFXDelay.AutoSize = true;
+            this.ckCurrentFXDelay.Location = new System.Drawing.Point(24, 179);
+            this.ckCurrentFXDelay.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckCurrentFXDelay.Name = "ckCurrentFXDelay";
+            this.ckCurrentFXDelay.Size = new System.Drawing.Size(123, 21);
+            this.ckCurrentFXDelay.TabIndex = 175;
+            this.ckCurrentFXDelay.Text = "电流反向判断时间";
+            this.ckCurrentFXDelay.UseVisualStyleBackColor = true;
+            // 
+            // ckOverLoadValue
+            // 
+            this.ckOverLoadValue.AutoSize = true;
+            this.ckOverLoadValue.Location = new System.Drawing.Point(24, 216);
+            this.ckOverLoadValue.Name = "ckOverLoadValue";
+            this.ckOverLoadValue.Size = new System.Drawing.Size(99, 21);
+            this.ckOverLoadValue.TabIndex = 116;
+            this.ckOverLoadValue.Text = "过载判断阀值";
+            this.ckOverLoadValue.UseVisualStyleBackColor = true;
+            // 
+            // ckOverLoadTime
+            // 
+            this.ckOverLoadTime.AutoSize = true;
+            this.ckOverLoadTime.Location = new System.Drawing.Point(24, 253);
+            this.ckOverLoadTime.Name = "ckOverLoadTime";
+            this.ckOverLoadTime.Size = new System.Drawing.Size(123, 21);
+            this.ckOverLoadTime.TabIndex = 119;
+            this.ckOverLoadTime.Text = "过载进入判断时间";
+            this.ckOverLoadTime.UseVisualStyleBackColor = true;
+            // 
+            // ckOverLoadTime2
+            // 
+            this.ckOverLoadTime2.AutoSize = true;
+            this.ckOverLoadTime2.Location = new System.Drawing.Point(24, 290);
+            this.ckOverLoadTime2.Name = "ckOverLoadTime2";
+            this.ckOverLoadTime2.Size = new System.Drawing.Size(123, 21);
+            this.ckOverLoadTime2.TabIndex = 122;
+            this.ckOverLoadTime2.Text = "过载恢复判断时间";
+            this.ckOverLoadTime2.UseVisualStyleBackColor = true;
+            // 
+            // panel3
+            // 
+            this.panel3.Controls.Add(this.ckLostPowerDelay);
+            this.panel3.Controls.Add(this.cbComOpen);
+            this.panel3.Controls.Add(this.ckGridQuityValue);
+            this.panel3.Controls.Add(this.label26);
+            this.panel3.Controls.Add(this.label2);
+            this.panel3.Controls.Add(this.ckOverLoadExValue);
+            this.panel3.Controls.Add(this.numLostCurrentValue);
+            this.panel3.Controls.Add(this.txtOverLoadExValue);
+            this.panel3.Controls.Add(this.ckLostCurrentValue);
+            this.panel3.Controls.Add(this.label18);
+            this.panel3.Controls.Add(this.nudMissNeutral);
+            this.panel3.Location = new System.Drawing.Point(289, 23);
+            this.panel3.Name = "panel3";
+            this.panel3.Size = new System.Drawing.Size(363, 178);
+            this.panel3.TabIndex = 178;
+            this.panel3.Visible = false;
+            // 
+            // ckLostPowerDelay
+            // 
+            this.ckLostPowerDelay.AutoSize = true;
+            this.ckLostPowerDelay.Location = new System.Drawing.Point(10, 40);
+            this.ckLostPowerDelay.Name = "ckLostPowerDelay";
+            this.ckLostPowerDelay.Size = new System.Drawing.Size(135, 21);
+            this.ckLostPowerDelay.TabIndex = 182;
+            this.ckLostPowerDelay.Text = "电网长掉电判断延迟";
+            this.ckLostPowerDelay.UseVisualStyleBackColor = true;
+            this.ckLostPowerDelay.Visible = false;
+            // 
+            // cbComOpen
+            // 
+            this.cbComOpen.AutoSize = true;
+            this.cbComOpen.Location = new System.Drawing.Point(10, 127);
+            this.cbComOpen.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbComOpen.Name = "cbComOpen";
+            this.cbComOpen.Size = new System.Drawing.Size(87, 21);
+            this.cbComOpen.TabIndex = 179;
+            this.cbComOpen.Text = "缺零线判断";
+            this.cbComOpen.UseVisualStyleBackColor = true;
+            this.cbComOpen.Visible = false;
+            // 
+            // ckGridQuityValue
+            // 
+            this.ckGridQuityValue.AutoSize = true;
+            this.ckGridQuityValue.Location = new System.Drawing.Point(10, 18);
+            this.ckGridQuityValue.Name = "ckGridQuityValue";
+            this.ckGridQuityValue.Size = new System.Drawing.Size(123, 21);
+            this.ckGridQuityValue.TabIndex = 181;
+            this.ckGridQuityValue.Text = "电网质量判断阀值";
+            this.ckGridQuityValue.UseVisualStyleBackColor = true;
+            this.ckGridQuityValue.Visible = false;
+            // 
+            // label26
+            // 
+            this.label26.AutoSize = true;
+            this.label26.Location = new System.Drawing.Point(261, 131);
+            this.label26.Name = "label26";
+            this.label26.Size = new System.Drawing.Size(31, 17);
+            this.label26.TabIndex = 184;
+            this.label26.Text = "Sec.";
+            this.label26.Visible = false;
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(302, 73);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(16, 17);
+            this.label2.TabIndex = 183;
+            this.label2.Text = "A";
+            this.label2.Visible = false;
+            // 
+            // cbOverLoadOpen
+            // 
+            this.cbOverLoadOpen.AutoSize = true;
+            this.cbOverLoadOpen.Location = new System.Drawing.Point(24, 475);
+            this.cbOverLoadOpen.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbOverLoadOpen.Name = "cbOverLoadOpen";
+            this.cbOverLoadOpen.Size = new System.Drawing.Size(135, 21);
+            this.cbOverLoadOpen.TabIndex = 178;
+            this.cbOverLoadOpen.Text = "超负荷拉闸持续时间";
+            this.cbOverLoadOpen.UseVisualStyleBackColor = true;
+            // 
+            // ckOverLoadExValue
+            // 
+            this.ckOverLoadExValue.AutoSize = true;
+            this.ckOverLoadExValue.Location = new System.Drawing.Point(10, 99);
+            this.ckOverLoadExValue.Name = "ckOverLoadExValue";
+            this.ckOverLoadExValue.Size = new System.Drawing.Size(147, 21);
+            this.ckOverLoadExValue.TabIndex = 125;
+            this.ckOverLoadExValue.Text = "最近一次过载超出数值";
+            this.ckOverLoadExValue.UseVisualStyleBackColor = true;
+            this.ckOverLoadExValue.Visible = false;
+            // 
+            // numLostCurrentValue
+            // 
+            this.numLostCurrentValue.DecimalPlaces = 2;
+            this.numLostCurrentValue.Location = new System.Drawing.Point(160, 69);
+            this.numLostCurrentValue.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.numLostCurrentValue.Maximum = new decimal(new int[] {
+            600,
+            0,
+            0,
+            0});
+            this.numLostCurrentValue.Name = "numLostCurrentValue";
+            this.numLostCurrentValue.Size = new System.Drawing.Size(136, 23);
+            this.numLostCurrentValue.TabIndex = 180;
+            this.numLostCurrentValue.Visible = false;
+            // 
+            // label5
+            // 
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(189, 477);
+            this.label5.Name = "label5";
+            this.label5.Size = new System.Drawing.Size(32, 17);
+            this.label5.TabIndex = 185;
+            this.label5.Text = "min.";
+            // 
+            // txtOverLoadExValue
+            // 
+            this.txtOverLoadExValue.Location = new System.Drawing.Point(160, 99);
+            this.txtOverLoadExValue.Name = "txtOverLoadExValue";
+            this.txtOverLoadExValue.ReadOnly = true;
+            this.txtOverLoadExValue.Size = new System.Drawing.Size(136, 23);
+            this.txtOverLoadExValue.TabIndex = 128;
+            this.txtOverLoadExValue.Visible = false;
+            // 
+            // ckLostCurrentValue
+            // 
+            this.ckLostCurrentValue.AutoSize = true;
+            this.ckLostCurrentValue.Location = new System.Drawing.Point(10, 72);
+            this.ckLostCurrentValue.Name = "ckLostCurrentValue";
+            this.ckLostCurrentValue.Size = new System.Drawing.Size(123, 21);
+            this.ckLostCurrentValue.TabIndex = 179;
+            this.ckLostCurrentValue.Text = "失流阀值判断阀值";
+            this.ckLostCurrentValue.UseVisualStyleBackColor = true;
+            this.ckLostCurrentValue.Visible = false;
+            // 
+            // cbOverCurrentDelay
+            // 
+            this.cbOverCurrentDelay.AutoSize = true;
+            this.cbOverCurrentDelay.Location = new System.Drawing.Point(24, 438);
+            this.cbOverCurrentDelay.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbOverCurrentDelay.Name = "cbOverCurrentDelay";
+            this.cbOverCurrentDelay.Size = new System.Drawing.Size(123, 21);
+            this.cbOverCurrentDelay.TabIndex = 177;
+            this.cbOverCurrentDelay.Text = "电流超限判断时间";
+            this.cbOverCurrentDelay.UseVisualStyleBackColor = true;
+            // 
+            // label18
+            // 
+            this.label18.AutoSize = true;
+            this.label18.Location = new System.Drawing.Point(302, 102);
+            this.label18.Name = "label18";
+            this.label18.Size = new System.Drawing.Size(31, 17);
+            this.label18.TabIndex = 127;
+            this.label18.Text = "kVA";
+            this.label18.Visible = false;
+            // 
+            // nudMissNeutral
+            // 
+            this.nudMissNeutral.Location = new System.Drawing.Point(103, 129);
+            this.nudMissNeutral.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.nudMissNeutral.Maximum = new decimal(new int[] {
+            255,
+            0,
+            0,
+            0});
+            this.nudMissNeutral.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.nudMissNeutral.Name = "nudMissNeutral";
+            this.nudMissNeutral.Size = new System.Drawing.Size(152, 23);
+            this.nudMissNeutral.TabIndex = 183;
+            this.nudMissNeutral.Value = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.nudMissNeutral.Visible = false;
+            // 
+            // cbOverCurrentValue
+            // 
+            this.cbOverCurrentValue.AutoSize = true;
+            this.cbOverCurrentValue.Location = new System.Drawing.Point(24, 401);
+            this.cbOverCurrentValue.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbOverCurrentValue.Name = "cbOverCurrentValue";
+            this.cbOverCurrentValue.Size = new System.Drawing.Size(75, 21);
+            this.cbOverCurrentValue.TabIndex = 176;
+            this.cbOverCurrentValue.Text = "电流超限";
+            this.cbOverCurrentValue.UseVisualStyleBackColor = true;
+            // 
+            // label10
+            // 
+            this.label10.AutoSize = true;
+            this.label10.Location = new System.Drawing.Point(189, 403);
+            this.label10.Name = "label10";
+            this.label10.Size = new System.Drawing.Size(16, 17);
+            this.label10.TabIndex = 178;
+            this.label10.Text = "A";
+            // 
+            // numOverCurrentValue
+            // 
+            this.numOverCurrentValue.DecimalPlaces = 2;
+            this.numOverCurrentValue.Location = new System.Drawing.Point(17, 400);
+            this.numOverCurrentValue.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.numOverCurrentValue.Maximum = new decimal(new int[] {
+            80,
+            0,
+            0,
+            0});
+            this.numOverCurrentValue.Name = "numOverCurrentValue";
+            this.numOverCurrentValue.Size = new System.Drawing.Size(152, 23);
+            this.numOverCurrentValue.TabIndex = 179;
+            this.numOverCurrentValue.Value = new decimal(new int[] {
+            70,
+            0,
+            0,
+            0});
+            this.numOverCurrentValue.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // nudOverCurrentDelay
+            // 
+            this.nudOverCurrentDelay.Location = new System.Drawing.Point(17, 437);
+            this.nudOverCurrentDelay.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.nudOverCurrentDelay.Maximum = new decimal(new int[] {
+            255,
+            0,
+            0,
+            0});
+            this.nudOverCurrentDelay.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.nudOverCurrentDelay.Name = "nudOverCurrentDelay";
+            this.nudOverCurrentDelay.Size = new System.Drawing.Size(152, 23);
+            this.nudOverCurrentDelay.TabIndex = 180;
+            this.nudOverCurrentDelay.Value = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.nudOverCurrentDelay.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // label21
+            // 
+            this.label21.AutoSize = true;
+            this.label21.Location = new System.Drawing.Point(189, 440);
+            this.label21.Name = "label21";
+            this.label21.Size = new System.Drawing.Size(29, 17);
+            this.label21.TabIndex = 181;
+            this.label21.Text = "min";
+            // 
+            // numCutPhaseDelay
+            // 
+            this.numCutPhaseDelay.Location = new System.Drawing.Point(17, 474);
+            this.numCutPhaseDelay.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.numCutPhaseDelay.Maximum = new decimal(new int[] {
+            255,
+            0,
+            0,
+            0});
+            this.numCutPhaseDelay.Minimum = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.numCutPhaseDelay.Name = "numCutPhaseDelay";
+            this.numCutPhaseDelay.Size = new System.Drawing.Size(152, 23);
+            this.numCutPhaseDelay.TabIndex = 182;
+            this.numCutPhaseDelay.Value = new decimal(new int[] {
+            1,
+            0,
+            0,
+            0});
+            this.numCutPhaseDelay.Leave += new System.EventHandler(this.NUDValueLeave);
+            // 
+            // panel2
+            // 
+            this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.panel2.Controls.Add(this.btnWriteMeter);
+            this.panel2.Controls.Add(this.btnStop);
+            this.panel2.Controls.Add(this.btnReadMeter);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel2.Location = new System.Drawing.Point(0, 0);
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(864, 55);
+            this.panel2.TabIndex = 0;
+            // 
+            // btnWriteMeter
+            // 
+            this.btnWriteMeter.Image = global::PRIRALIO.Properties.Resources.png_1130;
+            this.btnWriteMeter.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnWriteMeter.Location = new System.Drawing.Point(130, 11);
+            this.btnWriteMeter.Name = "btnWriteMeter";
+            this.btnWriteMeter.Size = new System.Drawing.Size(113, 37);
+            this.btnWriteMeter.TabIndex = 31;
+            this.btnWriteMeter.Text = "编程";
+            this.btnWriteMeter.UseVisualStyleBackColor = true;
+            this.btnWriteMeter.Click += new System.EventHandler(this.btnWriteMeter_Click);
+            // 
+            // btnStop
+            // 
+            this.btnStop.Image = global::PRIRALIO.Properties.Resources.stop2;
+            this.btnStop.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnStop.Location = new System.Drawing.Point(249, 11);
+            this.btnStop.Name = "btnStop";
+            this.btnStop.Size = new System.Drawing.Size(113, 37);
+            this.btnStop.TabIndex = 25;
+            this.btnStop.Text = "停止";
+            this.btnStop.UseVisualStyleBackColor = true;
+            this.btnStop.Visible = false;
+            this.btnStop.Click += new System.EventHandler(this.btnStop_Click);
+            // 
+            // btnReadMeter
+            // 
+            this.btnReadMeter.Image = global::PRIRALIO.Properties.Resources.reading1;
+            this.btnReadMeter.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnReadMeter.Location = new System.Drawing.Point(11, 11);
+            this.btnReadMeter.Name = "btnReadMeter";
+            this.btnReadMeter.Size = new System.Drawing.Size(113, 37);
+            this.btnReadMeter.TabIndex = 24;
+            this.btnReadMeter.Text = "抄表";
+            this.btnReadMeter.UseVisualStyleBackColor = true;
+            this.btnReadMeter.Click += new System.EventHandler(this.btnReadMeter_Click);
+            // 
+            // EventParameter
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.panel1);
+            this.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.Name = "EventParameter";
+            this.Size = new System.Drawing.Size(864, 660);
+            this.Load += new System.EventHandler(this.EventParameter_Load);
+            this.panel1.ResumeLayout(false);
+            this.gbMeterPara.ResumeLayout(false);
+            this.gbMeterPara.PerformLayout();
+            this.panel4.ResumeLayout(false);
+            this.panel4.PerformLayout();
+            this.panel6.ResumeLayout(false);
+            this.panel6.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numRatio)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudBypass)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverLoadTime2)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverLoadValue)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverLoadTime)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numLowVoltageValue1)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numCurrentFXDelay)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numLowVoltageTime)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverVoltageTime)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverVoltageValue)).EndInit();
+            this.pnCheck.ResumeLayout(false);
+            this.pnCheck.PerformLayout();
+            this.panel3.ResumeLayout(false);
+            this.panel3.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numLostCurrentValue)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudMissNeutral)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numOverCurrentValue)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.nudOverCurrentDelay)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numCutPhaseDelay)).EndInit();
+            this.panel2.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private Panel panel1;
+        private GroupBox gbMeterPara;
+        private CheckBox ckAll;
+        private Panel panel2;
+        private Button btnWriteMeter;
+        private Button btnStop;
+        private Button btnReadMeter;
+        private NumericUpDown numOverLoadValue;
+        private CheckBox ckOverLoadValue;
+        private Label label11;
+        private Label label12;
+        private NumericUpDown numOverLoadTime;
+        private CheckBox ckOverLoadTime;
+        private Label label17;
+        private NumericUpDown numOverLoadTime2;
+        private CheckBox ckOverLoadTime2;
+        private TextBox txtOverLoadExValue;
+        private Label label18;
+        private CheckBox ckOverLoadExValue;
+        private NumericUpDown numOverVoltageValue;
+        private Label label15;
+        private CheckBox ckOverVoltageValue;
+        private Label label6;
+        private NumericUpDown numOverVoltageTime;
+        private CheckBox ckOverVoltageTime;
+        private Panel panel3;
+        private CheckBox ckLowVoltageValue1;
+        private Label label3;
+        private CheckBox ckLowVoltageTime;
+        private NumericUpDown numCurrentFXDelay;
+        private NumericUpDown numLowVoltageTime;
+        private CheckBox ckCurrentFXDelay;
+        private Label label1;
+        private Label label22;
+        private Label label4;
+        private NumericUpDown nudBypass;
+        private NumericUpDown numLowVoltageValue1;
+        private CheckBox cbBtnBypass;
+        private NumericUpDown numLostCurrentValue;
+        private CheckBox ckLostCurrentValue;
+        private CheckBox ckLostPowerDelay;
+        private CheckBox ckGridQuityValue;
+        private Label label2;
+        private Panel panel4;
+        private Panel panel6;
+        private Panel pnCheck;
+        private Label label21;
+        private NumericUpDown nudOverCurrentDelay;
+        private NumericUpDown numOverCurrentValue;
+        private Label label10;
+        private CheckBox cbOverCurrentDelay;
+        private CheckBox cbOverCurrentValue;
+        private CheckBox cbComOpen;
+        private CheckBox cbOverLoadOpen;
+        private Label label26;
+        private Label label5;
+        private NumericUpDown nudMissNeutral;
+        private NumericUpDown numCutPhaseDelay;
+        private Label label8;
+        private NumericUpDown numRatio;
+        private CheckBox ckRatio;
+    }
+}

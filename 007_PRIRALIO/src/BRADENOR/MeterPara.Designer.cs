@@ -1,0 +1,468 @@
+namespace PRIRALIO.BRADENOR
+{
+    partial class MeterPara
+    {
+        private System.ComponentModel.IContainer components = null;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        private void InitializeComponent()
+        {
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.gbMeterPara = new System.Windows.Forms.GroupBox();
+            this.nudDevice = new System.Windows.Forms.NumericUpDown();
+            this.cbDevice = new System.Windows.Forms.CheckBox();
+            this.cbCalcWay = new System.Windows.Forms.ComboBox();
+            this.ckCalcWay = new System.Windows.Forms.CheckBox();
+            this.lbPwdInfo = new System.Windows.Forms.Label();
+            this.txtAesKey = new System.Windows.Forms.TextBox();
+            this.ckAesKey = new System.Windows.Forms.CheckBox();
+            this.lbERE = new System.Windows.Forms.Label();
+            this.lbIRE = new System.Windows.Forms.Label();
+            this.cbDigiNums = new System.Windows.Forms.ComboBox();
+            this.ckDigiNums = new System.Windows.Forms.CheckBox();
+            this.cbCountWay_WG = new System.Windows.Forms.ComboBox();
+            this.ckCountWay_WG = new System.Windows.Forms.CheckBox();
+            this.cmbPulse = new System.Windows.Forms.ComboBox();
+            this.cbPulse = new System.Windows.Forms.CheckBox();
+            this.cbCountWay_DL = new System.Windows.Forms.ComboBox();
+            this.ckCountWay_DL = new System.Windows.Forms.CheckBox();
+            this.cbCountWay_ZXYG = new System.Windows.Forms.ComboBox();
+            this.ckCountWay_ZXYG = new System.Windows.Forms.CheckBox();
+            this.txtMeterNo = new System.Windows.Forms.TextBox();
+            this.ckMeterNumber = new System.Windows.Forms.CheckBox();
+            this.ckAll = new System.Windows.Forms.CheckBox();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.button1 = new System.Windows.Forms.Button();
+            this.btnWriteMeter = new System.Windows.Forms.Button();
+            this.btnStop = new System.Windows.Forms.Button();
+            this.btnReadMeter = new System.Windows.Forms.Button();
+            this.panel1.SuspendLayout();
+            this.gbMeterPara.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.nudDevice)).BeginInit();
+            this.panel2.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.gbMeterPara);
+            this.panel1.Controls.Add(this.panel2);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel1.Location = new System.Drawing.Point(0, 0);
+            this.panel1.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(770, 485);
+            this.panel1.TabIndex = 0;
+            // 
+            // gbMeterPara
+            // 
+            this.gbMeterPara.Controls.Add(this.nudDevice);
+            this.gbMeterPara.Controls.Add(this.cbDevice);
+            this.gbMeterPara.Controls.Add(this.cbCalcWay);
+            this.gbMeterPara.Controls.Add(this.ckCalcWay);
+            this.gbMeterPara.Controls.Add(this.lbPwdInfo);
+            this.gbMeterPara.Controls.Add(this.txtAesKey);
+            this.gbMeterPara.Controls.Add(this.ckAesKey);
+            this.gbMeterPara.Controls.Add(this.lbERE);
+            this.gbMeterPara.Controls.Add(this.lbIRE);
+            this.gbMeterPara.Controls.Add(this.cbDigiNums);
+            this.gbMeterPara.Controls.Add(this.ckDigiNums);
+            this.gbMeterPara.Controls.Add(this.cbCountWay_WG);
+            this.gbMeterPara.Controls.Add(this.ckCountWay_WG);
+            this.gbMeterPara.Controls.Add(this.cmbPulse);
+            this.gbMeterPara.Controls.Add(this.cbPulse);
+            this.gbMeterPara.Controls.Add(this.cbCountWay_DL);
+            this.gbMeterPara.Controls.Add(this.ckCountWay_DL);
+            this.gbMeterPara.Controls.Add(this.cbCountWay_ZXYG);
+            this.gbMeterPara.Controls.Add(this.ckCountWay_ZXYG);
+            this.gbMeterPara.Controls.Add(this.txtMeterNo);
+            this.gbMeterPara.Controls.Add(this.ckMeterNumber);
+            this.gbMeterPara.Controls.Add(this.ckAll);
+            this.gbMeterPara.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbMeterPara.Location = new System.Drawing.Point(0, 55);
+            this.gbMeterPara.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.gbMeterPara.Name = "gbMeterPara";
+            this.gbMeterPara.Padding = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.gbMeterPara.Size = new System.Drawing.Size(770, 430);
+            this.gbMeterPara.TabIndex = 1;
+            this.gbMeterPara.TabStop = false;
+            this.gbMeterPara.Enter += new System.EventHandler(this.gbMeterPara_Enter);
+            // 
+            // nudDevice
+            // 
+            this.nudDevice.Location = new System.Drawing.Point(72, 131);
+            this.nudDevice.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.nudDevice.Maximum = new decimal(new int[] { 16381, 0, 0, 0 });
+            this.nudDevice.Minimum = new decimal(new int[] { 16, 0, 0, 0 });
+            this.nudDevice.Name = "nudDevice";
+            this.nudDevice.Size = new System.Drawing.Size(226, 23);
+            this.nudDevice.TabIndex = 159;
+            this.nudDevice.Value = new decimal(new int[] { 16, 0, 0, 0 });
+            // 
+            // cbDevice
+            // 
+            this.cbDevice.AutoSize = true;
+            this.cbDevice.Location = new System.Drawing.Point(37, 102);
+            this.cbDevice.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbDevice.Name = "cbDevice";
+            this.cbDevice.Size = new System.Drawing.Size(117, 21);
+            this.cbDevice.TabIndex = 158;
+            this.cbDevice.Text = "Device Address";
+            this.cbDevice.UseVisualStyleBackColor = true;
+            // 
+            // cbCalcWay
+            // 
+            this.cbCalcWay.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbCalcWay.FormattingEnabled = true;
+            this.cbCalcWay.Location = new System.Drawing.Point(514, 52);
+            this.cbCalcWay.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbCalcWay.Name = "cbCalcWay";
+            this.cbCalcWay.Size = new System.Drawing.Size(226, 25);
+            this.cbCalcWay.TabIndex = 157;
+            this.cbCalcWay.Visible = false;
+            // 
+            // ckCalcWay
+            // 
+            this.ckCalcWay.AutoSize = true;
+            this.ckCalcWay.Location = new System.Drawing.Point(381, 54);
+            this.ckCalcWay.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckCalcWay.Name = "ckCalcWay";
+            this.ckCalcWay.Size = new System.Drawing.Size(75, 21);
+            this.ckCalcWay.TabIndex = 156;
+            this.ckCalcWay.Text = "计费方法";
+            this.ckCalcWay.UseVisualStyleBackColor = true;
+            this.ckCalcWay.Visible = false;
+            // 
+            // lbPwdInfo
+            // 
+            this.lbPwdInfo.AutoSize = true;
+            this.lbPwdInfo.ForeColor = System.Drawing.SystemColors.ActiveCaption;
+            this.lbPwdInfo.Location = new System.Drawing.Point(497, 278);
+            this.lbPwdInfo.Name = "lbPwdInfo";
+            this.lbPwdInfo.Size = new System.Drawing.Size(43, 17);
+            this.lbPwdInfo.TabIndex = 23;
+            this.lbPwdInfo.Text = "label2";
+            this.lbPwdInfo.Visible = false;
+            // 
+            // txtAesKey
+            // 
+            this.txtAesKey.Location = new System.Drawing.Point(499, 244);
+            this.txtAesKey.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.txtAesKey.MaxLength = 16;
+            this.txtAesKey.Name = "txtAesKey";
+            this.txtAesKey.Size = new System.Drawing.Size(226, 23);
+            this.txtAesKey.TabIndex = 22;
+            this.txtAesKey.Visible = false;
+            // 
+            // ckAesKey
+            // 
+            this.ckAesKey.AutoSize = true;
+            this.ckAesKey.Location = new System.Drawing.Point(392, 246);
+            this.ckAesKey.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckAesKey.Name = "ckAesKey";
+            this.ckAesKey.Size = new System.Drawing.Size(51, 21);
+            this.ckAesKey.TabIndex = 21;
+            this.ckAesKey.Text = "密钥";
+            this.ckAesKey.UseVisualStyleBackColor = true;
+            this.ckAesKey.Visible = false;
+            // 
+            // lbERE
+            // 
+            this.lbERE.AutoSize = true;
+            this.lbERE.ForeColor = System.Drawing.SystemColors.ActiveCaption;
+            this.lbERE.Location = new System.Drawing.Point(496, 209);
+            this.lbERE.Name = "lbERE";
+            this.lbERE.Size = new System.Drawing.Size(43, 17);
+            this.lbERE.TabIndex = 12;
+            this.lbERE.Text = "label2";
+            this.lbERE.Visible = false;
+            // 
+            // lbIRE
+            // 
+            this.lbIRE.AutoSize = true;
+            this.lbIRE.ForeColor = System.Drawing.SystemColors.ActiveCaption;
+            this.lbIRE.Location = new System.Drawing.Point(496, 185);
+            this.lbIRE.Name = "lbIRE";
+            this.lbIRE.Size = new System.Drawing.Size(43, 17);
+            this.lbIRE.TabIndex = 11;
+            this.lbIRE.Text = "label1";
+            this.lbIRE.Visible = false;
+            // 
+            // cbDigiNums
+            // 
+            this.cbDigiNums.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbDigiNums.FormattingEnabled = true;
+            this.cbDigiNums.Items.AddRange(new object[] {
+            "8+0",
+            "7+1",
+            "6+2",
+            "5+3"});
+            this.cbDigiNums.Location = new System.Drawing.Point(499, 294);
+            this.cbDigiNums.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbDigiNums.Name = "cbDigiNums";
+            this.cbDigiNums.Size = new System.Drawing.Size(226, 25);
+            this.cbDigiNums.TabIndex = 10;
+            this.cbDigiNums.Visible = false;
+            // 
+            // ckDigiNums
+            // 
+            this.ckDigiNums.AutoSize = true;
+            this.ckDigiNums.Location = new System.Drawing.Point(392, 296);
+            this.ckDigiNums.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckDigiNums.Name = "ckDigiNums";
+            this.ckDigiNums.Size = new System.Drawing.Size(75, 21);
+            this.ckDigiNums.TabIndex = 9;
+            this.ckDigiNums.Text = "小数位数";
+            this.ckDigiNums.UseVisualStyleBackColor = true;
+            this.ckDigiNums.Visible = false;
+            // 
+            // cbCountWay_WG
+            // 
+            this.cbCountWay_WG.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbCountWay_WG.FormattingEnabled = true;
+            this.cbCountWay_WG.Location = new System.Drawing.Point(514, 134);
+            this.cbCountWay_WG.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbCountWay_WG.Name = "cbCountWay_WG";
+            this.cbCountWay_WG.Size = new System.Drawing.Size(226, 25);
+            this.cbCountWay_WG.TabIndex = 8;
+            this.cbCountWay_WG.Visible = false;
+            // 
+            // ckCountWay_WG
+            // 
+            this.ckCountWay_WG.AutoSize = true;
+            this.ckCountWay_WG.Location = new System.Drawing.Point(381, 136);
+            this.ckCountWay_WG.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckCountWay_WG.Name = "ckCountWay_WG";
+            this.ckCountWay_WG.Size = new System.Drawing.Size(99, 21);
+            this.ckCountWay_WG.TabIndex = 7;
+            this.ckCountWay_WG.Text = "无功累计方式";
+            this.ckCountWay_WG.UseVisualStyleBackColor = true;
+            this.ckCountWay_WG.Visible = false;
+            // 
+            // cmbPulse
+            // 
+            this.cmbPulse.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cmbPulse.FormattingEnabled = true;
+            this.cmbPulse.Location = new System.Drawing.Point(72, 254);
+            this.cmbPulse.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cmbPulse.Name = "cmbPulse";
+            this.cmbPulse.Size = new System.Drawing.Size(226, 25);
+            this.cmbPulse.TabIndex = 6;
+            // 
+            // cbPulse
+            // 
+            this.cbPulse.AutoSize = true;
+            this.cbPulse.Location = new System.Drawing.Point(37, 223);
+            this.cbPulse.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbPulse.Name = "cbPulse";
+            this.cbPulse.Size = new System.Drawing.Size(99, 21);
+            this.cbPulse.TabIndex = 5;
+            this.cbPulse.Text = "电量累计方式";
+            this.cbPulse.UseVisualStyleBackColor = true;
+            this.cbPulse.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
+            // 
+            // cbCountWay_DL
+            // 
+            this.cbCountWay_DL.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbCountWay_DL.FormattingEnabled = true;
+            this.cbCountWay_DL.Location = new System.Drawing.Point(515, 97);
+            this.cbCountWay_DL.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbCountWay_DL.Name = "cbCountWay_DL";
+            this.cbCountWay_DL.Size = new System.Drawing.Size(226, 25);
+            this.cbCountWay_DL.TabIndex = 6;
+            this.cbCountWay_DL.Visible = false;
+            // 
+            // ckCountWay_DL
+            // 
+            this.ckCountWay_DL.AutoSize = true;
+            this.ckCountWay_DL.Location = new System.Drawing.Point(382, 99);
+            this.ckCountWay_DL.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckCountWay_DL.Name = "ckCountWay_DL";
+            this.ckCountWay_DL.Size = new System.Drawing.Size(99, 21);
+            this.ckCountWay_DL.TabIndex = 5;
+            this.ckCountWay_DL.Text = "电量累计方式";
+            this.ckCountWay_DL.UseVisualStyleBackColor = true;
+            this.ckCountWay_DL.Visible = false;
+            this.ckCountWay_DL.CheckedChanged += new System.EventHandler(this.checkBox3_CheckedChanged);
+            // 
+            // cbCountWay_ZXYG
+            // 
+            this.cbCountWay_ZXYG.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbCountWay_ZXYG.FormattingEnabled = true;
+            this.cbCountWay_ZXYG.Location = new System.Drawing.Point(72, 190);
+            this.cbCountWay_ZXYG.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.cbCountWay_ZXYG.Name = "cbCountWay_ZXYG";
+            this.cbCountWay_ZXYG.Size = new System.Drawing.Size(226, 25);
+            this.cbCountWay_ZXYG.TabIndex = 4;
+            // 
+            // ckCountWay_ZXYG
+            // 
+            this.ckCountWay_ZXYG.AutoSize = true;
+            this.ckCountWay_ZXYG.Location = new System.Drawing.Point(37, 162);
+            this.ckCountWay_ZXYG.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckCountWay_ZXYG.Name = "ckCountWay_ZXYG";
+            this.ckCountWay_ZXYG.Size = new System.Drawing.Size(123, 21);
+            this.ckCountWay_ZXYG.TabIndex = 3;
+            this.ckCountWay_ZXYG.Text = "正向有功累计方式";
+            this.ckCountWay_ZXYG.UseVisualStyleBackColor = true;
+            // 
+            // txtMeterNo
+            // 
+            this.txtMeterNo.Location = new System.Drawing.Point(72, 71);
+            this.txtMeterNo.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.txtMeterNo.MaxLength = 11;
+            this.txtMeterNo.Name = "txtMeterNo";
+            this.txtMeterNo.Size = new System.Drawing.Size(226, 23);
+            this.txtMeterNo.TabIndex = 2;
+            this.txtMeterNo.TextChanged += new System.EventHandler(this.TxtMeterNo_TextChanged);
+            this.txtMeterNo.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.txtMeterNo_KeyPress);
+            this.txtMeterNo.Leave += new System.EventHandler(this.txtMeterNo_Leave);
+            // 
+            // ckMeterNumber
+            // 
+            this.ckMeterNumber.AutoSize = true;
+            this.ckMeterNumber.Location = new System.Drawing.Point(37, 42);
+            this.ckMeterNumber.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckMeterNumber.Name = "ckMeterNumber";
+            this.ckMeterNumber.Size = new System.Drawing.Size(114, 21);
+            this.ckMeterNumber.TabIndex = 1;
+            this.ckMeterNumber.Text = "Meter Number";
+            this.ckMeterNumber.UseVisualStyleBackColor = true;
+            // 
+            // ckAll
+            // 
+            this.ckAll.AutoSize = true;
+            this.ckAll.Font = new System.Drawing.Font("宋体", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.ckAll.ForeColor = System.Drawing.SystemColors.ActiveCaption;
+            this.ckAll.Location = new System.Drawing.Point(14, 4);
+            this.ckAll.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.ckAll.Name = "ckAll";
+            this.ckAll.Size = new System.Drawing.Size(87, 16);
+            this.ckAll.TabIndex = 0;
+            this.ckAll.Text = "checkBox1";
+            this.ckAll.UseVisualStyleBackColor = true;
+            this.ckAll.CheckedChanged += new System.EventHandler(this.ckAll_CheckedChanged);
+            // 
+            // panel2
+            // 
+            this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.panel2.Controls.Add(this.button1);
+            this.panel2.Controls.Add(this.btnWriteMeter);
+            this.panel2.Controls.Add(this.btnStop);
+            this.panel2.Controls.Add(this.btnReadMeter);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel2.Location = new System.Drawing.Point(0, 0);
+            this.panel2.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(770, 55);
+            this.panel2.TabIndex = 0;
+            // 
+            // button1
+            // 
+            this.button1.Location = new System.Drawing.Point(368, 15);
+            this.button1.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.button1.Name = "button1";
+            this.button1.Size = new System.Drawing.Size(87, 33);
+            this.button1.TabIndex = 32;
+            this.button1.Text = "button1";
+            this.button1.UseVisualStyleBackColor = true;
+            this.button1.Visible = false;
+            this.button1.Click += new System.EventHandler(this.button1_Click);
+            // 
+            // btnWriteMeter
+            // 
+            this.btnWriteMeter.Image = global::PRIRALIO.Properties.Resources.png_1130;
+            this.btnWriteMeter.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnWriteMeter.Location = new System.Drawing.Point(130, 11);
+            this.btnWriteMeter.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.btnWriteMeter.Name = "btnWriteMeter";
+            this.btnWriteMeter.Size = new System.Drawing.Size(113, 37);
+            this.btnWriteMeter.TabIndex = 31;
+            this.btnWriteMeter.Text = "编程";
+            this.btnWriteMeter.UseVisualStyleBackColor = true;
+            this.btnWriteMeter.Click += new System.EventHandler(this.btnWriteMeter_Click);
+            // 
+            // btnStop
+            // 
+            this.btnStop.Image = global::PRIRALIO.Properties.Resources.stop2;
+            this.btnStop.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnStop.Location = new System.Drawing.Point(249, 11);
+            this.btnStop.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.btnStop.Name = "btnStop";
+            this.btnStop.Size = new System.Drawing.Size(113, 37);
+            this.btnStop.TabIndex = 25;
+            this.btnStop.Text = "停止";
+            this.btnStop.UseVisualStyleBackColor = true;
+            this.btnStop.Visible = false;
+            // 
+            // btnReadMeter
+            // 
+            this.btnReadMeter.Image = global::PRIRALIO.Properties.Resources.reading1;
+            this.btnReadMeter.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnReadMeter.Location = new System.Drawing.Point(11, 11);
+            this.btnReadMeter.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.btnReadMeter.Name = "btnReadMeter";
+            this.btnReadMeter.Size = new System.Drawing.Size(113, 37);
+            this.btnReadMeter.TabIndex = 24;
+            this.btnReadMeter.Text = "抄表";
+            this.btnReadMeter.UseVisualStyleBackColor = true;
+            this.btnReadMeter.Click += new System.EventHandler(this.btnReadMeter_Click);
+            // 
+            // MeterPara
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 17F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.panel1);
+            this.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.Name = "MeterPara";
+            this.Size = new System.Drawing.Size(770, 485);
+            this.Load += new System.EventHandler(this.MeterPara_Load);
+            this.panel1.ResumeLayout(false);
+            this.gbMeterPara.ResumeLayout(false);
+            this.gbMeterPara.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.nudDevice)).EndInit();
+            this.panel2.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.GroupBox gbMeterPara;
+        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.CheckBox ckAll;
+        private System.Windows.Forms.Button btnStop;
+        private System.Windows.Forms.Button btnReadMeter;
+        private System.Windows.Forms.TextBox txtMeterNo;
+        private System.Windows.Forms.CheckBox ckMeterNumber;
+        private System.Windows.Forms.CheckBox ckCountWay_ZXYG;
+        private System.Windows.Forms.ComboBox cbDigiNums;
+        private System.Windows.Forms.CheckBox ckDigiNums;
+        private System.Windows.Forms.ComboBox cbCountWay_WG;
+        private System.Windows.Forms.CheckBox ckCountWay_WG;
+        private System.Windows.Forms.ComboBox cbCountWay_DL;
+        private System.Windows.Forms.CheckBox ckCountWay_DL;
+        private System.Windows.Forms.ComboBox cbCountWay_ZXYG;
+        private System.Windows.Forms.Button btnWriteMeter;
+        private System.Windows.Forms.Label lbERE;
+        private System.Windows.Forms.Label lbIRE;
+        private System.Windows.Forms.TextBox txtAesKey;
+        private System.Windows.Forms.CheckBox ckAesKey;
+        private System.Windows.Forms.Label lbPwdInfo;
+        private System.Windows.Forms.ComboBox cbCalcWay;
+        private System.Windows.Forms.CheckBox ckCalcWay;
+        private System.Windows.Forms.ComboBox cmbPulse;
+        private System.Windows.Forms.CheckBox cbPulse;
+        private System.Windows.Forms.NumericUpDown nudDevice;
+        private System.Windows.Forms.CheckBox cbDevice;
+        private System.Windows.Forms.Button button1;
+    }
+}

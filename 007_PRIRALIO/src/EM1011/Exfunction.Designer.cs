@@ -1,0 +1,596 @@
+namespace PRIRALIO.EM1011
+{
+    partial class Exfunction
+    {
+        /// <summary>
+        /// 必需的设计器变量。
+        /// </summary>
+        private System.ComponentModel.IContainer components = null;
+
+        /// <summary>
+        /// 清理所有正在使用的资源。
+        /// </summary>
+        /// <param name="disposing">如果应释放托管资源，为 true；否则为 false。</param>
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        #region 组件设计器生成的代码
+
+        /// <summary>
+        /// 设计器支持所需的方法 - 不要修改
+        /// 使用代码编辑器修改此方法的内容。
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.ckAll = new System.Windows.Forms.CheckBox();
+            this.gbMeterPara = new System.Windows.Forms.GroupBox();
+            this.tbPwd16 = new System.Windows.Forms.TextBox();
+            this.cbPW16 = new System.Windows.Forms.CheckBox();
+            this.gbCalibration = new System.Windows.Forms.GroupBox();
+            this.label9 = new System.Windows.Forms.Label();
+            this.label8 = new System.Windows.Forms.Label();
+            this.label7 = new System.Windows.Forms.Label();
+            this.label6 = new System.Windows.Forms.Label();
+            this.label5 = new System.Windows.Forms.Label();
+            this.label4 = new System.Windows.Forms.Label();
+            this.label3 = new System.Windows.Forms.Label();
+            this.label2 = new System.Windows.Forms.Label();
+            this.label1 = new System.Windows.Forms.Label();
+            this.cbCalibration = new System.Windows.Forms.CheckBox();
+            this.numericUpDown9 = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDown8 = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDown7 = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDown6 = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDown5 = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDown4 = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDown3 = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDown2 = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDown1 = new System.Windows.Forms.NumericUpDown();
+            this.tbPwdAK = new System.Windows.Forms.TextBox();
+            this.tbPwd19 = new System.Windows.Forms.TextBox();
+            this.tbPwd17 = new System.Windows.Forms.TextBox();
+            this.cbPW19 = new System.Windows.Forms.CheckBox();
+            this.tbPwdEK = new System.Windows.Forms.TextBox();
+            this.cbPW17 = new System.Windows.Forms.CheckBox();
+            this.cbPwdAK = new System.Windows.Forms.CheckBox();
+            this.cbPwdEK = new System.Windows.Forms.CheckBox();
+            this.cbMeterModeList = new System.Windows.Forms.ComboBox();
+            this.cbNuetral = new System.Windows.Forms.CheckBox();
+            this.ckMeterMode = new System.Windows.Forms.CheckBox();
+            this.panel1 = new System.Windows.Forms.Panel();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.btnWriteMeter = new System.Windows.Forms.Button();
+            this.btnReadMeter = new System.Windows.Forms.Button();
+            this.gbMeterPara.SuspendLayout();
+            this.gbCalibration.SuspendLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown9)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown8)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown7)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown6)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown5)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown4)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown3)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown2)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).BeginInit();
+            this.panel1.SuspendLayout();
+            this.panel2.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // ckAll
+            // 
+            this.ckAll.AutoSize = true;
+            this.ckAll.Font = new System.Drawing.Font("Consolas", 9F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.ckAll.ForeColor = System.Drawing.SystemColors.ActiveCaption;
+            this.ckAll.Location = new System.Drawing.Point(12, 3);
+            this.ckAll.Name = "ckAll";
+            this.ckAll.Size = new System.Drawing.Size(76, 16);
+            this.ckAll.TabIndex = 85;
+            this.ckAll.Text = "选择所有";
+            this.ckAll.UseVisualStyleBackColor = true;
+            this.ckAll.CheckedChanged += new System.EventHandler(this.ckAll_CheckedChanged);
+            // 
+            // gbMeterPara
+            // 
+            this.gbMeterPara.Controls.Add(this.tbPwd16);
+            this.gbMeterPara.Controls.Add(this.cbPW16);
+            this.gbMeterPara.Controls.Add(this.gbCalibration);
+            this.gbMeterPara.Controls.Add(this.tbPwdAK);
+            this.gbMeterPara.Controls.Add(this.tbPwd19);
+            this.gbMeterPara.Controls.Add(this.tbPwd17);
+            this.gbMeterPara.Controls.Add(this.cbPW19);
+            this.gbMeterPara.Controls.Add(this.tbPwdEK);
+            this.gbMeterPara.Controls.Add(this.cbPW17);
+            this.gbMeterPara.Controls.Add(this.cbPwdAK);
+            this.gbMeterPara.Controls.Add(this.cbPwdEK);
+            this.gbMeterPara.Controls.Add(this.ckAll);
+            this.gbMeterPara.Controls.Add(this.cbMeterModeList);
+            this.gbMeterPara.Controls.Add(this.cbNuetral);
+            this.gbMeterPara.Controls.Add(this.ckMeterMode);
+            this.gbMeterPara.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbMeterPara.Location = new System.Drawing.Point(0, 55);
+            this.gbMeterPara.Name = "gbMeterPara";
+            this.gbMeterPara.Size = new System.Drawing.Size(995, 771);
+            this.gbMeterPara.TabIndex = 1;
+            this.gbMeterPara.TabStop = false;
+            // 
+            // tbPwd16
+            // 
+            this.tbPwd16.Location = new System.Drawing.Point(396, 585);
+            this.tbPwd16.MaxLength = 8;
+            this.tbPwd16.Name = "tbPwd16";
+            this.tbPwd16.Size = new System.Drawing.Size(235, 23);
+            this.tbPwd16.TabIndex = 89;
+            this.tbPwd16.Visible = false;
+            // 
+            // cbPW16
+            // 
+            this.cbPW16.AutoSize = true;
+            this.cbPW16.Location = new System.Drawing.Point(69, 587);
+            this.cbPW16.Name = "cbPW16";
+            this.cbPW16.Size = new System.Drawing.Size(58, 21);
+            this.cbPW16.TabIndex = 88;
+            this.cbPW16.Text = "pw16";
+            this.cbPW16.UseVisualStyleBackColor = true;
+            this.cbPW16.Visible = false;
+            // 
+            // gbCalibration
+            // 
+            this.gbCalibration.Controls.Add(this.label9);
+            this.gbCalibration.Controls.Add(this.label8);
+            this.gbCalibration.Controls.Add(this.label7);
+            this.gbCalibration.Controls.Add(this.label6);
+            this.gbCalibration.Controls.Add(this.label5);
+            this.gbCalibration.Controls.Add(this.label4);
+            this.gbCalibration.Controls.Add(this.label3);
+            this.gbCalibration.Controls.Add(this.label2);
+            this.gbCalibration.Controls.Add(this.label1);
+            this.gbCalibration.Controls.Add(this.cbCalibration);
+            this.gbCalibration.Controls.Add(this.numericUpDown9);
+            this.gbCalibration.Controls.Add(this.numericUpDown8);
+            this.gbCalibration.Controls.Add(this.numericUpDown7);
+            this.gbCalibration.Controls.Add(this.numericUpDown6);
+            this.gbCalibration.Controls.Add(this.numericUpDown5);
+            this.gbCalibration.Controls.Add(this.numericUpDown4);
+            this.gbCalibration.Controls.Add(this.numericUpDown3);
+            this.gbCalibration.Controls.Add(this.numericUpDown2);
+            this.gbCalibration.Controls.Add(this.numericUpDown1);
+            this.gbCalibration.Location = new System.Drawing.Point(49, 189);
+            this.gbCalibration.Name = "gbCalibration";
+            this.gbCalibration.Size = new System.Drawing.Size(266, 309);
+            this.gbCalibration.TabIndex = 87;
+            this.gbCalibration.TabStop = false;
+            // 
+            // label9
+            // 
+            this.label9.AutoSize = true;
+            this.label9.Location = new System.Drawing.Point(18, 272);
+            this.label9.Name = "label9";
+            this.label9.Size = new System.Drawing.Size(77, 17);
+            this.label9.TabIndex = 87;
+            this.label9.Text = "Power-C[W]";
+            // 
+            // label8
+            // 
+            this.label8.AutoSize = true;
+            this.label8.Location = new System.Drawing.Point(18, 241);
+            this.label8.Name = "label8";
+            this.label8.Size = new System.Drawing.Size(77, 17);
+            this.label8.TabIndex = 87;
+            this.label8.Text = "Power-B[W]";
+            // 
+            // label7
+            // 
+            this.label7.AutoSize = true;
+            this.label7.Location = new System.Drawing.Point(18, 210);
+            this.label7.Name = "label7";
+            this.label7.Size = new System.Drawing.Size(77, 17);
+            this.label7.TabIndex = 87;
+            this.label7.Text = "Power-A[W]";
+            // 
+            // label6
+            // 
+            this.label6.AutoSize = true;
+            this.label6.Location = new System.Drawing.Point(18, 179);
+            this.label6.Name = "label6";
+            this.label6.Size = new System.Drawing.Size(48, 17);
+            this.label6.TabIndex = 87;
+            this.label6.Text = "In-C[A]";
+            // 
+            // label5
+            // 
+            this.label5.AutoSize = true;
+            this.label5.Location = new System.Drawing.Point(18, 148);
+            this.label5.Name = "label5";
+            this.label5.Size = new System.Drawing.Size(48, 17);
+            this.label5.TabIndex = 87;
+            this.label5.Text = "In-B[A]";
+            // 
+            // label4
+            // 
+            this.label4.AutoSize = true;
+            this.label4.Location = new System.Drawing.Point(18, 117);
+            this.label4.Name = "label4";
+            this.label4.Size = new System.Drawing.Size(48, 17);
+            this.label4.TabIndex = 87;
+            this.label4.Text = "In-A[A]";
+            // 
+            // label3
+            // 
+            this.label3.AutoSize = true;
+            this.label3.Location = new System.Drawing.Point(18, 86);
+            this.label3.Name = "label3";
+            this.label3.Size = new System.Drawing.Size(53, 17);
+            this.label3.TabIndex = 87;
+            this.label3.Text = "Un-C[V]";
+            // 
+            // label2
+            // 
+            this.label2.AutoSize = true;
+            this.label2.Location = new System.Drawing.Point(18, 55);
+            this.label2.Name = "label2";
+            this.label2.Size = new System.Drawing.Size(53, 17);
+            this.label2.TabIndex = 87;
+            this.label2.Text = "Un-B[V]";
+            // 
+            // label1
+            // 
+            this.label1.AutoSize = true;
+            this.label1.Location = new System.Drawing.Point(18, 24);
+            this.label1.Name = "label1";
+            this.label1.Size = new System.Drawing.Size(53, 17);
+            this.label1.TabIndex = 87;
+            this.label1.Text = "Un-A[V]";
+            // 
+            // cbCalibration
+            // 
+            this.cbCalibration.AutoSize = true;
+            this.cbCalibration.Location = new System.Drawing.Point(21, 0);
+            this.cbCalibration.Name = "cbCalibration";
+            this.cbCalibration.Size = new System.Drawing.Size(121, 21);
+            this.cbCalibration.TabIndex = 4;
+            this.cbCalibration.Text = "Calibration(0.5L)";
+            this.cbCalibration.UseVisualStyleBackColor = true;
+            // 
+            // numericUpDown9
+            // 
+            this.numericUpDown9.DecimalPlaces = 1;
+            this.numericUpDown9.Location = new System.Drawing.Point(115, 270);
+            this.numericUpDown9.Maximum = new decimal(new int[] {
+            9999,
+            0,
+            0,
+            0});
+            this.numericUpDown9.Name = "numericUpDown9";
+            this.numericUpDown9.Size = new System.Drawing.Size(118, 23);
+            this.numericUpDown9.TabIndex = 86;
+            // 
+            // numericUpDown8
+            // 
+            this.numericUpDown8.DecimalPlaces = 1;
+            this.numericUpDown8.Location = new System.Drawing.Point(115, 239);
+            this.numericUpDown8.Maximum = new decimal(new int[] {
+            9999,
+            0,
+            0,
+            0});
+            this.numericUpDown8.Name = "numericUpDown8";
+            this.numericUpDown8.Size = new System.Drawing.Size(118, 23);
+            this.numericUpDown8.TabIndex = 86;
+            // 
+            // numericUpDown7
+            // 
+            this.numericUpDown7.DecimalPlaces = 1;
+            this.numericUpDown7.Location = new System.Drawing.Point(115, 208);
+            this.numericUpDown7.Maximum = new decimal(new int[] {
+            9999,
+            0,
+            0,
+            0});
+            this.numericUpDown7.Name = "numericUpDown7";
+            this.numericUpDown7.Size = new System.Drawing.Size(118, 23);
+            this.numericUpDown7.TabIndex = 86;
+            // 
+            // numericUpDown6
+            // 
+            this.numericUpDown6.DecimalPlaces = 3;
+            this.numericUpDown6.Location = new System.Drawing.Point(115, 177);
+            this.numericUpDown6.Maximum = new decimal(new int[] {
+            9999,
+            0,
+            0,
+            0});
+            this.numericUpDown6.Name = "numericUpDown6";
+            this.numericUpDown6.Size = new System.Drawing.Size(118, 23);
+            this.numericUpDown6.TabIndex = 86;
+            // 
+            // numericUpDown5
+            // 
+            this.numericUpDown5.DecimalPlaces = 3;
+            this.numericUpDown5.Location = new System.Drawing.Point(115, 146);
+            this.numericUpDown5.Maximum = new decimal(new int[] {
+            9999,
+            0,
+            0,
+            0});
+            this.numericUpDown5.Name = "numericUpDown5";
+            this.numericUpDown5.Size = new System.Drawing.Size(118, 23);
+            this.numericUpDown5.TabIndex = 86;
+            // 
+            // numericUpDown4
+            // 
+            this.numericUpDown4.DecimalPlaces = 3;
+            this.numericUpDown4.Location = new System.Drawing.Point(115, 115);
+            this.numericUpDown4.Maximum = new decimal(new int[] {
+            9999,
+            0,
+            0,
+            0});
+            this.numericUpDown4.Name = "numericUpDown4";
+            this.numericUpDown4.Size = new System.Drawing.Size(118, 23);
+            this.numericUpDown4.TabIndex = 86;
+            // 
+            // numericUpDown3
+            // 
+            this.numericUpDown3.DecimalPlaces = 2;
+            this.numericUpDown3.Location = new System.Drawing.Point(115, 84);
+            this.numericUpDown3.Maximum = new decimal(new int[] {
+            9999,
+            0,
+            0,
+            0});
+            this.numericUpDown3.Name = "numericUpDown3";
+            this.numericUpDown3.Size = new System.Drawing.Size(118, 23);
+            this.numericUpDown3.TabIndex = 86;
+            // 
+            // numericUpDown2
+            // 
+            this.numericUpDown2.DecimalPlaces = 2;
+            this.numericUpDown2.Location = new System.Drawing.Point(115, 53);
+            this.numericUpDown2.Maximum = new decimal(new int[] {
+            9999,
+            0,
+            0,
+            0});
+            this.numericUpDown2.Name = "numericUpDown2";
+            this.numericUpDown2.Size = new System.Drawing.Size(118, 23);
+            this.numericUpDown2.TabIndex = 86;
+            // 
+            // numericUpDown1
+            // 
+            this.numericUpDown1.DecimalPlaces = 2;
+            this.numericUpDown1.Location = new System.Drawing.Point(115, 22);
+            this.numericUpDown1.Maximum = new decimal(new int[] {
+            9999,
+            0,
+            0,
+            0});
+            this.numericUpDown1.Name = "numericUpDown1";
+            this.numericUpDown1.Size = new System.Drawing.Size(118, 23);
+            this.numericUpDown1.TabIndex = 86;
+            // 
+            // tbPwdAK
+            // 
+            this.tbPwdAK.Location = new System.Drawing.Point(396, 124);
+            this.tbPwdAK.MaxLength = 16;
+            this.tbPwdAK.Name = "tbPwdAK";
+            this.tbPwdAK.Size = new System.Drawing.Size(235, 23);
+            this.tbPwdAK.TabIndex = 20;
+            // 
+            // tbPwd19
+            // 
+            this.tbPwd19.Location = new System.Drawing.Point(396, 62);
+            this.tbPwd19.MaxLength = 8;
+            this.tbPwd19.Name = "tbPwd19";
+            this.tbPwd19.Size = new System.Drawing.Size(235, 23);
+            this.tbPwd19.TabIndex = 20;
+            // 
+            // tbPwd17
+            // 
+            this.tbPwd17.Location = new System.Drawing.Point(396, 31);
+            this.tbPwd17.MaxLength = 8;
+            this.tbPwd17.Name = "tbPwd17";
+            this.tbPwd17.Size = new System.Drawing.Size(235, 23);
+            this.tbPwd17.TabIndex = 20;
+            // 
+            // cbPW19
+            // 
+            this.cbPW19.AutoSize = true;
+            this.cbPW19.Location = new System.Drawing.Point(69, 66);
+            this.cbPW19.Name = "cbPW19";
+            this.cbPW19.Size = new System.Drawing.Size(58, 21);
+            this.cbPW19.TabIndex = 2;
+            this.cbPW19.Text = "pw19";
+            this.cbPW19.UseVisualStyleBackColor = true;
+            // 
+            // tbPwdEK
+            // 
+            this.tbPwdEK.Location = new System.Drawing.Point(396, 93);
+            this.tbPwdEK.MaxLength = 16;
+            this.tbPwdEK.Name = "tbPwdEK";
+            this.tbPwdEK.Size = new System.Drawing.Size(235, 23);
+            this.tbPwdEK.TabIndex = 20;
+            // 
+            // cbPW17
+            // 
+            this.cbPW17.AutoSize = true;
+            this.cbPW17.Location = new System.Drawing.Point(69, 34);
+            this.cbPW17.Name = "cbPW17";
+            this.cbPW17.Size = new System.Drawing.Size(58, 21);
+            this.cbPW17.TabIndex = 2;
+            this.cbPW17.Text = "pw17";
+            this.cbPW17.UseVisualStyleBackColor = true;
+            // 
+            // cbPwdAK
+            // 
+            this.cbPwdAK.AutoSize = true;
+            this.cbPwdAK.Location = new System.Drawing.Point(69, 130);
+            this.cbPwdAK.Name = "cbPwdAK";
+            this.cbPwdAK.Size = new System.Drawing.Size(75, 21);
+            this.cbPwdAK.TabIndex = 2;
+            this.cbPwdAK.Text = "密钥(AK)";
+            this.cbPwdAK.UseVisualStyleBackColor = true;
+            // 
+            // cbPwdEK
+            // 
+            this.cbPwdEK.AutoSize = true;
+            this.cbPwdEK.Location = new System.Drawing.Point(69, 98);
+            this.cbPwdEK.Name = "cbPwdEK";
+            this.cbPwdEK.Size = new System.Drawing.Size(74, 21);
+            this.cbPwdEK.TabIndex = 2;
+            this.cbPwdEK.Text = "密钥(EK)";
+            this.cbPwdEK.UseVisualStyleBackColor = true;
+            // 
+            // cbMeterModeList
+            // 
+            this.cbMeterModeList.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.cbMeterModeList.FormattingEnabled = true;
+            this.cbMeterModeList.Location = new System.Drawing.Point(396, 155);
+            this.cbMeterModeList.Name = "cbMeterModeList";
+            this.cbMeterModeList.Size = new System.Drawing.Size(235, 25);
+            this.cbMeterModeList.TabIndex = 5;
+            // 
+            // cbNuetral
+            // 
+            this.cbNuetral.AutoSize = true;
+            this.cbNuetral.Location = new System.Drawing.Point(69, 507);
+            this.cbNuetral.Name = "cbNuetral";
+            this.cbNuetral.Size = new System.Drawing.Size(184, 21);
+            this.cbNuetral.TabIndex = 4;
+            this.cbNuetral.Text = "Calibration Nuetral Current";
+            this.cbNuetral.UseVisualStyleBackColor = true;
+            // 
+            // ckMeterMode
+            // 
+            this.ckMeterMode.AutoSize = true;
+            this.ckMeterMode.Location = new System.Drawing.Point(69, 162);
+            this.ckMeterMode.Name = "ckMeterMode";
+            this.ckMeterMode.Size = new System.Drawing.Size(108, 21);
+            this.ckMeterMode.TabIndex = 4;
+            this.ckMeterMode.Text = "Factory Mode";
+            this.ckMeterMode.UseVisualStyleBackColor = true;
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.gbMeterPara);
+            this.panel1.Controls.Add(this.panel2);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel1.Location = new System.Drawing.Point(0, 0);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(995, 826);
+            this.panel1.TabIndex = 3;
+            // 
+            // panel2
+            // 
+            this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.panel2.Controls.Add(this.btnWriteMeter);
+            this.panel2.Controls.Add(this.btnReadMeter);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel2.Location = new System.Drawing.Point(0, 0);
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(995, 55);
+            this.panel2.TabIndex = 0;
+            // 
+            // btnWriteMeter
+            // 
+            this.btnWriteMeter.Image = global::PRIRALIO.Properties.Resources.png_1130;
+            this.btnWriteMeter.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnWriteMeter.Location = new System.Drawing.Point(133, 8);
+            this.btnWriteMeter.Name = "btnWriteMeter";
+            this.btnWriteMeter.Size = new System.Drawing.Size(113, 37);
+            this.btnWriteMeter.TabIndex = 31;
+            this.btnWriteMeter.Text = "编程";
+            this.btnWriteMeter.UseVisualStyleBackColor = true;
+            this.btnWriteMeter.Click += new System.EventHandler(this.btnWriteMeter_Click);
+            // 
+            // btnReadMeter
+            // 
+            this.btnReadMeter.Image = global::PRIRALIO.Properties.Resources.reading1;
+            this.btnReadMeter.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnReadMeter.Location = new System.Drawing.Point(13, 8);
+            this.btnReadMeter.Name = "btnReadMeter";
+            this.btnReadMeter.Size = new System.Drawing.Size(113, 37);
+            this.btnReadMeter.TabIndex = 24;
+            this.btnReadMeter.Text = "抄表";
+            this.btnReadMeter.UseVisualStyleBackColor = true;
+            this.btnReadMeter.Click += new System.EventHandler(this.btnReadMeter_Click);
+            // 
+            // Exfunction
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(96F, 96F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Dpi;
+            this.BackColor = System.Drawing.Color.White;
+            this.Controls.Add(this.panel1);
+            this.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.Name = "Exfunction";
+            this.Size = new System.Drawing.Size(995, 826);
+            this.Load += new System.EventHandler(this.MDPara_Load);
+            this.gbMeterPara.ResumeLayout(false);
+            this.gbMeterPara.PerformLayout();
+            this.gbCalibration.ResumeLayout(false);
+            this.gbCalibration.PerformLayout();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown9)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown8)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown7)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown6)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown5)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown4)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown3)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown2)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.numericUpDown1)).EndInit();
+            this.panel1.ResumeLayout(false);
+            this.panel2.ResumeLayout(false);
+            this.ResumeLayout(false);
+
+        }
+
+        #endregion
+
+        private System.Windows.Forms.Form main;
+        private System.Windows.Forms.CheckBox ckAll;
+        private System.Windows.Forms.GroupBox gbMeterPara;
+        private System.Windows.Forms.Button btnReadMeter;
+        private System.Windows.Forms.Panel panel1;
+        private System.Windows.Forms.Panel panel2;
+        private System.Windows.Forms.Button btnWriteMeter;
+
+        private System.Windows.Forms.ComboBox cbMeterModeList;
+        private System.Windows.Forms.CheckBox ckMeterMode;
+        private System.Windows.Forms.TextBox tbPwdEK;
+        private System.Windows.Forms.CheckBox cbPwdEK;
+        private System.Windows.Forms.TextBox tbPwdAK;
+        private System.Windows.Forms.TextBox tbPwd17;
+        private System.Windows.Forms.CheckBox cbPW17;
+        private System.Windows.Forms.CheckBox cbPwdAK;
+        private System.Windows.Forms.GroupBox gbCalibration;
+        private System.Windows.Forms.CheckBox cbCalibration;
+        private System.Windows.Forms.NumericUpDown numericUpDown9;
+        private System.Windows.Forms.NumericUpDown numericUpDown8;
+        private System.Windows.Forms.NumericUpDown numericUpDown7;
+        private System.Windows.Forms.NumericUpDown numericUpDown6;
+        private System.Windows.Forms.NumericUpDown numericUpDown5;
+        private System.Windows.Forms.NumericUpDown numericUpDown4;
+        private System.Windows.Forms.NumericUpDown numericUpDown3;
+        private System.Windows.Forms.NumericUpDown numericUpDown2;
+        private System.Windows.Forms.NumericUpDown numericUpDown1;
+        private System.Windows.Forms.Label label9;
+        private System.Windows.Forms.Label label8;
+        private System.Windows.Forms.Label label7;
+        private System.Windows.Forms.Label label6;
+        private System.Windows.Forms.Label label5;
+        private System.Windows.Forms.Label label4;
+        private System.Windows.Forms.Label label3;
+        private System.Windows.Forms.Label label2;
+        private System.Windows.Forms.Label label1;
+        private System.Windows.Forms.CheckBox cbNuetral;
+        private System.Windows.Forms.TextBox tbPwd16;
+        private System.Windows.Forms.CheckBox cbPW16;
+        private System.Windows.Forms.TextBox tbPwd19;
+        private System.Windows.Forms.CheckBox cbPW19;
+    }
+}
