@@ -1,0 +1,44 @@
+using System;
+using System.Windows.Forms;
+
+namespace PRIRALIO
+{
+    static class Program
+    {
+        /// <summary>
+        /// Connects to a meter, then runs the main window of the meter kind that FormConnect found.
+        /// </summary>
+        [STAThread]
+        static void Main()
+        {
+            Application.EnableVisualStyles();
+            Application.SetCompatibleTextRenderingDefault(false);
+            Login.flag = Login.UserLevel.admin;
+            Login._operator = "admin";
+            Login.bVerifyByKey = false;
+
+            FormConnect connect = new FormConnect();
+            connect.ShowDialog();
+            if (!connect.bConnected)
+                return;
+
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            Form main = CreateMainWindow(ini.ReadStrValue("Config", "MeterKind", ""));
+            if (main != null)
+                Application.Run(main);
+        }
+
+        /// <summary>
+        /// The main window of a meter kind written by FormConnect.
+        /// </summary>
+        public static Form CreateMainWindow(string meterKind)
+        {
+            switch (meterKind)
+            {
+                default:
+                    return null;
+            }
+        }
+    }
+}
