@@ -36,6 +36,8 @@ namespace PRIRALIO
         {
             switch (meterKind)
             {
+                case "SELTEVIA": return new PRIRALIO.SELTEVIA.PRIRALIO_SELTEVIA();
+                case "BH10005": return new PRIRALIO.jallavik.Main_jallavik();
                 default:
                     return null;
             }

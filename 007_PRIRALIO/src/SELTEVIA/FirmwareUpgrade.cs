@@ -351,7 +351,7 @@ namespace PRIRALIO.SELTEVIA
             uint loopnums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             
-            global::Protocol.Protocol ptl = new global::Protocol.Protocol(AMRComType.HDLC_Light);
+            global::Protocol.Protocol ptl = new global::Protocol.Protocol(3);
             ptl.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -573,7 +573,7 @@ namespace PRIRALIO.SELTEVIA
                                     // failed handshake ends the whole upgrade.
                                     ptl.ResetMeter();
                                     ptl.CloseCom();
-                                    ptl = new global::Protocol.Protocol(AMRComType.HDLC_Light);
+                                    ptl = new global::Protocol.Protocol(3);
                                     ptl.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                                     ptl.SetCom(COM, BaudRate);
                                     ptl.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
@@ -621,7 +621,7 @@ namespace PRIRALIO.SELTEVIA
                         // bitmap is read.
                         ptl.ResetMeter();
                         ptl.CloseCom();
-                        ptl = new global::Protocol.Protocol(AMRComType.HDLC_Light);
+                        ptl = new global::Protocol.Protocol(3);
                         ptl.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                         ptl.SetCom(COM, BaudRate);
                         ptl.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
@@ -657,7 +657,7 @@ namespace PRIRALIO.SELTEVIA
                                 {
                                     ptl.ResetMeter();
                                     ptl.CloseCom();
-                                    ptl = new global::Protocol.Protocol(AMRComType.HDLC_Light);
+                                    ptl = new global::Protocol.Protocol(3);
                                     ptl.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                                     ptl.SetCom(COM, BaudRate);
                                     ptl.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
@@ -812,7 +812,7 @@ namespace PRIRALIO.SELTEVIA
                         {
                             ptl.ResetMeter();
                             ptl.CloseCom();
-                            ptl = new global::Protocol.Protocol(AMRComType.HDLC_Light);
+                            ptl = new global::Protocol.Protocol(3);
                             ptl.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                             ptl.SetCom(COM, BaudRate);
                             ptl.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);

@@ -175,7 +175,7 @@ namespace PRIRALIO.SELTEVIA
             uint Loops = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             //  通信类
-            Protocol.Protocol prot=new Protocol.Protocol(3);
+            global::Protocol.Protocol prot=new global::Protocol.Protocol(3);
             prot.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo, priAddr, meterAddr, password;
             meterNo = ini.ReadStrValue("Config", "MeterNo", "");
@@ -438,7 +438,7 @@ namespace PRIRALIO.SELTEVIA
             uint Loops = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             //  通信类
-            Protocol.Protocol prot = new Protocol.Protocol(3);
+            global::Protocol.Protocol prot = new global::Protocol.Protocol(3);
             prot.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo, priAddr, meterAddr, password;
             meterNo = ini.ReadStrValue("Config", "MeterNo", "");

@@ -94,60 +94,13 @@ namespace PRIRALIO.jallavik
                 }
             }
 
-            // Read-only pages get canRead only, ClearData and FirmwareUpgrade get canWrite only,
-            // and ExFunction gets neither.
+            // Read-only pages get canRead only.
             switch (name)
             {
-                // 电表状态
-                case "ReadEnergy":
-                    ReadEnergy ReadEnergyForm = new ReadEnergy(this, canRead);
-                    Show(ReadEnergyForm);
-                    break;
-                case "ReadDemand":
-                    ReadDemand ReadDemandForm = new ReadDemand(this, canRead);
-                    Show(ReadDemandForm);
-                    break;
-                case "ReadMeterInfo":
-                    ReadMeterInfo ReadMeterInfoForm = new ReadMeterInfo(this, canRead);
-                    Show(ReadMeterInfoForm);
-                    break;
-                case "ReadInstantaneousData":
-                    ReadInstantaneousData readData = new ReadInstantaneousData(this, canRead);
-                    Show(readData);
-                    break;
-
                 // 电表参数
-                case "MeterPara":
-                    MeterPara meterPara = new MeterPara(this, canRead, canWrite);
-                    Show(meterPara);
-                    break;
-                case "RTC":
-                    RTC rtcForm = new RTC(this, canRead, canWrite);
-                    Show(rtcForm);
-                    break;
-                case "MDPara":
-                    MDPara mdPara = new MDPara(this, canRead, canWrite);
-                    Show(mdPara);
-                    break;
                 case "EventParameter":
                     EventParameter EventParameterForm = new EventParameter(this, canRead, canWrite);
                     Show(EventParameterForm);
-                    break;
-                case "TOU":
-                    TOU TOUForm = new TOU(this, canRead, canWrite);
-                    Show(TOUForm);
-                    break;
-                case "BillingParameter":
-                    BillingParameter BillingParameterForm = new BillingParameter(this, canRead, canWrite);
-                    Show(BillingParameterForm);
-                    break;
-                case "DisplayConfig":
-                    DisplayConfig DisplayConfigForm = new DisplayConfig(this, canRead, canWrite);
-                    Show(DisplayConfigForm);
-                    break;
-                case "DisplayItemsConfig":
-                    DisplayItemsConfig DisplayItemsConfigForm = new DisplayItemsConfig(this, canRead, canWrite);
-                    Show(DisplayItemsConfigForm);
                     break;
 
                 // 电表数据
@@ -155,43 +108,13 @@ namespace PRIRALIO.jallavik
                     BillingData BillingDataForm = new BillingData(this, canRead);
                     Show(BillingDataForm);
                     break;
-                case "NormalEventData":
-                    NormalEventData NormalEventDataForm = new NormalEventData(this, canRead);
-                    Show(NormalEventDataForm);
-                    break;
-                case "PowerGridEventData":
-                    PowerGridEventData pgForm = new PowerGridEventData(this, canRead);
-                    Show(pgForm);
-                    break;
-                case "CurAndVolEventData":
-                    CurAndVolEventData cavForm = new CurAndVolEventData(this, canRead, canWrite);
-                    Show(cavForm);
-                    break;
-                case "OtherEventData":
-                    OtherEventData oeForm = new OtherEventData(this, canRead, canWrite);
-                    Show(oeForm);
-                    break;
 
                 // 其他
-                case "RelayControl":
-                    RelayControl relayForm = new RelayControl(this, canRead, canWrite);
-                    Show(relayForm);
-                    break;
-                case "ClearData":
-                    ClearData ClearDataForm = new ClearData(this, canWrite);
-                    Show(ClearDataForm);
-                    break;
                 case "ProfileConfig_MD":
                     // This code string matches the "DlmsCmd505000" text key used for this item's
                     // menu caption.
                     ProfileConfig_MD profileConfig_MDForm = new ProfileConfig_MD(this, "505000", canRead, canWrite);
                     Show(profileConfig_MDForm);
-                    break;
-                case "ProfileConfig_Instant":
-                    // This code string matches the "DlmsCmd505001" text key used for this item's
-                    // menu caption.
-                    ProfileConfig_Instant profileConfg_InstantForm = new ProfileConfig_Instant(this, "505001", canRead, canWrite);
-                    Show(profileConfg_InstantForm);
                     break;
                 case "ReadLoadProfile_MD":
                     ReadLoadProfile_MD readLoadProfile_MDForm = new ReadLoadProfile_MD(this, canRead);
@@ -200,22 +123,6 @@ namespace PRIRALIO.jallavik
                 case "ReadLoadProfile_Instant":
                     ReadLoadProfile_Instant readLoadProfile_InstantForm = new ReadLoadProfile_Instant(this, canRead);
                     Show(readLoadProfile_InstantForm);
-                    break;
-                case "ExFunction":
-                    Exfunction ExFunctionForm = new Exfunction(this);
-                    Show(ExFunctionForm);
-                    break;
-                case "FirmwareUpgrade":
-                    FirmwareUpgrade fuForm = new FirmwareUpgrade(this, canWrite);
-                    Show(fuForm);
-                    break;
-                case "EventAlarmSwitch":
-                    EventAlarmSwitch eventAlarmSwitchForm = new EventAlarmSwitch(this, canRead, canWrite);
-                    Show(eventAlarmSwitchForm);
-                    break;
-                case "BillingConfig_EnergyDaily":
-                    BillingConfig_EnergyDaily billConfig_EnergyDailyForm = new BillingConfig_EnergyDaily(this, canRead, canWrite);
-                    Show(billConfig_EnergyDailyForm);
                     break;
             }
         }
@@ -266,8 +173,6 @@ namespace PRIRALIO.jallavik
         //加载子菜单
         private void menuFileUpLoad_Click(object sender, EventArgs e)
         {            
-            FileUpLoad f = new FileUpLoad();
-            f.ShowDialog();
         }
 
         /// <summary>
@@ -321,32 +226,16 @@ namespace PRIRALIO.jallavik
             // An existing window is activated, or the key check failed, and in both cases nothing
             // new is created.
             if (CheckMdiFormIsExist("ReadMeterFree")) return;
-            ReadMeterFree f = new ReadMeterFree();
-            f.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(f);
-            f.Left = (splitContainer1.Panel2.Width - f.Width) / 2;
-            f.Top = (splitContainer1.Panel2.Height - f.Height) / 2;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         private void menuReadMeterByItem_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadMeterByItem")) return;
-            ReadMeterByItem f = new ReadMeterByItem();
-            f.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(f);
-            f.Left = (splitContainer1.Panel2.Width - f.Width) / 2;
-            f.Top = (splitContainer1.Panel2.Height - f.Height) / 2;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         //帮助子菜单
         private void menuAbout_Click(object sender, EventArgs e)
         {
-            AboutBox f = new AboutBox();
-            f.Show();
         }
 
         /// <summary>
@@ -592,10 +481,6 @@ namespace PRIRALIO.jallavik
         private void menuSetMeterCmd_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("SetMeterCmd")) return;
-            SetMeterCmd f = new SetMeterCmd();
-            f.MdiParent = this;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         /// <summary>
@@ -604,22 +489,14 @@ namespace PRIRALIO.jallavik
         private void menuReadItemsManagement_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadingItemsManagement")) return;
-            ReadingItemsManagement f = new ReadingItemsManagement();
-            f.MdiParent = this;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         private void menuSelectMeterKind_Click(object sender, EventArgs e)
         {
-            SelectMeterKind f = new SelectMeterKind();
-            f.ShowDialog(this);
         }
 
         private void menuSetCom_Click(object sender, EventArgs e)
         {
-            SetCom f = new SetCom();
-            f.ShowDialog(this);
         }
 
         /// <summary>
@@ -628,13 +505,6 @@ namespace PRIRALIO.jallavik
         private void menuWriteMeterFree_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WriteMeterFree")) return;
-            WriteMeterFree f = new WriteMeterFree();
-            f.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(f);
-            f.Left = (splitContainer1.Panel2.Width - f.Width) / 2;
-            f.Top = (splitContainer1.Panel2.Height - f.Height) / 2;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         /// <summary>
@@ -643,10 +513,6 @@ namespace PRIRALIO.jallavik
         private void menuReadEvent_DLMS_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadEvent_DLMS")) return;
-            ReadEvent_DLMS f = new ReadEvent_DLMS();
-            f.MdiParent = this;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         /// <summary>
@@ -655,10 +521,6 @@ namespace PRIRALIO.jallavik
         private void menuReadLoadCurve_DLMS_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadLoadCurve_DLMS")) return;
-            ReadLoadCurve_DLMS f = new ReadLoadCurve_DLMS();
-            f.MdiParent = this;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         /// <summary>
@@ -667,10 +529,6 @@ namespace PRIRALIO.jallavik
         private void menuWrittingItemsManagement_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WrittingItemsManagement")) return;
-            WrittingItemsManagement f = new WrittingItemsManagement();
-            f.MdiParent = this;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         /// <summary>
@@ -679,10 +537,6 @@ namespace PRIRALIO.jallavik
         private void menuWrittingMeterByItem_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WrittingMeterByItem")) return;
-            WrittingMeterByItem f = new WrittingMeterByItem();
-            f.MdiParent = this;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         /// <summary>
@@ -690,8 +544,6 @@ namespace PRIRALIO.jallavik
         /// </summary>
         private void menuSetLanguage_Click(object sender, EventArgs e)
         {
-            SetLanguage f = new SetLanguage();
-            f.ShowDialog();
         }
 
         /// <summary>
@@ -733,8 +585,6 @@ namespace PRIRALIO.jallavik
 
         private void menuChangePwd_Click(object sender, EventArgs e)
         {
-            ChangePwd f = new ChangePwd();
-            f.ShowDialog(this);
         }
 
         /// <summary>
@@ -743,10 +593,6 @@ namespace PRIRALIO.jallavik
         private void menuCreatUserVersion_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("CreatUserVersion")) return;
-            CreatUserVersion f = new CreatUserVersion();
-            f.MdiParent = this;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         /// <summary>
@@ -755,10 +601,6 @@ namespace PRIRALIO.jallavik
         private void menuViewComLog_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ViewComLog")) return;
-            ViewComLog f = new ViewComLog();
-            f.MdiParent = this;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         /// <summary>
@@ -766,8 +608,6 @@ namespace PRIRALIO.jallavik
         /// </summary>
         private void menuOperatorManager_Click(object sender, EventArgs e)
         {
-            OperatorManager f = new OperatorManager();
-            f.ShowDialog(this);
         }
 
         private void menuDialg_Click(object sender, EventArgs e)
@@ -799,10 +639,6 @@ namespace PRIRALIO.jallavik
         private void menuTouConfig_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("TouConfig")) return;
-            TouConfig f = new TouConfig();
-            f.MdiParent = this;
-            f.WindowState = FormWindowState.Maximized;
-            f.Show();
         }
 
         /// <summary>

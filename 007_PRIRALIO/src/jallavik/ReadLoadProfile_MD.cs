@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using IrisSkin2;
 using IniFiles;
 using NetComm;
 using Database;
