@@ -1,0 +1,74 @@
+// Stands in for the Jet OLE DB provider (System.Data.OleDb, which Mono does not implement): the
+// members 006_Database/src/DatabaseTool.cs calls, compiled into the Database assembly and handing
+// on to SQLite through Mono.Data.Sqlite. The file named by the connection string's Data Source is
+// built from the .sql text of the same name beside it when it does not exist yet; the password
+// and provider parts of the connection string are ignored.
+using System.IO;
+using System.Text.RegularExpressions;
+using Mono.Data.Sqlite;
+
+namespace System.Data.OleDb
+{
+    internal class OleDbConnection
+    {
+        internal SqliteConnection Sqlite;
+
+        public string ConnectionString { get; set; }
+
+        public ConnectionState State => Sqlite?.State ?? ConnectionState.Closed;
+
+        public void Open()
+        {
+            string path = Regex.Match(ConnectionString, @"Data Source=([^;]*)", RegexOptions.IgnoreCase).Groups[1].Value.Trim();
+            if (!File.Exists(path))
+            {
+                string sql = File.ReadAllText(Path.ChangeExtension(path, ".sql"));
+                string building = path + ".building";
+                File.Delete(building);
+                using (var db = new SqliteConnection("Data Source=" + building))
+                using (var cmd = new SqliteCommand("PRAGMA synchronous=OFF;\n" + sql, db))
+                {
+                    db.Open();
+                    cmd.ExecuteNonQuery();
+                }
+                File.Move(building, path);
+            }
+            Sqlite?.Dispose();
+            Sqlite = new SqliteConnection("Data Source=" + path);
+            Sqlite.Open();
+        }
+
+        public void Close() => Sqlite?.Close();
+    }
+
+    internal class OleDbCommand
+    {
+        public OleDbConnection Connection { get; set; }
+
+        public string CommandText { get; set; }
+
+        // Jet takes the word Index as a column name where SQLite wants it quoted (outside '...' literals).
+        internal static string ToSqlite(string sql) =>
+            Regex.Replace(sql, @"\bIndex\b(?=([^']*'[^']*')*[^']*$)", "[Index]", RegexOptions.IgnoreCase);
+
+        public int ExecuteNonQuery()
+        {
+            using (var cmd = new SqliteCommand(ToSqlite(CommandText), Connection.Sqlite))
+                return cmd.ExecuteNonQuery();
+        }
+    }
+
+    internal class OleDbDataAdapter : IDisposable
+    {
+        readonly SqliteDataAdapter adapter;
+
+        public OleDbDataAdapter(string selectCommandText, OleDbConnection selectConnection)
+        {
+            adapter = new SqliteDataAdapter(OleDbCommand.ToSqlite(selectCommandText), selectConnection.Sqlite);
+        }
+
+        public int Fill(DataSet dataSet) => adapter.Fill(dataSet);
+
+        public void Dispose() => adapter.Dispose();
+    }
+}
