@@ -46,7 +46,8 @@ static char *load(const char *path)
     fseek(f, 0, SEEK_END);
     long n = ftell(f);
     rewind(f);
-    char *buf = malloc(n + 1);
+    char *buf = n < 0 ? NULL : malloc(n + 1);
+    if (!buf) return fclose(f), NULL;
     buf[fread(buf, 1, n, f)] = 0;
     fclose(f);
     return buf;
