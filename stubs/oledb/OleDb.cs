@@ -1,7 +1,8 @@
 // Stands in for the Jet OLE DB provider (System.Data.OleDb, which Mono does not implement): the
 // members 006_Database/src/DatabaseTool.cs calls, compiled into the Database assembly and handing
 // on to SQLite through Mono.Data.Sqlite. The file named by the connection string's Data Source is
-// built from the .sql text of the same name beside it when it does not exist yet; the password
+// built from the .sql text of the same name beside it when it does not exist yet or the .sql is
+// newer (so that a changed ConfigData.sql takes effect in a built program's folder); the password
 // and provider parts of the connection string are ignored.
 using System.IO;
 using System.Text.RegularExpressions;
@@ -20,9 +21,10 @@ namespace System.Data.OleDb
         public void Open()
         {
             string path = Regex.Match(ConnectionString, @"Data Source=([^;]*)", RegexOptions.IgnoreCase).Groups[1].Value.Trim();
-            if (!File.Exists(path))
+            string sqlFile = Path.ChangeExtension(path, ".sql");
+            if (!File.Exists(path) || File.GetLastWriteTimeUtc(sqlFile) > File.GetLastWriteTimeUtc(path))
             {
-                string sql = File.ReadAllText(Path.ChangeExtension(path, ".sql"));
+                string sql = File.ReadAllText(sqlFile);
                 string building = path + ".building";
                 File.Delete(building);
                 using (var db = new SqliteConnection("Data Source=" + building))
@@ -31,6 +33,7 @@ namespace System.Data.OleDb
                     db.Open();
                     cmd.ExecuteNonQuery();
                 }
+                File.Delete(path);
                 File.Move(building, path);
             }
             Sqlite?.Dispose();
