@@ -60,8 +60,8 @@ namespace Tests
                     FileDialog dialog = (FileDialog)Field(form, "owner");
                     if (Files.Count > 0)
                     {
-                        typeof(FileDialog).GetField("fileNames", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(dialog, new string[] { Files.Dequeue() });
-                        form.DialogResult = DialogResult.OK;
+                        ((ComboBox)Field(dialog, "fileNameComboBox")).Text = Files.Dequeue();
+                        ((Button)Field(dialog, "openSaveButton")).PerformClick();
                     }
                     else
                         form.DialogResult = DialogResult.Cancel;
