@@ -36,6 +36,8 @@ namespace PRIRALIO
         {
             switch (meterKind)
             {
+                case "CN8N403": return new CN8N403.Main_CN8N403();
+                case "CN8N503": return new CN8N503.Main_CN8N503();
                 default:
                     return null;
             }

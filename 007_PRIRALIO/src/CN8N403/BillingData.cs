@@ -167,7 +167,7 @@ namespace PRIRALIO.CN8N403
             IniFiles.IniFiles iniRead = new IniFiles.IniFiles();
             iniRead.IniFileName = Application.StartupPath + "\\sys.cfg";
             //读取通讯参数
-            string port = iniRead.ReadStrValue("COM", "COM");//获取要打开的通讯端口
+            string port = iniRead.ReadStrValue("COM", "COM", "COM1");//获取要打开的通讯端口
             int bau = System.Convert.ToInt32(iniRead.ReadStrValue("COM","BaudRate","1200"));//获取通讯波特率
             int intortime = System.Convert.ToInt32(iniRead.ReadStrValue("COM","SleeppingTime","200"));//获取通讯间隔时间
             int waittime = System.Convert.ToInt32(iniRead.ReadStrValue("COM", "WaittingTime", "1500"));//获取通讯等待时间

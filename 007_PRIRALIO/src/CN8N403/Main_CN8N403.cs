@@ -142,45 +142,9 @@ namespace PRIRALIO.CN8N403
             // strings exactly.
             switch (name)
             {
-                case "ReadEnergy":
-                    {
-                        ReadEnergy form = new ReadEnergy(this,CanRead);
-                        Show(form);
-                        break;
-                    }
-                case "ReadDemand":
-                    {
-                        ReadDemand form = new ReadDemand(this,CanRead);
-                        Show(form);
-                        break;
-                    }
-                case "ReadMeterInfo":
-                    {
-                        ReadMeterInfo form = new ReadMeterInfo(this,CanRead);
-                        Show(form);
-                        break;
-                    }
-                case "ReadInstantaneousData":
-                    {
-                        ReadInstantaneousData form = new ReadInstantaneousData(this,CanRead);
-                        Show(form);
-                        break;
-                    }
                 case "MeterPara":
                     {
                         MeterPara form = new MeterPara(this,CanRead,CanWrite);
-                        Show(form);
-                        break;
-                    }
-                case "RTC":
-                    {
-                        RTC form = new RTC(this,CanRead,CanWrite);
-                        Show(form);
-                        break;
-                    }
-                case "MDPara":
-                    {
-                        MDPara form = new MDPara(this,CanRead,CanWrite);
                         Show(form);
                         break;
                     }
@@ -190,63 +154,9 @@ namespace PRIRALIO.CN8N403
                         Show(form);
                         break;
                     }
-                case "TOU":
-                    {
-                        TOU form = new TOU(this,CanRead,CanWrite);
-                        Show(form);
-                        break;
-                    }
-                case "BillingParameter":
-                    {
-                        BillingParameter form = new BillingParameter(this,CanRead,CanWrite);
-                        Show(form);
-                        break;
-                    }
-                case "DisplayConfig":
-                    {
-                        DisplayConfig form = new DisplayConfig(this,CanRead,CanWrite);
-                        Show(form);
-                        break;
-                    }
-                case "DisplayItemsConfig":
-                    {
-                        DisplayItemsConfig form = new DisplayItemsConfig(this, CanRead, CanWrite);
-                        Show(form);
-                        break;
-                    }
                 case "BillingData":
                     {
                         BillingData form = new BillingData(this, CanRead);
-                        Show(form);
-                        break;
-                    }
-                case "NormalEventData":
-                    {
-                        NormalEventData form = new NormalEventData(this,CanRead);
-                        Show(form);
-                        break;
-                    }
-                case "PowerGridEventData":
-                    {
-                        PowerGridEventData form = new PowerGridEventData(this,CanRead);
-                        Show(form);
-                        break;
-                    }
-                case "CurAndVolEventData":
-                    {
-                        CurAndVolEventData form = new CurAndVolEventData(this,CanRead,CanWrite);
-                        Show(form);
-                        break;
-                    }
-                case "OtherEventData":
-                    {
-                        OtherEventData form = new OtherEventData(this,CanRead,CanWrite);
-                        Show(form);
-                        break;
-                    }
-                case "RelayControl":
-                    {
-                        RelayControl form = new RelayControl(this,CanRead,CanWrite);
                         Show(form);
                         break;
                     }
@@ -256,54 +166,9 @@ namespace PRIRALIO.CN8N403
                         Show(form);
                         break;
                     }
-                case "ProfileConfig_MD":
-                    {
-                        // These codes match the language keys DlmsCmd505000 and DlmsCmd505001 used
-                        // for the menu captions.
-                        ProfileConfig_MD form = new ProfileConfig_MD(this,"505000",CanRead,CanWrite);
-                        Show(form);
-                        break;
-                    }
-                case "ProfileConfig_Instant":
-                    {
-                        ProfileConfig_Instant form = new ProfileConfig_Instant(this, "505001", CanRead, CanWrite);
-                        Show(form);
-                        break;
-                    }
                 case "ReadLoadProfile_MD":
                     {
                         ReadLoadProfile_MD form = new ReadLoadProfile_MD(this,CanRead);
-                        Show(form);
-                        break;
-                    }
-                case "ReadLoadProfile_Instant":
-                    {
-
-                        ReadLoadProfile_Instant form = new ReadLoadProfile_Instant(this, CanRead);
-                        Show(form);
-                        break;
-                    }
-                case "ExFunction":
-                    {
-                        Exfunction form = new Exfunction(this);
-                        Show(form);
-                        break;
-                    }
-                case "FirmwareUpgrade":
-                    {
-                        FirmwareUpgrade form = new FirmwareUpgrade(this,CanWrite);
-                        Show(form);
-                        break;
-                    }
-                case "EventAlarmSwitch":
-                    {
-                        EventAlarmSwitch form = new EventAlarmSwitch(this, CanRead,CanWrite);
-                        Show(form);
-                        break;
-                    }
-                case "BillingConfig_EnergyDaily":
-                    {
-                        BillingConfig_EnergyDaily form = new BillingConfig_EnergyDaily(this, CanRead, CanWrite);
                         Show(form);
                         break;
                     }
@@ -379,12 +244,6 @@ namespace PRIRALIO.CN8N403
             btnClear.Text = lang.GetLanguage("Clear");//按钮
         }
 
-        private void menuFileUpLoad_Click(object sender, EventArgs e)
-        {
-            FileUpLoad form = new FileUpLoad();
-            form.ShowDialog();
-        }
-
         // mdiForm是否已存在
         private bool CheckMdiFormIsExist(string ChildrenFormName)
         {
@@ -425,40 +284,6 @@ namespace PRIRALIO.CN8N403
             {
                 ShowChildForm(ChildrenFormName);
             }
-        }
-
-        private void menuReadMeterFree_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("ReadMeterFree")) return;
-
-            ReadMeterFree form = new ReadMeterFree();
-            form.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(form);
-            // Centres the form in Panel2 before it is maximised. A form wider than the panel gets
-            // a negative Left.
-            form.Left = (splitContainer1.Panel2.Width - form.Width) / 2;
-            form.Top = (splitContainer1.Panel2.Height - form.Height) / 2;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();
-        }
-
-        private void menuReadMeterByItem_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("ReadMeterByItem")) return;
-
-            ReadMeterByItem form = new ReadMeterByItem();
-            form.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(form);
-            form.Left = (splitContainer1.Panel2.Width - form.Width) / 2;
-            form.Top = (splitContainer1.Panel2.Height - form.Height) / 2;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();
-        }
-
-        private void menuAbout_Click(object sender, EventArgs e)
-        {
-            AboutBox frmabout = new AboutBox();
-            frmabout.Show();
         }
 
         private void Main_Load(object sender, EventArgs e)
@@ -668,101 +493,6 @@ namespace PRIRALIO.CN8N403
         }
 
 
-        private void menuSetMeterCmd_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("SetMeterCmd")) return;
-            SetMeterCmd frm = new SetMeterCmd();
-            frm.MdiParent = this;
-            frm.WindowState = FormWindowState.Maximized;
-            frm.Show();
-        }
-
-        private void menuReadItemsManagement_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("ReadingItemsManagement")) return;
-
-            ReadingItemsManagement form = new ReadingItemsManagement();
-            form.MdiParent = this;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();        
-        }
-
-
-        private void menuSelectMeterKind_Click(object sender, EventArgs e)
-        {
-            SelectMeterKind frm = new SelectMeterKind();
-            frm.ShowDialog(this);
-        }
-
-        private void menuSetCom_Click(object sender, EventArgs e)
-        {
-            SetCom frm = new SetCom();
-            frm.ShowDialog(this);
-        }
-
-
-
-        private void menuWriteMeterFree_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("WriteMeterFree")) return;
-            WriteMeterFree form = new WriteMeterFree();
-
-            form.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(form);
-            form.Left = (splitContainer1.Panel2.Width - form.Width) / 2;
-            form.Top = (splitContainer1.Panel2.Height - form.Height) / 2;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();
-        }
-
-        private void menuReadEvent_DLMS_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("ReadEvent_DLMS")) return;
-
-            ReadEvent_DLMS form = new ReadEvent_DLMS();
-            form.MdiParent = this;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();
-        }
-
-
-        private void menuReadLoadCurve_DLMS_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("ReadLoadCurve_DLMS")) return;
-
-            ReadLoadCurve_DLMS form = new ReadLoadCurve_DLMS();
-            form.MdiParent = this;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();
-        }
-
-        private void menuWrittingItemsManagement_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("WrittingItemsManagement")) return;
-
-            WrittingItemsManagement form = new WrittingItemsManagement();
-            form.MdiParent = this;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();  
-        }
-
-        private void menuWrittingMeterByItem_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("WrittingMeterByItem")) return;
-
-            WrittingMeterByItem form = new WrittingMeterByItem();
-            form.MdiParent = this;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();
-        }
-
-
-        private void menuSetLanguage_Click(object sender, EventArgs e)
-        {
-            SetLanguage frm = new SetLanguage();
-            frm.ShowDialog();
-        }
-
         private void toolBar1_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
         {
             // Dispatch is by button Name, not Tag.
@@ -774,18 +504,6 @@ namespace PRIRALIO.CN8N403
                 case "btnLoginOut":
                     menuLoginOut_Click(sender, e);
                    break;
-                case "btnSetCOM":
-                    menuSetCom_Click(sender, e);
-                    break;
-                case "btnSetLanguage":
-                    menuSetLanguage_Click(sender, e);
-                    break;
-                case "btnReadMeter":
-                    menuReadMeterFree_Click(sender, e);
-                    break;
-                case "btnWriteMeter":
-                    menuWriteMeterFree_Click(sender, e);
-                    break;           
                 case "btnExit":
                     menuExit_Click(sender, e);
                     break;
@@ -797,38 +515,6 @@ namespace PRIRALIO.CN8N403
         private void menuLoginOut_Click(object sender, EventArgs e)
         {
             
-        }
-
-        private void menuChangePwd_Click(object sender, EventArgs e)
-        {
-            ChangePwd frm = new ChangePwd();
-            frm.ShowDialog(this);
-        }
-
-        private void menuCreatUserVersion_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("CreatUserVersion")) return;
-
-            CreatUserVersion form = new CreatUserVersion();
-            form.MdiParent = this;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();
-        }
-
-        private void menuViewComLog_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("ViewComLog")) return;
-
-            ViewComLog form = new ViewComLog();
-             form.MdiParent = this;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();
-        }
-
-        private void menuOperatorManager_Click(object sender, EventArgs e)
-        {
-            OperatorManager frm = new OperatorManager();
-            frm.ShowDialog(this);
         }
 
         private void menuDialg_Click(object sender, EventArgs e)
@@ -850,16 +536,6 @@ namespace PRIRALIO.CN8N403
         private void menuRightManager_Click(object sender, EventArgs e)
         {
            
-        }
-
-        private void menuTouConfig_Click(object sender, EventArgs e)
-        {
-            if (CheckMdiFormIsExist("TouConfig")) return;
-
-            TouConfig form = new TouConfig(); 
-            form.MdiParent = this;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();
         }
 
         private void menu_ReadEnergy_Click(object sender, EventArgs e)

@@ -565,7 +565,7 @@ namespace PRIRALIO.CN8N403
 
             uint times = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.enumMeterType.DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meter = ini.ReadStrValue("Config", "MeterNo", ""); ;
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -808,7 +808,7 @@ namespace PRIRALIO.CN8N403
 
             uint times = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.enumMeterType.DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meter = ini.ReadStrValue("Config", "MeterNo", ""); ;
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -215,7 +215,7 @@ namespace PRIRALIO.CN8N403
             int waittingTime = Convert.ToInt32(ff.ReadStrValue("COM", "WaittingTime", "1500"));
 
             // 定义通讯对象
-            Protocol.Protocol p = new Protocol.Protocol((Int32)ProtocolFuncs.Kind);
+            Protocol.Protocol p = new Protocol.Protocol((Int32)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ff.ReadStrValue("COM", "RS485", "False"));
             // 从配置文件中读取到通讯地址
             string meterNo = ff.ReadStrValue("Config", "MeterNo", "");

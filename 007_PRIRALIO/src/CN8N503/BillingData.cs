@@ -7,7 +7,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Database;
-using Aspose.Cells;
 
 namespace PRIRALIO.CN8N503
 {
@@ -179,15 +178,15 @@ namespace PRIRALIO.CN8N503
             int baudrate = Convert.ToInt32(inifile.ReadStrValue("COM", "BaudRate", "1200"));
             int sleepdelay = Convert.ToInt32(inifile.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittingtime = Convert.ToInt32(inifile.ReadStrValue("COM", "WaittingTime", "1500"));
-            ProtocolDLMS protocol = new ProtocolDLMS();
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             // Convert.ToBoolean accepts only True/False text here; any other value throws.
-            protocol.RS485Enable = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
+            protocol.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = inifile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = inifile.ReadStrValue("Config", "PriAddr", "17");
             string meterAddr = inifile.ReadStrValue("Config", "MeterAddr", "");
             string Password = inifile.ReadStrValue("Config", "Password", "");
             protocol.SetCom(com, baudrate);
-            protocol.SetPara(MeterNo);
+            protocol.SetPara(priAddr, meterAddr, MeterNo);
             protocol.Password = Password;
             protocol.HLSkey = null;
             protocol.SleeppingTime = sleepdelay;

@@ -213,7 +213,7 @@ namespace PRIRALIO.CN8N503
             int Waittime = Convert.ToInt32(f.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 nums = Convert.ToUInt32(f.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(Protocol.Protocol.Type_DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(f.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = f.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = f.ReadStrValue("Config", "PriAddr", "17");
@@ -433,7 +433,7 @@ namespace PRIRALIO.CN8N503
             int Waittime = Convert.ToInt32(f.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 nums = Convert.ToUInt32(f.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(Protocol.Protocol.Type_DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             // Convert.ToBoolean accepts "True" or "False" in any case. Any other text throws.
             protocol.RS485 = Convert.ToBoolean(f.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = f.ReadStrValue("Config", "MeterNo", "");
@@ -601,7 +601,7 @@ namespace PRIRALIO.CN8N503
 			int Waittime = Convert.ToInt32(f.ReadStrValue("COM","WaittingTime","1500"));
 			UInt32 nums = Convert.ToUInt32(f.ReadStrValue("Config","LoopNums","1"));
 			stop = false;
-			Protocol.Protocol protocol = new Protocol.Protocol(Protocol.Protocol.Type_DLMS);
+			Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(f.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = f.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = f.ReadStrValue("Config", "PriAddr", "17");

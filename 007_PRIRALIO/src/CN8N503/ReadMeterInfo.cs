@@ -290,7 +290,7 @@ namespace PRIRALIO.CN8N503
             // A Stop pressed during an earlier read must not end this one at once.
             stop = false;
 
-            Protocol_CN8N503 pt = new Protocol_CN8N503(MeterProtocol);
+            Protocol.Protocol pt = new Protocol.Protocol(MeterProtocol);
             pt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             
@@ -349,7 +349,7 @@ namespace PRIRALIO.CN8N503
                             // visited and highlighted but nothing is read.
                             switch (MeterProtocol)
                             {
-                                case Protocol.Protocol.DLMS:
+                                case (int)Protocol.Protocol.ProtocolList.DLMS:
                                     ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, dr.Cells["Explain"].Value.ToString() + "......");
                                     string dlms_units = "", meter_items = "";
                                     int scaler = 0, cmdid = 0;
