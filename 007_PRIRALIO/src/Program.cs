@@ -36,6 +36,7 @@ namespace PRIRALIO
         {
             switch (meterKind)
             {
+                case "VALRARA": return new VALRARA.Main_VALRARA();
                 default:
                     return null;
             }

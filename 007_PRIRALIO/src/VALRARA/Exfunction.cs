@@ -2,10 +2,6 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using myLanguage;
-using DataFormat;
-using myMessageBox;
-using myExcel;
 using IniFiles;
 using Protocol;
 
@@ -38,7 +34,7 @@ namespace PRIRALIO.VALRARA
         private MyDlg dlg = new MyDlg();
 
         private bool stop = false;
-        private Database.DatabaseTool database = new Database.DatabaseTool(PRIRALIO.VALRARA.DatabaseFunc.Kind);
+        private Database.DatabaseTool database = new Database.DatabaseTool(Database.DatabaseFunc.Kind);
         private System.ComponentModel.IContainer components = null;
 
         /// <summary>
@@ -100,7 +96,7 @@ namespace PRIRALIO.VALRARA
             //--------------------------------
             //建立连接
             //--------------------------------
-            Protocol.Protocol m_func = new Protocol.Protocol(CommKind.DLMS);
+            Protocol.Protocol m_func = new Protocol.Protocol(3);
             // Accepts only "True" or "False", in any letter case. Other text throws
             // FormatException.
             m_func.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
@@ -252,7 +248,7 @@ namespace PRIRALIO.VALRARA
             //--------------------------------
             //建立连接
             //--------------------------------
-            Protocol.Protocol m_func = new Protocol.Protocol(CommKind.DLMS);
+            Protocol.Protocol m_func = new Protocol.Protocol(3);
             m_func.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = inif.ReadStrValue("Config", "MeterNo", "");
             string priaddr = inif.ReadStrValue("Config", "PriAddr", "17");

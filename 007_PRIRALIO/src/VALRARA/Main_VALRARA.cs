@@ -4,15 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Collections.Generic;
 using System.Linq;
-using DLMS;
-using Reader;
-using EngineerTool;
-using BasicMeterPara;
-using WriteAmrPara;
-using ProgramFirmwareUpgrade;
-using SmartMeterOperationFramework;
-using Communication;
-using TaskScheduleNightliter;
 
 namespace PRIRALIO.VALRARA
 {
@@ -217,19 +208,9 @@ namespace PRIRALIO.VALRARA
             // A name with no case here opens nothing and leaves the title unchanged.
             switch (name)
             {
-                case "ReadEnergy":
-                    ReadEnergy frmREnergy = new ReadEnergy(this, r);
-                    Show(frmREnergy);
-                    break;
-
                 case "ReadDemand":
                     ReadDemand frmDemand = new ReadDemand(this, r);
                     Show(frmDemand);
-                    break;
-
-                case "ReadMeterInfo":
-                    ReadMeterInfo frmReadMeter = new ReadMeterInfo(this, r);
-                    Show(frmReadMeter);
                     break;
 
                 case "ReadInstantaneousData":
@@ -242,39 +223,9 @@ namespace PRIRALIO.VALRARA
                     Show(frmMeterPara);
                     break;
 
-                case "RTC":
-                    RTC frmRTC = new RTC(this, r, w);
-                    Show(frmRTC);
-                    break;
-
-                case "MDPara":
-                    MDPara frmDemandPara = new MDPara(this, r, w);
-                    Show(frmDemandPara);
-                    break;
-
                 case "EventParameter":
                     EventParameter frmEventPara = new EventParameter(this, r, w);
                     Show(frmEventPara);
-                    break;
-
-                case "TOU":
-                    TOU frmTOU = new TOU(this, r, w);
-                    Show(frmTOU);
-                    break;
-
-                case "BillingParameter":
-                    BillingParameter frmBilling = new BillingParameter(this, r, w);
-                    Show(frmBilling);
-                    break;
-
-                case "DisplayConfig":
-                    DisplayConfig frmDisplayConfig = new DisplayConfig(this, r, w);
-                    Show(frmDisplayConfig);
-                    break;
-
-                case "DisplayItemsConfig":
-                    DisplayItemsConfig frmDisplayItemsConfig = new DisplayItemsConfig(this, r, w);
-                    Show(frmDisplayItemsConfig);
                     break;
 
                 case "BillingData":
@@ -282,47 +233,9 @@ namespace PRIRALIO.VALRARA
                     Show(frmBillingData);
                     break;
 
-                case "NormalEventData":
-                    NormalEventData frmNormal = new NormalEventData(this, r);
-                    Show(frmNormal);
-                    break;
-
-                case "PowerGridEventData":
-                    PowerGridEventData frmData05 = new PowerGridEventData(this, r);
-                    Show(frmData05);
-                    break;
-
                 case "CurAndVolEventData":
                     CurAndVolEventData frmData06 = new CurAndVolEventData(this, r, w);
                     Show(frmData06);
-                    break;
-
-                case "OtherEventData":
-                    OtherEventData frmOther = new OtherEventData(this, r, w);
-                    Show(frmOther);
-                    break;
-
-                case "RelayControl":
-                    RelayControl frmRelayControl = new RelayControl(this, r, w);
-                    Show(frmRelayControl);
-                    break;
-
-                // Clearing and firmware screens receive only the write right.
-                case "ClearData":
-                    ClearData frmClearData = new ClearData(this, w);
-                    Show(frmClearData);
-                    break;
-
-                case "ProfileConfig_MD":
-                    // The code string matches the language key "DlmsCmd505000" used for this menu
-                    // caption. "505001" below matches "DlmsCmd505001" in the same way.
-                    ProfileConfig_MD frmProfileConfig_MD = new ProfileConfig_MD(this, "505000", r, w);
-                    Show(frmProfileConfig_MD);
-                    break;
-
-                case "ProfileConfig_Instant":
-                    ProfileConfig_Instant frmProfileConfig_IN = new ProfileConfig_Instant(this, "505001", r, w);
-                    Show(frmProfileConfig_IN);
                     break;
 
                 case "ReadLoadProfile_MD":
@@ -330,36 +243,16 @@ namespace PRIRALIO.VALRARA
                     Show(frmReadLoadProfile_MD);
                     break;
 
-                case "ReadLoadProfile_Instant":
-                    ReadLoadProfile_Instant frmReadLoadProfile_Instant = new ReadLoadProfile_Instant(this, r);
-                    Show(frmReadLoadProfile_Instant);
-                    break;
-
                 // This screen receives neither right, so it opens the same way for every level.
                 case "ExFunction":
                     Exfunction frmExFunction = new Exfunction(this);
                     Show(frmExFunction);
-                    break;
-
-                case "FirmwareUpgrade":
-                    FirmwareUpgrade firmwareUpgrade = new FirmwareUpgrade(this, w);
-                    Show(firmwareUpgrade);
                     break;
                 // menu_FirmwareUpgrate carries this tag, so choosing firmware upgrade in the tree
                 // opens this screen.
                 case "FirmwareUpgradePatch":
                     FirmwareUpgradePatch firmwareUpgradePatch = new FirmwareUpgradePatch(this, w);
                     Show(firmwareUpgradePatch);
-                    break;
-                case "EventAlarmSwitch":
-                    EventAlarmSwitch eventAlarmSwitch = new EventAlarmSwitch(this, r, w);
-                    Show(eventAlarmSwitch);
-                    break;
-                // Reached from menu_DailyEnergyBillingData, whose tag is this name rather than its
-                // own menu name.
-                case "BillingConfig_EnergyDaily":
-                    BillingConfig_EnergyDaily energyDaily = new BillingConfig_EnergyDaily(this, r, w);
-                    Show(energyDaily);
                     break;
             }
         }
@@ -448,9 +341,6 @@ namespace PRIRALIO.VALRARA
         /// <param name="e"></param>
         private void menuFileUpLoad_Click(object sender, System.EventArgs e)
         {
-            //打开文件读取区
-            FileUpLoad frmFileUpLoad = new FileUpLoad();
-            frmFileUpLoad.ShowDialog();
         }
 
         /// <summary>
@@ -499,36 +389,14 @@ namespace PRIRALIO.VALRARA
 
         private void menuReadMeterFree_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("ReadMeterFree"))
-                return;
-
-            ReadMeterFree frmReadMeterFree = new ReadMeterFree();
-            frmReadMeterFree.MdiParent = this;
-            this.splitContainer1.Panel2.Controls.Add(frmReadMeterFree);
-            frmReadMeterFree.Left = (splitContainer1.Panel2.Width - frmReadMeterFree.Width) / 2;
-            frmReadMeterFree.Top = (splitContainer1.Panel2.Height - frmReadMeterFree.Height) / 2;
-            frmReadMeterFree.WindowState = FormWindowState.Maximized;
-            frmReadMeterFree.Show();
         }
 
         private void menuReadMeterByItem_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("ReadMeterByItem"))
-                return;
-
-            ReadMeterByItem frmReadMeterByItem = new ReadMeterByItem();
-            frmReadMeterByItem.MdiParent = this;
-            this.splitContainer1.Panel2.Controls.Add(frmReadMeterByItem);
-            frmReadMeterByItem.Left = (splitContainer1.Panel2.Width - frmReadMeterByItem.Width) / 2;
-            frmReadMeterByItem.Top = (splitContainer1.Panel2.Height - frmReadMeterByItem.Height) / 2;
-            frmReadMeterByItem.WindowState = FormWindowState.Maximized;
-            frmReadMeterByItem.Show();
         }
 
         private void menuAbout_Click(object sender, System.EventArgs e)
         {
-            AboutBox frmAbout = new AboutBox();
-            frmAbout.Show();
         }
 
         private void Main_Load(object sender, System.EventArgs e)
@@ -753,105 +621,42 @@ namespace PRIRALIO.VALRARA
 
         private void menuSetMeterCmd_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("SetMeterCmd"))
-                return;
-
-            SetMeterCmd frmSetMeterCmd = new SetMeterCmd();
-
-            frmSetMeterCmd.MdiParent = this;
-            frmSetMeterCmd.WindowState = FormWindowState.Maximized;
-            frmSetMeterCmd.Show();
         }
 
         private void menuReadItemsManagement_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("ReadingItemsManagement"))
-                return;
-            ReadingItemsManagement frmReadingItemsManagement = new ReadingItemsManagement();
-
-            frmReadingItemsManagement.MdiParent = this;
-            frmReadingItemsManagement.WindowState = FormWindowState.Maximized;
-            frmReadingItemsManagement.Show();
         }
 
         private void menuSelectMeterKind_Click(object sender, System.EventArgs e)
         {
-            SelectMeterKind frmSelectMeterKind = new SelectMeterKind();
-
-            frmSelectMeterKind.ShowDialog(this);
         }
 
         private void menuSetCom_Click(object sender, System.EventArgs e)
         {
-            SetCom frmSetCOM = new SetCom();
-            frmSetCOM.ShowDialog(this);
         }
 
         private void menuWriteMeterFree_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("WriteMeterFree"))
-                return;
-
-            WriteMeterFree frmWriteMeterFree = new WriteMeterFree();
-
-            frmWriteMeterFree.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(frmWriteMeterFree);
-            frmWriteMeterFree.Left = (splitContainer1.Panel2.Width - frmWriteMeterFree.Width) / 2;
-            frmWriteMeterFree.Top = (splitContainer1.Panel2.Height - frmWriteMeterFree.Height) / 2;
-            frmWriteMeterFree.WindowState = FormWindowState.Maximized;
-            frmWriteMeterFree.Show();
         }
 
         private void menuReadEvent_DLMS_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("ReadEvent_DLMS"))
-                return;
-
-            var child = new ReadEvent_DLMS();
-
-            child.MdiParent = this;
-            child.WindowState = FormWindowState.Maximized;
-            child.Show();
         }
 
         private void menuReadLoadCurve_DLMS_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("ReadLoadCurve_DLMS"))
-                return;
-
-            ReadLoadCurve_DLMS frmReadLoadCurve_DLMS = new ReadLoadCurve_DLMS();
-            frmReadLoadCurve_DLMS.MdiParent = this;
-            frmReadLoadCurve_DLMS.WindowState = FormWindowState.Maximized;
-            frmReadLoadCurve_DLMS.Show();
         }
 
         private void menuWrittingItemsManagement_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("WrittingItemsManagement"))
-                return;
-
-            WrittingItemsManagement frmWrittingItemsManagement = new WrittingItemsManagement();
-
-            frmWrittingItemsManagement.MdiParent = this;
-            frmWrittingItemsManagement.WindowState = FormWindowState.Maximized;
-            frmWrittingItemsManagement.Show();
         }
 
         private void menuWrittingMeterByItem_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("WrittingMeterByItem"))
-                return;
-
-            WrittingMeterByItem frmWrittingMeterByItem = new WrittingMeterByItem();
-            frmWrittingMeterByItem.MdiParent = this;
-            frmWrittingMeterByItem.WindowState = FormWindowState.Maximized;
-            frmWrittingMeterByItem.Show();
         }
 
         private void menuSetLanguage_Click(object sender, System.EventArgs e)
         {
-            SetLanguage frmSetLanguage = new SetLanguage();
-            frmSetLanguage.ShowDialog();
         }
 
         private void toolBar1_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
@@ -888,36 +693,18 @@ namespace PRIRALIO.VALRARA
 
         private void menuChangePwd_Click(object sender, System.EventArgs e)
         {
-            ChangePwd frmPwd = new ChangePwd();
-            frmPwd.ShowDialog(this);
         }
 
         private void menuCreatUserVersion_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("CreatUserVersion"))
-                return;
-            CreatUserVersion frmCreatUserVersion = new CreatUserVersion();
-
-            frmCreatUserVersion.MdiParent = this;
-            frmCreatUserVersion.WindowState = FormWindowState.Maximized;
-            frmCreatUserVersion.Show();
         }
 
         private void menuViewComLog_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("ViewComLog"))
-                return;
-            ViewComLog frmViewComLog = new ViewComLog();
-
-            frmViewComLog.MdiParent = this;
-            frmViewComLog.WindowState = FormWindowState.Maximized;
-            frmViewComLog.Show();
         }
 
         private void menuOperatorManager_Click(object sender, System.EventArgs e)
         {
-            OperatorManager frmOperatorManager = new OperatorManager();
-            frmOperatorManager.ShowDialog(this);
         }
 
         private void menuDialg_Click(object sender, System.EventArgs e)
@@ -944,14 +731,6 @@ namespace PRIRALIO.VALRARA
 
         private void menuTouConfig_Click(object sender, System.EventArgs e)
         {
-            if (CheckMdiFormIsExist("TouConfig"))
-                return;
-
-            TouConfig frmTouConfig = new TouConfig();
-
-            frmTouConfig.MdiParent = this;
-            frmTouConfig.WindowState = FormWindowState.Maximized;
-            frmTouConfig.Show();
         }
 
         private void menu_ReadEnergy_Click(object sender, System.EventArgs e)

@@ -6,7 +6,6 @@ using System.Data;
 using System.Threading;
 using Database;
 using System.IO;
-using Allelix.Fun;
 using System.Text.RegularExpressions;
 using System.Text;
 

@@ -6,7 +6,6 @@ using System.IO.Ports;
 using Protocol;
 using Database;
 using IniFiles;
-using NetComm;
 
 namespace PRIRALIO.VALRARA
 {
