@@ -37,6 +37,7 @@ namespace PRIRALIO
             switch (meterKind)
             {
                 case "VALRARA": return new VALRARA.Main_VALRARA();
+                case "ZALDEREX": return new ZALDEREX.Main_ZALDEREX();
                 default:
                     return null;
             }

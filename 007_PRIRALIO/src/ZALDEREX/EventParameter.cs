@@ -2,11 +2,8 @@ using System;
 using System.Windows.Forms;
 using IniFiles;
 using Protocol;
-using Language;
-using Common;
 using System.Data;
 using System.Drawing;
-using Drawer;
 
 namespace PRIRALIO.ZALDEREX
 {
@@ -17,7 +14,7 @@ namespace PRIRALIO.ZALDEREX
         /// reach WriteLogInRichedit.
         /// </summary>
         private Form main;
-        private Language.Language lang = new Language.Language();
+        private Language lang = new Language();
         private FormatData format = new FormatData();
         private MyDlg dlg = new MyDlg();
         private bool stop = false;

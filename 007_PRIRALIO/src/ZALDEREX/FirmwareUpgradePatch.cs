@@ -3,24 +3,20 @@ using System.Collections;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using Language;
-using FormatData;
 using Database;
 using Protocol;
 using IniFiles;
-using CalculateCRC;
 using System.Threading;
 using System.IO;
 using System.Security.Cryptography;
-using MyDialog;
 namespace PRIRALIO.ZALDEREX
 {
     public partial class FirmwareUpgradePatch : UserControl
     {
         #region 变量集合
         private Form main;//引用主窗体       
-        Language.Language lang = new Language.Language();
-        FormatData.FormatData format = new FormatData.FormatData();
+        Language lang = new Language();
+        FormatData format = new FormatData();
         MyDlg dlg = new MyDlg();
         private bool stop = false;
         private DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);//引用数据库
@@ -145,7 +141,7 @@ namespace PRIRALIO.ZALDEREX
         /// </summary>
         private void paidFFandcrc()
         {
-            CalculateCRC.CalculateCRC co = new CalculateCRC.CalculateCRC();
+            CalculateCRC co = new CalculateCRC();
             byte[] bytes = new byte[260];
             progressBar1.Value = 0;
             progressBar1.Maximum = dgvImageData.Rows.Count;
@@ -372,7 +368,7 @@ namespace PRIRALIO.ZALDEREX
             protocol.WaittingTime = WaitTime;
 
             string returnInfo = "";
-            FormatData.FormatData fd = new FormatData.FormatData();
+            FormatData fd = new FormatData();
             try
             {
 
@@ -854,7 +850,7 @@ namespace PRIRALIO.ZALDEREX
             protocol.WaittingTime = WaitTime;
 
             string returnInfo = "";
-            FormatData.FormatData fd = new FormatData.FormatData();
+            FormatData fd = new FormatData();
             // Every return inside this try still runs the finally. The finally resets the meter,
             // closes the port and re-enables the controls.
             try
@@ -1407,7 +1403,7 @@ namespace PRIRALIO.ZALDEREX
             protocol.WaittingTime = WaitTime;
 
             string returnInfo = "";
-            FormatData.FormatData fd = new FormatData.FormatData();
+            FormatData fd = new FormatData();
             try
             {
                 this.btnOpen.Enabled = false;
@@ -2000,7 +1996,7 @@ namespace PRIRALIO.ZALDEREX
             protocol.WaittingTime = WaitTime;
 
             string returnInfo = "";
-            FormatData.FormatData fd = new FormatData.FormatData();
+            FormatData fd = new FormatData();
             try
             {
 

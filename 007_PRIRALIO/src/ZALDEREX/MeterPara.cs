@@ -1241,7 +1241,7 @@ namespace PRIRALIO.ZALDEREX
             this.q3ToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
             this.q4ToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.q4ToolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
-            this.myTreeView1 = new PRIRALIO.ZALDEREX.MyTreeView();
+            this.myTreeView1 = new PRIRALIO.MyTreeView();
             this.cbCountWay_WG = new System.Windows.Forms.ComboBox();
             this.ckCountWay_WG = new System.Windows.Forms.CheckBox();
             this.cbCountWay_ZXYG = new System.Windows.Forms.ComboBox();

@@ -1,7 +1,6 @@
 using System;
 using System.Windows.Forms;
 using IniFiles;
-using MeterFaceProcess;
 using Protocol;
 using System.Data;
 using System.Drawing;
