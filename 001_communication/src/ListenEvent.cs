@@ -1,3 +1,5 @@
+using NetComm;
+
 namespace communication
 {
     /// <summary>
