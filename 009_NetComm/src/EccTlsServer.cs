@@ -16,6 +16,11 @@ namespace NetComm
         public string str_server_key_pem = "";
         public string str_password = "";
 
+        protected override ProtocolVersion MaximumVersion
+        {
+            get { return ProtocolVersion.TLSv12; }
+        }
+
         protected override int[] GetCipherSuites()
         {
             return new int[] { CipherSuite.TLS_ECDHE_ECDSA_WITH_AES_128_GCM_SHA256, CipherSuite.TLS_ECDHE_ECDSA_WITH_AES_128_CBC_SHA256 };

@@ -80,7 +80,7 @@ namespace NetComm
 		
 			svrSock.ReceiveBufferSize=65536;
 
-			IPEndPoint iep=new IPEndPoint(IPAddress.Any,(int)Port);
+			IPEndPoint iep=new IPEndPoint(IPAddress.Parse(IP),(int)Port);
 			svrSock.Bind(iep);
 			svrSock.Listen(50);
 

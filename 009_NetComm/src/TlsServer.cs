@@ -217,7 +217,8 @@ namespace NetComm
                 }
                 catch (Exception e)
                 {
-
+                    // After Stop every accept fails at once: end the loop instead of spinning.
+                    if (!IsRun) break;
                 }
             }
         }
@@ -243,6 +244,9 @@ namespace NetComm
                 // Subscribers are notified before Close, while the channel is still usable.
                 ClientCloseEvent(sender, new ListenEventArgs(ISChannel));
             }
+            // The channel's Close raises ClientClose again: unsubscribe first, or this recurses
+            // until the stack overflows.
+            ISChannel.ClientClose -= new ListenEvent(tlsChannel_ClientClose);
             ISChannel.Close();
         }
 
