@@ -1,0 +1,128 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.IO.Ports;
+using System.Net;
+using System.Runtime.CompilerServices;
+using System.Text;
+using System.Threading;
+using NetComm;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// NetComm's channels over 127.0.0.1 and a pty. The ComPort test opens a pty made by socat with
+    /// Mono's SerialPort, so the tests run with LD_PRELOAD=libptyshim.so (stubs/ptyshim).
+    /// </summary>
+    public class NetCommTests
+    {
+        static void Echo(object sender, ListenEventArgs e)
+        {
+            e.Channel.Send(Encoding.ASCII.GetBytes("echo " + Encoding.ASCII.GetString(e.Channel.ByteData)));
+        }
+
+        static string Certs([CallerFilePath] string here = "")
+        {
+            return Path.Combine(Path.GetDirectoryName(here), "..", "examples", "NetCommExample", "certs");
+        }
+
+        [Fact]
+        public void TcpClientExchangesWithTcpListenSvr()
+        {
+            TcpListenSvr server = new TcpListenSvr(15111);
+            server.RecvData += Echo;
+            server.StartListen();
+            Tcp client = new Tcp();
+            string reply = null;
+            ManualResetEvent connected = new ManualResetEvent(false), got = new ManualResetEvent(false);
+            client.ClinetConnect += (s, e) => connected.Set();
+            client.ClientRecvData += (s, e) => { reply = Encoding.ASCII.GetString(e.Channel.ByteData); got.Set(); };
+            try
+            {
+                client.Connect("127.0.0.1", 15111);
+                Assert.True(connected.WaitOne(5000));
+                client.Send(Encoding.ASCII.GetBytes("ping"));
+                Assert.True(got.WaitOne(5000));
+                Assert.Equal("echo ping", reply);
+            }
+            finally
+            {
+                client.Close();
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void TlsClientExchangesWithTlsServerAndCloses()
+        {
+            TlsServer server = new TlsServer(IPAddress.Loopback, 15112);
+            server.str_sub_ca_pem_path = Path.Combine(Certs(), "sub_ca.pem");
+            server.str_server_pem_path = Path.Combine(Certs(), "server.pem");
+            server.str_server_key_pem_path = Path.Combine(Certs(), "server_key.pem");
+            ManualResetEvent closed = new ManualResetEvent(false), got = new ManualResetEvent(false);
+            server.RecvData += Echo;
+            server.ClientClose += (s, e) => closed.Set();
+            server.StartListen();
+            TlsClientChannel client = new TlsClientChannel();
+            client.str_client_pem_path = Path.Combine(Certs(), "client.pem");
+            client.str_client_key_pem_path = Path.Combine(Certs(), "client_key.pem");
+            client.str_sub_ca_pem_path = Path.Combine(Certs(), "sub_ca.pem");
+            string reply = null;
+            bool connected = false;
+            client.ClientConnect += (s, e) => connected = true;
+            client.ClientRecvData += (s, e) => { reply = Encoding.ASCII.GetString(e.Channel.ByteData); got.Set(); };
+            try
+            {
+                for (int i = 0; i < 20 && !connected; i++)
+                {
+                    client.Connect("127.0.0.1", 15112);
+                    if (!connected) Thread.Sleep(250);
+                }
+                Assert.True(connected);
+                client.Send(Encoding.ASCII.GetBytes("ping"));
+                Assert.True(got.WaitOne(5000));
+                Assert.Equal("echo ping", reply);
+                // The server sees the client's close_notify (and closing its channel must not recurse).
+                client.Close();
+                Assert.True(closed.WaitOne(5000));
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void ComPortRaisesRecvDataWithTheBytesReceived()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "netcomm" + Process.GetCurrentProcess().Id);
+            Directory.CreateDirectory(dir);
+            string port = Path.Combine(dir, "com"), far = Path.Combine(dir, "far");
+            Process socat = Process.Start(new ProcessStartInfo("socat",
+                "pty,raw,echo=0,link=" + port + " pty,raw,echo=0,link=" + far) { UseShellExecute = false });
+            ComPort com = null;
+            try
+            {
+                for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(far)); i++)
+                    Thread.Sleep(100);
+                byte[] received = null;
+                ManualResetEvent got = new ManualResetEvent(false);
+                com = new ComPort(port, 8, StopBits.One, 9600, Parity.None);
+                com.RecvData += (s, e) => { received = e.Channel.ByteData; got.Set(); };
+                com.StartListen();
+                byte[] frame = { 0x7E, 0xA0, 0x07, 0xE6, 0xE7, 0x00, 0xC2, 0x7E };
+                using (FileStream meter = new FileStream(far, FileMode.Open, FileAccess.Write))
+                    meter.Write(frame, 0, frame.Length);
+                Assert.True(got.WaitOne(5000));
+                Assert.Equal(frame, received);
+            }
+            finally
+            {
+                if (com != null) com.Close();
+                socat.Kill();
+                socat.WaitForExit();
+            }
+        }
+    }
+}
