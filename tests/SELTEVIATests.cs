@@ -1,0 +1,79 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The SKAT 115E STIROD window (kind SELTEVIA, PRIRALIO_SELTEVIA) and its screens, created as
+    /// Program and ShowChildForm create them, behind the licence check.
+    /// </summary>
+    [Collection("sys.cfg")]
+    public class SELTEVIATests : IDisposable
+    {
+        static readonly string CfgPath = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg";
+        readonly byte[] saved = File.ReadAllBytes(CfgPath);
+
+        public SELTEVIATests()
+        {
+            new IniFiles.IniFiles { IniFileName = CfgPath }.WriteStrValue("Config", "MeterKind", "SELTEVIA");
+        }
+
+        public void Dispose()
+        {
+            File.WriteAllBytes(CfgPath, saved);
+        }
+
+        internal static Form Window(string kind)
+        {
+            Type program = typeof(PRIRALIO.FormConnect).Assembly.GetType("PRIRALIO.Program");
+            Form main = (Form)program.GetMethod("CreateMainWindow").Invoke(null, new object[] { kind });
+            main.Show();
+            return main;
+        }
+
+        internal static Control Open(Form main, string tag)
+        {
+            main.GetType().GetMethod("ShowChildForm", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { tag });
+            return main.Controls.Find(tag, true).Single();
+        }
+
+        internal static string[] TreeTags(Form main)
+        {
+            TreeView tree = main.Controls.Find("treeView1", true).OfType<TreeView>().Single();
+            return tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Tag.ToString()).ToArray();
+        }
+
+        /// <summary>The read and write buttons of a screen, which its rights enable.</summary>
+        internal static Button[] Buttons(Control screen)
+        {
+            return new[] { "btnReadMeter", "btnWriteMeter", "btnRead", "btnWrite" }.SelectMany(n => screen.Controls.Find(n, true)).OfType<Button>().ToArray();
+        }
+
+        [Fact]
+        public void The_start_opens_the_window_whose_tree_opens_each_screen_with_the_admin_rights()
+        {
+            Ui.Run(() =>
+            {
+                Form main = Window("SELTEVIA");
+                Assert.Equal("PRIRALIO_SELTEVIA", main.GetType().Name);
+                string[] tags = TreeTags(main);
+                Assert.Equal(new[] { "ReadDemand", "BillingData", "ReadInstantaneousData", "ReadLoadProfile_MD", "ReadLoadProfile_Instant",
+                    "OtherEventData", "MeterPara", "FirmwareUpgrade", "FirmwareUpgradePatch" }, tags);
+
+                // Without the licence key a tree node opens nothing.
+                TreeView tree = main.Controls.Find("treeView1", true).OfType<TreeView>().Single();
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                Assert.Empty(main.Controls.Find("ReadDemand", true));
+
+                // ReadInstantaneousData's phasor control (005_myControl's OnlineControl) has no resources yet.
+                foreach (string tag in tags.Where(t => t != "ReadInstantaneousData"))
+                    Assert.All(Buttons(Open(main, tag)), b => Assert.True(b.Enabled, tag + "." + b.Name));
+                main.Close();
+            });
+        }
+    }
+}
