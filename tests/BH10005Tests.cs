@@ -46,6 +46,146 @@ namespace Tests
             });
         }
 
+        const string Clock = "00080000010000FF", Energy = "00030100010800FF", Voltage = "00030100200700FF";
+        static readonly DateTime Day = new DateTime(2026, 12, 1);
+
+        /// <summary>The SKAT 115E SIRD meter: billing (J1), load profile (A1, 15 minutes), instantaneous profile (A2), event thresholds.</summary>
+        static string[] Meter()
+        {
+            return new[]
+            {
+                "model SKAT115 SIRD",
+                "obj 3 1.0.1.8.0.255 2 06 00003039",
+                "obj 3 1.0.1.8.0.255 3 0202 0F00 161E",
+                "obj 7 1.0.98.1.0.255 3 " + MeterStub.Captures(Clock, Energy),
+                "row 1.0.98.1.0.255 0202 " + MeterStub.Time(Day.AddMonths(-1)) + " 06 00002710",
+                "row 1.0.98.1.0.255 0202 " + MeterStub.Time(Day) + " 06 00003039",
+                "obj 7 1.0.99.1.0.255 3 " + MeterStub.Captures(Clock, Energy),
+                "obj 7 1.0.99.1.0.255 4 06 00000384",
+                "obj 7 1.0.99.2.0.255 3 " + MeterStub.Captures(Clock, Voltage),
+                "row 1.0.99.2.0.255 0202 " + MeterStub.Time(Day) + " 12 59D8",
+                "obj 3 1.0.12.31.0.255 2 12 4E20",
+                "obj 3 1.0.12.31.0.255 3 0202 0FFE 1623",
+                "obj 3 1.0.12.43.0.255 2 12 003C",
+                "obj 3 1.0.12.43.0.255 3 0202 0F00 1607",
+            }.Concat(Enumerable.Range(0, 5).Select(i => "row 1.0.99.1.0.255 0202 " + MeterStub.Time(Day.AddMinutes(15 * i)) + " 06 " + (100 * (i + 1)).ToString("X8"))).ToArray();
+        }
+
+        static T Find<T>(Control screen, string name) where T : Control
+        {
+            return screen.Controls.Find(name, true).OfType<T>().Single();
+        }
+
+        static string Log(Form main)
+        {
+            return main.Controls.Find("richTextBox", true).Single().Text;
+        }
+
+        [Fact]
+        public void BillingData_reads_the_energy_billing_entries_newest_first()
+        {
+            using (new MeterStub(Meter()))
+                Ui.Run(() =>
+                {
+                    Form main = SELTEVIATests.Window("BH10005");
+                    Control screen = SELTEVIATests.Open(main, "BillingData");
+                    Find<Button>(screen, "btnReadMeter").PerformClick();
+                    DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                    Assert.Equal("12345", grid.Rows[1].Cells["Data1"].Value);
+                    Assert.Equal("10000", grid.Rows[1].Cells["Data2"].Value);
+                    Assert.StartsWith("01/12/2026", (string)grid.Rows[0].Cells["Data1"].Value);
+                    Assert.DoesNotContain(new Language().GetLanguage("Failure"), Log(main));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void ReadLoadProfile_MD_reads_the_rows_between_the_dates_chosen()
+        {
+            using (new MeterStub(Meter()))
+                Ui.Run(() =>
+                {
+                    Form main = SELTEVIATests.Window("BH10005");
+                    Control screen = SELTEVIATests.Open(main, "ReadLoadProfile_MD");
+                    Find<RadioButton>(screen, "rbSelectTime").Checked = true;
+                    Find<DateTimePicker>(screen, "dtTimeFrom").Value = Day.AddMinutes(15);
+                    Find<DateTimePicker>(screen, "dtTimeTo").Value = Day.AddMinutes(45);
+                    Find<Button>(screen, "btnReadMeter").PerformClick();
+                    DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                    Assert.Equal(new[] { "200", "300", "400" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[2].Value));
+                    Assert.Contains(new Language().GetLanguage("Success"), Log(main));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void ReadLoadProfile_Instant_reads_the_voltage_scaled()
+        {
+            using (new MeterStub(Meter()))
+                Ui.Run(() =>
+                {
+                    Form main = SELTEVIATests.Window("BH10005");
+                    Control screen = SELTEVIATests.Open(main, "ReadLoadProfile_Instant");
+                    Find<RadioButton>(screen, "rbAllData").Checked = true;
+                    Find<Button>(screen, "btnReadMeter").PerformClick();
+                    DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                    Assert.Contains(grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()), c => "230".Equals(c.Value));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void ProfileConfig_MD_reads_the_interval_and_channels_and_writes_them_back()
+        {
+            // The meter's firmware is not V01.00/V01.01: FormConnect takes its interval in seconds.
+            CfgFile.iIntervalUnit = 1;
+            using (new MeterStub(Meter()))
+                Ui.Run(() =>
+                {
+                    Form main = SELTEVIATests.Window("BH10005");
+                    Control screen = SELTEVIATests.Open(main, "ProfileConfig_MD");
+                    Find<Button>(screen, "btnRead").PerformClick();
+                    DataGridView grid = Find<DataGridView>(screen, "gridProfileItems");
+                    Assert.Equal(new[] { "0.0.1.0.0.255", "1.0.1.8.0.255" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells["OBIS"].Value));
+
+                    ComboBox interval = Find<ComboBox>(screen, "cbInterval");
+                    Assert.Equal("900", interval.Text);
+                    interval.SelectedIndex = interval.Items.IndexOf("1800");
+                    TreeView tree = Find<TreeView>(screen, "treeAllProfileItems");
+                    tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Tag.ToString() == "7010").Checked = true;
+                    Find<Button>(screen, "btnWrite").PerformClick();
+                    interval.SelectedIndex = 0;
+                    Find<Button>(screen, "btnRead").PerformClick();
+                    Assert.Equal("1800", interval.Text);
+                    Assert.Equal("1.0.32.7.0.255", grid.Rows[grid.Rows.Count - 1].Cells["OBIS"].Value);
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void EventParameter_reads_the_under_voltage_threshold_and_writes_a_new_one()
+        {
+            using (new MeterStub(Meter()))
+                Ui.Run(() =>
+                {
+                    Form main = SELTEVIATests.Window("BH10005");
+                    Control screen = SELTEVIATests.Open(main, "EventParameter");
+                    Find<CheckBox>(screen, "ckLowVoltageValue1").Checked = true;
+                    Find<CheckBox>(screen, "ckLowVoltageTime").Checked = true;
+                    Find<Button>(screen, "btnReadMeter").PerformClick();
+                    NumericUpDown threshold = Find<NumericUpDown>(screen, "numLowVoltageValue1");
+                    Assert.Equal(200m, threshold.Value);
+                    Assert.Equal(60m, Find<NumericUpDown>(screen, "numLowVoltageTime").Value);
+
+                    threshold.Value = 180.5m;
+                    Find<Button>(screen, "btnWriteMeter").PerformClick();
+                    threshold.Value = threshold.Minimum;
+                    Find<Button>(screen, "btnReadMeter").PerformClick();
+                    Assert.Equal(180.5m, threshold.Value);
+                    main.Close();
+                });
+        }
+
         [Theory]
         [InlineData(0, "15")]
         [InlineData(1, "900")]

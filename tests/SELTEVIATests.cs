@@ -1,6 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -11,6 +14,61 @@ namespace Tests
     /// The SKAT 115E STIROD window (kind SELTEVIA, PRIRALIO_SELTEVIA) and its screens, created as
     /// Program and ShowChildForm create them, behind the licence check.
     /// </summary>
+    /// <summary>
+    /// The stand-in meter (stubs/meter) on a free port of 127.0.0.1, holding the data lines given;
+    /// sys.cfg is pointed at it.
+    /// </summary>
+    internal sealed class MeterStub : IDisposable
+    {
+        readonly Process process;
+        readonly string data = Path.GetTempFileName();
+
+        public MeterStub(params string[] lines)
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "PRIRALIO.slnx")))
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
+            string exe = Path.Combine(root, "stubs/meter/bin/Debug/Meter.exe");
+            File.WriteAllLines(data, new[] { "lls 00000000" }.Concat(lines));
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" --tcp " + port + " \"" + data + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true };
+            start.EnvironmentVariables["LD_LIBRARY_PATH"] = Path.GetDirectoryName(exe);
+            start.EnvironmentVariables.Remove("LD_PRELOAD");
+            process = Process.Start(start);
+            Assert.Equal("ready", process.StandardOutput.ReadLine());
+            IniFiles.IniFiles cfg = new IniFiles.IniFiles { IniFileName = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg" };
+            cfg.WriteStrValue("Config", "TCPIP", "True");
+            cfg.WriteStrValue("Config", "AMIServerIP", "127.0.0.1");
+            cfg.WriteStrValue("Config", "AMIPort", port.ToString());
+            cfg.WriteStrValue("Config", "PriAddr", "17");
+            cfg.WriteStrValue("Config", "Password", "00000000");
+        }
+
+        /// <summary>A DLMS date-time as A-XDR octet-string data.</summary>
+        public static string Time(DateTime t)
+        {
+            return "090C" + t.Year.ToString("X4") + t.Month.ToString("X2") + t.Day.ToString("X2") + ((int)t.DayOfWeek == 0 ? 7 : (int)t.DayOfWeek).ToString("X2")
+                + t.Hour.ToString("X2") + t.Minute.ToString("X2") + "0000800000";
+        }
+
+        /// <summary>Capture objects (profile attribute 3): class id and OBIS hex, attribute 2 each.</summary>
+        public static string Captures(params string[] classAndObis)
+        {
+            return "01" + classAndObis.Length.ToString("X2") + string.Concat(classAndObis.Select(c => "020412" + c.Substring(0, 4) + "0906" + c.Substring(4) + "0F02120000"));
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.WaitForExit();
+            File.Delete(data);
+        }
+    }
+
     [Collection("sys.cfg")]
     public class SELTEVIATests : IDisposable
     {
