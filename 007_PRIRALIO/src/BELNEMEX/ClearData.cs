@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Database;
-using TPFunctionLib;
 using System.Data;
 
 namespace PRIRALIO.BELNEMEX

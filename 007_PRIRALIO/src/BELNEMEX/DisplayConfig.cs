@@ -8,7 +8,6 @@ using Protocol;
 using IniFiles;
 using Database;
 using PRIRALIO.SinglePhaseBasicIEC;
-using PRIRALIO.SinglePhaseDLT645;
 using PRIRALIO.BELNEMEX;
 
 namespace PRIRALIO.BELNEMEX

@@ -61,7 +61,6 @@ namespace PRIRALIO.BELNEMEX
             // is visible. BringToFront puts the new one on top.
             form.BringToFront();
 
-            AboutBox l = new AboutBox();
 
             this.Text = MeterKind + " - " + form.Text;
         }
@@ -99,25 +98,15 @@ namespace PRIRALIO.BELNEMEX
             switch (name)
             {
                 case "ReadMeterInfo":
-                    ReadMeterInfo r = new ReadMeterInfo(this, read);
-                    Show(r);
                     break;
                 case "ReadCurrentEnergyData":
-                    ReadCurrentEnergyData rce = new ReadCurrentEnergyData(this, read);
-                    Show(rce);
                     break;
                 case "ReadInstantaneousData":
-                    ReadInstantaneousData rid = new ReadInstantaneousData(this, read);
-                    Show(rid);
                     break;
                 case "ReadHistoryEnergyData":
-                    ReadHistoryEnergyData rhe = new ReadHistoryEnergyData(this, read);
-                    Show(rhe);
 
                     break;
                 case "ReadCurrentMDData":
-                    ReadCurrentMDData rmd = new ReadCurrentMDData(this, read);
-                    Show(rmd);
 
                     break;
                 case "MeterPara":
@@ -126,13 +115,9 @@ namespace PRIRALIO.BELNEMEX
 
                     break;
                 case "RTC":
-                    RTC rtc = new RTC(this, read, write);
-                    Show(rtc);
 
                     break;
                 case "BillingParameter":
-                    BillingParameter bp = new BillingParameter(this, read, write);
-                    Show(bp);
                     break;
                 case "MDPara":
                     MDPara md = new MDPara(this, read, write);
@@ -143,8 +128,6 @@ namespace PRIRALIO.BELNEMEX
                     Show(dc);
                     break;
                 case "DisplayContent":
-                    DisplayContent dcon = new DisplayContent(this, read, write);
-                    Show(dcon);
 
                     break;
                 case "ClearData":
@@ -393,7 +376,6 @@ namespace PRIRALIO.BELNEMEX
         {
             // The hardware key is checked on every panel open, not only at start-up.
             if (!UsbKey.CheckUsbKey()) return;
-            AboutBox l = new AboutBox();
             // ContainsKey matches a control's Name. A panel is reused only when its Name equals
             // the tag string; otherwise every click adds a new instance.
             if (pnMain.Controls.ContainsKey(ChildrenFormName))
@@ -416,42 +398,24 @@ namespace PRIRALIO.BELNEMEX
 
         private void menuFileUpLoad_Click(object sender, EventArgs e)
         {
-            FileUpLoad f = new FileUpLoad();
-            f.ShowDialog();
         }
 
         #region 系统菜单
         private void menuReadMeterFree_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadMeterFree")) return;
-            PRIRALIO.ReadMeterFree form = new PRIRALIO.ReadMeterFree();
 
-            form.MdiParent = (Form)this;
-            this.splitContainer1.Panel2.Controls.Add(form);
-            form.Left = (this.splitContainer1.Panel2.Width - form.Width) / 2;
-            form.Top = (this.splitContainer1.Panel2.Height - form.Height) / 2;
-            form.WindowState = FormWindowState.Maximized;
-            form.Show();
         }
 
         private void menuReadMeterByItem_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadMeterByItem")) return;
-            PRIRALIO.ReadMeterByItem form = new PRIRALIO.ReadMeterByItem();
 
-            form.MdiParent = (Form)this;
-            this.splitContainer1.Panel2.Controls.Add(form);
-            form.Left = (this.splitContainer1.Panel2.Width - form.Width) / 2;
-            form.Top = (this.splitContainer1.Panel2.Height - form.Height) / 2;
-            form.WindowState = FormWindowState.Maximized;
 
-            form.Show();
         }
 
         private void menuAbout_Click(object sender, EventArgs e)
         {
-            AboutBox aboutBox1 = new AboutBox();
-            aboutBox1.Show();
         }
 
         private void menuLogin_Click(object sender, EventArgs e)
@@ -468,12 +432,8 @@ namespace PRIRALIO.BELNEMEX
         private void menuSetMeterCmd_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("SetMeterCmd")) return;
-            SetMeterCmd form = new SetMeterCmd();
 
-            form.MdiParent = (Form)this;
-            form.WindowState = FormWindowState.Maximized;
 
-            form.Show();
 
         }
 
@@ -483,22 +443,14 @@ namespace PRIRALIO.BELNEMEX
         private void menuReadItemsManagement_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadingItemsManagement")) return;
-            PRIRALIO.ReadingItemsManagement form = new PRIRALIO.ReadingItemsManagement();
 
-            form.MdiParent = (Form)this;
-            form.WindowState = FormWindowState.Maximized;
 
-            form.Show();
         }
 
         private void menuSelectMeterKind_Click(object sender, EventArgs e)
         {
-            SelectMeterKind frm = new SelectMeterKind();
-            frm.ShowDialog();
             // cancel is a static flag that the dialog sets; a cancelled selection leaves the
             // configuration unread.
-            if (SelectMeterKind.cancel == true)
-                return;
             IniFiles.IniFiles f = new IniFiles.IniFiles();
             f.IniFileName = Application.StartupPath + "\\sys.cfg";
             string MeterKind = f.ReadStrValue("Config", "MeterKind", "");
@@ -508,8 +460,6 @@ namespace PRIRALIO.BELNEMEX
         #region 设置菜单
         private void menuSetCom_Click(object sender, EventArgs e)
         {
-            SetCom f = new SetCom();
-            f.ShowDialog(this);
         }
 
         #endregion
@@ -518,66 +468,41 @@ namespace PRIRALIO.BELNEMEX
         private void menuWriteMeterFree_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WriteMeterFree")) return;
-            PRIRALIO.WriteMeterFree form = new PRIRALIO.WriteMeterFree();
 
-            form.MdiParent = (Form)this;
-            this.splitContainer1.Panel2.Controls.Add(form);
-            form.Left = (this.splitContainer1.Panel2.Width - form.Width) / 2;
-            form.Top = (this.splitContainer1.Panel2.Height - form.Height) / 2;
-            form.WindowState = FormWindowState.Maximized;
 
-            form.Show();
         }
 
         private void menuReadEvent_DLMS_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadEvent_DLMS")) return;
-            PRIRALIO.ReadEvent_DLMS form = new PRIRALIO.ReadEvent_DLMS();
 
-            form.MdiParent = (Form)this;
-            form.WindowState = FormWindowState.Maximized;
 
-            form.Show();
         }
 
         private void menuReadLoadCurve_DLMS_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadLoadCurve_DLMS")) return;
-            PRIRALIO.ReadLoadCurve_DLMS form = new PRIRALIO.ReadLoadCurve_DLMS();
 
-            form.MdiParent = (Form)this;
-            form.WindowState = FormWindowState.Maximized;
 
-            form.Show();
         }
 
 
         private void menuWrittingItemsManagement_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WrittingItemsManagement")) return;
-            PRIRALIO.WrittingItemsManagement form = new PRIRALIO.WrittingItemsManagement();
 
-            form.MdiParent = (Form)this;
-            form.WindowState = FormWindowState.Maximized;
 
-            form.Show();
         }
 
         private void menuWrittingMeterByItem_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WrittingMeterByItem")) return;
-            PRIRALIO.WrittingMeterByItem form = new PRIRALIO.WrittingMeterByItem();
 
-            form.MdiParent = (Form)this;
-            form.WindowState = FormWindowState.Maximized;
 
-            form.Show();
         }
 
         private void menuSetLanguage_Click(object sender, EventArgs e)
         {
-            SetLanguage f = new SetLanguage();
-            f.ShowDialog();
         }
         #endregion
 
@@ -638,37 +563,25 @@ namespace PRIRALIO.BELNEMEX
 
         private void menuChangePwd_Click(object sender, EventArgs e)
         {
-            ChangePwd f = new ChangePwd();
-            f.ShowDialog(this);
         }
 
         private void menuCreatUserVersion_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("CreatUserVersion")) return;
 
-            CreatUserVersion form = new CreatUserVersion();
 
-            form.MdiParent = (Form)this;
-            form.WindowState = FormWindowState.Maximized;
 
-            form.Show();
         }
 
         private void menuViewComLog_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ViewComLog")) return;
-            PRIRALIO.ViewComLog form = new PRIRALIO.ViewComLog();
 
-            form.MdiParent = (Form)this;
-            form.WindowState = FormWindowState.Maximized;
 
-            form.Show();
         }
 
         private void menuOperatorManager_Click(object sender, EventArgs e)
         {
-            OperatorManager f = new OperatorManager();
-            f.ShowDialog(this);
         }
 
         private void menuDialg_Click(object sender, EventArgs e)
@@ -703,9 +616,6 @@ namespace PRIRALIO.BELNEMEX
                         // A fresh instance is used because Main_Load has not run on it. Its
                         // menuStrip2 therefore still holds every designer item, including those
                         // removed from the visible tree.
-                        Main_BELNEMEX frm = new Main_BELNEMEX();
-                        RightManager r = new RightManager(frm.menuStrip2, MeterKind);
-                        r.ShowDialog(this);
                     }
                     break;
                 default:
@@ -720,12 +630,8 @@ namespace PRIRALIO.BELNEMEX
         private void menuTouConfig_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("TouConfig")) return;
-            TouConfig form = new TouConfig();
 
-            form.MdiParent = (Form)this;
-            form.WindowState = FormWindowState.Maximized;
 
-            form.Show();
         }
         #endregion
 
