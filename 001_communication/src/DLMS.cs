@@ -314,7 +314,7 @@ namespace communication
             Info(Receive(ref ShowTXT, ref SendNrec, WaitT), out ctl, out seg);
             if (ctl != 0x73)
                 throw new Exception("Data frame error!");
-            string a = "A109060760857405080101" + (mech == 5 ? "03" : "01");
+            string a = "A1090607608574050801" + (mech == 5 ? "03" : "01");
             if (mech == 5)
                 a += "A60A0408" + Hex(sysTitle);
             if (mech != 0)
@@ -388,7 +388,7 @@ namespace communication
         private byte[] Frame(byte ctl, byte[] info, bool segment)
         {
             List<byte> f = new List<byte>();
-            int len = 5 + serverAddr.Length + (info.Length > 0 ? info.Length + 2 : 0);
+            int len = 6 + serverAddr.Length + (info.Length > 0 ? info.Length + 2 : 0);
             f.Add((byte)(0xA0 | (segment ? 0x08 : 0) | len >> 8));
             f.Add((byte)len);
             f.AddRange(serverAddr);

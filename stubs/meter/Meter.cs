@@ -243,8 +243,16 @@ namespace MeterStub
                 buf.AddRange(b.Take(n));
                 int used;
                 lock (st)
-                    while (buf.Count > 0 && (used = Handle(buf.ToArray(), n == 0)) > 0)
-                        buf.RemoveRange(0, Math.Min(used, buf.Count));
+                    try
+                    {
+                        while (buf.Count > 0 && (used = Handle(buf.ToArray(), n == 0)) > 0)
+                            buf.RemoveRange(0, Math.Min(used, buf.Count));
+                    }
+                    catch (Exception ex)
+                    {
+                        Console.Error.WriteLine(ex);
+                        buf.Clear();
+                    }
                 if (n == 0) buf.Clear();
             }
         }
@@ -396,7 +404,7 @@ namespace MeterStub
         void Frame(byte ctl, byte[] info, bool seg)
         {
             List<byte> f = new List<byte>();
-            int len = 5 + server.Length + (info.Length > 0 ? info.Length + 2 : 0);
+            int len = 6 + server.Length + (info.Length > 0 ? info.Length + 2 : 0);
             f.Add((byte)(0xA0 | (seg ? 8 : 0) | len >> 8));
             f.Add((byte)len);
             f.AddRange(client);
@@ -467,7 +475,7 @@ namespace MeterStub
                 if (ui == null) diag = 13;
             }
             if (diag == 0) maxPdu = ui[ui.Length - 2] << 8 | ui[ui.Length - 1];
-            string r = "A109060760857405080101" + ctx.ToString("X2") + "A2030201" + (diag == 0 ? "00" : "01") + "A305A1030201" + diag.ToString("X2");
+            string r = "A1090607608574050801" + ctx.ToString("X2") + "A2030201" + (diag == 0 ? "00" : "01") + "A305A1030201" + diag.ToString("X2");
             assoc = diag != 0 ? 0 : m >= 2 ? 1 : 2;
             if (diag == 0)
             {
