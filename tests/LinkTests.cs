@@ -246,6 +246,22 @@ namespace Tests
         }
 
         [Fact]
+        public void ModemFrontDialsThenHangsUpOverAPty()
+        {
+            using (var pty = new Pty())
+            using (new Meter("--serial " + pty.Dir + "/meter"))
+            {
+                var modem = new Dial.DialClasss();
+                Assert.True(modem.OpenCom(pty.Dir + "/com", 9600, "8,1,N"));
+                Assert.True(modem.ATE0(100));
+                Assert.True(modem.ATX1(100));
+                Assert.True(modem.DialUp(100, "0123456"));
+                Assert.True(modem.HangUp(100));
+                modem.CloseCom();
+            }
+        }
+
+        [Fact]
         public void DlmsAndIecOverASerialPty()
         {
             using (var pty = new Pty())
