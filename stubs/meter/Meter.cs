@@ -41,6 +41,7 @@
  *                                                 the PC clock plus this; SET of the clock moves it
  *   iecid <text>                                  IEC identification line (char 4 = baud letter)
  *   iecaddr <text> / iecpassword <text>           IEC device address ("" = any) and P1 password
+ *   iecseed <text>                                the operand of the P0 prompt (default 00000000)
  *   iec <code> <value>                            IEC register: R1 "code()" answers "(value)"
  */
 using System;
