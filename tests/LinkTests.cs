@@ -14,11 +14,20 @@ namespace Tests
     /// <summary>
     /// The meter link (communication.DLMS/SPODES/IEC62056_21 through Protocol) against the stand-in
     /// meter (stubs/meter). Protocol reads sys.cfg beside the tests, so these run one at a time in
-    /// the "sys.cfg" collection. The pty tests need LD_PRELOAD=libptyshim.so in the test process.
+    /// the "sys.cfg" collection and put sys.cfg back after each. The pty tests need
+    /// LD_PRELOAD=libptyshim.so (stubs/meter/build.sh) in the test process.
     /// </summary>
     [Collection("sys.cfg")]
-    public class LinkTests
+    public class LinkTests : IDisposable
     {
+        static readonly string Cfg = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg";
+        readonly byte[] saved = File.Exists(Cfg) ? File.ReadAllBytes(Cfg) : null;
+
+        public void Dispose()
+        {
+            if (saved != null) File.WriteAllBytes(Cfg, saved);
+        }
+
         static string Root()
         {
             string d = AppDomain.CurrentDomain.BaseDirectory;
@@ -54,7 +63,7 @@ namespace Tests
 
         static Protocol.Protocol Connect(int protocol, string priAddr, string password, int port, string com = "COM1")
         {
-            var ini = new IniFiles.IniFiles { IniFileName = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg" };
+            var ini = new IniFiles.IniFiles { IniFileName = Cfg };
             ini.WriteStrValue("Config", "PriAddr", priAddr);
             ini.WriteStrValue("Config", "PasswordAK", "FEDCBA9876543210");
             ini.WriteStrValue("Config", "TCPIP", port > 0 ? "True" : "False");
