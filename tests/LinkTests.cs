@@ -85,7 +85,7 @@ namespace Tests
             int port = FreePort();
             using (new Meter("--tcp " + port, "model SKAT 315E SIRD"))
             {
-                var p = Connect(3, "17", "12345678", port);
+                var p = Connect(3, "17", "00000000", port);
                 string err = "";
                 Assert.True(p.ShakingHand(ref err), err);
                 p.MeterCmd = "00010000600101FF0200";
@@ -106,7 +106,7 @@ namespace Tests
                 Assert.Equal("Authentication failure!", p.ReturnErrorInfo);
                 Done(p);
             }
-            var none = Connect(3, "17", "12345678", port);
+            var none = Connect(3, "17", "00000000", port);
             Assert.False(none.ShakingHand(ref err));
             Assert.Equal("No response!", none.ReturnErrorInfo);
             Done(none);
@@ -169,7 +169,7 @@ namespace Tests
             string big = "098203E8" + string.Concat(Enumerable.Range(0, 1000).Select(i => (i % 251).ToString("X2")));
             using (new Meter("--tcp " + port, "obj 1 0.0.96.128.0.255 2 " + big, "obj 1 0.0.96.128.1.255 2 0900"))
             {
-                var p = Connect(3, "17", "12345678", port);
+                var p = Connect(3, "17", "00000000", port);
                 string err = "";
                 Assert.True(p.ShakingHand(ref err), err);
                 p.MeterCmd = "00010000608000FF0200";
@@ -222,7 +222,7 @@ namespace Tests
             var rows = Enumerable.Range(0, 60).Select(i => "row 1.0.99.2.0.255 0203090C07EA010104" + (i / 4).ToString("X2") + (i % 4 * 15).ToString("X2") + "000080000006" + i.ToString("X8") + "1100");
             using (new Meter("--tcp " + port, rows.ToArray()))
             {
-                var p = Connect(3, "17", "12345678", port);
+                var p = Connect(3, "17", "00000000", port);
                 string err = "";
                 Assert.True(p.ShakingHand(ref err), err);
                 p.MeterCmd = "00070100630200FF0201" + "010204020412000809060000010000FF0F02120000" + "090C07EA010104001E0000000000" + "090C07EA0101040B000000000000" + "0100";
@@ -276,7 +276,7 @@ namespace Tests
             using (var pty = new Pty())
             using (new Meter("--serial " + pty.Dir + "/meter", "model SKAT115 STIROD"))
             {
-                var p = Connect(3, "32", "12345678", 0, pty.Dir + "/com");
+                var p = Connect(3, "32", "00000000", 0, pty.Dir + "/com");
                 string err = "";
                 Assert.True(p.ShakingHand(ref err), err);
                 p.MeterCmd = "000100002A0000FF0200";
