@@ -15,7 +15,7 @@ namespace Tests
     /// The meter link (communication.DLMS/SPODES/IEC62056_21 through Protocol) against the stand-in
     /// meter (stubs/meter). Protocol reads sys.cfg beside the tests, so these run one at a time in
     /// the "sys.cfg" collection and put sys.cfg back after each. The pty tests need
-    /// LD_PRELOAD=libptyshim.so (stubs/meter/build.sh) in the test process.
+    /// LD_PRELOAD=libptyshim.so (stubs/build.sh) in the test process.
     /// </summary>
     [Collection("sys.cfg")]
     public class LinkTests : IDisposable
