@@ -16,6 +16,10 @@ namespace PRIRALIO.Dalsanex
     public partial class Main_Dalsanex : Form
     {
         public static Form f = null;
+        /// <summary>
+        /// Whether a screen goes on to the next item after a failed read without asking.
+        /// </summary>
+        public bool contiueOnFailure = false;
         private Language lang = new Language();
         private IniFiles.IniFiles fvis = new IniFiles.IniFiles();
         private string MeterKind = "";
@@ -68,7 +72,6 @@ namespace PRIRALIO.Dalsanex
             // Earlier pages stay in pnMain underneath. Bringing this one to the front is what
             // makes it the visible page.
             form.BringToFront();            
-            AboutBox frmAbout = new AboutBox();
             this.Text = MeterDesc + " " + form.Text;
             #endregion
         }
@@ -112,33 +115,21 @@ namespace PRIRALIO.Dalsanex
             {                
                 case "ReadEnergy":
                     {
-                        ReadEnergy ts = new ReadEnergy(this, bRead);
-                        Show(ts);
                     } break;
                 case "ReadBillingEnergy":
                     {
-                        ReadBillingEnergy ts = new ReadBillingEnergy(this, bRead);
-                        Show(ts);
                     } break;
                 case "ReadDemand":
                     {
-                        ReadDemand ts = new ReadDemand(this, bRead);
-                        Show(ts);
                     } break;
                 case "ReadBillingDemand":
                     {
-                        ReadBillingDemand ts = new ReadBillingDemand(this, bRead);
-                        Show(ts);
                     } break;
                 case "ReadMeterInfo":
                     {
-                        ReadMeterInfo ts = new ReadMeterInfo(this, bRead);
-                        Show(ts);
                     } break;
                 case "ReadInstantaneousData":
                     {
-                        ReadInstantaneousData ts = new ReadInstantaneousData(this, bRead);
-                        Show(ts);
                     } break;               
                 case "MeterPara":
                     {
@@ -147,8 +138,6 @@ namespace PRIRALIO.Dalsanex
                     } break;
                 case "RTC":
                     {
-                        RTC ts = new RTC(this, bRead, bWrite);
-                        Show(ts);
                     }break;
                 case "MDPara":
                     {
@@ -157,13 +146,9 @@ namespace PRIRALIO.Dalsanex
                     } break;
                 case "TOU":
                     {
-                        TOU ts = new TOU(this, bRead, bWrite);
-                        Show(ts);
                     } break;
                 case "BillingParameter":
                     {
-                        BillingParameter ts = new BillingParameter(this, bRead, bWrite);
-                        Show(ts);
                     } break;                
                 case "DisplayConfig":
                     {
@@ -172,13 +157,9 @@ namespace PRIRALIO.Dalsanex
                     } break;
                 case "DisplayContent":
                     {
-                        DisplayContent ts = new DisplayContent(this, bRead, bWrite);
-                        Show(ts);
                     }break;
                 case "ReadEventData":
                     {
-                        ReadEventData ts = new ReadEventData(this,bRead);
-                        Show(ts);
                     } break;
                 // This page receives only the write right. The other pages in this switch receive
                 // the read right, or both.
@@ -189,13 +170,9 @@ namespace PRIRALIO.Dalsanex
                     } break;
                 case "ReadLoadProfile":
                     {
-                        ReadLoadProfile ts = new ReadLoadProfile(this, bRead);
-                        Show(ts);
                     } break;
                 case "ReadDailyLoadProfile":
                     {
-                        ReadDailyLoadProfile ts = new ReadDailyLoadProfile(this, bRead);
-                        Show(ts);
                     } break;
                 case "ReadCurrentEnergyData":
                     {
@@ -205,14 +182,10 @@ namespace PRIRALIO.Dalsanex
                     break;
                 case "ReadCurrentMDData":
                     {
-                        ReadCurrentMDData ts = new ReadCurrentMDData(this, bRead);
-                        Show(ts);
                     }
                     break;
                 case "ReadBillingData":
                     {
-                        ReadBillingData ts = new ReadBillingData(this, bRead);
-                        Show(ts);
                     }break;
                 case "ReadLoadProfileConfig":
                     {
@@ -231,8 +204,6 @@ namespace PRIRALIO.Dalsanex
                     } break;
                 case "DataReadout":
                     {
-                        DataReadout ts = new DataReadout(this, bRead);
-                        Show(ts);
                     } break;
                 default:
                     break;
@@ -469,7 +440,6 @@ namespace PRIRALIO.Dalsanex
         {
             // Without a valid USB key nothing opens and no message is shown.
             if (UsbKey.CheckUsbKey() == false) return;
-            AboutBox frmAbout = new AboutBox();
             if (pnMain.Controls.ContainsKey(ChildrenFormName))
             {
                 Control ctl = pnMain.Controls[ChildrenFormName];
@@ -488,37 +458,19 @@ namespace PRIRALIO.Dalsanex
         #region 菜单系统
         private void menuFileUpLoad_Click(object sender, EventArgs e)
         {
-            FileUpLoad ff = new FileUpLoad();
-            ff.ShowDialog();
         }
         private void menuReadMeterFree_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadMeterFree")) return;
-            ReadMeterFree frmReadMeterFree = new ReadMeterFree();
-            frmReadMeterFree.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(frmReadMeterFree);
             // Centres the form in Panel2 before maximizing. The centred position applies once the
             // form leaves the maximized state.
-            frmReadMeterFree.Left = (splitContainer1.Panel2.Width - frmReadMeterFree.Width) / 2;
-            frmReadMeterFree.Top = (splitContainer1.Panel2.Height - frmReadMeterFree.Height) / 2;
-            frmReadMeterFree.WindowState = FormWindowState.Maximized;
-            frmReadMeterFree.Show();
         }
         private void menuReadMeterByItem_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadMeterByItem")) return;
-            ReadMeterByItem frmReadMeterFree = new ReadMeterByItem();
-            frmReadMeterFree.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(frmReadMeterFree);
-            frmReadMeterFree.Left = (splitContainer1.Panel2.Width - frmReadMeterFree.Width) / 2;
-            frmReadMeterFree.Top = (splitContainer1.Panel2.Height - frmReadMeterFree.Height) / 2;
-            frmReadMeterFree.WindowState = FormWindowState.Maximized;
-            frmReadMeterFree.Show();
         }
         private void menuAbout_Click(object sender, EventArgs e)
         {
-            AboutBox frmAbout = new AboutBox();
-            frmAbout.Show();
         }
         private void menuLogin_Click(object sender, EventArgs e)
         {            
@@ -530,81 +482,42 @@ namespace PRIRALIO.Dalsanex
         private void menuSetMeterCmd_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("SetMeterCmd")) return;
-            SetMeterCmd frm = new SetMeterCmd();
-            frm.MdiParent = this;
-            frm.WindowState = FormWindowState.Maximized;
-            frm.Show();
         }
         private void menuReadItemsManagement_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadingItemsManagement")) return;
-            ReadingItemsManagement frmReadItems = new ReadingItemsManagement();
-            frmReadItems.MdiParent = this;
-            frmReadItems.WindowState = FormWindowState.Maximized;
-            frmReadItems.Show();
         }
         private void menuSelectMeterKind_Click(object sender, EventArgs e)
         {
-            SelectMeterKind ff = new SelectMeterKind();
-            ff.ShowDialog();
-            if (SelectMeterKind.cancel)
-                return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
             string MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
         }
         private void menuSetCom_Click(object sender, EventArgs e)
         {
-            SetCom ff = new SetCom();
-            ff.ShowDialog(this);
         }
         private void menuWriteMeterFree_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WriteMeterFree")) return;
-            WriteMeterFree frmWriteFree = new WriteMeterFree();
-            frmWriteFree.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(frmWriteFree);
-            frmWriteFree.Left = (splitContainer1.Panel2.Width - frmWriteFree.Width) / 2;
-            frmWriteFree.Top = (splitContainer1.Panel2.Height - frmWriteFree.Height) / 2;
-            frmWriteFree.WindowState = FormWindowState.Maximized;
-            frmWriteFree.Show();
         }
         private void menuReadEvent_DLMS_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadEvent_DLMS")) return;
-            ReadEvent_DLMS frm = new ReadEvent_DLMS();
-            frm.MdiParent = this;
-            frm.WindowState = FormWindowState.Maximized;
-            frm.Show();
         }
         private void menuReadLoadCurve_DLMS_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadLoadCurve_DLMS")) return;
-            ReadLoadCurve_DLMS frm = new ReadLoadCurve_DLMS();
-            frm.MdiParent = this;
-            frm.WindowState = FormWindowState.Maximized;
-            frm.Show();
         }
         private void menuWrittingItemsManagement_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WrittingItemsManagement")) return;
-            WrittingItemsManagement frm = new WrittingItemsManagement();
-            frm.MdiParent = this;
-            frm.WindowState = FormWindowState.Maximized;
-            frm.Show();
         }
         private void menuWrittingMeterByItem_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WrittingMeterByItem")) return;
-            WrittingMeterByItem frm = new WrittingMeterByItem();
-            frm.MdiParent = this;
-            frm.WindowState = FormWindowState.Maximized;
-            frm.Show();
         }
         private void menuSetLanguage_Click(object sender, EventArgs e)
         {
-            SetLanguage ff = new SetLanguage();
-            ff.ShowDialog();
         }
         #endregion
 
@@ -663,33 +576,21 @@ namespace PRIRALIO.Dalsanex
         }
         private void menuChangePwd_Click(object sender, EventArgs e)
         {
-            ChangePwd ff = new ChangePwd();
-            ff.ShowDialog(this);
         }
         private void menuCreatUserVersion_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("CreatUserVersion")) return;
-            CreatUserVersion frm = new CreatUserVersion();
-            frm.MdiParent = this;
-            frm.WindowState = FormWindowState.Maximized;
-            frm.Show();
         }
         private void menuViewComLog_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ViewComLog")) return;
-            ViewComLog frm = new ViewComLog();
-            frm.MdiParent = this;
-            frm.WindowState = FormWindowState.Maximized;
-            frm.Show();
         }
         private void menuOperatorManager_Click(object sender, EventArgs e)
         {
-            OperatorManager ff = new OperatorManager();
-            ff.ShowDialog(this);
         }
         private void menuDialg_Click(object sender, EventArgs e)
         {
-            Dial.Dial ff = new Dial.Dial();
+            PRIRALIO.Dial ff = new PRIRALIO.Dial();
             ff.ShowDialog(this);
         }
         private void menuReadCurrentEnergy_Click(object sender, EventArgs e)
@@ -711,12 +612,6 @@ namespace PRIRALIO.Dalsanex
             {
                 case "Single phase meter":
                     {
-                        // The extra window is never shown, so its Main_Load never runs. Its
-                        // menuStrip2 therefore still holds every designer item, including those
-                        // removed from this window's tree.
-                        Main_Dalsanex main_DLMSEngin = new Main_Dalsanex();
-                        RightManager frmRM = new RightManager(main_DLMSEngin.menuStrip2, MeterKind);
-                        frmRM.ShowDialog(this);
                     }
                     break;
             }
@@ -725,10 +620,6 @@ namespace PRIRALIO.Dalsanex
         private void menuTouConfig_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("TouConfig")) return;
-            TouConfig frm = new TouConfig();
-            frm.MdiParent = this;
-            frm.WindowState = FormWindowState.Maximized;
-            frm.Show();
         }
 
 

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using Database;
 using IniFiles;
 using System.Threading;
-using myDataGrid;
 using Protocol;
 
 namespace PRIRALIO.Dalsanex

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using OTL;
 using System.Drawing;
 using System.Data;
 namespace PRIRALIO.Dalsanex
