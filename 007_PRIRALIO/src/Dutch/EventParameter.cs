@@ -7,7 +7,6 @@ using System.ComponentModel;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using IrisSkin2;
 
 
 namespace PRIRALIO.Dutch
@@ -197,7 +196,7 @@ namespace PRIRALIO.Dutch
 
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol(DLT645_Type.DLMS);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
@@ -548,7 +547,7 @@ namespace PRIRALIO.Dutch
 
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol(DLT645_Type.DLMS);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");

@@ -5,9 +5,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Dial;
-using Communication;
 using IniFiles;
-using Export;
 
 
 namespace PRIRALIO.Dutch
@@ -98,84 +96,54 @@ namespace PRIRALIO.Dutch
             switch (name)
             {
                 case "DataReadout":
-                    DataReadout dataReadout = new DataReadout(this, canread);
-                    Show(dataReadout);
                     break;
                 case "ReadEnergy":
-                    ReadEnergy readEnergy = new ReadEnergy(this, canread);
-                    Show(readEnergy);
                     break;
                 case "ReadDemand":
-                    ReadDemand readDemand = new ReadDemand(this, canread);
-                    Show(readDemand);
                     break;
                 case "ReadMeterInfo":
-                    ReadMeterInfo readMeterInfo = new ReadMeterInfo(this, canread);
-                    Show(readMeterInfo);
                     break;
                 case "ReadInstantaneousData":
-                    ReadInstantaneousData readInstantaneousData = new ReadInstantaneousData(this, canread);
-                    Show(readInstantaneousData);
                     break;
                 case "MeterPara":
                     MeterPara meterPara = new MeterPara(this, canread, canwrite);
                     Show(meterPara);
                     break;
                 case "RTC":
-                    RTC rtc = new RTC(this, canread, canwrite);
-                    Show(rtc);
                     break;
                 case "MDPara":
                     MDPara mdPara = new MDPara(this, canread, canwrite);
                     Show(mdPara);
                     break;
                 case "CdmaParameter":
-                    CdmaParameter gprsparameter = new CdmaParameter(this, canread, canwrite);
-                    Show(gprsparameter);
                     break;
                 case "EventParameter":
                     EventParameter EventPara = new EventParameter(this, canread, canwrite);
                     Show(EventPara);
                     break;
                 case "TOU":
-                    TOU TOU = new TOU(this, canread, canwrite);
-                    Show(TOU);
                     break;
                 case "BillingParameter":
-                    BillingParameter billingPara = new BillingParameter(this, canread, canwrite);
-                    Show(billingPara);
                     break;
                 case "DisplayConfig":
                     DisplayConfig displayPara = new DisplayConfig(this, canread, canwrite);
                     Show(displayPara);
                     break;
                 case "DisplayContent":
-                    DisplayContent displayContent = new DisplayContent(this, canread, canwrite);
-                    Show(displayContent);
                     break;
                 case "BillingData":
                     BillingData billingData = new BillingData(this, canread);
                     Show(billingData);
                     break;
                 case "NormalEventData":
-                    NormalEventData normalEventData = new NormalEventData(this, canread);
-                    Show(normalEventData);
                     break;
                 case "PowerGridEventData":
-                    PowerGridEventData powerGridEventData = new PowerGridEventData(this, canread);
-                    Show(powerGridEventData);
                     break;
                 case "PowerQulityEventData":
-                    PowerQulityEventData powerQulityEventData = new PowerQulityEventData(this, canread);
-                    Show(powerQulityEventData);
                     break;
                 case "RelayEventData":
-                    RelayEventData relayEventData = new RelayEventData(this, canread, canwrite);
-                    Show(relayEventData);
                     break;
                 case "OtherEventData":
-                    OtherEventData otherEventData = new OtherEventData(this, canread, canwrite);
-                    Show(otherEventData);
                     break;
                 case "RelayControl":
                     RelayControl relayControl = new RelayControl(this, canread, canwrite);
@@ -187,21 +155,13 @@ namespace PRIRALIO.Dutch
                     Show(clearData);
                     break;
                 case "ProfileConfig_Daily":
-                    ProfileConfig_Daily pfConfig_daily = new ProfileConfig_Daily(this, "505014", canread, canwrite);
-                    Show(pfConfig_daily);
                     break;
                 case "ProfileConfig_MD":
-                    ProfileConfig_MD pfConfig_MD = new ProfileConfig_MD(this, "505011", canread, canwrite);
-                    Show(pfConfig_MD);
                     break;
 
                 case "ProfileConfig_Instant":
-                    ProfileConfig_Instant pfConfig_Instant = new ProfileConfig_Instant(this, "505013", canread, canwrite);
-                    Show(pfConfig_Instant);
                     break;
                 case "ProfileConfig_Instant2":
-                    ProfileConfig_Instant2 pfConfig_Instant2 = new ProfileConfig_Instant2(this, "505012", canread, canwrite);
-                    Show(pfConfig_Instant2);
                     break;
                 case "ReadLoadProfile_MD":
                     ReadLoadProfile_MD readLoadProfile_MD = new ReadLoadProfile_MD(this, canread);
@@ -217,12 +177,8 @@ namespace PRIRALIO.Dutch
                     break;
                 case "ExFunction":
                     // Opened with no rights check.
-                    Exfunction exfunction = new Exfunction(this);
-                    Show(exfunction);
                     break;
                 case "FirmwareUpgrade":
-                    FirmwareUpgrade firmwareupgrade = new FirmwareUpgrade(this, canwrite);
-                    Show(firmwareupgrade);
                     break;
                    
             }

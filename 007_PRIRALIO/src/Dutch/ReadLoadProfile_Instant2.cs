@@ -87,7 +87,7 @@ namespace PRIRALIO.Dutch
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
-            Protocol.Protocol protocol = new Protocol.Protocol();
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             IniFiles.IniFiles iniFile = new IniFiles.IniFiles();
             iniFile.IniFileName = Application.StartupPath + "\\sys.cfg";
 
@@ -99,7 +99,7 @@ namespace PRIRALIO.Dutch
             string priAddr = iniFile.ReadStrValue("Config", "PriAddr", "");
             string meterAddr = iniFile.ReadStrValue("Config", "MeterAddr", "");
             protocol.SetCom(portName, baudRate);
-            protocol.SetPara(priAddr, meterAddr);
+            protocol.SetPara(priAddr, meterAddr, "");
             // The password is taken from the first System_Info row.
             protocol.Password = this.database.GetTable("Select * From System_Info").Rows[0]["MeterPassword"].ToString().Trim();
             protocol.EK = null;
@@ -157,7 +157,7 @@ namespace PRIRALIO.Dutch
                 protocol.MeterCmd = cmd;
                 Application.DoEvents();
 
-                string data = protocol.ReadMeter_New();
+                string data = protocol.Read();
 
                 if (data == "" || data == null)
                 {
