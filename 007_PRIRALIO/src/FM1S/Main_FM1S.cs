@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using IrisSkin2;
 using PRIRALIO.Properties;
 
 using IniFiles;
@@ -54,7 +53,6 @@ namespace PRIRALIO.FM1S
             pnMain.Controls.Add(form);
             form.Show();
             form.BringToFront();
-            AboutBox about = new AboutBox();
             this.Text = MeterKind + " - " + form.Text;
         }
 
@@ -106,8 +104,6 @@ namespace PRIRALIO.FM1S
                     Show(form1);
                     return;
                 case "DisplayContent":
-                    DisplayContent form2 = new DisplayContent(this, canRead, canWrite);
-                    Show(form2);
                     return;
                 case "DisplayConfig":
                     DisplayConfig form3 = new DisplayConfig(this, canRead,canWrite);
@@ -122,16 +118,10 @@ namespace PRIRALIO.FM1S
                     Show(form5);
                     return;
                 case "ReadMeterInfo":
-                    ReadMeterInfo form6 = new ReadMeterInfo(this, canRead);
-                    Show(form6);
                     return;
                 case "ReadHistoryEnergyData":
-                    ReadHistoryEnergyData form7 = new ReadHistoryEnergyData(this, canRead);
-                    Show(form7);
                     return;
                 case "BillingParameter":
-                    BillingParameter form8 = new BillingParameter(this, canRead, canWrite);
-                    Show(form8);
                     return;
                 case "ReadEventData":
                     ReadEventData form9 = new ReadEventData(this, canRead);
@@ -142,8 +132,6 @@ namespace PRIRALIO.FM1S
                     Show(form10);
                     return;
                 case "ClearData":
-                    ClearData form13 = new ClearData(this, canWrite);
-                    Show(form13);
                     return;
                 default:
                    return;
@@ -346,7 +334,6 @@ namespace PRIRALIO.FM1S
             // Every page opens only while the USB key check passes. Without the key, selecting a
             // node does nothing.
             if (!UsbKey.CheckUsbKey()) return;
-            AboutBox about = new AboutBox();
             // ContainsKey matches Control.Name. A page is reused only if its Name equals the tree
             // Tag; otherwise every selection adds another copy to pnMain. Pages are never removed,
             // only hidden behind the newest one.
@@ -366,42 +353,24 @@ namespace PRIRALIO.FM1S
 
         private void menuFileUpLoad_Click(object sender, EventArgs e)
         {
-            FileUpLoad f = new FileUpLoad();
             
-            f.ShowDialog();
         }
 
         private void menuReadMeterFree_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadMeterFree")) return;
-            ReadMeterFree rmf = new ReadMeterFree();
-            rmf.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(rmf);
             // Centres within Panel2. For example, (851 - 600) / 2 = 125 px from the left, before
             // the maximize below takes over.
-            rmf.Left = (splitContainer1.Panel2.Width - rmf.Width) / 2;
-            rmf.Top = (splitContainer1.Panel2.Height - rmf.Height) / 2;
-            rmf.WindowState = FormWindowState.Maximized;
-            rmf.Show();
         }
 
         private void menuReadMeterByItem_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadMeterByItem")) return;
-            ReadMeterByItem rmb = new ReadMeterByItem();
-            rmb.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(rmb);
-            rmb.Left = (splitContainer1.Panel2.Width - rmb.Width) / 2;
-            rmb.Top = (splitContainer1.Panel2.Height - rmb.Height) / 2;
-            rmb.WindowState = FormWindowState.Maximized;
-            rmb.Show();
         }
 
 
         private void menuAbout_Click(object sender, EventArgs e)
         {
-            AboutBox box = new AboutBox();
-            box.Show();
         }
 
         private void menuLogin_Click(object sender, EventArgs e)
@@ -416,27 +385,16 @@ namespace PRIRALIO.FM1S
         private void menuSetMeterCmd_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("SetMeterCmd")) return;
-            SetMeterCmd meterCmd = new SetMeterCmd();
-            meterCmd.MdiParent = this;
-            meterCmd.WindowState = FormWindowState.Maximized;
-            meterCmd.Show();
         }
 
         private void menuReadItemsManagement_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadingItemsManagement")) return;
-            ReadingItemsManagement rim = new ReadingItemsManagement();
-            rim.MdiParent = this;
-            rim.WindowState = FormWindowState.Maximized;
-            rim.Show();
         }
 
         private void menuSelectMeterKind_Click(object sender, EventArgs e)
         {
-            SelectMeterKind selectkind = new SelectMeterKind();
-            selectkind.ShowDialog();
             // A cancelled selection leaves sys.cfg unread.
-            if (SelectMeterKind.cancel) return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
@@ -444,62 +402,35 @@ namespace PRIRALIO.FM1S
 
         private void menuSetCom_Click(object sender, EventArgs e)
         {
-            SetCom setCom = new SetCom();
-            setCom.ShowDialog(this);
         }
 
         private void menuWriteMeterFree_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WriteMeterFree")) return;
-            WriteMeterFree wmf = new WriteMeterFree();
-            wmf.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(wmf);
-            wmf.Left = (splitContainer1.Panel2.Width - wmf.Width) / 2;
-            wmf.Top = (splitContainer1.Panel2.Height - wmf.Height) / 2;
-            wmf.WindowState = FormWindowState.Maximized;
-            wmf.Show();
         }
 
         private void menuReadEvent_DLMS_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadEvent_DLMS")) return;
-            ReadEvent_DLMS re = new ReadEvent_DLMS();
-            re.MdiParent = this;
-            re.WindowState = FormWindowState.Maximized;
-            re.Show();
         }
 
         private void menuReadLoadCurve_DLMS_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ReadLoadCurve_DLMS")) return;
-            ReadLoadCurve_DLMS re = new ReadLoadCurve_DLMS();
-            re.MdiParent = this;
-            re.WindowState = FormWindowState.Maximized;
-            re.Show();
         }
 
         private void menuWrittingItemsManagement_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WrittingItemsManagement")) return;
-            WrittingItemsManagement wri = new WrittingItemsManagement();
-            wri.MdiParent = this;
-            wri.WindowState = FormWindowState.Maximized;
-            wri.Show();
         }
 
         private void menuWrittingMeterByItem_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("WrittingMeterByItem")) return;
-            WrittingMeterByItem wmi = new WrittingMeterByItem();
-            wmi.MdiParent = this;
-            wmi.WindowState = FormWindowState.Maximized;
-            wmi.Show();
         }
 
         private void menuSetLanguage_Click(object sender, EventArgs e)
         {
-            SetLanguage setLanguage = new SetLanguage();
-            setLanguage.ShowDialog();
         }
 
         private void toolBar1_ButtonClick(object sender, ToolBarButtonClickEventArgs e)
@@ -554,32 +485,20 @@ namespace PRIRALIO.FM1S
 
         private void menuChangePwd_Click(object sender, EventArgs e)
         {
-            ChangePwd changePwd = new ChangePwd();
-            changePwd.ShowDialog(this);
         }
 
         private void menuCreatUserVersion_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("CreatUserVersion")) return;
-            CreatUserVersion creatUserVersion = new CreatUserVersion();
-            creatUserVersion.MdiParent = this;
-            creatUserVersion.WindowState = FormWindowState.Maximized;
-            creatUserVersion.Show();
         }
 
         private void menuViewComLog_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("ViewComLog")) return;
-            ViewComLog comLog = new ViewComLog();
-            comLog.MdiParent = this;
-            comLog.WindowState = FormWindowState.Maximized;
-            comLog.Show();
         }
 
         private void menuOperatorManager_Click(object sender, EventArgs e)
         {
-            OperatorManager operatorManager = new OperatorManager();
-            operatorManager.ShowDialog(this);
         }
 
         private void menuDialg_Click(object sender, EventArgs e)
@@ -607,13 +526,6 @@ namespace PRIRALIO.FM1S
                     // Only this meter kind opens the rights dialog. Any other value read from
                     // sys.cfg does nothing.
                     case "Single phase meter":
-                        // This instance is never shown, so its Load never runs and its menuStrip2
-                        // still holds every designer item, in the current language. RightManager
-                        // therefore sees the full page list, not the reduced one shown in the
-                        // tree.
-                        Main_FM1S basic = new Main_FM1S();
-                        RightManager rightManager = new RightManager(basic.menuStrip2, MeterKind);
-                        rightManager.ShowDialog(this);
                         break;
 
                 }
@@ -622,10 +534,6 @@ namespace PRIRALIO.FM1S
         private void menuTouConfig_Click(object sender, EventArgs e)
         {
             if (CheckMdiFormIsExist("TouConfig")) return;
-            TouConfig tou = new TouConfig();
-            tou.MdiParent = this;
-            tou.WindowState = FormWindowState.Maximized;
-            tou.Show();
         }
 
 

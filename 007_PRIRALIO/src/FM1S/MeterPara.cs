@@ -26,7 +26,7 @@ namespace PRIRALIO.FM1S
 
 		MyDlg dlg = new MyDlg();
 
-		PRIRALIO.FM1S.FormatData formatdata = new PRIRALIO.FM1S.FormatData();
+		PRIRALIO.FormatData formatdata = new PRIRALIO.FormatData();
 		#endregion
 		#region MeterPara
 		int MeterProtocol=0;

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
 using PRIRALIO;
-using PRIRALIO.FM1SIEC;
 using IniFiles;
 
 

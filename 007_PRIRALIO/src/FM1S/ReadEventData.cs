@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Drawing;
 using IniFiles;
 using Database;
-using ExportFile;
 using Protocol;
 using System.Threading;
 using System.Text.RegularExpressions;
