@@ -136,7 +136,7 @@ namespace PRIRALIO.ZENRATIX
             int BaudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int SleepTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittingime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol MeterProtocol =new Protocol.Protocol(Protocol.Protocol.ProtocolType.DLMS);
+            Protocol.Protocol MeterProtocol =new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             MeterProtocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");

@@ -9,7 +9,6 @@ using Encrpty;
 using Microsoft.Win32;
 using System.Collections.Generic;
 
-using ErrorHandle;
 using Database;
 using IniFiles;
 

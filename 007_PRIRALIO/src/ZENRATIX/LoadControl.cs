@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using Database;
 using IniFiles;
 using Protocol;
-using REsult;
 
 namespace PRIRALIO.ZENRATIX
 {

@@ -328,7 +328,7 @@ namespace PRIRALIO.ZENRATIX
                 protocol.WriteOrAction = 1; //1:WRITE
                 protocol.MeterCmd = "0001" + format.OBISToString("0.0.96.1.3.255") + "0200";
                 // The operator name is converted to hex text and sent as a visible string.
-                protocol.WriteData = format.PackDlmsFormatData(format.AscToStrHex(op), (int)FormatData.DlmsDataFormat.visible_string);
+                protocol.WriteData = format.PackDlmsFormatData(format.AscToStrHex(op), 10);
                 bool mc = protocol.Write();
             }
             catch (Exception ex)

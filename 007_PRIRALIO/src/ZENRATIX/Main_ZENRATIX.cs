@@ -1,9 +1,9 @@
 using System;
+using PRIRALIO.ZENREVIK;
 using System.Data;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
-using IrisSkin2;
 
 namespace PRIRALIO.ZENRATIX
 {
@@ -134,23 +134,15 @@ namespace PRIRALIO.ZENRATIX
             switch (name)
             {
                 case "ReadEnergy":
-                    ReadEnergy f0 = new ReadEnergy(this, flag_read);
-                    Show(f0);
                     break;
 
                 case "ReadDemand":
-                    ReadDemand f1 = new ReadDemand(this, flag_read);
-                    Show(f1);
                     break;
 
                 case "ReadMeterInfo":
-                    ReadMeterInfo f2 = new ReadMeterInfo(this, flag_read);
-                    Show(f2);
                     break;
 
                 case "ReadInstantaneousData":
-                    ReadInstantaneousData f3 = new ReadInstantaneousData(this, flag_read );
-                    Show(f3);
                     break;
 
                 case "MeterPara":
@@ -159,13 +151,9 @@ namespace PRIRALIO.ZENRATIX
                     break;
 
                 case "RTC":
-                    RTC f6 = new RTC(this, flag_read, flag_write);
-                    Show(f6);
                     break;
 
                 case "LoadControl":
-                    LoadControl f7 = new LoadControl(this, flag_read, flag_write);
-                    Show(f7);
                     break;
 
                 case "CTPT":
@@ -189,13 +177,9 @@ namespace PRIRALIO.ZENRATIX
                     break;
 
                 case "TOU":
-                    TOU f15 = new TOU(this, flag_read, flag_write);
-                    Show(f15);
                     break;
 
                 case "BillingParameter":
-                    BillingParameter f17 = new BillingParameter(this, flag_read, flag_write);
-                    Show(f17);
                     break;
 
                 case "DisplayConfig":
@@ -204,8 +188,6 @@ namespace PRIRALIO.ZENRATIX
                     break;
 
                 case "DisplayContent":
-                    DisplayContent f20 = new DisplayContent(this, flag_read, flag_write);
-                    Show(f20);
                     break;
 
                 case "BillingData":
@@ -214,13 +196,9 @@ namespace PRIRALIO.ZENRATIX
                     break;
 
                 case "NormalEventData":
-                    NormalEventData f24 = new NormalEventData(this, flag_read);
-                    Show(f24);
                     break;
 
                 case "PowerGridEventData":
-                    PowerGridEventData f26 = new PowerGridEventData(this, flag_read );
-                    Show(f26);
                     break;
 
                 case "PowerQulityEventData":
@@ -229,13 +207,9 @@ namespace PRIRALIO.ZENRATIX
                     break;
 
                 case "CurAndVolEventData":
-                    CurAndVolEventData f30 = new CurAndVolEventData(this, flag_read, flag_write);
-                    Show(f30);
                     break;
 
                 case "OtherEventData":
-                    OtherEventData f32 = new OtherEventData(this, flag_read, flag_write);
-                    Show(f32);
                     break;
 
                 case "RelayControl":
@@ -251,13 +225,9 @@ namespace PRIRALIO.ZENRATIX
                     break;
 
                 case "ProfileConfig_MD":
-                    ProfileConfig_MD f36 = new ProfileConfig_MD(this, "zenratix",flag_read,flag_write);
-                    Show(f36);
                     break;
 
                 case "ProfileConfig_Instant":
-                    ProfileConfig_Instant f38 = new ProfileConfig_Instant(this, "505008", flag_read, flag_write);
-                    Show(f38);
                     break;
 
                 case "ReadLoadProfile_MD":
@@ -276,8 +246,6 @@ namespace PRIRALIO.ZENRATIX
                     break;
 
                 case "FirmwareUpgrade":
-                    FirmwareUpgrade f45 = new FirmwareUpgrade(this, flag_write);
-                    Show(f45);
                     break;
 
                 default:

@@ -6,7 +6,6 @@ namespace PRIRALIO.ZENRATIX
     using System.Data;
     using System.Drawing;
     using System.Windows.Forms;
-    using IrisSkin2;
     using Database;
     using IniFiles;
     using Protocol;

@@ -1,3 +1,4 @@
+using Main_ZENREVIK = PRIRALIO.ZENRATIX.Main_ZENRATIX;
 using System;
 using System.Data;
 using System.Drawing;
@@ -124,7 +125,7 @@ namespace PRIRALIO.ZENREVIK
             int SleeppingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol SP1 = new Protocol.Protocol(Protocol.ProtocolInt.DLMS_ZENREVIK);
+            Protocol.Protocol SP1 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             SP1.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterid = ini.ReadStrValue("Config", "MeterNo", "");

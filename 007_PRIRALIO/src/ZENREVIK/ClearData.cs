@@ -1,3 +1,4 @@
+using Main_ZENREVIK = PRIRALIO.ZENRATIX.Main_ZENRATIX;
 namespace PRIRALIO.ZENREVIK
 {
     using Database;

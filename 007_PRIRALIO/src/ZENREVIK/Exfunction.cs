@@ -1,3 +1,4 @@
+using Main_ZENREVIK = PRIRALIO.ZENRATIX.Main_ZENRATIX;
 using System;
 using System.Data;
 using System.Drawing;

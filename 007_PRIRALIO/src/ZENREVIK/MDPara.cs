@@ -1,3 +1,4 @@
+using Main_ZENREVIK = PRIRALIO.ZENRATIX.Main_ZENRATIX;
 using System;
 using System.Windows.Forms;
 using IniFiles;
@@ -72,7 +73,7 @@ namespace PRIRALIO.ZENREVIK
             #endregion
 
             #region 协议
-            Protocol.Protocol meter = new Protocol.Protocol((int)ProtocolType.DLMS);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string prniaddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -257,7 +258,7 @@ namespace PRIRALIO.ZENREVIK
             #endregion
 
             #region 协议
-            Protocol.Protocol meter = new Protocol.Protocol((int)ProtocolType.DLMS);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string prniaddr = ini.ReadStrValue("Config", "PriAddr", "17");

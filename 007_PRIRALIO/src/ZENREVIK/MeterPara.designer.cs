@@ -1,3 +1,4 @@
+using Main_ZENREVIK = PRIRALIO.ZENRATIX.Main_ZENRATIX;
 namespace PRIRALIO.ZENREVIK {
     public class MeterPara : System.Windows.Forms.UserControl {
         private System.Windows.Forms.Form main;
@@ -107,7 +108,7 @@ namespace PRIRALIO.ZENREVIK {
         }
 
         private void btnReadMeter_Click(object sender, System.EventArgs e) {
-            PRIRALIO.IniFiles.IniFiles ini = new PRIRALIO.IniFiles.IniFiles();
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
             string com = ini.ReadStrValue("COM", "COM", "COM1");
             int bRate = System.Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
@@ -244,7 +245,7 @@ namespace PRIRALIO.ZENREVIK {
                     return;
                 }
             }
-            PRIRALIO.IniFiles.IniFiles ini = new PRIRALIO.IniFiles.IniFiles();
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
             string com = ini.ReadStrValue("COM", "COM", "COM1");
             int bRate = System.Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
