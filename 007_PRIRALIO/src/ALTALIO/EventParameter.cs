@@ -186,7 +186,7 @@ namespace PRIRALIO.ALTALIO
             // first item.
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol((int)ProtocolFunc.DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniApp.ReadStrValue("COM", "RS485", "False"));
             string meterNo = iniApp.ReadStrValue("Config", "MeterNo", "");
             string priaddr = iniApp.ReadStrValue("Config", "PriAddr", "17");
@@ -514,7 +514,7 @@ namespace PRIRALIO.ALTALIO
 
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol((int)ProtocolFunc.DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniApp.ReadStrValue("COM", "RS485", "False"));
             string meterNo = iniApp.ReadStrValue("Config", "MeterNo", "");
             string priaddr = iniApp.ReadStrValue("Config", "PriAddr", "17");

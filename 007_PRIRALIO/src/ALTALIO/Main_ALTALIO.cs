@@ -71,35 +71,15 @@ namespace PRIRALIO.ALTALIO
                 }
             }
             // The name is the Tag of the selected tree node, copied from the menu item. A name
-            // with no case opens nothing. Read-only screens get only canread, ClearData and
-            // FirmwareUpgrade get only canwrite, and ExFunction gets neither.
+            // with no case opens nothing. Read-only screens get only canread, ClearData gets
+            // only canwrite, and ExFunction gets neither.
             switch (name)
             {
-                case "ReadEnergy":
-                    ReadEnergy readenergy = new ReadEnergy(this,canread);
-                    Show(readenergy);
-                    break;
-                case "ReadDemand":
-                    ReadDemand readdemond = new ReadDemand(this,canread);
-                    Show(readdemond);
-                    break;
-                case "ReadMeterInfo":
-                    ReadMeterInfo readmeterinfo = new ReadMeterInfo(this, canread);
-                    Show(readmeterinfo);
-                    break;
-                case "ReadInstantaneousData":
-                    ReadInstantaneousData instant = new ReadInstantaneousData(this, canread);
-                    Show(instant);
-                    break;
                 case "MeterPara":
                     MeterPara metpara = new MeterPara(this, canread,canwrite);
                     Show(metpara);
                     break;
 
-                case "RTC":
-                    RTC rtc = new RTC(this, canread,canwrite);
-                    Show(rtc);
-                    break;
                 case "LoadControl":
                     LoadControl loadcontrol = new LoadControl(this, canread, canwrite);
                     Show(loadcontrol);
@@ -121,30 +101,14 @@ namespace PRIRALIO.ALTALIO
                     Show(eventpara);
                     break;
 
-                case "TOU":
-                    TOU tou = new TOU(this, canread,canwrite);
-                    Show(tou);
-                    break;
-                case "BillingParameter":
-                    BillingParameter billingpara = new BillingParameter(this, canread,canwrite);
-                    Show(billingpara);
-                    break;
 
                 case "DisplayConfig":
                     DisplayConfig displayconfig = new DisplayConfig(this, canread,canwrite);
                     Show(displayconfig);
                     break;
-                case "DisplayContent":
-                    DisplayContent displaycontent = new DisplayContent(this, canread, canwrite);
-                    Show(displaycontent);
-                    break;
                 case "BillingData":
                     BillingData billingdata = new BillingData(this, canread);
                     Show(billingdata);
-                    break;
-                case "NormalEventData":
-                    NormalEventData normaleventdata = new NormalEventData(this, canread);
-                    Show(normaleventdata);
                     break;
                 case "PowerGridEventData":
                     PowerGridEventData powergridevent = new PowerGridEventData(this, canread);
@@ -155,14 +119,6 @@ namespace PRIRALIO.ALTALIO
                     Show(powerqulityevent);
                     break;
                     
-                case "CurAndVolEventData":
-                    CurAndVolEventData cravevent = new CurAndVolEventData(this, canread, canwrite);
-                    Show(cravevent);
-                    break;
-                case "OtherEventData":
-                    OtherEventData otherevent = new OtherEventData(this, canread, canwrite);
-                    Show(otherevent);
-                    break;
                 case "RelayControl":
                     RelayControl relaytest = new RelayControl(this, canread, canwrite);
                     Show(relaytest);
@@ -170,18 +126,6 @@ namespace PRIRALIO.ALTALIO
                 case "ClearData":
                     ClearData cleardata = new ClearData(this, canwrite);
                     Show(cleardata);
-                    break;
-                case "ProfileConfig_MD":
-                    ProfileConfig_MD profileconfig_md = new ProfileConfig_MD(this, "mt3011", canread, canwrite);
-                    Show(profileconfig_md);
-                    break;
-                case "ProfileConfig_Daily":
-                    ProfileConfig_Daily profileconfig_daily = new ProfileConfig_Daily(this, "mt3012", canread, canwrite);
-                    Show(profileconfig_daily);
-                    break;
-                case "ProfileConfig_Instant":
-                    ProfileConfig_Instant profileconfig_Instant = new ProfileConfig_Instant(this, "altalio", canread, canwrite);
-                    Show(profileconfig_Instant);
                     break;
                 case "ReadLoadProfile_MD":
                     ReadLoadProfile_MD readLoadProfile_MD = new ReadLoadProfile_MD(this, canread);
@@ -194,10 +138,6 @@ namespace PRIRALIO.ALTALIO
                 case "ExFunction":
                     Exfunction exfunction = new Exfunction(this);
                     Show(exfunction);
-                    break;
-                case "FirmwareUpgrade":
-                    FirmwareUpgrade firmwareupgrade = new FirmwareUpgrade(this, canwrite);
-                    Show(firmwareupgrade);
                     break;
             }
         }

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using Database;
 using System.Data;
-using Common;
 using Protocol;
 using System.Drawing;
 using IniFiles;
@@ -144,7 +143,7 @@ namespace PRIRALIO.ALTALIO
             int nWait = Convert.ToInt32(ncfgfile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint nLoop = Convert.ToUInt32(ncfgfile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol((int)METERMODE.MODE_DLMS);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             
             // A missing RS485 entry means False, and Convert.ToBoolean accepts "True" or "False"
             // in any case.
@@ -366,7 +365,7 @@ namespace PRIRALIO.ALTALIO
             int nWait = Convert.ToInt32(ncfgfile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint nLoop = Convert.ToUInt32(ncfgfile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol((int)METERMODE.MODE_DLMS);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ncfgfile.ReadStrValue("COM", "RS485", "False"));
 
             string szMeterNo = ncfgfile.ReadStrValue("Config", "MeterNo", "");

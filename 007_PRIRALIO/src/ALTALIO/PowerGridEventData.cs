@@ -3,12 +3,9 @@ using System.Windows.Forms;
 using Protocol;
 using IniFiles;
 using Excel = Microsoft.Office.Interop.Excel;
-using DateCalculator;
 using Database;
 using System.Data;
-using PRIRALIO.include;
 using PRIRALIO.Properties;
-using PRIRALIO.Protocols.DLMS;
 using System.Drawing;
 
 namespace PRIRALIO.ALTALIO

@@ -5,8 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 
-using Help;
-using Help.ColorProgressBar;
 
 namespace PRIRALIO.ALTALIO
 {
