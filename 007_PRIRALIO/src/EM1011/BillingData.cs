@@ -165,7 +165,7 @@ namespace PRIRALIO.EM1011
                 string obis = string.Empty;
 
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!protocol.ShakingHand(out temp))
+                if (!protocol.ShakingHand(ref temp))
                 {
                     ((Main_EM1011)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(temp));

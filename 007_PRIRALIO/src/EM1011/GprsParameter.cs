@@ -110,7 +110,7 @@ namespace PRIRALIO.EM1011
             UInt32 LoopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol MeterObj = new Protocol.Protocol(Protocol.MeterProtocol.DLMS);
+            Protocol.Protocol MeterObj = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             MeterObj.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterAddr = ini.ReadStrValue("Config", "MeterNo", "");
             string PrimaryAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -405,7 +405,7 @@ namespace PRIRALIO.EM1011
             UInt32 LoopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol MeterObj = new Protocol.Protocol(Protocol.MeterProtocol.DLMS);
+            Protocol.Protocol MeterObj = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             MeterObj.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterAddr = ini.ReadStrValue("Config", "MeterNo", "");
             string PrimaryAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -4,10 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Diagnostics.Eventing.Reader;
-using System.ServiceProcess;
-using NetComm;
 using Excel = Microsoft.Office.Interop.Excel;
-using PRIRALIO.BusinessLogic;
 
 namespace PRIRALIO.EM1011
 {
@@ -76,42 +73,21 @@ namespace PRIRALIO.EM1011
             }
 
             // Each case label must equal a menu item's Tag; an unknown name shows nothing.
-            // Read-only screens get bRead only, ClearData and FirmwareUpgrade get bWrite only, and
-            // ExFunction gets no rights.
+            // Read-only screens get bRead only, and ExFunction gets no rights.
             switch (name)
             {
-                case "ReadEnergy":
-                    ReadEnergy ReadEnergy = new ReadEnergy(this, bRead);
-                    Show(ReadEnergy);
-                    break;
-                case "ReadDemand":
-                    ReadDemand ReadDemand = new ReadDemand(this, bRead);
-                    Show(ReadDemand);
-                    break;
                     
                 case "ReadMeterInfo":
                     ReadMeterInfo ReadMeterInfo = new ReadMeterInfo(this, bRead);
                     Show(ReadMeterInfo);
                     break;
-                case "ReadInstantaneousData":
-                    ReadInstantaneousData ReadInstantaneousData = new ReadInstantaneousData(this, bRead);
-                    Show(ReadInstantaneousData);
-                    break;
                 case "MeterPara":
                     MeterPara MeterPara = new MeterPara(this, bRead, bWrite);
                     Show(MeterPara);
                     break;
-                case "RTC":
-                    RTC RTC = new RTC(this, bRead, bWrite);
-                    Show(RTC);
-                    break;
                 case "LoadControl":
                     LoadControl LoadControl = new LoadControl(this, bRead, bWrite);
                     Show(LoadControl);
-                    break;
-                case "CTPT":
-                    CTPT CTPT = new CTPT(this, bRead, bWrite);
-                    Show(CTPT);
                     break;
                 case "MDPara":
                     MDPara MDPara = new MDPara(this, bRead, bWrite);
@@ -125,67 +101,17 @@ namespace PRIRALIO.EM1011
                     EventParameter EventParameter = new EventParameter(this, bRead, bWrite);
                     Show(EventParameter);
                     break;
-                case "TOU":
-                    TOU TOU = new TOU(this, bRead, bWrite);
-                    Show(TOU);
-                    break;
-                case "BillingParameter":
-                    BillingParameter BillingParameter = new BillingParameter(this, bRead, bWrite);
-                    Show(BillingParameter);
-                    break;
-                case "DisplayConfig":
-                    DisplayConfig DisplayConfig = new DisplayConfig(this, bRead, bWrite);
-                    Show(DisplayConfig);
-                    break;
-               case "DisplayContent":
-                    DisplayContent DisplayContent = new DisplayContent(this, bRead, bWrite);
-                    Show(DisplayContent);
-                    break;
                 case "BillingData":
                     BillingData BillingData = new BillingData(this,  bRead );
                     Show(BillingData);
-                    break;
-                case "NormalEventData":
-                    NormalEventData NormalEventData=new NormalEventData(this, bRead );
-                    Show(NormalEventData);
                     break;
                 case "PowerGridEventData":
                     PowerGridEventData PowerGridEventData = new PowerGridEventData(this, bRead);
                     Show(PowerGridEventData);
                     break;
-                case "PowerQulityEventData":
-                    PowerQulityEventData PowerQulityEventData = new PowerQulityEventData(this, bRead);
-                    Show(PowerQulityEventData);
-                    break;
-                case "RelayEventData":
-                    RelayEventData RelayEventData = new RelayEventData(this, bRead, bWrite);
-                    Show(RelayEventData);
-                    break;
-                case "CurAndVolEventData":
-                    CurAndVolEventData CurAndVolEventData = new CurAndVolEventData(this, bRead, bWrite);
-                    Show(CurAndVolEventData);
-                    break;
-                case "OtherEventData":
-                    OtherEventData OtherEventData = new OtherEventData(this, bRead, bWrite);
-                    Show(OtherEventData);
-                    break;
                 case "RelayControl":
                      RelayControl RelayControl = new RelayControl(this,  bRead, bWrite);
                     Show(RelayControl);
-                    break;
-                case "ClearData":
-                    ClearData ClearData = new ClearData(this, bWrite);
-                    Show(ClearData);
-                    break;
-                case "ProfileConfig_MD":
-                    // The code string passed here matches the language key used for this menu's
-                    // caption.
-                    ProfileConfig_MD ProfileConfig_MD = new ProfileConfig_MD(this,"505000",  bRead, bWrite);
-                    Show(ProfileConfig_MD);
-                    break;
-                case "ProfileConfig_Instant":
-                    ProfileConfig_Instant ProfileConfig_Instant = new ProfileConfig_Instant(this, "505001", bRead, bWrite);
-                    Show(ProfileConfig_Instant);
                     break;
                 case "ReadLoadProfile_MD":
                     ReadLoadProfile_MD ReadLoadProfile_MD = new ReadLoadProfile_MD(this, bRead);
@@ -202,10 +128,6 @@ namespace PRIRALIO.EM1011
                 case "ExFunction":
                     Exfunction Exfunction = new Exfunction(this);
                     Show(Exfunction);
-                    break;
-                case "FirmwareUpgrade":
-                    FirmwareUpgrade FirmwareUpgrade = new FirmwareUpgrade(this, bWrite);
-                    Show(FirmwareUpgrade);
                     break;
             }
             

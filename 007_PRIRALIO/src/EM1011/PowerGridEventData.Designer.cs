@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -6,412 +8,313 @@ namespace PRIRALIO.EM1011
 {
     public partial class PowerGridEventData : UserControl
     {
-        private Form main;
-        private RadioButton rbAllData;
-        private DataGridView dataGridView1;
-        private DataGridViewTextBoxColumn Index;
-        private DataGridViewTextBoxColumn Time;
-        private DataGridViewTextBoxColumn Event;
-        private DataGridViewTextBoxColumn EventData;
-        private System.Windows.Forms.Panel panel4;
-        private System.Windows.Forms.Label lbTo;
-        private System.Windows.Forms.Panel panel2;
-        private System.Windows.Forms.Button btnReadMeter;
-        private System.Windows.Forms.GroupBox gbAll;
-        private System.Windows.Forms.Panel panel3;
-        private System.Windows.Forms.GroupBox gbTimeRange;
-        private System.Windows.Forms.RadioButton rbSelectTime;
-        private System.Windows.Forms.Panel panel1;
-        private System.Windows.Forms.Button btnExport;
-        private System.Windows.Forms.DateTimePicker dtTimeTo;
-        private System.Windows.Forms.DateTimePicker dtTimeFrom;
-      
+        private System.ComponentModel.IContainer components = null;
 
-        //语言卷
-        Language lang = new Language();
-        //数据格式化
-        FormatData format = new FormatData();   
-
-        //对话框
-        MyDlg dlg = new MyDlg();
-       
-        /// <summary>
-        /// 停止秒抄
-        /// </summary> 
-       
-        bool stop = false;
-
-        // 数据库
-        Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
-        public PowerGridEventData(Main_EM1011 m, bool canread)
+        protected override void Dispose(bool disposing)
         {
-            InitializeComponent();
-            main = m;
-            btnReadMeter.Enabled = canread;
-
+            // Only on an explicit Dispose call, not from a finalizer; components stays null unless
+            // the designer assigns a container.
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            // Runs either way so the base control releases its handle and children.
+            base.Dispose(disposing);
         }
 
-        #region Common
+        #region 组件设计器生成的代码
 
-        /// <summary>
-        /// 设置当地语言
+        /// <summary> 
+        /// 设计器支持所需的方法 - 不要修改
+        /// 使用代码编辑器修改此方法的内容。
         /// </summary>
-        private void GetLocalLanguage()
+        private void InitializeComponent()
         {
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle1 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle2 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle3 = new System.Windows.Forms.DataGridViewCellStyle();
+            System.Windows.Forms.DataGridViewCellStyle dataGridViewCellStyle4 = new System.Windows.Forms.DataGridViewCellStyle();
+            this.rbAllData = new System.Windows.Forms.RadioButton();
+            this.dataGridView1 = new System.Windows.Forms.DataGridView();
+            this.Index = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Time = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.Event = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.EventData = new System.Windows.Forms.DataGridViewTextBoxColumn();
+            this.panel4 = new System.Windows.Forms.Panel();
+            this.lbTo = new System.Windows.Forms.Label();
+            this.panel2 = new System.Windows.Forms.Panel();
+            this.btnExport = new System.Windows.Forms.Button();
+            this.btnReadMeter = new System.Windows.Forms.Button();
+            this.gbAll = new System.Windows.Forms.GroupBox();
+            this.panel3 = new System.Windows.Forms.Panel();
+            this.gbTimeRange = new System.Windows.Forms.GroupBox();
+            this.dtTimeTo = new System.Windows.Forms.DateTimePicker();
+            this.dtTimeFrom = new System.Windows.Forms.DateTimePicker();
+            this.rbSelectTime = new System.Windows.Forms.RadioButton();
+            this.panel1 = new System.Windows.Forms.Panel();
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
+            this.panel4.SuspendLayout();
+            this.panel2.SuspendLayout();
+            this.gbAll.SuspendLayout();
+            this.panel3.SuspendLayout();
+            this.gbTimeRange.SuspendLayout();
+            this.panel1.SuspendLayout();
+            this.SuspendLayout();
+            // 
+            // rbAllData
+            // 
+            this.rbAllData.AutoSize = true;
+            this.rbAllData.Checked = true;
+            this.rbAllData.Location = new System.Drawing.Point(23, 18);
+            this.rbAllData.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.rbAllData.Name = "rbAllData";
+            this.rbAllData.Size = new System.Drawing.Size(74, 21);
+            this.rbAllData.TabIndex = 106;
+            this.rbAllData.TabStop = true;
+            this.rbAllData.Text = "所有数据";
+            this.rbAllData.UseVisualStyleBackColor = true;
+            // 
+            // dataGridView1
+            // 
+            this.dataGridView1.AllowDrop = true;
+            this.dataGridView1.AllowUserToAddRows = false;
+            this.dataGridView1.AllowUserToDeleteRows = false;
+            this.dataGridView1.AllowUserToOrderColumns = true;
+            this.dataGridView1.AllowUserToResizeRows = false;
+            dataGridViewCellStyle1.BackColor = System.Drawing.Color.WhiteSmoke;
+            this.dataGridView1.AlternatingRowsDefaultCellStyle = dataGridViewCellStyle1;
+            this.dataGridView1.BackgroundColor = System.Drawing.Color.White;
+            dataGridViewCellStyle2.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+            dataGridViewCellStyle2.BackColor = System.Drawing.SystemColors.Control;
+            dataGridViewCellStyle2.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            dataGridViewCellStyle2.ForeColor = System.Drawing.Color.FromArgb(((int)(((byte)(0)))), ((int)(((byte)(0)))), ((int)(((byte)(192)))));
+            dataGridViewCellStyle2.SelectionBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
+            dataGridViewCellStyle2.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            dataGridViewCellStyle2.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
+            this.dataGridView1.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle2;
+            this.dataGridView1.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this.Index,
+            this.Time,
+            this.Event,
+            this.EventData});
+            this.dataGridView1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.dataGridView1.Location = new System.Drawing.Point(0, 0);
+            this.dataGridView1.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.dataGridView1.MultiSelect = false;
+            this.dataGridView1.Name = "dataGridView1";
+            this.dataGridView1.ReadOnly = true;
+            this.dataGridView1.RowHeadersBorderStyle = System.Windows.Forms.DataGridViewHeaderBorderStyle.Single;
+            dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleCenter;
+            dataGridViewCellStyle3.BackColor = System.Drawing.SystemColors.Control;
+            dataGridViewCellStyle3.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            dataGridViewCellStyle3.ForeColor = System.Drawing.SystemColors.WindowText;
+            dataGridViewCellStyle3.NullValue = "1212";
+            dataGridViewCellStyle3.SelectionBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(192)))), ((int)(((byte)(192)))), ((int)(((byte)(255)))));
+            dataGridViewCellStyle3.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
+            dataGridViewCellStyle3.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
+            this.dataGridView1.RowHeadersDefaultCellStyle = dataGridViewCellStyle3;
+            this.dataGridView1.RowHeadersVisible = false;
+            dataGridViewCellStyle4.Font = new System.Drawing.Font("Consolas", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            dataGridViewCellStyle4.ForeColor = System.Drawing.Color.Black;
+            dataGridViewCellStyle4.SelectionBackColor = System.Drawing.Color.FromArgb(((int)(((byte)(255)))), ((int)(((byte)(224)))), ((int)(((byte)(192)))));
+            dataGridViewCellStyle4.SelectionForeColor = System.Drawing.Color.Black;
+            this.dataGridView1.RowsDefaultCellStyle = dataGridViewCellStyle4;
+            this.dataGridView1.RowTemplate.Height = 23;
+            this.dataGridView1.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this.dataGridView1.Size = new System.Drawing.Size(1051, 712);
+            this.dataGridView1.TabIndex = 105;
+            // 
+            // Index
+            // 
+            this.Index.HeaderText = "No.";
+            this.Index.Name = "Index";
+            this.Index.ReadOnly = true;
+            this.Index.Width = 50;
+            // 
+            // Time
+            // 
+            this.Time.HeaderText = "发生时间";
+            this.Time.Name = "Time";
+            this.Time.ReadOnly = true;
+            this.Time.Width = 150;
+            // 
+            // Event
+            // 
+            this.Event.HeaderText = "事件内容";
+            this.Event.Name = "Event";
+            this.Event.ReadOnly = true;
+            this.Event.Width = 300;
+            // 
+            // EventData
+            // 
+            this.EventData.HeaderText = "事件数据";
+            this.EventData.Name = "EventData";
+            this.EventData.ReadOnly = true;
+            this.EventData.Width = 250;
+            // 
+            // panel4
+            // 
+            this.panel4.Controls.Add(this.dataGridView1);
+            this.panel4.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel4.Location = new System.Drawing.Point(3, 82);
+            this.panel4.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.panel4.Name = "panel4";
+            this.panel4.Size = new System.Drawing.Size(1051, 712);
+            this.panel4.TabIndex = 20;
+            // 
+            // lbTo
+            // 
+            this.lbTo.AutoSize = true;
+            this.lbTo.Location = new System.Drawing.Point(386, 21);
+            this.lbTo.Name = "lbTo";
+            this.lbTo.Size = new System.Drawing.Size(20, 17);
+            this.lbTo.TabIndex = 109;
+            this.lbTo.Text = "到";
+            // 
+            // panel2
+            // 
+            this.panel2.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
+            this.panel2.Controls.Add(this.btnExport);
+            this.panel2.Controls.Add(this.btnReadMeter);
+            this.panel2.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel2.Location = new System.Drawing.Point(0, 0);
+            this.panel2.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.panel2.Name = "panel2";
+            this.panel2.Size = new System.Drawing.Size(1057, 55);
+            this.panel2.TabIndex = 0;
+            // 
+            // btnExport
+            // 
+            this.btnExport.Image = global::PRIRALIO.Properties.Resources.excel;
+            this.btnExport.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnExport.Location = new System.Drawing.Point(133, 8);
+            this.btnExport.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.btnExport.Name = "btnExport";
+            this.btnExport.Size = new System.Drawing.Size(113, 37);
+            this.btnExport.TabIndex = 34;
+            this.btnExport.Text = "导 出";
+            this.btnExport.UseVisualStyleBackColor = true;
+            this.btnExport.Click += new System.EventHandler(this.btnExport_Click);
+            // 
+            // btnReadMeter
+            // 
+            this.btnReadMeter.Image = global::PRIRALIO.Properties.Resources.reading1;
+            this.btnReadMeter.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+            this.btnReadMeter.Location = new System.Drawing.Point(13, 8);
+            this.btnReadMeter.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.btnReadMeter.Name = "btnReadMeter";
+            this.btnReadMeter.Size = new System.Drawing.Size(113, 37);
+            this.btnReadMeter.TabIndex = 24;
+            this.btnReadMeter.Text = "抄表";
+            this.btnReadMeter.UseVisualStyleBackColor = true;
+            this.btnReadMeter.Click += new System.EventHandler(this.btnReadMeter_Click);
+            // 
+            // gbAll
+            // 
+            this.gbAll.Controls.Add(this.panel4);
+            this.gbAll.Controls.Add(this.panel3);
+            this.gbAll.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.gbAll.Location = new System.Drawing.Point(0, 55);
+            this.gbAll.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.gbAll.Name = "gbAll";
+            this.gbAll.Padding = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.gbAll.Size = new System.Drawing.Size(1057, 798);
+            this.gbAll.TabIndex = 1;
+            this.gbAll.TabStop = false;
+            // 
+            // panel3
+            // 
+            this.panel3.Controls.Add(this.gbTimeRange);
+            this.panel3.Dock = System.Windows.Forms.DockStyle.Top;
+            this.panel3.Location = new System.Drawing.Point(3, 20);
+            this.panel3.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.panel3.Name = "panel3";
+            this.panel3.Size = new System.Drawing.Size(1051, 62);
+            this.panel3.TabIndex = 19;
+            // 
+            // gbTimeRange
+            // 
+            this.gbTimeRange.Controls.Add(this.dtTimeTo);
+            this.gbTimeRange.Controls.Add(this.dtTimeFrom);
+            this.gbTimeRange.Controls.Add(this.rbAllData);
+            this.gbTimeRange.Controls.Add(this.lbTo);
+            this.gbTimeRange.Controls.Add(this.rbSelectTime);
+            this.gbTimeRange.Dock = System.Windows.Forms.DockStyle.Top;
+            this.gbTimeRange.Location = new System.Drawing.Point(0, 0);
+            this.gbTimeRange.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.gbTimeRange.Name = "gbTimeRange";
+            this.gbTimeRange.Padding = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.gbTimeRange.Size = new System.Drawing.Size(1051, 55);
+            this.gbTimeRange.TabIndex = 114;
+            this.gbTimeRange.TabStop = false;
+            this.gbTimeRange.Text = "groupBox2";
+            // 
+            // dtTimeTo
+            // 
+            this.dtTimeTo.CustomFormat = "dd/MM/yyyy HH:mm";
+            this.dtTimeTo.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.dtTimeTo.Location = new System.Drawing.Point(446, 15);
+            this.dtTimeTo.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.dtTimeTo.Name = "dtTimeTo";
+            this.dtTimeTo.Size = new System.Drawing.Size(160, 23);
+            this.dtTimeTo.TabIndex = 122;
+            // 
+            // dtTimeFrom
+            // 
+            this.dtTimeFrom.CustomFormat = "dd/MM/yyyy HH:mm";
+            this.dtTimeFrom.Format = System.Windows.Forms.DateTimePickerFormat.Custom;
+            this.dtTimeFrom.Location = new System.Drawing.Point(213, 15);
+            this.dtTimeFrom.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.dtTimeFrom.Name = "dtTimeFrom";
+            this.dtTimeFrom.Size = new System.Drawing.Size(160, 23);
+            this.dtTimeFrom.TabIndex = 121;
+            // 
+            // rbSelectTime
+            // 
+            this.rbSelectTime.AutoSize = true;
+            this.rbSelectTime.Location = new System.Drawing.Point(149, 18);
+            this.rbSelectTime.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.rbSelectTime.Name = "rbSelectTime";
+            this.rbSelectTime.Size = new System.Drawing.Size(38, 21);
+            this.rbSelectTime.TabIndex = 107;
+            this.rbSelectTime.Text = "从";
+            this.rbSelectTime.UseVisualStyleBackColor = true;
+            // 
+            // panel1
+            // 
+            this.panel1.Controls.Add(this.gbAll);
+            this.panel1.Controls.Add(this.panel2);
+            this.panel1.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.panel1.Location = new System.Drawing.Point(0, 0);
+            this.panel1.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.panel1.Name = "panel1";
+            this.panel1.Size = new System.Drawing.Size(1057, 853);
+            this.panel1.TabIndex = 4;
+            // 
+            // PowerGridEventData
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 17F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.Color.White;
+            this.ClientSize = new System.Drawing.Size(1057, 853);
+            this.Controls.Add(this.panel1);
+            this.Font = new System.Drawing.Font("微软雅黑", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(134)));
+            this.Margin = new System.Windows.Forms.Padding(3, 4, 3, 4);
+            this.Name = "PowerGridEventData";
+            this.Text = "PowerGridEventData";
+            this.Load += new System.EventHandler(this.NormalEventData_Load);
+            ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).EndInit();
+            this.panel4.ResumeLayout(false);
+            this.panel2.ResumeLayout(false);
+            this.gbAll.ResumeLayout(false);
+            this.panel3.ResumeLayout(false);
+            this.gbTimeRange.ResumeLayout(false);
+            this.gbTimeRange.PerformLayout();
+            this.panel1.ResumeLayout(false);
+            this.ResumeLayout(false);
 
-            this.Text = lang.GetLanguage("EventData05");
-            btnReadMeter.Text = lang.GetLanguage("Read");
-
-            rbAllData.Text = lang.GetLanguage("AllData");
-            rbSelectTime.Text = lang.GetLanguage("From");
-            lbTo.Text = lang.GetLanguage("To");
-            gbTimeRange.Text = lang.GetLanguage("TimeRange");
-            btnExport.Text = lang.GetLanguage("Export");
         }
+
         #endregion
-
-        #region Event
-
-
-        private void NormalEventData_Load(object sender, EventArgs e)
-        {
-           
-                GetLocalLanguage();  
-                //设置表头文字
-                dataGridView1.Columns["Index"].HeaderText = lang.GetLanguage("Index");
-                dataGridView1.Columns["Time"].HeaderText = lang.GetLanguage("Time");
-                dataGridView1.Columns["Event"].HeaderText = lang.GetLanguage("Event");
-                dataGridView1.Columns["EventData"].HeaderText = lang.GetLanguage("Data");
-        }
-
-        private void btnReadMeter_Click(object sender, EventArgs e)
-        {
-
-
-            //读取虚拟串口
-            IniFiles.IniFiles ini = new IniFiles.IniFiles();
-            ini.IniFileName = Application.StartupPath + @"\sys.cfg";
-            string vCom = ini.ReadStrValue("COM", "COM", "COM1");
-            int vBaudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
-            //第一帧一弗睡眠
-            int vSleepping = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
-            //等待充时
-            int vWait = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
-            UInt32 sLoop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
-
-            stop = false;
-
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
-            protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
-            string sMeterNO = ini.ReadStrValue("Config", "MeterNo", "");
-            string sPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
-            string sMeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
-            string sPwd = ini.ReadStrValue("Config", "Password", "");
-            protocol.SetCom(vCom, vBaudRate);
-            protocol.SetPara(sPriAddr.PadLeft(2, '0'), sMeterAddr.PadLeft(2, '0'), sMeterNO);
-            protocol.Password = sPwd;
-            protocol.EK = null;
-            protocol.SleeppingTime = vSleepping;
-            protocol.WaittingTime = vWait;
-
-
-            //控制标识
-            string sControl = "";
-            FormatData fData = new FormatData();
-            try
-            {
-                this.Cursor = Cursors.WaitCursor;
-                ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!protocol.ShakingHand(ref sControl))
-                {
-
-                    ((Main_EM1011)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg(lang.GetLanguage(sControl));
-                    return;
-                }
-                //
-                ((Main_EM1011)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-
-                string OBISNo = string.Empty;
-                string command = string.Empty;
-
-
-                for (int i = 0; i < 1; i++)
-                {
-                    Application.DoEvents();
-                    if (stop) return;
-                    string dataName = "";
-                    switch (i)
-                    {
-                        case 0:
-                            dataName = "05";
-                            ((Main_EM1011)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("EventData" + dataName) + "......");
-                            break;
-                    }
-                    //取数据类和OBIS码
-                    OBISNo = "Select * From Command_DLMS_Event Where EventID='{0}'";
-                    OBISNo = string.Format(OBISNo, dataName);
-                    System.Data.DataTable dataTable = database.GetTable(OBISNo);
-                    if (dataTable.Rows.Count == 0)
-                    {
-                        continue;
-                    }
-                    OBISNo = dataTable.Rows[0]["Obis"].ToString();
-                    OBISNo = fData.OBISToString(OBISNo);
-                    command = dataTable.Rows[0]["ClassID"].ToString() + OBISNo + "0200";
-                    if (rbAllData.Checked)
-                        protocol.MeterCmd = command;
-                    else
-                    {
-                        int vYear = dtTimeFrom.Value.Year;
-                        int vMonth = dtTimeFrom.Value.Month;
-                        int vDay = dtTimeFrom.Value.Day;
-                        string sWeek = ((int)dtTimeFrom.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
-                        string vTimeFrom = vYear.ToString("X4") + vMonth.ToString("X2") + vDay.ToString("X2")
-                                                  + sWeek + dtTimeFrom.Value.Hour.ToString("X2") + dtTimeFrom.Value.Minute.ToString("X2")
-                                                        + "0000000000";
-                        vYear = dtTimeTo.Value.Year;
-                        vMonth = dtTimeTo.Value.Month;
-                        vDay = dtTimeTo.Value.Day;
-                        sWeek = ((int)dtTimeTo.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
-                        string vTimeTo = vYear.ToString("X4") + vMonth.ToString("X2") + vDay.ToString("X2")
-                                                 + sWeek + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2")
-                                                        + "0000000000";
-                        string Datas = "010204020412000809060000010000FF0F02120000090C" + vTimeFrom + "090C" + vTimeTo + "0100";
-                        protocol.MeterCmd = dataTable.Rows[0]["ClassID"].ToString() + OBISNo + "0201" + Datas;
-                    }
-                    OBISNo = protocol.Read();
-                    if (OBISNo == "" || OBISNo == null)
-                    {
-                        ((Main_EM1011)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
-                    }
-                    else
-                    {
-                        ((Main_EM1011)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                        switch (i)
-                        {
-
-                            case 0:
-                                DisplayEventInGrid(OBISNo);
-                                break;
-                        }
-                    }
-
-                }
-            }
-            finally
-            {
-                protocol.ResetMeter();
-                protocol.CloseCom();
-                this.Cursor = Cursors.Default;
-            }
-        }
-
-        /// <summary>
-        /// 加刻度和单位
-        /// </summary>
-        /// <param name="data"></param>
-        /// <param name="scaler"></param>
-        /// <param name="unit"></param>
-        /// <returns></returns>
-        public string GetValueWithScalerAndUnit(string data, int scaler, string unit)
-        {
-            string returnData = "";
-            if (data == "") return data;
-            returnData = (Convert.ToInt64(data) * Math.Pow(10, scaler)).ToString();
-            if (unit != "")
-            {
-                returnData = returnData + " " + unit.Trim();
-            }
-            return returnData;
-
-
-        }
-
-
-        /// <summary>
-        /// 显示事件
-        /// </summary>
-        /// <param name="s"></param>
-        private void DisplayEventInGrid(string s)
-        {
-            string returnData = "";
-            dataGridView1.Rows.Clear();
-            if (s == "0100") return;
-
-            s = format.GetDetailData_DLMS(s);
-            string[] tss = s.Split(new char[] { '&' });
-            int eventID = 0;
-            for (int i = 0; i < tss.Length; i++)
-            {
-                dataGridView1.Rows.Add();
-                string[] sss = tss[i].Split(new char[] { ',' });
-                for (int j = 0; j < sss.Length + 1; j++)
-                {
-                    switch (j)
-                    {
-                        case 0:
-                            //序号
-                            dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0].Value = (i + 1).ToString();
-                            break;
-                        case 1:
-                            //发生时间
-                            dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[j].Value =
-                                format.FormatDateTime(sss[j - 1], true, false);
-                            break;
-                        case 2:
-                            //事件内容
-                            eventID = Convert.ToInt16(sss[j - 1]);
-                            string eventRecord = lang.GetLanguage("Event" + sss[j - 1]);
-                            if (eventRecord == "") eventRecord = sss[j - 1];
-                            dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[j].Value = eventRecord;
-                            break;
-                        case 3:
-                            //事件数据
-                            switch (eventID)
-                            {
-                                case 20:
-                                    returnData = lang.GetLanguage("ProgramType" + sss[j - 1]);
-                                    break;
-                                case 62:
-                                    returnData =  lang.GetLanguage("OverLoadValue")+"="+GetValueWithScalerAndUnit(sss[j - 1], -3, "kW");
-                               
-                                    break;
-                                case 63:
-                                    returnData =  lang.GetLanguage("OverLoadValue") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -3, "kW");
-                                    break;
-                                case 64:
-                                    s = sss[j - 1];
-                                    if (s == "0")
-                                        returnData = lang.GetLanguage("remote_reconnect");//远程合闸
-                                    else if (s == "1")
-                                        returnData = lang.GetLanguage("remote_disconnect");  //远程拉闸
-                                    else if (s == "2")
-                                        returnData = lang.GetLanguage("remote_disconnect");
-                                    else if (s == "3")
-                                        returnData = lang.GetLanguage("remote_reconnect");
-                                    else if (s == "4")
-                                        returnData = lang.GetLanguage("manual_reconnect");//手动合闸
-                                    else if (s == "5")
-                                        returnData = lang.GetLanguage("manual_disconnect");//手动拉闸
-                                    else if (s == "6")
-                                        returnData = lang.GetLanguage("local_disconnect");//本地拉闸 
-                                    else
-                                        returnData = lang.GetLanguage("Unknow");//未知
-                                    break;
-                                case 85:
-                                    returnData = lang.GetLanguage("NoPowerTimes")+"="+sss[j - 1];
-                                    break;
-                                case 86:
-                                    returnData = lang.GetLanguage("NoPowerTimes") + "=" + sss[j - 1];
-                                    break;
-                                case 88://xiang A  
-                                    returnData = lang.GetLanguage("Counts") + "=" + sss[j - 1];
-                                    break;
-                                case 89://xiang B
-                                    returnData = lang.GetLanguage("Counts") + "=" + sss[j - 1];
-                                    break;
-                                case 90://xiang C
-                                    returnData = lang.GetLanguage("Counts") + "=" + sss[j - 1];
-                                    break;
-                                case 91://xiang A
-                                    returnData = lang.GetLanguage("Counts") + "=" + sss[j - 1];
-                                    break;
-                                case 92://xiang B
-                                    returnData = lang.GetLanguage("Counts") + "=" + sss[j - 1];
-                                    break;
-                                case 93://xiang C
-                                    returnData = lang.GetLanguage("Counts") + "=" + sss[j - 1];
-                                    break;
-                                case 96:
-                                    returnData = lang.GetLanguage("NoPowerBeginVoltage") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 97:
-                                    returnData = lang.GetLanguage("MinValue") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 98:
-                                    returnData = lang.GetLanguage("NoPowerBeginVoltage") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 99:
-                                    returnData = lang.GetLanguage("MinValue") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 100:
-                                    returnData = lang.GetLanguage("NoPowerBeginVoltage") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 101:
-                                    returnData = lang.GetLanguage("MinValue") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 104:
-                                    returnData = lang.GetLanguage("OverPowerBeginVoltage") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 105:
-                                    returnData = lang.GetLanguage("MaxValue") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 106:
-                                    returnData = lang.GetLanguage("OverPowerBeginVoltage") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 107:
-                                    returnData = lang.GetLanguage("MaxValue") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 108:
-                                    returnData = lang.GetLanguage("OverPowerBeginVoltage") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 109:
-                                    returnData = lang.GetLanguage("MaxValue") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 114:
-                                    returnData = lang.GetLanguage("CutPhaseBeginVoltage") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 115:
-                                    returnData = lang.GetLanguage("MinValue") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 116:
-                                    returnData = lang.GetLanguage("CutPhaseBeginVoltage") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 117:
-                                    returnData = lang.GetLanguage("MinValue") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 118:
-                                    returnData = lang.GetLanguage("CutPhaseBeginVoltage") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 119:
-                                    returnData = lang.GetLanguage("MinValue") + "=" + GetValueWithScalerAndUnit(sss[j - 1], -2, "V");
-                                    break;
-                                case 142:
-                                    returnData = lang.GetLanguage("LeastTime") + "=" + GetValueWithScalerAndUnit(sss[j - 1], 0, "min.");
-                                    break;
-                                case 143:
-                                    returnData = lang.GetLanguage("LeastTime") + "=" + GetValueWithScalerAndUnit(sss[j - 1], 0, "min.");
-                                    break;
-                                default:
-                                    returnData = "";
-                                    break;
-                            }
-                            if (sss[j - 1] == "65535") returnData = "";
-                            dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[j].Value = returnData;
-                            break;
-                    }
-
-                }
-            }
-        }
-
-      
-
-        private void btnExport_Click(object sender, EventArgs e)
-        {
-            try
-            {
-                this.Cursor = Cursors.WaitCursor;
-                ExportFileTool.SaveToExcel(dataGridView1);
-            }
-            finally
-            {
-                this.Cursor = Cursors.Default;
-            }
-        }
-
-
-        #endregion     
     }
 }

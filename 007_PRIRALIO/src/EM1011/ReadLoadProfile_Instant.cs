@@ -116,8 +116,6 @@ namespace PRIRALIO.EM1011
             protocol.EK = null;
             protocol.SleeppingTime = sleepingtime;
             protocol.WaittingTime = waittingtime;
-            protocol.TimeSpan = timespan;
-            protocol.Timeout = timeout;
             string str = "";
             dataGridView1.Columns.Clear();
             try

@@ -216,13 +216,13 @@ namespace PRIRALIO.EM1011
                 
                 protocol.MeterCmd = strValue;
                 Application.DoEvents();
-                if(!protocol.Channel(ref ret))
+                if((ret = protocol.Read()) == "")
                 {
                     ((Main_EM1011)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                     return;
                 }
                 // The reply lists column descriptors separated by '&'.
-                xx = ret.Split('&');
+                xx = formatData.GetDetailData_DLMS(ret).Split('&');
                 CreatLoadCurveGrid(xx);
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 //抄读负荷数据
@@ -279,7 +279,7 @@ namespace PRIRALIO.EM1011
                     // Only the first call opens the read; later calls fetch the next block.
                     if (index == 1) connect = false;
                     else connect = true;
-                    if (!protocol.ReadLoadProfile(connect, ref ret, ref next))
+                    if ((ret = protocol.ReadLoadProfile(ref next, connect)) == "")
                     {
                         // Returns without a log line. The finally block still resets the meter and
                         // closes the port.
