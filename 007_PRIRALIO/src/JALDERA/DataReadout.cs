@@ -8,7 +8,6 @@ using IniFiles;
 using Protocol;
 using Database;
 using Encrpty;
-using IrisSkin2;
 
 namespace PRIRALIO.JALDERA
 {

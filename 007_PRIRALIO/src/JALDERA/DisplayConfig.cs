@@ -225,7 +225,7 @@ namespace PRIRALIO.JALDERA
 
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(eProtocolMode.DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));//RS485通讯
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -606,7 +606,7 @@ namespace PRIRALIO.JALDERA
 
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(eProtocolMode.DLMS);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));//RS485通讯
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -86,9 +86,8 @@ namespace PRIRALIO.JALDERA
             string adminPassword = DCU7cfg.ReadStrValue("Config", "AdminPassword", "");
 
             P_Protocol.SetCom(COMstr, BaudRate);
-            P_Protocol.SetPara(MeterNo);
-            P_Protocol.OperationPassword = operationPassword;
-            P_Protocol.AdminPassword = adminPassword;
+            P_Protocol.SetPara(DCU7cfg.ReadStrValue("Config", "PriAddr", "17").PadLeft(2, '0'), DCU7cfg.ReadStrValue("Config", "MeterAddr", "").PadLeft(2, '0'), MeterNo);
+            P_Protocol.Password = operationPassword;
             P_Protocol.EK = null;
             P_Protocol.SleeppingTime = SleeppingTime;
             P_Protocol.WaittingTime = WaittingTime;
@@ -253,9 +252,8 @@ namespace PRIRALIO.JALDERA
             string adminPassword = DCU7cfg.ReadStrValue("Config", "AdminPassword", "");
 
             P_Protocol.SetCom(COMstr, BaudRate);
-            P_Protocol.SetPara(MeterNo);
-            P_Protocol.OperationPassword = operationPassword;
-            P_Protocol.AdminPassword = adminPassword;
+            P_Protocol.SetPara(DCU7cfg.ReadStrValue("Config", "PriAddr", "17").PadLeft(2, '0'), DCU7cfg.ReadStrValue("Config", "MeterAddr", "").PadLeft(2, '0'), MeterNo);
+            P_Protocol.Password = operationPassword;
             P_Protocol.EK = null;
             P_Protocol.SleeppingTime = SleeppingTime;
             P_Protocol.WaittingTime = WaittingTime;

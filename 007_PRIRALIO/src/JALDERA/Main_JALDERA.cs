@@ -2,14 +2,11 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
-using NetComm;
 using IniFiles;
 using System.Data.OleDb;
 using System.Security.Cryptography.X509Certificates;
 using System.Net.Security;
 using System.Net.Sockets;
-using PRIRALIO.BasicSetForm;
-using PRIRALIO.BasicSetForm.MeterInfo;
 
 namespace PRIRALIO.JALDERA
 {
@@ -102,29 +99,9 @@ namespace PRIRALIO.JALDERA
                     DataReadout dataReadout = new DataReadout(this, CanRead);
                     Show(dataReadout);
                     break;
-                case "ReadEnergy"://电能量
-                    ReadEnergy readEnergy = new ReadEnergy(this, CanRead);
-                    Show(readEnergy);
-                    break;
-                case "ReadDemand"://需量
-                    ReadDemand readDemand = new ReadDemand(this, CanRead);
-                    Show(readDemand);
-                    break;
-                case "ReadMeterInfo"://电表信息
-                    ReadMeterInfo readMeterInfo = new ReadMeterInfo(this, CanRead);
-                    Show(readMeterInfo);
-                    break;
-                case "ReadInstantaneousData"://瞬时量
-                    ReadInstantaneousData readInstantaneousData = new ReadInstantaneousData(this, CanRead);
-                    Show(readInstantaneousData);
-                    break;
                 case "MeterPara":
                     MeterPara meterPara = new MeterPara(this, CanRead, CanWrite);
                     Show(meterPara);
-                    break;
-                case "RTC":
-                    RTC rtc = new RTC(this, CanRead, CanWrite);
-                    Show(rtc);
                     break;
                 case "LoadControl":
                     LoadControl loadControl = new LoadControl(this, CanRead, CanWrite);
@@ -146,49 +123,13 @@ namespace PRIRALIO.JALDERA
                     EventParameter ep = new EventParameter(this, CanRead, CanWrite);
                     Show(ep);
                     break;
-                case "TOU":
-                    TOU tou = new TOU(this, CanRead, CanWrite);
-                    Show(tou);
-                    break;
-                case "BillingParameter":
-                    BillingParameter bp = new BillingParameter(this, CanRead, CanWrite);
-                    Show(bp);
-                    break;
                 case "DisplayConfig":
                     DisplayConfig dp = new DisplayConfig(this, CanRead, CanWrite);
                     Show(dp);
                     break;
-                case "DisplayContent":
-                    DisplayContent dc = new DisplayContent(this, CanRead, CanWrite);
-                    Show(dc);
-                    break;
                 case "BillingData":
                     BillingData bd = new BillingData(this, CanRead);
                     Show(bd);
-                    break;
-                case "NormalEventData":
-                    NormalEventData ned = new NormalEventData(this, CanRead);
-                    Show(ned);
-                    break;
-                case "PowerGridEventData":
-                    PowerGridEventData ped = new PowerGridEventData(this, CanRead);
-                    Show(ped);
-                    break;
-                case "PowerQulityEventData":
-                    PowerQulityEventData pqd = new PowerQulityEventData(this, CanRead);
-                    Show(pqd);
-                    break;
-                case "RelayEventData":
-                    RelayEventData red = new RelayEventData(this, CanRead, CanWrite);
-                    Show(red);
-                    break;
-                case "CurAndVolEventData":
-                    CurAndVolEventData cav = new CurAndVolEventData(this, CanRead, CanWrite);
-                    Show(cav);
-                    break;
-                case "OtherEventData":
-                    OtherEventData other = new OtherEventData(this, CanRead, CanWrite);
-                    Show(other);
                     break;
                 case "RelayControl":
                     RelayControl rc = new RelayControl(this, CanRead, CanWrite);
@@ -197,14 +138,6 @@ namespace PRIRALIO.JALDERA
                 case "ClearData":
                     ClearData clear = new ClearData(this, CanWrite);
                     Show(clear);
-                    break;
-                case "ProfileConfig_MD":
-                    ProfileConfig_MD pcm = new ProfileConfig_MD(this, "505010", CanRead, CanWrite);
-                    Show(pcm);
-                    break;
-                case "ProfileConfig_Instant":
-                    ProfileConfig_Instant pci = new ProfileConfig_Instant(this, "505001", CanRead, CanWrite);
-                    Show(pci);
                     break;
                 case "ReadLoadProfile_MD":
                     ReadLoadProfile_MD rldm = new ReadLoadProfile_MD(this, CanRead);
@@ -217,15 +150,6 @@ namespace PRIRALIO.JALDERA
                 case "ReadLoadProfile_Instant":
                     ReadLoadProfile_Instant rldi = new ReadLoadProfile_Instant(this, CanRead);
                     Show(rldi);
-                    break;
-                case "ExFunction":
-                    // This panel receives no rights flags.
-                    Exfunction exfunction = new Exfunction(this);
-                    Show(exfunction);
-                    break;
-                case "FirmwareUpgrade":
-                    FirmwareUpgrade upgrade = new FirmwareUpgrade(this, CanWrite);
-                    Show(upgrade);
                     break;
                 default: break;
                 

@@ -8,7 +8,6 @@ using System.Data.OleDb;
  
  
 using System.Drawing;
-using PRIRALIO.DataGridViewSortCS;
 
 
 namespace PRIRALIO.JALDERA
