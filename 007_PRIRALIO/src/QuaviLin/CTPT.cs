@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using Database;
-using FunctionModel;
 using IniFiles;
 using Protocol;
 namespace PRIRALIO.QuaviLin

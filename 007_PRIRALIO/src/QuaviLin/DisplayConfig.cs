@@ -5,13 +5,9 @@ using System.Drawing;
 using System.Windows.Forms;
 using Protocol;
 using System.Resources;
-using Language;
 using System.Collections;
 using IniFiles;
-using CommonFunc;
-using Command;
 using Database;
-using myDeclare;
 using System.Data.OleDb;
 using Dial;
 
@@ -21,7 +17,7 @@ namespace PRIRALIO.QuaviLin
     {    
         #region local variables
         private Form main;   
-        private Language.Language lang = new Language.Language();
+        private Language lang = new Language();
         private FormatData format = new FormatData();
         private MyDlg dlg = new MyDlg();
         private bool stop = false;
@@ -177,7 +173,7 @@ namespace PRIRALIO.QuaviLin
             uint nLoops = Convert.ToUInt32(inifile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             #region 初始化变量
-            Protocol.Protocol dlms = new Protocol.Protocol((int)enumMenuKind.passive);
+            Protocol.Protocol dlms = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             dlms.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string sNo = inifile.ReadStrValue("Config", "MeterNo", "");
             string pA = inifile.ReadStrValue("Config", "PriAddr", "17");
@@ -497,7 +493,7 @@ namespace PRIRALIO.QuaviLin
             uint nLoops = Convert.ToUInt32(inifile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             #region 初始化变量
-            Protocol.Protocol dlms = new Protocol.Protocol((int)enumMenuKind.passive);
+            Protocol.Protocol dlms = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             dlms.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string sNo = inifile.ReadStrValue("Config", "MeterNo", "");
             string pA = inifile.ReadStrValue("Config", "PriAddr", "17");

@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using IniFiles;
-using DriverManage;
 using Database;
 
 namespace PRIRALIO.QuaviLin

@@ -88,33 +88,9 @@ namespace PRIRALIO.QuaviLin
 
             switch (name)
             {
-                case "ReadEnergy":
-                    ReadEnergy frmReadEnergy = new ReadEnergy(this, canRead);
-                    Show(frmReadEnergy);
-                    break;
-                case "ReadDemand":
-                    ReadDemand frmReadDemand = new ReadDemand(this, canRead);
-                    Show(frmReadDemand);
-                    break;
-                case "ReadMeterInfo":
-                    ReadMeterInfo frmReadMeterInfo = new ReadMeterInfo(this, canRead);
-                    Show(frmReadMeterInfo);
-                    break;
-                case "ReadInstantaneousData":
-                    ReadInstantaneousData frmReadInstantaneousData = new ReadInstantaneousData(this, canRead);
-                    Show(frmReadInstantaneousData);
-                    break;
                 case "MeterPara":
                     MeterPara frmMeterPara = new MeterPara(this, canRead, canWrite);
                     Show(frmMeterPara);
-                    break;
-                case "RTC":
-                    RTC frmRTC = new RTC(this, canRead, canWrite);
-                    Show(frmRTC);
-                    break;
-                case "LoadControl":
-                    LoadControl frmLoadControl = new LoadControl(this, canRead, canWrite);
-                    Show(frmLoadControl);
                     break;
                 case "CTPT":
                     CTPT frmCTPT = new CTPT(this, canRead, canWrite);
@@ -124,93 +100,29 @@ namespace PRIRALIO.QuaviLin
                     MDPara frmMDPara = new MDPara(this, canRead, canWrite);
                     Show(frmMDPara);
                     break;
-                case "GprsParameter":
-                    GprsParameter frmGprsParameter = new GprsParameter(this, canRead, canWrite);
-                    Show(frmGprsParameter);
-                    break;
                 case "EventParameter":
                     EventParameter frmEventParameter = new EventParameter(this, canRead, canWrite);
                     Show(frmEventParameter);
-                    break;
-                case "TOU":
-                    TOU frmPRP = new TOU(this, canRead, canWrite);
-                    Show(frmPRP);
-                    break;
-                case "BillingParameter":
-                    BillingParameter frmBillingParameter = new BillingParameter(this, canRead, canWrite);
-                    Show(frmBillingParameter);
                     break;
                 case "DisplayConfig":
                     DisplayConfig frmDisplayConfig = new DisplayConfig(this, canRead, canWrite);
                     Show(frmDisplayConfig);
                     break;
-                case "DisplayContent":
-                    DisplayContent frmDisplayContent = new DisplayContent(this, canRead, canWrite);
-                    Show(frmDisplayContent);
-                    break;
                 case "BillingData":
                     BillingData frmBillData = new BillingData(this, canRead);
                     Show(frmBillData);
-                    break;
-                case "NormalEventData":
-                    NormalEventData frmNormalEventData = new NormalEventData(this, canRead);
-                    Show(frmNormalEventData);
                     break;
                 case "PowerGridEventData":
                     PowerGridEventData frmPowerGridEventData = new PowerGridEventData(this, canRead);
                     Show(frmPowerGridEventData);
                     break;
-                case "PowerQulityEventData":
-                    PowerQulityEventData frmPowerQulityEventData = new PowerQulityEventData(this, canRead);
-                    Show(frmPowerQulityEventData);
-                    break;
-                case "RelayEventData":
-                    RelayEventData frmRelayEventData = new RelayEventData(this, canRead, canWrite);
-                    Show(frmRelayEventData);
-                    break;
-                case "CurAndVolEventData":
-                    CurAndVolEventData CurAndVolEventData = new CurAndVolEventData(this, canRead, canWrite);
-                    Show(CurAndVolEventData);
-                    break;
-                case "OtherEventData":
-                    OtherEventData OtherEventData = new OtherEventData(this, canRead, canWrite);
-                    Show(OtherEventData);
-                    break;
-                case "RelayControl":
-                    RelayControl fRelayControl = new RelayControl(this, canRead, canWrite);
-                    Show(fRelayControl);
-                    break;
                 case "ClearData":
                     ClearData frmClearData = new ClearData(this, canWrite);
                     Show(frmClearData);
                     break;
-                case "ProfileConfig_MD":
-                    ProfileConfig_MD ProfileConfig_MD = new ProfileConfig_MD(this, "505007", canRead, canWrite);
-                    Show(ProfileConfig_MD);
-                    break;
-                case "ProfileConfig_Instant":
-                    ProfileConfig_Instant ProfileConfig_Instant = new ProfileConfig_Instant(this, "505008", canRead, canWrite);
-                    Show(ProfileConfig_Instant);
-                    break;
-                case "ReadLoadProfile_MD":
-                    ReadLoadProfile_MD freadLoadProfile_MD = new ReadLoadProfile_MD(this, canRead);
-                    Show(freadLoadProfile_MD);
-                    break;
-                case "DemandProfileReport":
-                    ReadLoadProfile_MD_report freadLoadProfile_MD_report = new ReadLoadProfile_MD_report(this, canRead);
-                    Show(freadLoadProfile_MD_report);
-                    break;
-                case "ReadLoadProfile_Instant":
-                    ReadLoadProfile_Instant freadLoadProfile_Instant = new ReadLoadProfile_Instant(this, canRead);
-                    Show(freadLoadProfile_Instant);
-                    break;
                 case "ExFunction":
                     Exfunction frmExFunction = new Exfunction(this);
                     Show(frmExFunction);
-                    break;
-                case "FirmwareUpgrade":
-                    FirmwareUpgrade fFirmwareUpgrade = new FirmwareUpgrade(this ,canWrite);
-                    Show(fFirmwareUpgrade);
                     break;
                 // A name with no case opens nothing. Case labels must match the Tag strings set on
                 // the menu items.

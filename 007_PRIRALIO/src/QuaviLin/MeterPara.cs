@@ -128,7 +128,7 @@ namespace PRIRALIO.QuaviLin
             // The settings are reread on every click, so edits to sys.cfg apply without a restart.
             // The defaults are COM1, 1200 baud, 200 ms sleep and 1500 ms wait. A non-numeric entry
             // throws here, before the port is set up.
-            IniFiles.IniFiles ini = new IniFiles.IniFiles(Application.StartupPath + "\\sys.cfg");
+            IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = Application.StartupPath + "\\sys.cfg" };
             string COM = ini.ReadStrValue("COM", "COM", "COM1");
             int BaudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int sleeptime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
@@ -322,7 +322,7 @@ namespace PRIRALIO.QuaviLin
                 }
             }
 
-            IniFiles.IniFiles ini = new IniFiles.IniFiles(Application.StartupPath + "\\sys.cfg");
+            IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = Application.StartupPath + "\\sys.cfg" };
             string COM = ini.ReadStrValue("COM", "COM", "COM1");
             int BaudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int sleeptime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
