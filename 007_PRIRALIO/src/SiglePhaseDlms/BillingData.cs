@@ -3,7 +3,6 @@ using System.Data;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Drawing;
-using PRIRALIO.Common;
 
 namespace PRIRALIO.SiglePhaseDlms
 {

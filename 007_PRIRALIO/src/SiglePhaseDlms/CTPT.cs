@@ -4,7 +4,6 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using PRIRALIO;
-using PRIRALIO.frmMetcalc;
 namespace PRIRALIO.SiglePhaseDlms
 {
     public partial class CTPT : UserControl

@@ -101,7 +101,7 @@ namespace PRIRALIO.SiglePhaseDlms
             // at once.
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(ProtocolKind.Protocol_SiglePhase);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -394,7 +394,7 @@ namespace PRIRALIO.SiglePhaseDlms
             uint LoopNums = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(ProtocolKind.Protocol_SiglePhase);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");

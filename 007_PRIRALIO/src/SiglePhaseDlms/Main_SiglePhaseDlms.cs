@@ -128,33 +128,12 @@ namespace PRIRALIO.SiglePhaseDlms
                 }
             }
             // The name is the tree node's Tag. An unknown name opens nothing. Read-only pages get
-            // only bRead, ClearData and FirmwareUpgrade get only bWrite, and Exfunction gets
-            // neither.
+            // only bRead, and ClearData gets only bWrite.
             switch (name)
             {
-                case "ReadEnergy":
-                    ReadEnergy f1 = new ReadEnergy(this, bRead);
-                    Show(f1);
-                    break;
-                case "ReadDemand":
-                    ReadDemand f2 = new ReadDemand(this, bRead);
-                    Show(f2);
-                    break;
-                case "ReadMeterInfo":
-                    ReadMeterInfo f3 = new ReadMeterInfo(this, bRead);
-                    Show(f3);
-                    break;
-                case "ReadInstantaneousData":
-                    ReadInstantaneousData f4 = new ReadInstantaneousData(this, bRead);
-                    Show(f4);
-                    break;
                 case "MeterPara":
                     MeterPara f5 = new MeterPara(this, bRead, bWrite);
                     Show(f5);
-                    break;
-                case "RTC":
-                    RTC f6 = new RTC(this, bRead, bWrite);
-                    Show(f6);
                     break;
                 case "LoadControl":
                     LoadControl f7 = new LoadControl(this, bRead, bWrite);
@@ -176,29 +155,13 @@ namespace PRIRALIO.SiglePhaseDlms
                     EventParameter f11 = new EventParameter(this, bRead, bWrite);
                     Show(f11);
                     break;
-                case "TOU":
-                    TOU f12 = new TOU(this, bRead, bWrite);
-                    Show(f12);
-                    break;
-                case "BillingParameter":
-                    BillingParameter f13 = new BillingParameter(this, bRead, bWrite);
-                    Show(f13);
-                    break;
                 case "DisplayConfig":
                     DisplayConfig f14 = new DisplayConfig(this, bRead, bWrite);
                     Show(f14);
                     break;
-                case "DisplayContent":
-                    DisplayContent f15 = new DisplayContent(this, bRead, bWrite);
-                    Show(f15);
-                    break;
                 case "BillingData":
                     BillingData f16 = new BillingData(this, bRead);
                     Show(f16);
-                    break;
-                case "NormalEventData":
-                    NormalEventData f17 = new NormalEventData(this, bRead);
-                    Show(f17);
                     break;
                 case "PowerGridEventData":
                     PowerGridEventData f18 = new PowerGridEventData(this, bRead);
@@ -208,55 +171,17 @@ namespace PRIRALIO.SiglePhaseDlms
                     PowerQulityEventData f18_2 = new PowerQulityEventData(this, bRead);
                     Show(f18_2);
                     break;
-                case "RelayEventData":
-                    RelayEventData f18_1 = new RelayEventData(this, bRead, bWrite);
-                    Show(f18_1);
-                    break;
-                case "CurAndVolEventData":
-                    CurAndVolEventData f18_3 = new CurAndVolEventData(this, bRead, bWrite);
-                    Show(f18_3);
-                    break;
-                case "OtherEventData":
-                    OtherEventData f19 = new OtherEventData(this, bRead, bWrite);
-                    Show(f19);
-                    break;
-                case "RelayControl":
-                    RelayControl f20 = new RelayControl(this, bRead, bWrite);
-                    Show(f20);
-                    break;
                 case "ClearData":
                     ClearData f21 = new ClearData(this, bWrite);
                     Show(f21);
-                    break;
-                case "ProfileConfig_MD":
-                    // "505000" is the same code as in the DlmsCmd505000 language key that labels
-                    // this menu item.
-                    ProfileConfig_MD f22 = new ProfileConfig_MD(this, "505000", bRead, bWrite);
-                    Show(f22);
-                    break;
-                case "ProfileConfig_Instant":
-                    ProfileConfig_Instant f23 = new ProfileConfig_Instant(this, "505001", bRead, bWrite);
-                    Show(f23);
                     break;
                 case "ReadLoadProfile_MD":
                     ReadLoadProfile_MD f24 = new ReadLoadProfile_MD(this, bRead);
                     Show(f24);
                     break;
-                case "DemandProfileReport":
-                    ReadLoadProfile_MD_report f26 = new ReadLoadProfile_MD_report(this, bRead);
-                    Show(f26);
-                    break;
                 case "ReadLoadProfile_Instant":
                     ReadLoadProfile_Instant f25 = new ReadLoadProfile_Instant(this, bRead);
                     Show(f25);
-                    break;
-                case "ExFunction":
-                    Exfunction f27 = new Exfunction(this);
-                    Show(f27);
-                    break;
-                case "FirmwareUpgrade":
-                    FirmwareUpgrade f28 = new FirmwareUpgrade(this, bWrite);
-                    Show(f28);
                     break;
             }
         }

@@ -4,10 +4,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using Database;
 using IniFiles;
-using PRIRALIO.API;
 using Protocol;
 using PRIRALIO.Properties;
-using Lanuage;
 
 namespace PRIRALIO.SiglePhaseDlms
 {
