@@ -118,7 +118,7 @@ namespace PRIRALIO.ThreePhaseBasic
             int waitting = Convert.ToInt32(sysCfg.ReadStrValue("COM", "SleeppingTime", "200"));
             int sleep = Convert.ToInt32(sysCfg.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol prot = new Protocol.Protocol(Protocol.Protocol.PORT_MODE.DLMS_PREP);
+            Protocol.Protocol prot = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             prot.RS485 = Convert.ToBoolean(sysCfg.ReadStrValue("COM", "RS485", "False"));
             string meternum = sysCfg.ReadStrValue("Config", "MeterNo", "");
             string logaddr = sysCfg.ReadStrValue("Config", "PriAddr", "17");

@@ -114,7 +114,7 @@ namespace PRIRALIO.ThreePhaseBasic
 			uint loopNum = Convert.ToUInt32(ifile.ReadStrValue("Config", "LoopNums", "1"));
 
 			stop = false;
-			Protocol.Protocol protocol = new Protocol.Protocol((int)ProtocolName.ProtocolDlms_3Phase);
+			Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 			protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
 			string ConcentratorID = ifile.ReadStrValue("Config", "MeterNo", "");
 			string priAddr = ifile.ReadStrValue("Config", "PriAddr", "17");

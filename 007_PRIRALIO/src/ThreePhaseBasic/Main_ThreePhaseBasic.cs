@@ -2,11 +2,8 @@ using System;
 using System.Windows.Forms;
 using IniFiles;
 using System.Data;
-using SOD;
-using Transparent;
 using PRIRALIO.Properties;
 using System.Drawing;
-using DataFormat;
 
 namespace PRIRALIO.ThreePhaseBasic
 {
@@ -92,44 +89,20 @@ namespace PRIRALIO.ThreePhaseBasic
             }
 
             // The name must equal a menu item's Tag, and an unmatched name shows nothing.
-            // Read-only panels receive only flagRead, ClearData and FirmwareUpgrade receive only
-            // flagWrite, and ExFunction receives neither.
+            // Read-only panels receive only flagRead, and ClearData and FirmwareUpgrade receive
+            // only flagWrite.
             switch (name)
             {
-                case "ReadEnergy":
-                    {
-                        ReadEnergy api = new ReadEnergy(this, flagRead);
-                        Show(api);
-                        break;
-                    }
-                case "ReadDemand":
-                    {
-                        ReadDemand std = new ReadDemand(this, flagRead);
-                        Show(std);
-                        break;
-                    }
                 case "ReadMeterInfo":
                     {
                         ReadMeterInfo cfg = new ReadMeterInfo(this, flagRead);
                         Show(cfg);
                         break;
                     }
-                case "ReadInstantaneousData":
-                    {
-                        ReadInstantaneousData run = new ReadInstantaneousData(this, flagRead);
-                        Show(run);
-                        break;
-                    }
                 case "MeterPara":
                     {
                         MeterPara modify = new MeterPara(this, flagRead, flagWrite);
                         Show(modify);
-                        break;
-                    }
-                case "RTC":
-                    {
-                        RTC prepay = new RTC(this, flagRead, flagWrite);
-                        Show(prepay);
                         break;
                     }
                 case "LoadControl":
@@ -150,40 +123,16 @@ namespace PRIRALIO.ThreePhaseBasic
                         Show(md);
                         break;
                     }
-                case "GprsParameter":
-                    {
-                        GprsParameter gprs = new GprsParameter(this, flagRead, flagWrite);
-                        Show(gprs);
-                        break;
-                    }
                 case "EventParameter":
                     {
                         EventParameter ep = new EventParameter(this, flagRead, flagWrite);
                         Show(ep);
                         break;
                     }
-                case "TOU":
-                    {
-                        TOU tou = new TOU(this, flagRead, flagWrite);
-                        Show(tou);
-                        break;
-                    }
-                case "BillingParameter":
-                    {
-                        BillingParameter bp = new BillingParameter(this, flagRead, flagWrite);
-                        Show(bp);
-                        break;
-                    }
                 case "DisplayConfig":
                     {
                         DisplayConfig dlcd = new DisplayConfig(this, flagRead, flagWrite);
                         Show(dlcd);
-                        break;
-                    }
-                case "DisplayContent":
-                    {
-                        DisplayContent ldsp = new DisplayContent(this, flagRead, flagWrite);
-                        Show(ldsp);
                         break;
                     }
                 case "BillingData":
@@ -198,34 +147,10 @@ namespace PRIRALIO.ThreePhaseBasic
                         Show(be);
                         break;
                     }
-                case "PowerGridEventData":
-                    {
-                        PowerGridEventData pge = new PowerGridEventData(this, flagRead);
-                        Show(pge);
-                        break;
-                    }
                 case "PowerQulityEventData":
                     {
                         PowerQulityEventData pqe = new PowerQulityEventData(this, flagRead);
                         Show(pqe);
-                        break;
-                    }
-                case "RelayEventData":
-                    {
-                        RelayEventData re = new RelayEventData(this, flagRead, flagWrite);
-                        Show(re);
-                        break;
-                    }
-                case "CurAndVolEventData":
-                    {
-                        CurAndVolEventData cvee = new CurAndVolEventData(this, flagRead, flagWrite);
-                        Show(cvee);
-                        break;
-                    }
-                case "OtherEventData":
-                    {
-                        OtherEventData oe = new OtherEventData(this, flagRead, flagWrite);
-                        Show(oe);
                         break;
                     }
                 case "RelayControl":
@@ -238,18 +163,6 @@ namespace PRIRALIO.ThreePhaseBasic
                     {
                         ClearData cd = new ClearData(this, flagWrite);
                         Show(cd);
-                        break;
-                    }
-                case "ProfileConfig_MD":
-                    {
-                        ProfileConfig_MD pmd = new ProfileConfig_MD(this, "505000", flagRead, flagWrite);
-                        Show(pmd);
-                        break;
-                    }
-                case "ProfileConfig_Instant":
-                    {
-                        ProfileConfig_Instant pip = new ProfileConfig_Instant(this, "505001", flagRead, flagWrite);
-                        Show(pip);
                         break;
                     }
                 case "ReadLoadProfile_MD":
@@ -268,12 +181,6 @@ namespace PRIRALIO.ThreePhaseBasic
                     {
                         ReadLoadProfile_Instant pip = new ReadLoadProfile_Instant(this, flagRead);
                         Show(pip);
-                        break;
-                    }
-                case "ExFunction":
-                    {
-                        Exfunction exf = new Exfunction(this);
-                        Show(exf);
                         break;
                     }
                 case "FirmwareUpgrade":

@@ -3,12 +3,9 @@ using System.Windows.Forms;
 using System.Data;
 using System.IO.Ports;
 using System.Drawing;
-using Manufacturer;
 using Encrpty;
-using FileOperate;
 using IniFiles;
 using Database;
-using ExcelOperate;
 
 
 namespace PRIRALIO.ThreePhaseBasic
@@ -91,7 +88,7 @@ namespace PRIRALIO.ThreePhaseBasic
             int BaudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int SleeppingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol com = new Protocol.Protocol(ProtocolType.ProtocolType.DLMS);
+            Protocol.Protocol com = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             com.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -9,9 +9,6 @@ using Database;
 using System.IO.Ports; 
 using System.Data.OleDb;
 using System.Net.Sockets;
-using NetComm;
-using MonthBillConfig;
-using Config;
 
 
 
