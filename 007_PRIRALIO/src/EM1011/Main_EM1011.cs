@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Diagnostics.Eventing.Reader;
+using NetComm;
 using Excel = Microsoft.Office.Interop.Excel;
 
 namespace PRIRALIO.EM1011

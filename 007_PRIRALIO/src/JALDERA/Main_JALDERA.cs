@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
+using NetComm;
 using IniFiles;
 using System.Data.OleDb;
 using System.Security.Cryptography.X509Certificates;

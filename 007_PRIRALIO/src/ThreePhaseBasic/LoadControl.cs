@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Collections;
 using System.ComponentModel;
 using System.Windows.Forms;
+using NetComm;
 using Protocol;
 using IniFiles;
 using Database;

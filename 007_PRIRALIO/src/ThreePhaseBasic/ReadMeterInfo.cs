@@ -9,6 +9,7 @@ using Database;
 using System.IO.Ports; 
 using System.Data.OleDb;
 using System.Net.Sockets;
+using NetComm;
 
 
 
