@@ -84,6 +84,13 @@ class Program
         return reply == "echo hello tls";
     }
 
+    // Mono's SerialPort never raises DataReceived: hand the modem's answers to ComPortSMS here.
+    static void TakeAnswers(ComPortSMS modem)
+    {
+        if (modem.Port.BytesToRead > 0)
+            modem.DataEvent(modem.Port, null);
+    }
+
     static bool SmsExchange(string portName)
     {
         ComPortSMS modem = new ComPortSMS(portName);
@@ -97,10 +104,9 @@ class Program
         sms.EndTel = "+70000000001";
         sms.Message = "hello sms";
         modem.Send(sms);
-        // Mono's SerialPort never raises DataReceived: hand the modem's answers to ComPortSMS here.
-        modem.DataEvent(modem.Port, null);
+        TakeAnswers(modem);
         modem.ReadSMS(1);
-        modem.DataEvent(modem.Port, null);
+        TakeAnswers(modem);
         foreach (string line in modem.GetMsg())
             Console.Write("SMS: " + line);
         string received = modem.SMSList.Count > 0 ? ((SMSInfo)modem.SMSList[0]).Message : null;
