@@ -36,6 +36,7 @@ namespace PRIRALIO
         {
             switch (meterKind)
             {
+                case "MT302": return new SinglePhaseBasic.Main_SinglePhaseBasic();
                 default:
                     return null;
             }

@@ -3,9 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
-using NetComm;
 using Protocol;
-using UtilityTool;
 using System.Net.Sockets;
 using Database;
 using IniFiles;
@@ -198,7 +196,6 @@ namespace PRIRALIO.SinglePhaseBasic
             form.Show();
             // Earlier children stay in pnMain; BringToFront only puts this one on top of them.
             form.BringToFront();
-            AboutBox ab = new AboutBox();
             this.Text = MeterDesc + " " + form.Text;
         }
 
@@ -239,98 +236,42 @@ namespace PRIRALIO.SinglePhaseBasic
             switch (name)
             {
 
-                case "ReadEnergy"://Energy Read
 
-                    ReadEnergy readEnergy = new ReadEnergy(this, canRead);
-                    Show(readEnergy);
 
-                    break;
-                case "ReadBillingEnergy"://Read Billing Energy
 
-                    ReadBillingEnergy readBillingEnergy = new ReadBillingEnergy(this, canRead);
-                    Show(readBillingEnergy);
 
-                    break;
                 case "ReadDemand":
 
                     ReadDemand readDemand = new ReadDemand(this, canRead);
                     Show(readDemand);
                     break;
 
-                case "ReadBillingDemand"://Read Billing Demand
-                    ReadBillingDemand readBillingDemand = new ReadBillingDemand(this, canRead);
-                    Show(readBillingDemand);
-                    break;
 
-                case "ReadMeterInfo"://Read Meter Info
-                    ReadMeterInfo meterInfo = new ReadMeterInfo(this, canRead);
-                    Show(meterInfo);
-                    break;
 
                 case "ReadInstantaneousData":
                     ReadInstantaneousData instantaneousData = new ReadInstantaneousData(this,canRead);
                     Show(instantaneousData);
                     break;
 
-                case "MeterPara"://Meter Parameter Confit
-                    MeterPara meterPara = new MeterPara(this, canRead, canWrite);
-                    Show(meterPara);
-                    break;
-                case "RTC":
-                    RTC rTC = new RTC(this, canRead, canWrite);
-                    Show(rTC);
-                    break;
 
 
 
-                case "MDPara"://Meter Parameter Confit
-                    MDPara mDPara = new MDPara(this, canRead, canWrite);
-                    Show(mDPara);
-                    break;
 
                 case "TOU"://Meter Parameter Confit
                     TOU tOU = new TOU(this, canRead, canWrite);
                     Show(tOU);
                     break;
 
-                case "BillingParameter"://Meter Parameter Confit
-                    BillingParameter billingParameter = new BillingParameter(this, canRead, canWrite);
-                    Show(billingParameter);
-                    break;
-
-                case "DisplayConfig"://Meter Parameter Confit
-                    DisplayConfig displayConfig = new DisplayConfig(this, canRead, canWrite);
-                    Show(displayConfig);
-                    break;
-
-                case "DisplayContent"://Meter Parameter Confit
-                    DisplayContent displayContent = new DisplayContent(this, canRead, canWrite);
-                    Show(displayContent);
-                    break;
 
 
 
 
-                case "ReadEventData":
-                    ReadEventData readEventData = new ReadEventData(this, canRead);
-                    Show(readEventData);
-                    break;
-
-                case "ClearData":
-                    ClearData clearDat = new ClearData(this,  canWrite);
-                    Show(clearDat);
-                    break;
 
 
-                case "ReadLoadProfile":
-                    ReadLoadProfile readLoadPro = new ReadLoadProfile(this, canRead);
-                    Show(readLoadPro);
-                    break;
 
-                case "ReadDailyLoadProfile":
-                    ReadDailyLoadProfile readLoad = new ReadDailyLoadProfile(this, canRead);
-                    Show(readLoad);
-                    break;
+
+
+
 
                 case "ReadCurrentEnergyData":
                     ReadCurrentEnergyData currentEnd = new ReadCurrentEnergyData(this, canRead);
@@ -346,40 +287,16 @@ namespace PRIRALIO.SinglePhaseBasic
 
          
 
-                case "ReadBillingData":
-                    ReadBillingData currentbillingata = new ReadBillingData(this, canRead);
-                    Show(currentbillingata);
-                    break;
 
 
-                case "ReadLoadProfileConfig":
-                    ReadLoadProfileConfig loadProfileConfig = new ReadLoadProfileConfig(this, canRead, canWrite);
-                    Show(loadProfileConfig);
-                    break;
 
                 case "ReadDailyProfileConfig":
                     ReadDailyProfileConfig dailyProfileConfig = new ReadDailyProfileConfig(this, canRead, canWrite);
                     Show(dailyProfileConfig);
                     break;
 
-                case "EventParameter":
-                    EventParameter eventParameter = new EventParameter(this, canRead, canWrite);
-                    Show(eventParameter);
-                    break;
 
-                case "DataReadout":
-                    DataReadout dataReadout = new DataReadout(this, canRead);
-                    Show(dataReadout);
-                    break;
 
-                case "StatusWords":
-                     ReadStatusWords readStatusWords = new ReadStatusWords(this, canRead, canWrite);
-                    Show(readStatusWords);
-                    break;
-                case "ReadServiseInformation":
-                    ReadServiseInformation readServiseInformation = new ReadServiseInformation(this, canRead);
-                    Show(readServiseInformation);
-                    break;
             }
         }
 
@@ -639,8 +556,6 @@ namespace PRIRALIO.SinglePhaseBasic
 
         private void menuFileUpLoad_Click(object sender, EventArgs e)//系统更新终端文件
         {
-            FileUpLoad fileUpLoad = new FileUpLoad();
-            fileUpLoad.ShowDialog();
         }
 
 
@@ -652,14 +567,7 @@ namespace PRIRALIO.SinglePhaseBasic
         {
             if (CheckMdiFormIsExist("ReadMeterFree"))
                 return;
-            ReadMeterFree readMeterFree = new ReadMeterFree();
-            readMeterFree.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(readMeterFree);
             // Centering inside Panel2 happens before the window is maximized.
-            readMeterFree.Left = (splitContainer1.Panel2.Width - readMeterFree.Width) / 2;
-            readMeterFree.Top = (splitContainer1.Panel2.Height - readMeterFree.Height) / 2;
-            readMeterFree.WindowState = FormWindowState.Maximized;
-            readMeterFree.Show();
 
         }
 
@@ -668,20 +576,11 @@ namespace PRIRALIO.SinglePhaseBasic
         {
             if (CheckMdiFormIsExist("ReadMeterByItem"))
                 return;
-            ReadMeterByItem readMeterByItem = new ReadMeterByItem();
-            readMeterByItem.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(readMeterByItem);
-            readMeterByItem.Left = (splitContainer1.Panel2.Width - readMeterByItem.Width) / 2;
-            readMeterByItem.Top = (splitContainer1.Panel2.Height - readMeterByItem.Height) / 2;
-            readMeterByItem.WindowState = FormWindowState.Maximized;
-            readMeterByItem.Show();
 
         }
 
         private void menuAbout_Click(object sender, EventArgs e)//关于我们
         {
-            AboutBox aboat = new AboutBox();
-            aboat.Show();            
         }
 
 
@@ -699,10 +598,6 @@ namespace PRIRALIO.SinglePhaseBasic
         {
             if (CheckMdiFormIsExist("SetMeterCmd"))
                 return;
-            SetMeterCmd setCmd = new SetMeterCmd();
-            setCmd.MdiParent = this;
-            setCmd.WindowState = FormWindowState.Maximized;
-            setCmd.Show();
         }
 
 
@@ -710,21 +605,11 @@ namespace PRIRALIO.SinglePhaseBasic
         {
             if (CheckMdiFormIsExist("ReadingItemsManagement"))
                 return;
-            ReadingItemsManagement readingItemsManger = new ReadingItemsManagement();
-            readingItemsManger.MdiParent = this;
-            readingItemsManger.WindowState = FormWindowState.Maximized;
-            readingItemsManger.Show();
         }
 
         private void menuSelectMeterKind_Click(object sender, EventArgs e)//切换电表类型
         {
 
-            SelectMeterKind MeterType = new SelectMeterKind();
-            MeterType.ShowDialog();
-            // cancel is a static flag set by the dialog and read after it closes; when it is set,
-            // nothing else happens here.
-            if (SelectMeterKind.cancel)//取消
-                return;
             IniFiles.IniFiles myFile = new IniFiles.IniFiles();
             myFile.IniFileName = Application.StartupPath + "\\sys.cfg";
             string flag = myFile.ReadStrValue("Config", "MeterKind", "");
@@ -733,8 +618,6 @@ namespace PRIRALIO.SinglePhaseBasic
 
         private void menuSetCom_Click(object sender, EventArgs e)//通信端口
         {
-            SetCom setCom = new SetCom();
-            setCom.ShowDialog(this);
         }
 
         private void menuWriteMeterFree_Click(object sender, EventArgs e)//自由编程
@@ -742,13 +625,6 @@ namespace PRIRALIO.SinglePhaseBasic
 
             if (CheckMdiFormIsExist("WriteMeterFree"))
                 return;
-            WriteMeterFree writeMeterFree = new WriteMeterFree();
-            writeMeterFree.MdiParent = this;
-            splitContainer1.Panel2.Controls.Add(writeMeterFree);
-            writeMeterFree.Left = (splitContainer1.Panel2.Width - writeMeterFree.Width) / 2;
-            writeMeterFree.Top = (splitContainer1.Panel2.Height - writeMeterFree.Height) / 2;
-            writeMeterFree.WindowState = FormWindowState.Maximized;
-            writeMeterFree.Show();
 
         }
 
@@ -756,10 +632,6 @@ namespace PRIRALIO.SinglePhaseBasic
         {
             if (CheckMdiFormIsExist("ReadEvent_DLMS"))
                 return;
-            ReadEvent_DLMS readEvent = new ReadEvent_DLMS();
-            readEvent.MdiParent = this;
-            readEvent.WindowState = FormWindowState.Maximized;
-            readEvent.Show();
         }
 
         private void menuReadLoadCurve_DLMS_Click(object sender, EventArgs e)//读负荷曲线
@@ -767,10 +639,6 @@ namespace PRIRALIO.SinglePhaseBasic
      
                 if (CheckMdiFormIsExist("ReadLoadCurve_DLMS"))
                     return;
-                ReadLoadCurve_DLMS readLoad = new ReadLoadCurve_DLMS();
-                readLoad.MdiParent = this;
-                readLoad.WindowState = FormWindowState.Maximized;
-                readLoad.Show();
 
            
         }
@@ -779,26 +647,16 @@ namespace PRIRALIO.SinglePhaseBasic
         {
             if (CheckMdiFormIsExist("WrittingItemsManagement"))
                 return;
-            WrittingItemsManagement writtingItemsManger = new WrittingItemsManagement();
-            writtingItemsManger.MdiParent = this;
-            writtingItemsManger.WindowState = FormWindowState.Maximized;
-            writtingItemsManger.Show();
         }
 
         private void menuWrittingMeterByItem_Click(object sender, EventArgs e)//方案编程
         {
             if (CheckMdiFormIsExist("WrittingMeterByItem"))
                 return;
-            WrittingMeterByItem writtingMeterByItem = new WrittingMeterByItem();
-            writtingMeterByItem.MdiParent = this;
-            writtingMeterByItem.WindowState = FormWindowState.Maximized;
-            writtingMeterByItem.Show();
         }
 
         private void menuSetLanguage_Click(object sender, EventArgs e)//设置语言类型
         {
-            SetLanguage setLanguage = new SetLanguage();
-            setLanguage.ShowDialog();
 
         }
         /// <summary>
@@ -855,8 +713,6 @@ namespace PRIRALIO.SinglePhaseBasic
 
         private void menuChangePwd_Click(object sender, EventArgs e)//修改密码
         {
-            ChangePwd frm = new ChangePwd();
-            frm.ShowDialog(this);
         }
 
 
@@ -864,10 +720,6 @@ namespace PRIRALIO.SinglePhaseBasic
         {
             if (CheckMdiFormIsExist("CreatUserVersion"))
                 return;
-            CreatUserVersion creatUserVersion = new CreatUserVersion();
-            creatUserVersion.MdiParent = this;
-            creatUserVersion.WindowState = FormWindowState.Maximized;
-            creatUserVersion.Show();
         }
 
         private void menuViewComLog_Click(object sender, EventArgs e)
@@ -875,16 +727,10 @@ namespace PRIRALIO.SinglePhaseBasic
 
             if (CheckMdiFormIsExist("ViewComLog"))
                 return;
-            ViewComLog viewComLog = new ViewComLog();
-            viewComLog.MdiParent = this;
-            viewComLog.WindowState = FormWindowState.Maximized;
-            viewComLog.Show();
         }
 
         private void menuOperatorManager_Click(object sender, EventArgs e)
         {
-            OperatorManager opm = new OperatorManager();
-            opm.ShowDialog(this);
         }
 
         private void menuDialg_Click(object sender, EventArgs e)
@@ -903,25 +749,14 @@ namespace PRIRALIO.SinglePhaseBasic
             currentEnergy.Show();
         }
 
-        /// <summary>
-        /// Only the "Single phase meter" kind opens the rights dialog; any other value in sys.cfg
-        /// makes this click do nothing. A second main form is constructed but never shown, so its
-        /// Main_Load never runs and its menuStrip2 still holds every item, including those removed
-        /// for bGerman.
-        /// </summary>
         private void menuRightManager_Click(object sender, EventArgs e)
         {
             IniFiles.IniFiles file = new IniFiles.IniFiles();
             file.IniFileName = file.IniFileName = Application.StartupPath + "\\sys.cfg";
             string MeterKind = file.ReadStrValue("Config", "MeterKind", "");
-            Main_SinglePhaseBasic mainForm;
-            RightManager rightMan;
             switch (MeterKind)
             {
                 case "Single phase meter":
-                    mainForm = new Main_SinglePhaseBasic();
-                    rightMan = new RightManager(mainForm.menuStrip2, MeterKind);
-                    rightMan.ShowDialog(this);
                     break;
                 
                 default:;
@@ -934,10 +769,6 @@ namespace PRIRALIO.SinglePhaseBasic
 
             if (CheckMdiFormIsExist("TouConfig"))
                 return;
-            TouConfig touConfig = new TouConfig();
-            touConfig.MdiParent = this;
-            touConfig.WindowState = FormWindowState.Maximized;
-            touConfig.Show();
         }
 
 

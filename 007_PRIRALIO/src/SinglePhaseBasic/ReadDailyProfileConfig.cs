@@ -2,12 +2,9 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Data;
-using IrisSkin2;
 using IniFiles;
 using Protocol;
-using Protocol.Field;
 using Database;
-using Instrument;
 
 namespace PRIRALIO.SinglePhaseBasic
 {

@@ -9,13 +9,9 @@ using System.Windows.Forms;
 
 using Database;
 using Protocol;
-using CommonUnits;
-using NetComm;
 
 using IniFiles;
-using AppSetting;
 
-using PRIRALIO.DFunctions;
 using PRIRALIO;
 
 #endregion 

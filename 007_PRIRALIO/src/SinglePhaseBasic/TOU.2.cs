@@ -54,8 +54,6 @@ namespace PRIRALIO.SinglePhaseBasic
             try
             {
                 this.Cursor = Cursors.WaitCursor;
-                if (((Main_SinglePhaseBasic)main).isModem)
-                    ((Main_SinglePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + ((Main_SinglePhaseBasic)main).queryConfig("Telephone")+":"+ini1.ReadStrValue("Dial", "CWNum", "0000-00000000"));
                 ((Main_SinglePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Nothing is written without a successful handshake. The return still passes
                 // through the finally block.

@@ -4,13 +4,39 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data.SqlClient;
 using System.IO;
-using myShareClassLibrary;
 using PRIRALIO.Properties;
 
 namespace PRIRALIO.SinglePhaseBasic
 {
     public partial class TOU : UserControl
     {
+        Language lang = new Language();
+        MyDlg dlg = new MyDlg();
+        DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
+        Form main;
+        bool stop = false;
+        bool bModify = false;
+        int iCurRow = 0;
+        int DayProfileNum = 0;
+        int errorAccount = 0;
+        int DSTadd = 0;
+        string strDST = "";
+        string MeterKind = "";
+        int MeterProtocol = 0;
+        List<DSTset> list = new List<DSTset>();
+        System.Text.RegularExpressions.Regex r = new System.Text.RegularExpressions.Regex("^[0-9]{1,4}$");
+        // The meter addresses 83.11-83.19 and 83.31-83.39 (84.x for the passive calendar) leave
+        // room for at most nine day profiles and nine weeks.
+        int iMaxHoliday = 200, iMaxWeek = 8, iMaxSeason = 8, iMaxDayProfile = 9, iMaxTariffNum = 4, iMaxDayTimeSpan = 10;
+
+        public TOU(Main_SinglePhaseBasic m, bool canRead, bool canWrite)
+        {
+            InitializeComponent();
+            main = (Form)m;
+            btnReadMeter.Enabled = canRead;
+            btnWrite.Enabled = canWrite;
+        }
+
         #region Display TOU
 
         /// <summary>
@@ -274,7 +300,6 @@ namespace PRIRALIO.SinglePhaseBasic
         /// </summary>
         private void EditSingleDayProfile(int RowIndex)
         {
-            SingleDayProfileInput SDPInput = new SingleDayProfileInput();
             string WData = Grid_DayProfile.Rows[RowIndex].Cells["DayProfile_WData"].Value.ToString();
 
             int iTimeSpan = WData.Length / 6;
@@ -846,6 +871,72 @@ namespace PRIRALIO.SinglePhaseBasic
             // Passes false as the second argument; the effect of that flag depends on SaveTouFile.
             SaveTouFile(dlg.FileName, false);
             this.dlg.InfoDlg(lang.GetLanguage("SaveProjectOk"));
+        }
+
+        private void FontSettings(IniFiles.IniFiles file)
+        {
+            FontSettingHelper.FontSettings(file, this);
+        }
+
+        private void InitUI()
+        {
+            InitDayProfile();
+        }
+
+        /// <summary>
+        /// Writes the schedule as [TOU_CONFIG] ItemsCount, IDn (the meter address) and ItemDatan,
+        /// in the forms that DisplayTou reads back. Every caller passes false for the flag.
+        /// </summary>
+        private void SaveTouFile(string fileName, bool bFlag)
+        {
+            string cal = rbBakTou.Checked ? "84." : "83.";
+            List<string[]> items = new List<string[]>();
+            for (int i = 0; i < numDayProfileNum.Value; i++)
+                items.Add(new string[] { cal + (11 + i), Grid_DayProfile.Rows[i].Cells["DayProfile_WData"].Value.ToString() });
+            for (int i = 0; i < Grid_WeekProfile.Rows.Count; i++)
+            {
+                string week = "";
+                for (int j = 1; j < 8; j++) week += Grid_WeekProfile.Rows[i].Cells[j].Value.ToString().Replace("DT", "");
+                items.Add(new string[] { cal + (31 + i), week });
+            }
+            string season = "";
+            foreach (DataGridViewRow dr in Grid_SeasonProfile.Rows)
+            {
+                string d = dr.Cells[1].Value.ToString();
+                season += d.Substring(3, 2) + d.Substring(0, 2) + "00" + int.Parse(dr.Cells[2].Value.ToString().Replace("Week", "")).ToString("00");
+            }
+            items.Add(new string[] { cal + "51", season.PadRight(8 * iMaxSeason, 'F') });
+            // Holidays go 25 to a record: fixed ones (week code FF) from 83.61, special ones from 83.71.
+            string fix = "", spe = "";
+            foreach (DataGridViewRow dr in gridFixDay.Rows)
+            {
+                string d = dr.Cells[1].Value.ToString();
+                fix += "FF" + d.Substring(3, 2) + d.Substring(0, 2) + dr.Cells[2].Value.ToString().Replace("DT", "");
+            }
+            foreach (DataGridViewRow dr in gridSpeDay.Rows)
+            {
+                string d = dr.Cells[1].Value.ToString();
+                spe += d.Substring(6, 2) + d.Substring(3, 2) + d.Substring(0, 2) + dr.Cells[2].Value.ToString().Replace("DT", "");
+            }
+            for (int i = 0; i == 0 || i * 200 < fix.Length; i++)
+                items.Add(new string[] { "83." + (61 + i), fix.Substring(i * 200, Math.Min(200, fix.Length - i * 200)).PadRight(200, 'F') });
+            for (int i = 0; i == 0 || i * 200 < spe.Length; i++)
+                items.Add(new string[] { "83." + (71 + i), spe.Substring(i * 200, Math.Min(200, spe.Length - i * 200)).PadRight(200, 'F') });
+            if (cal == "84.")
+                items.Add(new string[] { "84.60", rbActiveTouNow.Checked ? "FFFFFFFFFFFF" : dtActiveTouClock.Value.ToString("yyMMddHHmmss") });
+            if (panel1.Visible)
+            {
+                items.Add(new string[] { "85.00", cmbTarriffSwitch.SelectedValue.ToString() });
+                items.Add(new string[] { "85.01", cmb240V.SelectedValue.ToString() });
+            }
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = fileName;
+            ini.WriteStrValue("TOU_CONFIG", "ItemsCount", items.Count.ToString());
+            for (int i = 0; i < items.Count; i++)
+            {
+                ini.WriteStrValue("TOU_CONFIG", "ID" + (i + 1), items[i][0]);
+                ini.WriteStrValue("TOU_CONFIG", "ItemData" + (i + 1), items[i][1]);
+            }
         }
 
         private bool CheckAllTouData_bak()
