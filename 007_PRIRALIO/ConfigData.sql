@@ -145,3 +145,25 @@ INSERT INTO Base (ID, Val) VALUES
   (4, '30');
 
 -- Rights of the administrator (ArtRightCode 3) on the screens of each window, one block a window.
+
+-- MT302 (Main_SinglePhaseBasic)
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadCurrentEnergyData', 'MT302', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadInstantaneousData', 'MT302', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadCurrentMDData', 'MT302', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadDemand', 'MT302', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'TOU', 'MT302', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadDailyProfileConfig', 'MT302', 'True', 'True');
+-- IEC 62056-21 addresses (Obis) of the MT302: instantaneous values (M), maximum demand (D), daylight saving, daily profile contents.
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (701, '32.7.0', 'MT302', 'M', 1, '', '1', '0', 'V');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (702, '31.7.0', 'MT302', 'M', 2, '', '1', '0', 'A');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (703, '81.7.4', 'MT302', 'M', 3, '', '1', '0', '°');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (704, '15.7.0', 'MT302', 'M', 4, '', '1', '0', 'kW');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (705, '16.7.0', 'MT302', 'M', 5, '', '1', '0', 'kvar');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (706, '13.7.0', 'MT302', 'M', 6, '', '1', '0', '');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (707, '14.7.0', 'MT302', 'M', 7, '', '1', '0', 'Hz');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (711, '1.6.0', 'MT302', 'D', 1, '', '1', '0', 'kW');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (712, '2.6.0', 'MT302', 'D', 2, '', '1', '0', 'kW');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (713, '3.6.0', 'MT302', 'D', 3, '', '1', '0', 'kvar');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (714, '4.6.0', 'MT302', 'D', 4, '', '1', '0', 'kvar');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (382, '85.10', 'MT302', '', 0, '124', '0', '1', '');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (405, '99.82.1', 'MT302', '', 0, '16', '1', '1', '');
