@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
+using NetComm;
 using Protocol;
 using System.Net.Sockets;
 using Database;

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 
 using Database;
 using Protocol;
+using NetComm;
 
 using IniFiles;
 
