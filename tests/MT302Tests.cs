@@ -242,6 +242,7 @@ namespace Tests
                 UserControl tou = Screen(main, "TOU");
                 Schedule(tou);
                 Assert.Equal("00:00-07:30  T1\r\n07:30-00:00  T2", Find<DataGridView>(tou, "Grid_DayProfile").Rows[0].Cells["DayProfile_Data"].Value);
+                Find<CheckBox>(tou, "ckDaylightSaving").Checked = true;
                 Find<Button>(tou, "btnWrite").PerformClick();
                 Assert.DoesNotContain("Failure", Log(main));
                 main.Close();
@@ -250,6 +251,7 @@ namespace Tests
             Assert.Equal("01010101010101", MeterValue("84.31"));
             Assert.Equal("03150001".PadRight(64, 'F'), MeterValue("84.51"));
             Assert.Equal("FFFFFFFFFFFF", MeterValue("84.60"));
+            Assert.Equal("01".PadRight(124, 'F'), MeterValue("85.10"));
         }
 
         [Fact]
