@@ -187,7 +187,7 @@ namespace Tests
         }
 
         [Fact]
-        public void Daily_profile_contents_are_read_as_a_bit_mask_and_written_back()
+        public void Daily_profile_contents_are_read_as_a_bit_mask_and_a_ticked_item_is_written_back()
         {
             Meter("iec 99.82.1 0000000000000005");
             Ui.Run(() =>
@@ -200,10 +200,13 @@ namespace Tests
                 Assert.Equal("0000000000000005", Find<Label>(screen, "label3").Text);
                 TreeView tree = Find<TreeView>(screen, "myTreeView1");
                 Assert.True(tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == "D02T").Checked);
+                TreeNode bit1 = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == "D01F");
+                bit1.Checked = true;
+                typeof(TreeView).GetMethod("OnAfterCheck", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new TreeViewEventArgs(bit1, TreeViewAction.ByMouse) });
                 Find<Button>(screen, "btnWriteMeter").PerformClick();
                 main.Close();
             });
-            Assert.Equal("0000000000000005", MeterValue("99.82.1"));
+            Assert.Equal("0000000000000007", MeterValue("99.82.1"));
         }
 
         /// <summary>Opens a tab of the tariff screen: a button is clicked only where the user sees it.</summary>
