@@ -42,6 +42,7 @@ namespace PRIRALIO
                 case "ZALDEREX": return new ZALDEREX.Main_ZALDEREX();
                 case "SELTEVIA": return new PRIRALIO.SELTEVIA.PRIRALIO_SELTEVIA();
                 case "BH10005": return new PRIRALIO.jallavik.Main_jallavik();
+                case "MT302": return new SinglePhaseBasic.Main_SinglePhaseBasic();
                 default:
                     return null;
             }
