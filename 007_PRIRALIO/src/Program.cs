@@ -36,6 +36,7 @@ namespace PRIRALIO
         {
             switch (meterKind)
             {
+                case "BN90001": return new BRADENOR.Main_BN90001();
                 default:
                     return null;
             }

@@ -7,6 +7,8 @@ using Database;
 using IniFiles;
 using Protocol;
 
+using Main_BRADENOR = PRIRALIO.BRADENOR.Main_BN90001;
+
 namespace PRIRALIO.BRADENOR
 {
     public partial class AssociationLN : UserControl

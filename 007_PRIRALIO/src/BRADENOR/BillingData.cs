@@ -6,10 +6,8 @@ using System.Drawing;
 using System.IO.Ports;
 using System.Windows.Forms;
 using IniFiles;
-using PRIRALIO.Database;
 
 using System.Security.Cryptography;
-using Excel = Microsoft.Office.Interop.Excel;
 
 namespace PRIRALIO.BRADENOR
 {

@@ -49,7 +49,7 @@ namespace PRIRALIO.BRADENOR
         private GroupBox groupBox3;
         private Label lbEvent;
         private Language lang = new Language();
-        private Protocol.FormatData formatData = new Protocol.FormatData();
+        private FormatData formatData = new FormatData();
         private MyDlg dlg = new MyDlg();
         private Boolean stop = false;
         private Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
@@ -158,7 +158,7 @@ namespace PRIRALIO.BRADENOR
 
             string sResult = "";
             stop = false;
-            Protocol.FormatData fd = new Protocol.FormatData();
+            FormatData fd = new FormatData();
 
             // The grid and counts are cleared before contacting the meter, so a failed read never
             // shows the previous meter's values.
@@ -455,7 +455,7 @@ namespace PRIRALIO.BRADENOR
 
             string sResult = "";
             stop = false;
-            Protocol.FormatData fd = new Protocol.FormatData();
+            FormatData fd = new FormatData();
 
             try
             {

@@ -8,11 +8,10 @@ using IniFiles;
 using Protocol;
 using Database;
 using System.IO;
-using NetComm;
 using Encrpty;
 using PRIRALIO.Properties;
-using MeterProMain;
-using MyUnits;
+
+using Main_BRADENOR = PRIRALIO.BRADENOR.Main_BN90001;
 
 namespace PRIRALIO.BRADENOR
 {

@@ -120,7 +120,7 @@ namespace PRIRALIO.BRADENOR
 
             stop = false;
 
-            PRIRALIO.Protocol.Protocol bn900001 = new PRIRALIO.Protocol.Protocol(5);
+            Protocol.Protocol bn900001 = new Protocol.Protocol(5);
 
             bn900001.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
 
@@ -380,7 +380,7 @@ namespace PRIRALIO.BRADENOR
             
             stop = false;
 
-            PRIRALIO.Protocol.Protocol bn900001 = new PRIRALIO.Protocol.Protocol(5);
+            Protocol.Protocol bn900001 = new Protocol.Protocol(5);
 
             bn900001.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
 

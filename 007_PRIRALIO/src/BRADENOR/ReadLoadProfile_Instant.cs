@@ -4,11 +4,12 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using PRIRALIO;
 using Database;
-using Protocol.Func;
 using System.Data;
 using IniFiles;
 using Protocol;
 using System.Resources;
+
+using Main_BRADENOR = PRIRALIO.BRADENOR.Main_BN90001;
 
 namespace PRIRALIO.BRADENOR
 {

@@ -4,14 +4,10 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 
-using POWER_PSEM.BN90001;
 
 using Protocol;
 using IniFiles;
 using Database;
-using FileHelp;
-using EncrptyHelp;
-using GalmeliaExcelHelper;
 
 namespace PRIRALIO.BRADENOR
 {
@@ -158,7 +154,7 @@ namespace PRIRALIO.BRADENOR
             int communication_SleeppingTimeM = Convert.ToInt32(sysconfig.ReadStrValue("COM", "SleeppingTime", "200"));
             int communication_WaittingTimeM = Convert.ToInt32(sysconfig.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol meteringCommunication = new Protocol.Protocol(MeterType.DLMS);
+            Protocol.Protocol meteringCommunication = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meteringCommunication.RS485 = Convert.ToBoolean(sysconfig.ReadStrValue("COM", "RS485", "False"));
 
             string meterNoString = string.Empty;

@@ -7,6 +7,8 @@ using Encrpty;
 using System.Data;
 using Database;
 
+using Main_BRADENOR = PRIRALIO.BRADENOR.Main_BN90001;
+
 namespace PRIRALIO.BRADENOR
 {
     /// <summary>

@@ -1,0 +1,250 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace PRIRALIO.BRADENOR
+{
+    /// <summary>
+    /// Main window of the SPODES meters (kind BN90001): the tree of the BRADENOR screens, the
+    /// screen pane and the log pane. Built on the same plan as Main_CN8N403.
+    /// </summary>
+    public partial class Main_BN90001 : Form
+    {
+        public static Form f = null;
+
+        Language lang = new Language();
+        IniFiles.IniFiles file = new IniFiles.IniFiles();
+
+        private string MeterOriginal = "";
+        private string MeterDesc = "";
+
+        public Main_BN90001()
+        {
+            InitializeComponent();
+            f = this;
+            file.IniFileName = Application.StartupPath + "\\sys.cfg";
+            FontSettings(file);
+            GetLocalLanguage();
+            // The raw value is kept for the rights query; the description falls back to it.
+            MeterOriginal = file.ReadStrValue("Config", "MeterKind", "");
+            MeterDesc = file.ReadStrValue("Config", "MeterDesc", MeterOriginal);
+        }
+
+        private void FontSettings(IniFiles.IniFiles file)
+        {
+            string menufontname = file.ReadStrValue("Config", "MenuFont", "Arial");
+            string surfacefontname = file.ReadStrValue("Config", "SurfaceFont", "Arial");
+            float menufontsize;
+            float surfacefontsize;
+            if (!float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menufontsize))
+                menufontsize = 12.75f;
+            if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfacefontsize))
+                surfacefontsize = 9f;
+
+            this.Font = new Font(surfacefontname, surfacefontsize);
+            treeView1.Font = new Font(menufontname, menufontsize);
+            splitContainer3.SplitterDistance = btnClear.Height * 2;
+        }
+
+        private void Show(Control form)
+        {
+            if (form == null)
+                return;
+
+            form.Dock = DockStyle.Fill;
+            pnMain.Controls.Add(form);
+            form.Show();
+            form.BringToFront();
+            this.Text = MeterDesc + " - " + form.Text;
+        }
+
+        private void ShowChildForm(string name)
+        {
+            bool CanRead = false;
+            bool CanWrite = false;
+            if (Login.flag > 3)
+            {
+                CanRead = true;
+                CanWrite = true;
+            }
+            else
+            {
+                string sql = "Select * From ArtRightList Where ArtRightCode={0} and MenuName='{1}' and MeterType='{2}' ";
+                sql = string.Format(sql, Login.flag, (name ?? "").Replace("'", "''"), (MeterOriginal ?? "").Replace("'", "''"));
+                Database.DatabaseTool db = new Database.DatabaseTool(DatabaseFunc.Kind);
+                DataTable dt = db.GetTable(sql);
+                if (dt.Rows.Count > 0)
+                {
+                    CanRead = Convert.ToBoolean(dt.Rows[0]["CanRead"].ToString());
+                    CanWrite = Convert.ToBoolean(dt.Rows[0]["CanWrite"].ToString());
+                }
+            }
+            switch (name)
+            {
+                case "ReadMeterInfo":
+                    Show(new ReadMeterInfo(this, CanRead));
+                    break;
+                case "ReadDemand":
+                    Show(new ReadDemand(this, CanRead));
+                    break;
+                case "BillingData":
+                    Show(new BillingData(this, CanRead));
+                    break;
+                case "ReadInstantaneousData":
+                    Show(new ReadInstantaneousData(this, CanRead));
+                    break;
+                case "ReadLoadProfile_MD":
+                    Show(new ReadLoadProfile_MD(this, CanRead));
+                    break;
+                case "ReadLoadProfile_Instant":
+                    Show(new ReadLoadProfile_Instant(this, CanRead));
+                    break;
+                case "CurAndVolEventData":
+                    Show(new CurAndVolEventData(this, CanRead, CanWrite));
+                    break;
+                case "EventProfileData":
+                    Show(new EventProfileData(this, CanRead));
+                    break;
+                case "MeterPara":
+                    Show(new MeterPara(this, CanRead, CanWrite));
+                    break;
+                case "AssociationLN":
+                    Show(new AssociationLN(this, CanRead, CanWrite));
+                    break;
+                case "OpticalHDLCSetup":
+                    Show(new OpticalHDLCSetup(this, CanRead, CanWrite));
+                    break;
+                case "PushSetup":
+                    Show(new PushSetup(this, CanRead, CanWrite));
+                    break;
+                case "EventParameter":
+                    Show(new EventParameter(this, CanRead, CanWrite));
+                    break;
+                case "RelayControl":
+                    Show(new RelayControl(this, CanRead, CanWrite));
+                    break;
+                case "ExFunction":
+                    Show(new Exfunction(this));
+                    break;
+                case "FirmwareUpgrade":
+                    Show(new FirmwareUpgrade(this, CanWrite));
+                    break;
+            }
+        }
+
+        private void GetLocalLanguage()
+        {
+            menuSystem.Text = lang.GetLanguage("System");
+            menuExit.Text = lang.GetLanguage("Exit");
+
+            menu_MeterState.Text = lang.GetLanguage("MeterState");
+            menu_ReadMeterInfo.Text = lang.GetLanguage("ReadMeterInfo");
+            menu_ReadDemand.Text = lang.GetLanguage("ReadCurrentDemand");
+            menu_BillingData.Text = lang.GetLanguage("BillingData");
+            menu_ReadInstantaneousData.Text = lang.GetLanguage("ReadInstantaneousData");
+            menu_ReadLoadProfile_MD.Text = lang.GetLanguage("ReadLoadProfile_MD");
+            menu_ReadLoadProfile_Instant.Text = lang.GetLanguage("ReadLoadProfile_Instant");
+            menu_CurAndVolEventData.Text = lang.GetLanguage("CurAndVolEventData");
+            menu_EventProfileData.Text = lang.GetLanguage("OtherEvent");
+
+            menu_MeterParameter.Text = lang.GetLanguage("MeterParameter");
+            menu_MeterPara.Text = lang.GetLanguage("BasicParameter");
+            menu_AssociationLN.Text = lang.GetLanguage("AssociationLN");
+            menu_OpticalHDLCSetup.Text = lang.GetLanguage("OpticalHDLCSetup");
+            menu_PushSetup.Text = lang.GetLanguage("PushSetup");
+            menu_EventParameter.Text = lang.GetLanguage("EventParameter");
+            menu_RelayControl.Text = lang.GetLanguage("RelayControl");
+            menu_ExFunction.Text = lang.GetLanguage("OtherParameter");
+            menu_FirmwareUpgrade.Text = lang.GetLanguage("FirmwareUpgrade");
+
+            btnClear.Text = lang.GetLanguage("Clear");
+        }
+
+        private void LoadMdiForm(string ChildrenFormName)
+        {
+            if (!UsbKey.CheckUsbKey()) return;
+
+            MeterDesc = file.ReadStrValue("Config", "MeterDesc", MeterOriginal);
+            if (this.pnMain.Controls.ContainsKey(ChildrenFormName))
+            {
+                Control ctrl = this.pnMain.Controls[ChildrenFormName];
+                ctrl.Dock = DockStyle.Fill;
+                ctrl.Visible = true;
+                ctrl.BringToFront();
+                this.Text = MeterDesc + " - " + ctrl.Text;
+            }
+            else
+            {
+                ShowChildForm(ChildrenFormName);
+            }
+        }
+
+        private void Main_Load(object sender, EventArgs e)
+        {
+            this.WindowState = FormWindowState.Maximized;
+            this.Text = MeterDesc;
+            CopyMenuToTree(menuStrip2, treeView1);
+        }
+
+        private void CopyMenuToTree(MenuStrip menu, TreeView tree)
+        {
+            foreach (ToolStripMenuItem item in menu.Items)
+            {
+                TreeNode node = new TreeNode(item.Text);
+                node.Tag = item.Tag;
+                node.Name = item.Name;
+                node.ImageIndex = 1;
+                node.SelectedImageIndex = 1;
+                tree.Nodes.Add(node);
+                foreach (ToolStripItem it in item.DropDownItems)
+                {
+                    if (it.Enabled == false) continue;
+                    TreeNode nd = new TreeNode(it.Text);
+                    nd.Tag = it.Tag;
+                    nd.Name = it.Name;
+                    nd.ImageIndex = 2;
+                    nd.SelectedImageIndex = 3;
+                    node.Nodes.Add(nd);
+                }
+            }
+            tree.ExpandAll();
+        }
+
+        private void treeView1_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            // Top-level nodes are group headers; only child nodes open screens.
+            if (e.Node.Level == 0)
+                return;
+            LoadMdiForm(e.Node.Tag.ToString());
+        }
+
+        #region  写通行日志
+        public void WriteLogInRichedit(Color color, string s)
+        {
+            richTextBox.SelectionColor = color;
+            if (s.IndexOf(lang.GetLanguage("ShakeHand")) != -1)
+            {
+                string time = "\r" + DateTime.Now.ToString("dd\\/MM\\/yyyy") + " " + DateTime.Now.ToString("HH:mm:ss");
+                if (richTextBox.Lines.Length == 0)
+                    time = time.Replace("\r", "");
+                richTextBox.AppendText(time);
+            }
+            richTextBox.AppendText(s);
+            richTextBox.Select(richTextBox.Text.Length, 0);
+            richTextBox.ScrollToCaret();
+            richTextBox.Refresh();
+        }
+        #endregion
+
+        private void menuExit_Click(object sender, EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void btnClear_Click(object sender, EventArgs e)
+        {
+            richTextBox.Text = string.Empty;
+        }
+    }
+}
