@@ -167,7 +167,7 @@ INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, 
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES
   (500000, '0001', '0.0.96.1.0.255', '0200', 9, 0, '', 1, '000'),
   (500010, '0001', '1.0.0.2.0.255', '0200', 9, 0, '', 1, '000'),
-  (500013, '0008', '0.0.1.0.0.255', '0200', 25, 0, '', 1, '000'),
+  (500400, '0003', '1.0.1.8.0.255', '0200', 6, 0, 'Wh', 1, '000'),
   (500063, '0001', '0.0.128.0.63.255', '0200', 22, 0, '', 1, ''),
   (500064, '0001', '0.0.128.0.64.255', '0200', 22, 0, '', 1, ''),
   (500065, '0001', '0.0.128.0.65.255', '0200', 22, 0, '', 1, ''),
@@ -226,7 +226,7 @@ INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, s
 INSERT OR IGNORE INTO MeterCommand_DLMS (MeterType, CmdID) VALUES
   ('BN90001', 500000),
   ('BN90001', 500010),
-  ('BN90001', 500013);
+  ('BN90001', 500400);
 INSERT INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES
   ('C', 1, '32.7.0', 'V', -2),
   ('C', 2, '52.7.0', 'V', -2),
