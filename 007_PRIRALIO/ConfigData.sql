@@ -268,8 +268,8 @@ INSERT INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES
   ('B', 8, '1-0:1.6.2.255', 'W', 0),
   ('B', 9, '1-0:1.6.3.255', 'W', 0),
   ('B', 10, '1-0:1.6.4.255', 'W', 0),
-  ('B', 11, '1-0:1.4.0.255', 'W', 0),
-  ('B', 12, '1-0:2.4.0.255', 'W', 0);
+  ('B', 11, '1-0:1.2.0.255', 'W', 0),
+  ('B', 12, '1-0:2.2.0.255', 'W', 0);
 INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES
   (7001, '0008', '0.0.1.0.0.255', '02', '', 0),
   (7002, '0003', '1.0.1.8.0.255', '02', 'Wh', 0),
