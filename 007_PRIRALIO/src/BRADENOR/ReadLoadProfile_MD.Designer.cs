@@ -244,7 +244,7 @@ namespace PRIRALIO.BRADENOR
                     string week = ((int)dtTimeFrom.Value.DayOfWeek).ToString("D").PadLeft(2, '0');
                     week = week.Replace("00", "07");
 
-                    string timeFrom = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week + dtTimeFrom.Value.Hour.ToString("X2") + dtTimeFrom.Value.Minute.ToString("X2") + "00" + "00000000" + "00";
+                    string timeFrom = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week + dtTimeFrom.Value.Hour.ToString("X2") + dtTimeFrom.Value.Minute.ToString("X2") + "00" + "000000" + "00";
                    
                     year = dtTimeTo.Value.Year;
                     month = dtTimeTo.Value.Month;
@@ -252,7 +252,7 @@ namespace PRIRALIO.BRADENOR
                     week = ((int)dtTimeTo.Value.DayOfWeek).ToString("D").PadLeft(2, '0');
                     week = week.Replace("00", "07");
 
-                    string timeTo = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "00" + "00000000" + "00";
+                    string timeTo = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "00" + "000000" + "00";
 
                     string param = "010204020412000809060000010000FF0F02120000090C" + timeFrom + "090C" + timeTo + "0100";
 
