@@ -154,7 +154,7 @@ namespace PRIRALIO.BRADENOR
             int communication_SleeppingTimeM = Convert.ToInt32(sysconfig.ReadStrValue("COM", "SleeppingTime", "200"));
             int communication_WaittingTimeM = Convert.ToInt32(sysconfig.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol meteringCommunication = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
+            Protocol.Protocol meteringCommunication = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
             meteringCommunication.RS485 = Convert.ToBoolean(sysconfig.ReadStrValue("COM", "RS485", "False"));
 
             string meterNoString = string.Empty;

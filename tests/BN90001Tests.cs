@@ -1,0 +1,310 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Windows.Forms;
+using PRIRALIO.BRADENOR;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The SPODES window (kind BN90001) and its screens against the stand-in meter with the data of
+    /// the SKAT115 STIRODS (stubs/meter/data/skat115stirods.txt). Each screen is made as
+    /// Main_BN90001.ShowChildForm makes it (the licence check refuses here) and its buttons clicked.
+    /// </summary>
+    [Collection("sys.cfg")]
+    public class BN90001Tests : IDisposable
+    {
+        static readonly string Cfg = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg";
+        readonly byte[] saved = File.ReadAllBytes(Cfg);
+        readonly Process meter;
+
+        public BN90001Tests()
+        {
+            var l = new TcpListener(IPAddress.Loopback, 0);
+            l.Start();
+            int port = ((IPEndPoint)l.LocalEndpoint).Port;
+            l.Stop();
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "PRIRALIO.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            string dir = Path.Combine(root, "stubs/meter/bin/Debug/");
+            var psi = new ProcessStartInfo("mono", "\"" + dir + "Meter.exe\" --tcp " + port + " \"" + dir + "data/skat115stirods.txt\"")
+            { UseShellExecute = false, RedirectStandardOutput = true };
+            psi.EnvironmentVariables["LD_LIBRARY_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
+            psi.EnvironmentVariables.Remove("LD_PRELOAD");
+            meter = Process.Start(psi);
+            Assert.Equal("ready", meter.StandardOutput.ReadLine());
+            var ini = new IniFiles.IniFiles { IniFileName = Cfg };
+            ini.WriteStrValue("Config", "MeterKind", "BN90001");
+            ini.WriteStrValue("Config", "PriAddr", "48");
+            ini.WriteStrValue("Config", "Password", "0123456789ABCDEF");
+            ini.WriteStrValue("Config", "TCPIP", "True");
+            ini.WriteStrValue("Config", "AMIServerIP", "127.0.0.1");
+            ini.WriteStrValue("Config", "AMIPort", port.ToString());
+        }
+
+        public void Dispose()
+        {
+            meter.Kill();
+            meter.WaitForExit();
+            File.WriteAllBytes(Cfg, saved);
+        }
+
+        static T Find<T>(Control parent, string name) where T : Control
+        {
+            return (T)parent.Controls.Find(name, true).First();
+        }
+
+        /// <summary>Makes the window and one screen in it, runs the steps, then closes both.</summary>
+        static void Screen(Func<Main_BN90001, Control> make, Action<Main_BN90001, Control> steps)
+        {
+            Ui.Run(() =>
+            {
+                var main = new Main_BN90001();
+                main.Show();
+                Control screen = make(main);
+                Find<Panel>(main, "pnMain").Controls.Add(screen);
+                Application.DoEvents();
+                steps(main, screen);
+                main.Close();
+            });
+        }
+
+        static void Click(Control screen, string button)
+        {
+            Find<Button>(screen, button).PerformClick();
+        }
+
+        static string Log(Main_BN90001 main)
+        {
+            return Find<RichTextBox>(main, "richTextBox").Text;
+        }
+
+        static string[] Column(Control screen, string column)
+        {
+            return Find<DataGridView>(screen, "dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToArray();
+        }
+
+        [Fact]
+        public void Window_tree_lists_the_screens_and_the_licence_check_opens_none()
+        {
+            Ui.Run(() =>
+            {
+                var main = new Main_BN90001();
+                main.Show();
+                Application.DoEvents();
+                TreeView tree = Find<TreeView>(main, "treeView1");
+                Assert.Equal(16, tree.Nodes.Cast<TreeNode>().Sum(n => n.Nodes.Count));
+                Assert.Equal("Meter information", tree.Nodes[0].Nodes[0].Text);
+                tree.SelectedNode = tree.Nodes[0].Nodes[0];
+                Application.DoEvents();
+                Assert.Empty(Find<Panel>(main, "pnMain").Controls);
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void ReadMeterInfo_reads_the_listed_objects_with_scaler_and_unit()
+        {
+            Screen(m => new ReadMeterInfo(m, true), (main, s) =>
+            {
+                Click(s, "btnReadMeter");
+                Assert.Equal(new[] { "00012345", "V1.00", "123.456 kWh" }, Column(s, "ReturnData"));
+                Assert.Contains("Active energy import......Success", Log(main));
+            });
+        }
+
+        [Fact]
+        public void MeterPara_writes_the_meter_number_and_address_and_reads_them_back()
+        {
+            Screen(m => new MeterPara(m, true, true), (main, s) =>
+            {
+                Find<CheckBox>(s, "ckMeterNumber").Checked = true;
+                Find<CheckBox>(s, "cbDevice").Checked = true;
+                Find<TextBox>(s, "txtMeterNo").Text = "00077777";
+                Find<NumericUpDown>(s, "nudDevice").Value = 300;
+                Click(s, "btnWriteMeter");
+                Find<TextBox>(s, "txtMeterNo").Text = "";
+                Find<NumericUpDown>(s, "nudDevice").Value = 16;
+                Click(s, "btnReadMeter");
+                Assert.Equal("00077777", Find<TextBox>(s, "txtMeterNo").Text);
+                Assert.Equal(300, Find<NumericUpDown>(s, "nudDevice").Value);
+            });
+        }
+
+        [Fact]
+        public void MeterPara_refuses_an_AES_key_that_is_not_16_characters_before_connecting()
+        {
+            Screen(m => new MeterPara(m, true, true), (main, s) =>
+            {
+                Find<CheckBox>(s, "ckAesKey").Checked = true;
+                Find<TextBox>(s, "txtAesKey").Text = "short";
+                Click(s, "btnWriteMeter");
+                Assert.Equal(new[] { "Need16Password" }, Ui.Messages);
+                Assert.Equal("", Log(main));
+            });
+        }
+
+        [Fact]
+        public void EventParameter_writes_a_threshold_in_hundredths_of_a_volt_and_reads_it_back()
+        {
+            Screen(m => new EventParameter(m, true, true), (main, s) =>
+            {
+                Find<CheckBox>(s, "ckLowVoltageValue1").Checked = true;
+                Find<CheckBox>(s, "ckOverLoadValue").Checked = true;
+                Find<NumericUpDown>(s, "numLowVoltageValue1").Value = 200.5m;
+                Find<NumericUpDown>(s, "numOverLoadValue").Value = 50;
+                Click(s, "btnWriteMeter");
+                Find<NumericUpDown>(s, "numLowVoltageValue1").Value = 100;
+                Find<NumericUpDown>(s, "numOverLoadValue").Value = 1;
+                Click(s, "btnReadMeter");
+                Assert.Equal(200.5m, Find<NumericUpDown>(s, "numLowVoltageValue1").Value);
+                Assert.Equal(50m, Find<NumericUpDown>(s, "numOverLoadValue").Value);
+            });
+        }
+
+        [Fact]
+        public void RelayControl_reads_the_relay_and_the_cover_opening_choice_and_disconnects()
+        {
+            Screen(m => new RelayControl(m, true, true), (main, s) =>
+            {
+                Find<CheckBox>(s, "ckDisconnForOpenCover").Checked = true;
+                Find<CheckBox>(s, "ckRelayCurrentState").Checked = true;
+                Find<CheckBox>(s, "cbOverCurrentValue").Checked = true;
+                Click(s, "btnReadMeter");
+                Assert.Equal(0, Find<ComboBox>(s, "cbDisconnForOpenCover").SelectedIndex);
+                Assert.Equal("Connected", Find<TextBox>(s, "txtRelayCurrentState").Text);
+                Assert.Equal(60m, Find<NumericUpDown>(s, "numOverCurrentValue").Value);
+                Find<CheckBox>(s, "ckRelayAction").Checked = true;
+                Find<RadioButton>(s, "rbDisConnect").PerformClick();
+                Click(s, "btnWriteMeter");
+                Assert.Contains("Disconnect the relay......Success", Log(main));
+            });
+        }
+
+        [Fact]
+        public void OpticalHDLCSetup_and_PushSetup_read_their_objects()
+        {
+            Screen(m => new OpticalHDLCSetup(m, true, true), (main, s) =>
+            {
+                Find<CheckBox>(s, "ckOpticalHDLCSetup").Checked = true;
+                Click(s, "btnReadMeter");
+                Assert.Equal("9600", Find<ComboBox>(s, "cmbSpeed").Text);
+                Assert.Equal(120m, Find<NumericUpDown>(s, "nudInactivityTimeOut").Value);
+            });
+            Screen(m => new PushSetup(m, true, true), (main, s) =>
+            {
+                Find<CheckBox>(s, "cbDestination").Checked = true;
+                Find<CheckBox>(s, "cbRetry").Checked = true;
+                Click(s, "btnReadMeter");
+                Assert.Equal("127.0.0.1:4059", Find<TextBox>(s, "tbIPPort").Text);
+                Assert.Equal(3m, Find<NumericUpDown>(s, "nudRetry").Value);
+            });
+        }
+
+        [Fact]
+        public void AssociationLN_reads_the_current_association()
+        {
+            Screen(m => new AssociationLN(m, true, true), (main, s) =>
+            {
+                Find<CheckBox>(s, "ckAssociationLN").Checked = true;
+                Click(s, "btnReadMeter");
+                Assert.Equal("090760857405080201", Find<TextBox>(s, "tbAuth").Text);
+                Assert.Equal("1602", Find<TextBox>(s, "tbAssociationStatus").Text);
+            });
+        }
+
+        [Fact]
+        public void Exfunction_writes_the_keys_and_logs_a_key_of_the_wrong_length()
+        {
+            Screen(m => new Exfunction(m), (main, s) =>
+            {
+                Find<CheckBox>(s, "cbPwdEK").Checked = true;
+                Find<TextBox>(s, "tbPwdEK").Text = "ABCDEFGHIJKLMNOP";
+                Find<CheckBox>(s, "cbPwdAK").Checked = true;
+                Find<TextBox>(s, "tbPwdAK").Text = "ABC";
+                Click(s, "btnWriteMeter");
+                Assert.Contains("Encryption key (EK)......Success", Log(main));
+                Assert.Contains("Authentication key (AK):The key must have 16 characters", Log(main));
+            });
+        }
+
+        [Fact]
+        public void ReadInstantaneousData_fills_its_grid_with_the_values_scaled()
+        {
+            Screen(m => new ReadInstantaneousData(m, true), (main, s) =>
+            {
+                Click(s, "btnReadMeter");
+                Assert.Equal(new[] { "230 V", "5 A", "1.15 kW" }, Column(s, "ReturnData").Where((v, i) => i == 0 || i == 3 || i == 8));
+            });
+        }
+
+        [Fact]
+        public void ReadDemand_fills_its_grid_with_the_maximum_demands_and_their_times()
+        {
+            Screen(m => new ReadDemand(m, true), (main, s) =>
+            {
+                Click(s, "btnReadMeter");
+                string[] data = Column(s, "ReturnData");
+                Assert.Equal("4 kW--01/12/2026 10:30:00", data[0]);
+                Assert.Equal("20 kW", data[9]);
+            });
+        }
+
+        [Fact]
+        public void BillingData_reads_the_daily_billing_between_the_dates_chosen()
+        {
+            Screen(m => new BillingData(m, true), (main, s) =>
+            {
+                Find<RadioButton>(s, "rbEnergy_Day").PerformClick();
+                Find<RadioButton>(s, "rbSelectTime").PerformClick();
+                Find<DateTimePicker>(s, "dtTimeFrom").Value = new DateTime(2026, 12, 3);
+                Find<DateTimePicker>(s, "dtTimeTo").Value = new DateTime(2026, 12, 6);
+                Click(s, "btnReadMeter");
+                Assert.Equal(4, Find<DataGridView>(s, "dataGridView1").Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void ReadLoadProfile_MD_reads_only_the_rows_between_the_times_chosen()
+        {
+            Screen(m => new ReadLoadProfile_MD(m, true), (main, s) =>
+            {
+                Find<DateTimePicker>(s, "dtTimeFrom").Value = new DateTime(2026, 12, 12, 0, 0, 0);
+                Find<DateTimePicker>(s, "dtTimeTo").Value = new DateTime(2026, 12, 12, 3, 0, 0);
+                Click(s, "btnReadMeter");
+                DataGridView grid = Find<DataGridView>(s, "dataGridView1");
+                Assert.Equal(7, grid.Rows.Count);
+                Assert.Equal("12/12/2026 03:00:00", grid.Rows[6].Cells[1].Value);
+            });
+            Screen(m => new ReadLoadProfile_Instant(m, true), (main, s) =>
+            {
+                Find<RadioButton>(s, "rbAllData").PerformClick();
+                Click(s, "btnReadMeter");
+                Assert.Equal("230.01", Find<DataGridView>(s, "dataGridView1").Rows[1].Cells[2].Value);
+            });
+        }
+
+        [Fact]
+        public void Event_screens_read_the_logs_chosen()
+        {
+            Screen(m => new CurAndVolEventData(m, true, true), (main, s) =>
+            {
+                Find<CheckedListBox>(s, "listEvent").SetItemChecked(10, true);
+                Find<RadioButton>(s, "rbAllData").PerformClick();
+                Click(s, "btnReadMeter");
+                Assert.Equal("Minimum=201 V", Find<DataGridView>(s, "dataGridView1").Rows[1].Cells[4].Value);
+            });
+            Screen(m => new EventProfileData(m, true), (main, s) =>
+            {
+                Find<RadioButton>(s, "rbAllData").PerformClick();
+                Click(s, "btnReadMeter");
+                Assert.Equal(2, Find<DataGridView>(s, "dataGridView1").Rows.Count);
+                Assert.Equal("2", Find<TextBox>(s, "textBox1").Text);
+            });
+        }
+    }
+}
