@@ -200,7 +200,7 @@ namespace Tests
                 Find<CheckBox>(s, "cbDestination").Checked = true;
                 Find<CheckBox>(s, "cbRetry").Checked = true;
                 Click(s, "btnReadMeter");
-                Assert.Equal("127.0.0.1:4059", Find<TextBox>(s, "tbIPPort").Text);
+                Assert.Equal("127.0.0.1,4059", Find<TextBox>(s, "tbIPPort").Text);
                 Assert.Equal(3m, Find<NumericUpDown>(s, "nudRetry").Value);
             });
         }
