@@ -289,6 +289,24 @@ namespace Tests
         }
 
         [Fact]
+        public void FirmwareUpgrade_loads_an_Intel_HEX_image_into_256_byte_blocks()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[] { ":020000040008F2", ":10000000000102030405060708090A0B0C0D0E0F78", ":00000001FF" });
+            Ui.Files.Enqueue(file);
+            Screen(m => new FirmwareUpgrade(m, true), (main, s) =>
+            {
+                Click(s, "btnOpen");
+                DataGridView blocks = Find<DataGridView>(s, "dgvImageData");
+                Assert.Equal("00080000", blocks.Rows[0].Cells["Address"].Value);
+                Assert.Equal("0F", blocks.Rows[0].Cells["0F"].Value);
+                Assert.Equal("FF", blocks.Rows[0].Cells["10"].Value);
+                Assert.Equal("262", Find<TextBox>(s, "tbSize").Text);
+            });
+            File.Delete(file);
+        }
+
+        [Fact]
         public void Event_screens_read_the_logs_chosen()
         {
             Screen(m => new CurAndVolEventData(m, true, true), (main, s) =>
