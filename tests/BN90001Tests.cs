@@ -89,6 +89,22 @@ namespace Tests
         }
 
         [Fact]
+        public void FormConnect_checks_the_SPODES_meter_and_chooses_the_BN90001_window()
+        {
+            var ini = new IniFiles.IniFiles { IniFileName = Cfg };
+            ini.WriteStrValue("Config", "MeterKind", "");
+            Ui.Run(() =>
+            {
+                var form = new PRIRALIO.FormConnect();
+                form.Show();
+                Find<ComboBox>(form, "cmbProtocol").SelectedIndex = 7;
+                Find<Button>(form, "btnConnect").PerformClick();
+                Assert.True(form.bConnected);
+            });
+            Assert.Equal("BN90001", ini.ReadStrValue("Config", "MeterKind", ""));
+        }
+
+        [Fact]
         public void Window_tree_lists_the_screens_and_the_licence_check_opens_none()
         {
             Ui.Run(() =>
