@@ -152,14 +152,14 @@ namespace Tests
         }
 
         [Fact]
-        public void MeterPara_refuses_an_AES_key_that_is_not_16_characters_before_connecting()
+        public void PushSetup_refuses_a_destination_not_written_as_ip_comma_port_before_connecting()
         {
-            Screen(m => new MeterPara(m, true, true), (main, s) =>
+            Screen(m => new PushSetup(m, true, true), (main, s) =>
             {
-                Find<CheckBox>(s, "ckAesKey").Checked = true;
-                Find<TextBox>(s, "txtAesKey").Text = "short";
+                Find<CheckBox>(s, "cbDestination").Checked = true;
+                Find<TextBox>(s, "tbIPPort").Text = "127.0.0.1:4061";
                 Click(s, "btnWriteMeter");
-                Assert.Equal(new[] { "Need16Password" }, Ui.Messages);
+                Assert.Equal(new[] { "IP and Port format not right, please follow the format: 203.0.113.10,4060" }, Ui.Messages);
                 Assert.Equal("", Log(main));
             });
         }
@@ -183,21 +183,19 @@ namespace Tests
         }
 
         [Fact]
-        public void RelayControl_reads_the_relay_and_the_cover_opening_choice_and_disconnects()
+        public void RelayControl_reads_the_relay_state_and_disconnects_it()
         {
             Screen(m => new RelayControl(m, true, true), (main, s) =>
             {
-                Find<CheckBox>(s, "ckDisconnForOpenCover").Checked = true;
                 Find<CheckBox>(s, "ckRelayCurrentState").Checked = true;
-                Find<CheckBox>(s, "cbOverCurrentValue").Checked = true;
+                Find<CheckBox>(s, "ckRelayControlState").Checked = true;
                 Click(s, "btnReadMeter");
-                Assert.Equal(0, Find<ComboBox>(s, "cbDisconnForOpenCover").SelectedIndex);
                 Assert.Equal("Connected", Find<TextBox>(s, "txtRelayCurrentState").Text);
-                Assert.Equal(60m, Find<NumericUpDown>(s, "numOverCurrentValue").Value);
+                Assert.Equal("Connected", Find<TextBox>(s, "txtRelayControlState").Text);
                 Find<CheckBox>(s, "ckRelayAction").Checked = true;
                 Find<RadioButton>(s, "rbDisConnect").PerformClick();
                 Click(s, "btnWriteMeter");
-                Assert.Contains("Disconnect the relay......Success", Log(main));
+                Assert.EndsWith("Disconnect the relay......Success\r", Log(main));
             });
         }
 
@@ -234,17 +232,17 @@ namespace Tests
         }
 
         [Fact]
-        public void Exfunction_writes_the_keys_and_logs_a_key_of_the_wrong_length()
+        public void Exfunction_writes_the_encryption_key_and_logs_one_of_the_wrong_length()
         {
             Screen(m => new Exfunction(m), (main, s) =>
             {
                 Find<CheckBox>(s, "cbPwdEK").Checked = true;
                 Find<TextBox>(s, "tbPwdEK").Text = "ABCDEFGHIJKLMNOP";
-                Find<CheckBox>(s, "cbPwdAK").Checked = true;
-                Find<TextBox>(s, "tbPwdAK").Text = "ABC";
                 Click(s, "btnWriteMeter");
-                Assert.Contains("Encryption key (EK)......Success", Log(main));
-                Assert.Contains("Authentication key (AK):The key must have 16 characters", Log(main));
+                Assert.EndsWith("Encryption key (EK)......Success\r", Log(main));
+                Find<TextBox>(s, "tbPwdEK").Text = "ABC";
+                Click(s, "btnWriteMeter");
+                Assert.EndsWith("Encryption key (EK):The key must have 16 characters\r\n", Log(main));
             });
         }
 

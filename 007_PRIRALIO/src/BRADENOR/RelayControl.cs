@@ -106,11 +106,11 @@ namespace PRIRALIO.BRADENOR
 
             private void BillingParameter_Load(object sender, EventArgs e)
             {
-                cbDisconnForOpenCover.Items.Clear();
-
                 GetLocalLanguage();
 
                 rbConnect.Checked = true;
+
+                cbDisconnForOpenCover.Items.Clear();
 
                 IniFiles.IniFiles iniFiles = new IniFiles.IniFiles();
                 iniFiles.IniFileName = Application.StartupPath + "\\sys.cfg";
