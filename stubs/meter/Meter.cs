@@ -9,7 +9,9 @@
  *     (blocks cut at whole rows), SET normal and with data blocks, ACTION.
  *   - IEC 62056-21 mode C: "/?addr!", identification, ACK 0 Z 0 (readout) / ACK 0 Z 1 (P0),
  *     P1 password, R1, W1, E2 with BCC, B0.
- *   - an AT-command modem front: AT..., ATD<number> -> CONNECT, +++ -> OK, ATH -> OK.
+ *   - an AT-command modem front: AT..., ATD<number> -> CONNECT, +++ -> OK, ATH -> OK; SMS in PDU
+ *     mode: AT+CMGS=<n>, "> ", the PDU ended by Ctrl-Z -> +CMGS: <ref>; AT+CMGR=<i> -> the last SMS
+ *     sent, delivered back as an SMS-DELIVER from the number it went to.
  *
  * Usage: mono Meter.exe (--tcp PORT | --serial PATH) DATAFILE ["extra data line" ...]
  *   --tcp PORT     listen on 127.0.0.1:PORT (point sys.cfg at it: TCPIP=True, AMIServerIP=127.0.0.1,
@@ -230,6 +232,10 @@ namespace MeterStub
         string setKey, setData;
         // IEC
         bool iecLogged;
+        // SMS in PDU mode: after AT+CMGS the PDU comes, ended by Ctrl-Z; message 1 is the last one sent
+        bool smsText;
+        string smsPdu;
+        int smsRef;
 
         public Session(Store st, IPort port) { this.st = st; this.port = port; }
 
@@ -262,6 +268,15 @@ namespace MeterStub
         int Handle(byte[] b, bool quiet)
         {
             string s = Encoding.ASCII.GetString(b);
+            if (smsText)
+            {
+                int z = s.IndexOf('\u001A');
+                if (z < 0) return 0;
+                smsText = false;
+                smsPdu = s.Substring(0, z).Trim();
+                Send("\r\n+CMGS: " + (++smsRef) + "\r\n\r\nOK\r\n");
+                return z + 1;
+            }
             if (b[0] == 0x7E)
             {
                 if (b.Length < 3) return 0;
@@ -275,6 +290,18 @@ namespace MeterStub
                 int e = s.IndexOf('\r');
                 if (e < 0) return 0;
                 string cmd = s.Substring(0, e).ToUpper();
+                if (cmd.StartsWith("AT+CMGS="))
+                {
+                    smsText = true;
+                    Send("\r\n> ");
+                    return e + 1;
+                }
+                if (cmd.StartsWith("AT+CMGR=") && smsPdu != null)
+                {
+                    string deliver = SmsDeliver(smsPdu);
+                    Send("\r\n+CMGR: 1,," + (deliver.Length / 2 - 1) + "\r\n" + deliver + "\r\n\r\nOK\r\n");
+                    return e + 1;
+                }
                 Send(cmd.StartsWith("ATD") ? "\r\nCONNECT 9600\r\n" : "\r\nOK\r\n");
                 return e + 1;
             }
@@ -348,6 +375,16 @@ namespace MeterStub
         }
 
         void Send(string s) { port.Write(Encoding.ASCII.GetBytes(s)); }
+
+        /// <summary>The SMS-DELIVER of an SMS-SUBMIT PDU (one-octet validity period), from the number it was sent to.</summary>
+        static string SmsDeliver(string submit)
+        {
+            int p = 2 + Convert.ToInt32(submit.Substring(0, 2), 16) * 2 + 4;
+            int addr = 4 + (Convert.ToInt32(submit.Substring(p, 2), 16) + 1) / 2 * 2;
+            string t = DateTime.Now.ToString("yyMMddHHmmss") + "00", ts = "";
+            for (int i = 0; i < t.Length; i += 2) ts += t[i + 1].ToString() + t[i];
+            return "0004" + submit.Substring(p, addr + 4) + ts + submit.Substring(p + addr + 6);
+        }
 
         // ---------------------------------------------------------------- HDLC
         void Hdlc(byte[] f)
