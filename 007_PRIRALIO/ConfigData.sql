@@ -196,6 +196,151 @@ INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES
   ('A2', '0007', '1.0.99.2.0.255'),
   ('T0', '0007', '0.0.99.98.0.255'),
   ('20', '0007', '0.0.99.98.128.255');
+-- MT302 (Main_SinglePhaseBasic)
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadCurrentEnergyData', 'MT302', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadInstantaneousData', 'MT302', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadCurrentMDData', 'MT302', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadDemand', 'MT302', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'TOU', 'MT302', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadDailyProfileConfig', 'MT302', 'True', 'True');
+-- IEC 62056-21 addresses (Obis) of the MT302: instantaneous values (M), maximum demand (D), daylight saving, daily profile contents.
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (701, '32.7.0', 'MT302', 'M', 1, '', '1', '0', 'V');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (702, '31.7.0', 'MT302', 'M', 2, '', '1', '0', 'A');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (703, '81.7.4', 'MT302', 'M', 3, '', '1', '0', '°');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (704, '15.7.0', 'MT302', 'M', 4, '', '1', '0', 'kW');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (705, '16.7.0', 'MT302', 'M', 5, '', '1', '0', 'kvar');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (706, '13.7.0', 'MT302', 'M', 6, '', '1', '0', '');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (707, '14.7.0', 'MT302', 'M', 7, '', '1', '0', 'Hz');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (711, '1.6.0', 'MT302', 'D', 1, '', '1', '0', 'kW');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (712, '2.6.0', 'MT302', 'D', 2, '', '1', '0', 'kW');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (713, '3.6.0', 'MT302', 'D', 3, '', '1', '0', 'kvar');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (714, '4.6.0', 'MT302', 'D', 4, '', '1', '0', 'kvar');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (382, '85.10', 'MT302', '', 0, '124', '0', '1', '');
+INSERT OR IGNORE INTO Command_IEC_L (CmdID, Obis, MeterType, GroupCode, Ranking, DataLen, Read_YN, Write_YN, DataUnits) VALUES (405, '99.82.1', 'MT302', '', 0, '16', '1', '1', '');
+-- BN90001 (Main_BN90001)
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES
+  (3, 'ReadMeterInfo', 'BN90001', 'True', 'True'),
+  (3, 'ReadDemand', 'BN90001', 'True', 'True'),
+  (3, 'BillingData', 'BN90001', 'True', 'True'),
+  (3, 'ReadInstantaneousData', 'BN90001', 'True', 'True'),
+  (3, 'ReadLoadProfile_MD', 'BN90001', 'True', 'True'),
+  (3, 'ReadLoadProfile_Instant', 'BN90001', 'True', 'True'),
+  (3, 'CurAndVolEventData', 'BN90001', 'True', 'True'),
+  (3, 'EventProfileData', 'BN90001', 'True', 'True'),
+  (3, 'MeterPara', 'BN90001', 'True', 'True'),
+  (3, 'AssociationLN', 'BN90001', 'True', 'True'),
+  (3, 'OpticalHDLCSetup', 'BN90001', 'True', 'True'),
+  (3, 'PushSetup', 'BN90001', 'True', 'True'),
+  (3, 'EventParameter', 'BN90001', 'True', 'True'),
+  (3, 'RelayControl', 'BN90001', 'True', 'True'),
+  (3, 'ExFunction', 'BN90001', 'True', 'True'),
+  (3, 'FirmwareUpgrade', 'BN90001', 'True', 'True');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES
+  (500000, '0001', '0.0.96.1.0.255', '0200', 9, 0, '', 1, '000'),
+  (500010, '0001', '1.0.0.2.0.255', '0200', 9, 0, '', 1, '000'),
+  (500400, '0003', '1.0.1.8.0.255', '0200', 6, 0, 'Wh', 1, '000'),
+  (500063, '0001', '0.0.128.0.63.255', '0200', 22, 0, '', 1, ''),
+  (500064, '0001', '0.0.128.0.64.255', '0200', 22, 0, '', 1, ''),
+  (500065, '0001', '0.0.128.0.65.255', '0200', 22, 0, '', 1, ''),
+  (500015, '0001', '0.0.128.0.15.255', '0200', 22, 0, '', 1, ''),
+  (513021, '0001', '0.0.128.13.21.255', '0200', 17, 0, '', 1, ''),
+  (500197, '0001', '0.0.128.0.197.255', '0200', 17, 0, '', 1, ''),
+  (500054, '0017', '0.1.22.0.0.255', '0900', 18, 0, '', 1, ''),
+  (512007, '0001', '0.0.128.12.7.255', '0200', 9, 0, '', 1, ''),
+  (512008, '0040', '0.0.43.0.0.255', '0200', 0, 0, '', 2, ''),
+  (500083, '0001', '0.0.128.0.83.255', '0200', 17, 0, '', 1, ''),
+  (500008, '0001', '0.0.128.0.8.255', '0200', 9, 0, '', 1, ''),
+  (500070, '0001', '0.0.128.0.70.255', '0200', 9, 0, '', 1, ''),
+  (501002, '0003', '1.0.12.31.0.255', '0200', 18, -2, 'V', 1, ''),
+  (501003, '0003', '1.0.12.43.0.255', '0200', 18, 0, 's', 1, ''),
+  (501000, '0003', '1.0.12.35.0.255', '0200', 18, -2, 'V', 1, ''),
+  (501001, '0003', '1.0.12.44.0.255', '0200', 18, 0, 's', 1, ''),
+  (501013, '0003', '0.0.128.1.13.255', '0200', 18, 0, 's', 1, ''),
+  (511010, '0003', '1.0.1.35.0.255', '0200', 6, 0, '', 1, ''),
+  (511011, '0003', '1.0.1.44.0.255', '0200', 18, 0, 's', 1, ''),
+  (511012, '0003', '0.0.128.11.12.255', '0200', 18, 0, 's', 1, ''),
+  (501040, '0003', '0.0.128.1.40.255', '0200', 18, 0, 's', 1, ''),
+  (500122, '0003', '0.0.128.0.122.255', '0200', 17, 0, '', 1, ''),
+  (501023, '0003', '1.0.11.35.0.255', '0200', 18, -2, 'A', 1, ''),
+  (501024, '0003', '1.0.11.44.0.255', '0200', 17, 0, 's', 1, ''),
+  (500095, '0003', '0.0.128.0.95.255', '0200', 17, 0, 's', 1, ''),
+  (501025, '0001', '0.0.128.1.25.255', '0200', 17, 0, '', 1, ''),
+  (500075, '0046', '0.0.96.3.10.255', '0200', 3, 0, '', 1, ''),
+  (500076, '0046', '0.0.96.3.10.255', '0300', 22, 0, '', 1, ''),
+  (500094, '0001', '0.0.128.0.94.255', '0200', 17, 0, '', 1, ''),
+  (500078, '0046', '0.0.96.3.10.255', '0100', 15, 0, '', 2, ''),
+  (500079, '0046', '0.0.96.3.10.255', '0200', 15, 0, '', 2, ''),
+  (500300, '0017', '0.0.22.0.0.255', '0200', 22, 0, '', 1, ''),
+  (500301, '0017', '0.0.22.0.0.255', '0300', 17, 0, '', 1, ''),
+  (500302, '0017', '0.0.22.0.0.255', '0400', 17, 0, '', 1, ''),
+  (500303, '0017', '0.0.22.0.0.255', '0500', 18, 0, '', 1, ''),
+  (500304, '0017', '0.0.22.0.0.255', '0600', 18, 0, '', 1, ''),
+  (500305, '0017', '0.0.22.0.0.255', '0700', 18, 0, '', 1, ''),
+  (500306, '0017', '0.0.22.0.0.255', '0800', 18, 0, '', 1, ''),
+  (500307, '0017', '0.0.22.0.0.255', '0900', 18, 0, '', 1, ''),
+  (400007, '0001', '0.0.128.0.7.255', '0200', 17, 0, '', 1, ''),
+  (500210, '0028', '0.X.25.9.0.255', '0200', 0, 0, '', 1, ''),
+  (500211, '0028', '0.X.25.9.0.255', '0300', 0, 0, '', 1, ''),
+  (500212, '0028', '0.X.25.9.0.255', '0400', 0, 0, '', 1, ''),
+  (500213, '0028', '0.X.25.9.0.255', '0500', 18, 0, '', 1, ''),
+  (500214, '0028', '0.X.25.9.0.255', '0600', 17, 0, '', 1, ''),
+  (500215, '0028', '0.X.25.9.0.255', '0700', 18, 0, '', 1, ''),
+  (500218, '0001', '0.0.128.0.218.255', '0200', 17, 0, '', 1, ''),
+  (500217, '0028', '0.X.25.9.0.255', '0100', 15, 0, '', 2, ''),
+  (500170, '000F', '0.0.40.0.X.255', '0200', 0, 0, '', 1, ''),
+  (500171, '000F', '0.0.40.0.X.255', '0300', 0, 0, '', 1, ''),
+  (500172, '000F', '0.0.40.0.X.255', '0400', 0, 0, '', 1, ''),
+  (500173, '000F', '0.0.40.0.X.255', '0500', 0, 0, '', 1, ''),
+  (500174, '000F', '0.0.40.0.X.255', '0600', 0, 0, '', 1, ''),
+  (500175, '000F', '0.0.40.0.X.255', '0700', 0, 0, '', 1, ''),
+  (500176, '000F', '0.0.40.0.X.255', '0800', 0, 0, '', 1, ''),
+  (500177, '000F', '0.0.40.0.X.255', '0900', 0, 0, '', 1, '');
+INSERT OR IGNORE INTO MeterCommand_DLMS (MeterType, CmdID) VALUES
+  ('BN90001', 500000),
+  ('BN90001', 500010),
+  ('BN90001', 500400);
+INSERT INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES
+  ('C', 1, '32.7.0', 'V', -2),
+  ('C', 2, '52.7.0', 'V', -2),
+  ('C', 3, '72.7.0', 'V', -2),
+  ('C', 4, '31.7.0', 'A', -3),
+  ('C', 5, '51.7.0', 'A', -3),
+  ('C', 6, '71.7.0', 'A', -3),
+  ('C', 7, '91.7.0', 'A', -3),
+  ('C', 8, '14.7.0', 'Hz', -2),
+  ('C', 9, '1.7.0', 'W', 0),
+  ('C', 10, '21.7.0', 'W', 0),
+  ('C', 11, '41.7.0', 'W', 0),
+  ('C', 12, '61.7.0', 'W', 0),
+  ('C', 13, '3.7.0', 'var', 0),
+  ('C', 14, '23.7.0', 'var', 0),
+  ('C', 15, '43.7.0', 'var', 0),
+  ('C', 16, '63.7.0', 'var', 0),
+  ('C', 17, '9.7.0', 'VA', 0),
+  ('C', 18, '29.7.0', 'VA', 0),
+  ('C', 19, '49.7.0', 'VA', 0),
+  ('C', 20, '69.7.0', 'VA', 0),
+  ('C', 21, '13.7.0', '', -3),
+  ('C', 22, '33.7.0', '', -3),
+  ('C', 23, '53.7.0', '', -3),
+  ('C', 24, '73.7.0', '', -3),
+  ('C', 25, '81.7.10', 'deg', -1),
+  ('C', 26, '81.7.20', 'deg', -1),
+  ('C', 27, '81.7.40', 'deg', -1),
+  ('C', 28, '81.7.51', 'deg', -1),
+  ('C', 29, '81.7.62', 'deg', -1),
+  ('B', 1, '1-0:1.6.0.255', 'W', 0),
+  ('B', 2, '1-0:2.6.0.255', 'W', 0),
+  ('B', 3, '1-0:3.6.0.255', 'var', 0),
+  ('B', 4, '1-0:4.6.0.255', 'var', 0),
+  ('B', 5, '1-0:9.6.0.255', 'VA', 0),
+  ('B', 6, '1-0:10.6.0.255', 'VA', 0),
+  ('B', 7, '1-0:1.6.1.255', 'W', 0),
+  ('B', 8, '1-0:1.6.2.255', 'W', 0),
+  ('B', 9, '1-0:1.6.3.255', 'W', 0),
+  ('B', 10, '1-0:1.6.4.255', 'W', 0),
+  ('B', 11, '1-0:1.2.0.255', 'W', 0),
+  ('B', 12, '1-0:2.2.0.255', 'W', 0);
 INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES
   (7001, '0008', '0.0.1.0.0.255', '02', '', 0),
   (7002, '0003', '1.0.1.8.0.255', '02', 'Wh', 0),
@@ -236,3 +381,57 @@ INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VA
   ('B', 6, '1-0:10.6.0.255', 'VA', 0),
   ('B', 11, '1-0:1.4.0.255', 'W', 0),
   ('B', 12, '1-0:2.4.0.255', 'W', 0);
+INSERT INTO Command_SPODES_Event (EventID, ClassID, Obis) VALUES
+  ('J1', '0007', '1.0.98.1.0.255'),
+  ('J2', '0007', '1.0.98.128.2.255'),
+  ('J4', '0007', '1.0.98.2.0.255'),
+  ('J8', '0007', '1.0.98.128.8.255');
+INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES
+  ('A1', '0007', '1.0.99.1.0.255'),
+  ('A2', '0007', '1.0.99.2.0.255'),
+  ('T0', '0007', '0.0.99.98.0.255'),
+  ('20', '0007', '0.0.99.98.128.255'),
+  ('21', '0007', '0.0.99.98.129.255'),
+  ('22', '0007', '0.0.99.98.130.255'),
+  ('23', '0007', '0.0.99.98.131.255'),
+  ('24', '0007', '0.0.99.98.9.255'),
+  ('25', '0007', '0.0.99.98.133.255'),
+  ('26', '0007', '0.0.99.98.134.255'),
+  ('27', '0007', '0.0.99.98.18.255'),
+  ('28', '0007', '0.0.99.98.136.255'),
+  ('29', '0007', '0.0.99.98.137.255'),
+  ('30', '0007', '0.0.99.98.19.255'),
+  ('31', '0007', '0.0.99.98.139.255'),
+  ('32', '0007', '0.0.99.98.140.255'),
+  ('33', '0007', '0.0.99.98.20.255'),
+  ('34', '0007', '0.0.99.98.142.255'),
+  ('35', '0007', '0.0.99.98.143.255'),
+  ('36', '0007', '0.0.99.98.144.255'),
+  ('37', '0007', '0.0.99.98.145.255'),
+  ('38', '0007', '0.0.99.98.146.255'),
+  ('39', '0007', '0.0.99.98.147.255'),
+  ('40', '0007', '0.0.99.98.148.255'),
+  ('41', '0007', '0.0.99.98.149.255'),
+  ('42', '0007', '0.0.99.98.150.255'),
+  ('43', '0007', '0.0.99.98.151.255'),
+  ('44', '0007', '0.0.99.98.152.255'),
+  ('45', '0007', '0.0.99.98.153.255');
+INSERT INTO SpodesSpecialEvents (EventID, ClassID, Obis, Kind) VALUES
+  ('01', '0007', '0.0.99.98.0.255', 'BN90001'),
+  ('02', '0007', '0.0.99.98.1.255', 'BN90001'),
+  ('03', '0007', '0.0.99.98.2.255', 'BN90001'),
+  ('04', '0007', '0.0.99.98.3.255', 'BN90001'),
+  ('05', '0007', '0.0.99.98.4.255', 'BN90001'),
+  ('06', '0007', '0.0.99.98.5.255', 'BN90001'),
+  ('07', '0007', '0.0.99.98.6.255', 'BN90001'),
+  ('08', '0007', '0.0.99.98.7.255', 'BN90001');
+INSERT INTO SpodesEventItems (ClassID, OBIS, Attribute, Item, DecimalPoint) VALUES
+  ('0008', '0.0.1.0.0.255', '02', 7001, 0),
+  ('0001', '0.0.96.11.0.255', '02', 7020, 0),
+  ('0001', '0.0.96.11.1.255', '02', 7021, 0),
+  ('0001', '0.0.96.11.2.255', '02', 7022, 0),
+  ('0001', '0.0.96.11.3.255', '02', 7023, 0),
+  ('0001', '0.0.96.11.4.255', '02', 7024, 0),
+  ('0001', '0.0.96.11.5.255', '02', 7025, 0),
+  ('0001', '0.0.96.11.6.255', '02', 7026, 0),
+  ('0001', '0.0.96.11.7.255', '02', 7027, 0);

@@ -42,6 +42,8 @@ namespace PRIRALIO
                 case "ZALDEREX": return new ZALDEREX.Main_ZALDEREX();
                 case "SELTEVIA": return new PRIRALIO.SELTEVIA.PRIRALIO_SELTEVIA();
                 case "BH10005": return new PRIRALIO.jallavik.Main_jallavik();
+                case "MT302": return new SinglePhaseBasic.Main_SinglePhaseBasic();
+                case "BN90001": return new BRADENOR.Main_BN90001();
                 default:
                     return null;
             }

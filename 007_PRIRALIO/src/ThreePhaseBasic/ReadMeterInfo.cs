@@ -10,8 +10,6 @@ using System.IO.Ports;
 using System.Data.OleDb;
 using System.Net.Sockets;
 using NetComm;
-using MonthBillConfig;
-using Config;
 
 
 
