@@ -46,30 +46,7 @@ namespace Tests
             });
         }
 
-        const string Clock = "00080000010000FF", Energy = "00030100010800FF", Voltage = "00030100200700FF";
         static readonly DateTime Day = new DateTime(2026, 12, 1);
-
-        /// <summary>The SKAT 115E SIRD meter: billing (J1), load profile (A1, 15 minutes), instantaneous profile (A2), event thresholds.</summary>
-        static string[] Meter()
-        {
-            return new[]
-            {
-                "model SKAT115 SIRD",
-                "obj 3 1.0.1.8.0.255 2 06 00003039",
-                "obj 3 1.0.1.8.0.255 3 0202 0F00 161E",
-                "obj 7 1.0.98.1.0.255 3 " + MeterStub.Captures(Clock, Energy),
-                "row 1.0.98.1.0.255 0202 " + MeterStub.Time(Day.AddMonths(-1)) + " 06 00002710",
-                "row 1.0.98.1.0.255 0202 " + MeterStub.Time(Day) + " 06 00003039",
-                "obj 7 1.0.99.1.0.255 3 " + MeterStub.Captures(Clock, Energy),
-                "obj 7 1.0.99.1.0.255 4 06 00000384",
-                "obj 7 1.0.99.2.0.255 3 " + MeterStub.Captures(Clock, Voltage),
-                "row 1.0.99.2.0.255 0202 " + MeterStub.Time(Day) + " 12 59D8",
-                "obj 3 1.0.12.31.0.255 2 12 4E20",
-                "obj 3 1.0.12.31.0.255 3 0202 0FFE 1623",
-                "obj 3 1.0.12.43.0.255 2 12 003C",
-                "obj 3 1.0.12.43.0.255 3 0202 0F00 1607",
-            }.Concat(Enumerable.Range(0, 5).Select(i => "row 1.0.99.1.0.255 0202 " + MeterStub.Time(Day.AddMinutes(15 * i)) + " 06 " + (100 * (i + 1)).ToString("X8"))).ToArray();
-        }
 
         static T Find<T>(Control screen, string name) where T : Control
         {
@@ -84,7 +61,7 @@ namespace Tests
         [Fact]
         public void BillingData_reads_the_energy_billing_entries_newest_first()
         {
-            using (new MeterStub(Meter()))
+            using (new MeterStub("skat115sird.txt"))
                 Ui.Run(() =>
                 {
                     Form main = SELTEVIATests.Window("BH10005");
@@ -102,7 +79,7 @@ namespace Tests
         [Fact]
         public void ReadLoadProfile_MD_reads_the_rows_between_the_dates_chosen()
         {
-            using (new MeterStub(Meter()))
+            using (new MeterStub("skat115sird.txt"))
                 Ui.Run(() =>
                 {
                     Form main = SELTEVIATests.Window("BH10005");
@@ -121,7 +98,7 @@ namespace Tests
         [Fact]
         public void ReadLoadProfile_Instant_reads_the_voltage_scaled()
         {
-            using (new MeterStub(Meter()))
+            using (new MeterStub("skat115sird.txt"))
                 Ui.Run(() =>
                 {
                     Form main = SELTEVIATests.Window("BH10005");
@@ -139,7 +116,7 @@ namespace Tests
         {
             // The meter's firmware is not V01.00/V01.01: FormConnect takes its interval in seconds.
             CfgFile.iIntervalUnit = 1;
-            using (new MeterStub(Meter()))
+            using (new MeterStub("skat115sird.txt"))
                 Ui.Run(() =>
                 {
                     Form main = SELTEVIATests.Window("BH10005");
@@ -165,7 +142,7 @@ namespace Tests
         [Fact]
         public void EventParameter_reads_the_under_voltage_threshold_and_writes_a_new_one()
         {
-            using (new MeterStub(Meter()))
+            using (new MeterStub("skat115sird.txt"))
                 Ui.Run(() =>
                 {
                     Form main = SELTEVIATests.Window("BH10005");

@@ -15,28 +15,26 @@ namespace Tests
     /// Program and ShowChildForm create them, behind the licence check.
     /// </summary>
     /// <summary>
-    /// The stand-in meter (stubs/meter) on a free port of 127.0.0.1, holding the data lines given;
-    /// sys.cfg is pointed at it.
+    /// The stand-in meter (stubs/meter) on a free port of 127.0.0.1 with a model's data file of
+    /// stubs/meter/data; sys.cfg is pointed at it.
     /// </summary>
     internal sealed class MeterStub : IDisposable
     {
         readonly Process process;
-        readonly string data = Path.GetTempFileName();
 
-        public MeterStub(params string[] lines)
+        public MeterStub(string dataFile)
         {
             string root = AppDomain.CurrentDomain.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "PRIRALIO.slnx")))
                 root = Path.GetDirectoryName(root.TrimEnd('/'));
-            string exe = Path.Combine(root, "stubs/meter/bin/Debug/Meter.exe");
-            File.WriteAllLines(data, new[] { "lls 00000000" }.Concat(lines));
+            string dir = Path.Combine(root, "stubs/meter/bin/Debug/");
             TcpListener free = new TcpListener(IPAddress.Loopback, 0);
             free.Start();
             int port = ((IPEndPoint)free.LocalEndpoint).Port;
             free.Stop();
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + exe + "\" --tcp " + port + " \"" + data + "\"")
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + dir + "Meter.exe\" --tcp " + port + " \"" + dir + "data/" + dataFile + "\"")
             { UseShellExecute = false, RedirectStandardOutput = true };
-            start.EnvironmentVariables["LD_LIBRARY_PATH"] = Path.GetDirectoryName(exe);
+            start.EnvironmentVariables["LD_LIBRARY_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
             start.EnvironmentVariables.Remove("LD_PRELOAD");
             process = Process.Start(start);
             Assert.Equal("ready", process.StandardOutput.ReadLine());
@@ -48,24 +46,10 @@ namespace Tests
             cfg.WriteStrValue("Config", "Password", "00000000");
         }
 
-        /// <summary>A DLMS date-time as A-XDR octet-string data.</summary>
-        public static string Time(DateTime t)
-        {
-            return "090C" + t.Year.ToString("X4") + t.Month.ToString("X2") + t.Day.ToString("X2") + ((int)t.DayOfWeek == 0 ? 7 : (int)t.DayOfWeek).ToString("X2")
-                + t.Hour.ToString("X2") + t.Minute.ToString("X2") + "0000800000";
-        }
-
-        /// <summary>Capture objects (profile attribute 3): class id and OBIS hex, attribute 2 each.</summary>
-        public static string Captures(params string[] classAndObis)
-        {
-            return "01" + classAndObis.Length.ToString("X2") + string.Concat(classAndObis.Select(c => "020412" + c.Substring(0, 4) + "0906" + c.Substring(4) + "0F02120000"));
-        }
-
         public void Dispose()
         {
             process.Kill();
             process.WaitForExit();
-            File.Delete(data);
         }
     }
 
