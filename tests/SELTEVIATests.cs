@@ -6,6 +6,7 @@ using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
+using PRIRALIO;
 using Xunit;
 
 namespace Tests
@@ -116,6 +117,161 @@ namespace Tests
                     Assert.All(Buttons(Open(main, tag)), b => Assert.True(b.Enabled, tag + "." + b.Name));
                 main.Close();
             });
+        }
+
+        static readonly DateTime Day = new DateTime(2026, 12, 1);
+
+        static T Find<T>(Control screen, string name) where T : Control
+        {
+            return screen.Controls.Find(name, true).OfType<T>().Single();
+        }
+
+        static string Log(Form main)
+        {
+            return main.Controls.Find("richTextBox", true).Single().Text;
+        }
+
+        static string[] Column(DataGridView grid, string column)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[column].Value).ToArray();
+        }
+
+        /// <summary>Runs a screen of the window against the SKAT115 STIROD stand-in meter.</summary>
+        static void Screen(string tag, Action<Form, Control> drive)
+        {
+            using (new MeterStub("skat115stirod.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("SELTEVIA");
+                    drive(main, Open(main, tag));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void MeterPara_reads_the_parameters_and_writes_a_new_meter_number()
+        {
+            Screen("MeterPara", (main, screen) =>
+            {
+                Find<CheckBox>(screen, "ckMeterNumber").Checked = true;
+                Find<CheckBox>(screen, "ckCountWay_DL").Checked = true;
+                Find<CheckBox>(screen, "cbDevice").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                TextBox number = Find<TextBox>(screen, "txtMeterNo");
+                Assert.Equal("12345678", number.Text);
+                Assert.Equal(1, Find<ComboBox>(screen, "cbCountWay_DL").SelectedIndex);
+                Assert.Equal(17m, Find<NumericUpDown>(screen, "nudDevice").Value);
+
+                Find<CheckBox>(screen, "ckCountWay_DL").Checked = false;
+                Find<CheckBox>(screen, "cbDevice").Checked = false;
+                number.Text = "87654321";
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                number.Text = "";
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Assert.Equal("87654321", number.Text);
+            });
+        }
+
+        [Fact]
+        public void MeterPara_refuses_an_AES_key_that_is_not_16_characters_before_connecting()
+        {
+            Screen("MeterPara", (main, screen) =>
+            {
+                Find<CheckBox>(screen, "ckAesKey").Checked = true;
+                Find<TextBox>(screen, "txtAesKey").Text = "0123";
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                Assert.Equal(new[] { "Need16Password" }, Ui.Messages);
+                Assert.Equal("", Log(main));
+            });
+        }
+
+        [Fact]
+        public void ReadDemand_reads_the_demand_registers_with_their_times_in_kW()
+        {
+            Screen("ReadDemand", (main, screen) =>
+            {
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                Assert.Equal(new[] { "1.6.0", "2.6.0" }, Column(grid, "Obis"));
+                Assert.Equal(new[] { "3.5 kW--01/12/2026 09:00:00", "1.234 kW--01/12/2026 10:00:00" }, Column(grid, "ReturnData"));
+            });
+        }
+
+        [Fact]
+        public void BillingData_reads_the_energy_billing_entries_newest_first()
+        {
+            Screen("BillingData", (main, screen) =>
+            {
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                Assert.Equal("12345", grid.Rows[1].Cells[2].Value);
+                Assert.Equal("10000", grid.Rows[1].Cells[3].Value);
+            });
+        }
+
+        [Fact]
+        public void ReadLoadProfile_MD_reads_the_rows_between_the_dates_chosen()
+        {
+            Screen("ReadLoadProfile_MD", (main, screen) =>
+            {
+                Find<RadioButton>(screen, "rbSelectTime").Checked = true;
+                Find<DateTimePicker>(screen, "dtTimeFrom").Value = Day.AddMinutes(15);
+                Find<DateTimePicker>(screen, "dtTimeTo").Value = Day.AddMinutes(45);
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                Assert.Equal(new[] { "200", "300", "400" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[2].Value));
+            });
+        }
+
+        [Fact]
+        public void ReadLoadProfile_Instant_reads_the_voltage_scaled()
+        {
+            Screen("ReadLoadProfile_Instant", (main, screen) =>
+            {
+                Find<RadioButton>(screen, "rbAllData").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                Assert.Equal("230", grid.Rows[0].Cells[2].Value);
+            });
+        }
+
+        [Fact]
+        public void OtherEventData_reads_the_event_log_and_clears_it()
+        {
+            Screen("OtherEventData", (main, screen) =>
+            {
+                Find<CheckedListBox>(screen, "listEvent").SetItemChecked(0, true);
+                Find<RadioButton>(screen, "rbAllData").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                string[] cells = grid.Rows[0].Cells.Cast<DataGridViewCell>().Select(c => "" + c.Value).ToArray();
+                Assert.Contains(new Language().GetLanguage("EventData20"), cells);
+                Assert.Contains(cells, c => c.StartsWith("01/12/2026 08:05"));
+
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                Assert.EndsWith(new Language().GetLanguage("Success") + "\r", Log(main).Replace("\n", "\r"));
+            });
+        }
+
+        [Fact]
+        public void FirmwareUpgrade_loads_an_Intel_HEX_image_and_refuses_to_start_without_one()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[] { ":020000040008F2", ":10000000000102030405060708090A0B0C0D0E0F78", ":00000001FF" });
+            Screen("FirmwareUpgrade", (main, screen) =>
+            {
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                Assert.Equal(new[] { new Language().GetLanguage("Error_LoadImgFile") }, Ui.Messages);
+
+                Ui.Files.Enqueue(file);
+                Find<Button>(screen, "btnOpen").PerformClick();
+                DataGridView blocks = Find<DataGridView>(screen, "dgvImageData");
+                Assert.Equal("00080000", blocks.Rows[0].Cells["Address"].Value);
+                Assert.Equal("0F", blocks.Rows[0].Cells["0F"].Value);
+                Assert.Equal("FF", blocks.Rows[0].Cells["10"].Value);
+                Assert.Equal("262", Find<TextBox>(screen, "tbSize").Text);
+            });
+            File.Delete(file);
         }
     }
 }
