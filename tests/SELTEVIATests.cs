@@ -112,8 +112,7 @@ namespace Tests
                 tree.SelectedNode = tree.Nodes[0].Nodes[0];
                 Assert.Empty(main.Controls.Find("ReadDemand", true));
 
-                // ReadInstantaneousData's phasor control (005_myControl's OnlineControl) has no resources yet.
-                foreach (string tag in tags.Where(t => t != "ReadInstantaneousData"))
+                foreach (string tag in tags)
                     Assert.All(Buttons(Open(main, tag)), b => Assert.True(b.Enabled, tag + "." + b.Name));
                 main.Close();
             });
@@ -194,6 +193,16 @@ namespace Tests
                 DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
                 Assert.Equal(new[] { "1.6.0", "2.6.0" }, Column(grid, "Obis"));
                 Assert.Equal(new[] { "3.5 kW--01/12/2026 09:00:00", "1.234 kW--01/12/2026 10:00:00" }, Column(grid, "ReturnData"));
+            });
+        }
+
+        [Fact]
+        public void ReadInstantaneousData_reads_the_values_the_meter_lists_with_their_scalers()
+        {
+            Screen("ReadInstantaneousData", (main, screen) =>
+            {
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Assert.Equal(new[] { "232 V", "5 A", "1 kW" }, Column(Find<DataGridView>(screen, "dataGridView1"), "ReturnData"));
             });
         }
 
