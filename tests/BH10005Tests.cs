@@ -59,6 +59,28 @@ namespace Tests
         }
 
         [Fact]
+        public void FormConnect_finds_the_meter_and_its_interval_unit_and_the_start_opens_its_window()
+        {
+            CfgFile.iIntervalUnit = 0;
+            using (new MeterStub("skat115sird.txt"))
+                Ui.Run(() =>
+                {
+                    FormConnect connect = new FormConnect();
+                    connect.Show();
+                    ComboBox types = Find<ComboBox>(connect, "cmbProtocol");
+                    types.SelectedIndex = types.FindStringExact("SKAT 115E SIRD/SIROD");
+                    Find<Button>(connect, "btnConnect").PerformClick();
+                    Assert.True(connect.bConnected);
+                    connect.Close();
+                    Assert.Equal("BH10005", new IniFiles.IniFiles { IniFileName = CfgPath }.ReadStrValue("Config", "MeterKind", ""));
+                    Assert.Equal(1, CfgFile.iIntervalUnit);
+                    Form main = SELTEVIATests.Window("BH10005");
+                    Assert.Equal("Main_jallavik", main.GetType().Name);
+                    main.Close();
+                });
+        }
+
+        [Fact]
         public void BillingData_reads_the_energy_billing_entries_newest_first()
         {
             using (new MeterStub("skat115sird.txt"))

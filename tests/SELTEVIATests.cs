@@ -148,6 +148,23 @@ namespace Tests
         }
 
         [Fact]
+        public void FormConnect_finds_the_SKAT115_STIROD_as_kind_SELTEVIA()
+        {
+            using (new MeterStub("skat115stirod.txt"))
+                Ui.Run(() =>
+                {
+                    FormConnect connect = new FormConnect();
+                    connect.Show();
+                    ComboBox types = Find<ComboBox>(connect, "cmbProtocol");
+                    types.SelectedIndex = types.FindStringExact("SKAT 115E STIROD");
+                    Find<Button>(connect, "btnConnect").PerformClick();
+                    Assert.True(connect.bConnected);
+                    connect.Close();
+                });
+            Assert.Equal("SELTEVIA", new IniFiles.IniFiles { IniFileName = CfgPath }.ReadStrValue("Config", "MeterKind", ""));
+        }
+
+        [Fact]
         public void MeterPara_reads_the_parameters_and_writes_a_new_meter_number()
         {
             Screen("MeterPara", (main, screen) =>
