@@ -299,5 +299,28 @@ namespace Tests
             });
             File.Delete(file);
         }
+
+        [Fact]
+        public void FirmwareUpgradePatch_takes_a_bin_image_and_refuses_one_that_starts_with_00003000()
+        {
+            string good = Path.Combine(Path.GetTempPath(), "patch_v2.bin"), bad = Path.Combine(Path.GetTempPath(), "patch_bad.bin");
+            File.WriteAllBytes(good, new byte[] { 0x12, 0x34, 0x56, 0x78, 0x9A });
+            File.WriteAllBytes(bad, new byte[] { 0x00, 0x00, 0x30, 0x00, 0x01 });
+            Screen("FirmwareUpgradePatch", (main, screen) =>
+            {
+                Ui.Files.Enqueue(good);
+                Find<Button>(screen, "btnOpen").PerformClick();
+                Assert.Equal("5", Find<TextBox>(screen, "tbSize").Text);
+                Assert.Equal("patch_v2", Find<TextBox>(screen, "tbImageIdentifier").Text);
+
+                Find<TextBox>(screen, "tbSize").Text = "";
+                Ui.Files.Enqueue(bad);
+                Find<Button>(screen, "btnOpen").PerformClick();
+                Assert.Equal(new[] { "This firmware file is incorrect!" }, Ui.Messages);
+                Assert.Equal("", Find<TextBox>(screen, "tbSize").Text);
+            });
+            File.Delete(good);
+            File.Delete(bad);
+        }
     }
 }
