@@ -1,4 +1,9 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Windows.Forms;
 using PRIRALIO;
@@ -10,8 +15,50 @@ namespace Tests
     /// The SKAT 315E SIRD window (kind CN8N403) and its screens, created as Program and the
     /// window's ShowChildForm create them.
     /// </summary>
+    [Collection("sys.cfg")]
     public class CN8N403Tests
     {
+        /// <summary>
+        /// The stand-in meter on a TCP port of 127.0.0.1 with a data file of stubs/meter/data, and
+        /// sys.cfg pointing at it (LLS client 17); sys.cfg is put back when it is disposed.
+        /// </summary>
+        internal sealed class StandInMeter : IDisposable
+        {
+            static readonly string Cfg = Application.StartupPath + "/sys.cfg";
+            readonly byte[] saved = File.ReadAllBytes(Cfg);
+            readonly Process process;
+
+            public StandInMeter(string data)
+            {
+                string root = Application.StartupPath;
+                while (!File.Exists(Path.Combine(root, "PRIRALIO.slnx"))) root = Path.GetDirectoryName(root);
+                TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+                free.Start();
+                int port = ((IPEndPoint)free.LocalEndpoint).Port;
+                free.Stop();
+                ProcessStartInfo start = new ProcessStartInfo("mono", string.Format("\"{0}\" --tcp {1} \"{2}\"",
+                    Path.Combine(root, "stubs/meter/bin/Debug/Meter.exe"), port, Path.Combine(root, "stubs/meter/data", data)))
+                { UseShellExecute = false, RedirectStandardOutput = true };
+                start.EnvironmentVariables["LD_LIBRARY_PATH"] = Application.StartupPath;
+                process = Process.Start(start);
+                Assert.Equal("ready", process.StandardOutput.ReadLine());
+                IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = Cfg };
+                ini.WriteStrValue("Config", "TCPIP", "True");
+                ini.WriteStrValue("Config", "AMIServerIP", "127.0.0.1");
+                ini.WriteStrValue("Config", "AMIPort", port.ToString());
+                ini.WriteStrValue("Config", "PriAddr", "17");
+                ini.WriteStrValue("Config", "Password", "12345678");
+                ini.WriteStrValue("COM", "SleeppingTime", "5");
+            }
+
+            public void Dispose()
+            {
+                process.Kill();
+                process.WaitForExit();
+                File.WriteAllBytes(Cfg, saved);
+            }
+        }
+
         /// <summary>The main window of a kind as Program creates it, shown.</summary>
         internal static Form Window(string kind)
         {
@@ -39,6 +86,22 @@ namespace Tests
         internal static string Log(Form main)
         {
             return Find<RichTextBox>(main, "richTextBox").Text;
+        }
+
+        /// <summary>Ticks only the named check boxes of a screen.</summary>
+        internal static void Tick(Control screen, params string[] names)
+        {
+            foreach (CheckBox box in All<CheckBox>(screen))
+                box.Checked = names.Contains(box.Name);
+        }
+
+        internal static System.Collections.Generic.IEnumerable<T> All<T>(Control parent) where T : Control
+        {
+            foreach (Control c in parent.Controls)
+            {
+                if (c is T) yield return (T)c;
+                foreach (T t in All<T>(c)) yield return t;
+            }
         }
 
         [Fact]
@@ -84,6 +147,32 @@ namespace Tests
                 main.Close();
             });
             Assert.Equal(new[] { "Need16Password" }, Ui.Messages);
+        }
+    
+        [Fact]
+        public void MeterPara_reads_the_meter_and_a_written_number_reads_back()
+        {
+            using (new StandInMeter("cn8n403.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N403");
+                    UserControl para = Screen(main, "MeterPara");
+                    Tick(para, "ckMeterNumber", "ckCountWay_DL", "ckDigiNums", "ckCalcWay", "cbDevice");
+                    Find<Button>(para, "btnReadMeter").PerformClick();
+                    Assert.Equal("AB00000000012", Find<TextBox>(para, "txtMeterNo").Text);
+                    Assert.Equal(0, Find<ComboBox>(para, "cbCountWay_DL").SelectedIndex);
+                    Assert.Equal(2, Find<ComboBox>(para, "cbDigiNums").SelectedIndex);
+                    Assert.Equal(1, Find<ComboBox>(para, "cbCalcWay").SelectedIndex);
+                    Assert.Equal(48, Find<NumericUpDown>(para, "nudDevice").Value);
+                    Tick(para, "ckMeterNumber");
+                    Find<TextBox>(para, "txtMeterNo").Text = "CD00000000345";
+                    Find<Button>(para, "btnWriteMeter").PerformClick();
+                    Find<TextBox>(para, "txtMeterNo").Text = "";
+                    Find<Button>(para, "btnReadMeter").PerformClick();
+                    Assert.Equal("CD00000000345", Find<TextBox>(para, "txtMeterNo").Text);
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
         }
     }
 }
