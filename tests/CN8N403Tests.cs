@@ -174,5 +174,102 @@ namespace Tests
                     main.Close();
                 });
         }
+    
+        [Fact]
+        public void EventParameter_reads_the_limits_scaled_and_a_written_limit_reads_back()
+        {
+            using (new StandInMeter("cn8n403.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N403");
+                    UserControl ev = Screen(main, "EventParameter");
+                    Tick(ev, "ckLowVoltageValue1", "ckLowVoltageTime", "ckOverVoltageValue", "ckCutPhaseValue");
+                    Find<Button>(ev, "btnReadMeter").PerformClick();
+                    Assert.Equal(200m, Find<NumericUpDown>(ev, "numLowVoltageValue1").Value);
+                    Assert.Equal(60m, Find<NumericUpDown>(ev, "numLowVoltageTime").Value);
+                    Assert.Equal(260m, Find<NumericUpDown>(ev, "numOverVoltageValue").Value);
+                    Assert.Equal(120m, Find<NumericUpDown>(ev, "numCutPhaseValue").Value);
+                    Tick(ev, "ckLowVoltageValue1");
+                    Find<NumericUpDown>(ev, "numLowVoltageValue1").Value = 187.5m;
+                    Find<Button>(ev, "btnWriteMeter").PerformClick();
+                    Find<NumericUpDown>(ev, "numLowVoltageValue1").Value = 0m;
+                    Find<Button>(ev, "btnReadMeter").PerformClick();
+                    Assert.Equal(187.5m, Find<NumericUpDown>(ev, "numLowVoltageValue1").Value);
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void BillingData_shows_each_billing_period_in_a_column()
+        {
+            using (new StandInMeter("cn8n403.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N403");
+                    UserControl billing = Screen(main, "BillingData");
+                    Find<RadioButton>(billing, "rbEnergy").Checked = true;
+                    Find<RadioButton>(billing, "rbAllData").Checked = true;
+                    Find<Button>(billing, "btnReadMeter").PerformClick();
+                    DataGridView grid = Find<DataGridView>(billing, "dataGridView1");
+                    Assert.Equal(3, grid.Rows.Count);
+                    Assert.Equal(4, grid.Columns.Count);
+                    Assert.Equal("01/02/2026 00:00:00", grid.Rows[0].Cells[2].Value);
+                    Assert.Equal("2001", grid.Rows[1].Cells[2].Value.ToString());
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void ReadLoadProfile_MD_reads_only_the_records_between_the_dates()
+        {
+            using (new StandInMeter("cn8n403.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N403");
+                    UserControl profile = Screen(main, "ReadLoadProfile_MD");
+                    Find<RadioButton>(profile, "rbSelectTime").Checked = true;
+                    Find<DateTimePicker>(profile, "dtTimeFrom").Value = new DateTime(2026, 1, 1, 0, 15, 0);
+                    Find<DateTimePicker>(profile, "dtTimeTo").Value = new DateTime(2026, 1, 1, 1, 15, 0);
+                    Find<Button>(profile, "btnReadMeter").PerformClick();
+                    Assert.Equal(2, Find<DataGridView>(profile, "dataGridView1").Rows.Count);
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void ReadLoadProfile_MD_refuses_a_start_after_the_end()
+        {
+            Ui.Run(() =>
+            {
+                Form main = Window("CN8N403");
+                UserControl profile = Screen(main, "ReadLoadProfile_MD");
+                Find<RadioButton>(profile, "rbSelectTime").Checked = true;
+                Find<DateTimePicker>(profile, "dtTimeFrom").Value = new DateTime(2026, 1, 2);
+                Find<DateTimePicker>(profile, "dtTimeTo").Value = new DateTime(2026, 1, 1);
+                Find<Button>(profile, "btnReadMeter").PerformClick();
+                Assert.Equal("", Log(main));
+                main.Close();
+            });
+            Assert.Equal(new[] { "The start time must be before the end time." }, Ui.Messages);
+        }
+
+        [Fact]
+        public void ClearData_runs_the_ticked_clear_actions()
+        {
+            using (new StandInMeter("cn8n403.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N403");
+                    UserControl clear = Screen(main, "ClearData");
+                    Tick(clear, "ckClearEvent", "ckClearAll");
+                    Find<Button>(clear, "btnWriteMeter").PerformClick();
+                    Assert.Equal(3, Log(main).Split(new[] { "Success" }, StringSplitOptions.None).Length - 1);
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
+        }
     }
 }

@@ -171,8 +171,7 @@ namespace PRIRALIO.CN8N403
             int bau = System.Convert.ToInt32(iniRead.ReadStrValue("COM","BaudRate","1200"));//获取通讯波特率
             int intortime = System.Convert.ToInt32(iniRead.ReadStrValue("COM","SleeppingTime","200"));//获取通讯间隔时间
             int waittime = System.Convert.ToInt32(iniRead.ReadStrValue("COM", "WaittingTime", "1500"));//获取通讯等待时间
-            //协议编号为1
-            Protocol.Protocol protocol = new Protocol.Protocol(1);
+            Protocol.Protocol protocol = new Protocol.Protocol(3);
             //设置RS485，不是光电载波需设定
             protocol.RS485 = System.Convert.ToBoolean(iniRead.ReadStrValue("COM", "RS485", "False"));
             //读取设置参数
