@@ -278,6 +278,7 @@ namespace PRIRALIO.CN8N503
             this.ClientSize = new System.Drawing.Size(1344, 755);
             this.Controls.Add(this.splitContainer1);
             this.Controls.Add(this.menuStrip2);
+            this.Font = new System.Drawing.Font("Arial", 9F);
             this.Name = "Main_CN8N503";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;

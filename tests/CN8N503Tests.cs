@@ -1,0 +1,146 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+using static Tests.CN8N403Tests;
+
+namespace Tests
+{
+    /// <summary>
+    /// The SKAT 315E TIRP window (kind CN8N503), written after Main_CN8N403, and its screens
+    /// against the stand-in meter.
+    /// </summary>
+    [Collection("sys.cfg")]
+    public class CN8N503Tests
+    {
+        [Fact]
+        public void The_window_lists_the_thirteen_screens_of_its_folder_behind_the_licence()
+        {
+            Ui.Run(() =>
+            {
+                Form main = Window("CN8N503");
+                TreeView tree = Find<TreeView>(main, "treeView1");
+                TreeNode[] leaves = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).ToArray();
+                Assert.Equal(13, leaves.Length);
+                Assert.Equal("Meter information", leaves[0].Text);
+                tree.SelectedNode = leaves[0];
+                Assert.Empty(Find<Panel>(main, "pnMain").Controls);
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void ReadMeterInfo_reads_the_rows_of_the_meter_kind()
+        {
+            using (new StandInMeter("cn8n503.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N503");
+                    UserControl info = Screen(main, "ReadMeterInfo");
+                    Find<Button>(info, "btnReadMeter").PerformClick();
+                    DataGridView grid = Find<DataGridView>(info, "dataGridView1");
+                    Assert.Equal(new[] { "AB00000000012", "V01.02" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ReturnData"].Value.ToString()));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void ReadInstantaneousData_shows_the_captured_values_scaled_with_units()
+        {
+            using (new StandInMeter("cn8n503.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N503");
+                    UserControl instant = Screen(main, "ReadInstantaneousData");
+                    Find<Button>(instant, "btnReadMeter").PerformClick();
+                    DataGridView grid = Find<DataGridView>(instant, "dataGridView1");
+                    Assert.Equal(6, grid.Rows.Count);
+                    Assert.Equal("230 V", grid.Rows[0].Cells["ReturnData"].Value);
+                    Assert.Equal("5 A", grid.Rows[3].Cells["ReturnData"].Value);
+                    Assert.Equal("20", Find<TextBox>(instant, "txtCT1").Text.Length > 0 ? (Convert.ToDecimal(Find<TextBox>(instant, "txtCT1").Text) / Convert.ToDecimal(Find<TextBox>(instant, "txtCT2").Text)).ToString() : "");
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void ReadDemand_shows_each_maximum_demand_with_its_time()
+        {
+            using (new StandInMeter("cn8n503.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N503");
+                    UserControl demand = Screen(main, "ReadDemand");
+                    Find<Button>(demand, "btnReadMeter").PerformClick();
+                    DataGridView grid = Find<DataGridView>(demand, "dataGridView1");
+                    Assert.Equal(6, grid.Rows.Count);
+                    Assert.Equal("1.5 kW--15/01/2026 10:00:00", grid.Rows[0].Cells["ReturnData"].Value);
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void CTPT_reads_the_ratios_and_a_written_ratio_reads_back()
+        {
+            using (new StandInMeter("cn8n503.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N503");
+                    UserControl ctpt = Screen(main, "CTPT");
+                    Tick(ctpt, "ckCT");
+                    Find<Button>(ctpt, "btnReadMeter").PerformClick();
+                    Assert.Equal(100m, Find<NumericUpDown>(ctpt, "numCT1").Value);
+                    Assert.Equal(5m, Find<NumericUpDown>(ctpt, "numCT2").Value);
+                    Find<RadioButton>(ctpt, "rbtnCT2").Checked = true;
+                    Find<NumericUpDown>(ctpt, "numCT1").Value = 200m;
+                    Find<Button>(ctpt, "btnWriteMeter").PerformClick();
+                    Find<NumericUpDown>(ctpt, "numCT1").Value = 1m;
+                    Find<Button>(ctpt, "btnReadMeter").PerformClick();
+                    Assert.Equal(200m, Find<NumericUpDown>(ctpt, "numCT1").Value);
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void OtherEventData_reads_the_event_logs_of_the_kind_and_clears_them()
+        {
+            using (new StandInMeter("cn8n503.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N503");
+                    UserControl other = Screen(main, "OtherEventData");
+                    CheckedListBox list = Find<CheckedListBox>(other, "listEvent");
+                    Assert.Equal(new[] { "Event log", "Undervoltage L1" }, list.Items.Cast<string>());
+                    list.SetItemChecked(0, true);
+                    list.SetItemChecked(1, true);
+                    Find<RadioButton>(other, "rbAllData").Checked = true;
+                    Find<Button>(other, "btnReadMeter").PerformClick();
+                    DataGridView grid = Find<DataGridView>(other, "dataGridView1");
+                    Assert.Equal(3, grid.Rows.Count);
+                    Assert.Equal("02/01/2026 08:00:00", grid.Rows[1].Cells["BeginTime"].Value);
+                    Find<Button>(other, "btnWriteMeter").PerformClick();
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void ReadLoadProfile_Instant_reads_the_records_between_the_dates()
+        {
+            using (new StandInMeter("cn8n503.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N503");
+                    UserControl profile = Screen(main, "ReadLoadProfile_Instant");
+                    Find<RadioButton>(profile, "rbSelectTime").Checked = true;
+                    Find<DateTimePicker>(profile, "dtTimeFrom").Value = new DateTime(2026, 1, 1, 0, 10, 0);
+                    Find<DateTimePicker>(profile, "dtTimeTo").Value = new DateTime(2026, 1, 1, 0, 40, 0);
+                    Find<Button>(profile, "btnReadMeter").PerformClick();
+                    Assert.Equal(2, Find<DataGridView>(profile, "dataGridView1").Rows.Count);
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
+        }
+    }
+}
