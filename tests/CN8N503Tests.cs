@@ -142,5 +142,79 @@ namespace Tests
                     main.Close();
                 });
         }
+    
+        [Fact]
+        public void MeterPara_and_EventParameter_read_the_meter()
+        {
+            using (new StandInMeter("cn8n503.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N503");
+                    UserControl para = Screen(main, "MeterPara");
+                    Tick(para, "ckMeterNumber", "cbDevice");
+                    Find<Button>(para, "btnReadMeter").PerformClick();
+                    Assert.Equal("AB00000000012", Find<TextBox>(para, "txtMeterNo").Text);
+                    Assert.Equal(48, Find<NumericUpDown>(para, "nudDevice").Value);
+                    UserControl ev = Screen(main, "EventParameter");
+                    Tick(ev, "ckOverVoltageValue", "ckRatio");
+                    Find<Button>(ev, "btnReadMeter").PerformClick();
+                    Assert.Equal(260m, Find<NumericUpDown>(ev, "numOverVoltageValue").Value);
+                    Assert.Equal(2m, Find<NumericUpDown>(ev, "numRatio").Value);
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void BillingData_and_ReadLoadProfile_MD_read_their_profiles()
+        {
+            using (new StandInMeter("cn8n503.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N503");
+                    UserControl billing = Screen(main, "BillingData");
+                    Find<RadioButton>(billing, "rbEnergy_Day").Checked = true;
+                    Find<RadioButton>(billing, "rbAllData").Checked = true;
+                    Find<Button>(billing, "btnReadMeter").PerformClick();
+                    Assert.Equal(2, Find<DataGridView>(billing, "dataGridView1").Rows.Count);
+                    UserControl profile = Screen(main, "ReadLoadProfile_MD");
+                    Find<RadioButton>(profile, "rbAllData").Checked = true;
+                    Find<Button>(profile, "btnReadMeter").PerformClick();
+                    Assert.Equal(4, Find<DataGridView>(profile, "dataGridView1").Rows.Count);
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void CurAndVolEventData_reads_the_ticked_event_log()
+        {
+            using (new StandInMeter("cn8n503.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N503");
+                    UserControl events = Screen(main, "CurAndVolEventData");
+                    Find<CheckedListBox>(events, "listEvent").SetItemChecked(0, true);
+                    Find<RadioButton>(events, "rbAllData").Checked = true;
+                    Find<Button>(events, "btnReadMeter").PerformClick();
+                    Assert.Equal(2, Find<DataGridView>(events, "dataGridView1").Rows.Count);
+                    Assert.DoesNotContain("Failure", Log(main));
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void FirmwareUpgrade_without_an_image_file_says_so()
+        {
+            using (new StandInMeter("cn8n503.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("CN8N503");
+                    UserControl upgrade = Screen(main, "FirmwareUpgrade");
+                    Find<Button>(upgrade, "btnWriteMeter").PerformClick();
+                    main.Close();
+                });
+            Assert.Equal(new[] { "The image file could not be loaded." }, Ui.Messages);
+        }
     }
 }

@@ -186,7 +186,7 @@ namespace PRIRALIO.CN8N503
             string meterAddr = inifile.ReadStrValue("Config", "MeterAddr", "");
             string Password = inifile.ReadStrValue("Config", "Password", "");
             protocol.SetCom(com, baudrate);
-            protocol.SetPara(priAddr, meterAddr, MeterNo);
+            protocol.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), MeterNo);
             protocol.Password = Password;
             protocol.HLSkey = null;
             protocol.SleeppingTime = sleepdelay;
