@@ -253,7 +253,7 @@ namespace Tests
                 Assert.Equal("", Log(main));
                 main.Close();
             });
-            Assert.Equal(new[] { "The start time must be before the end time." }, Ui.Messages);
+            Assert.Equal(new[] { "The time is not valid." }, Ui.Messages);
         }
 
         [Fact]

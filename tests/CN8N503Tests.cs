@@ -111,7 +111,7 @@ namespace Tests
                     Form main = Window("CN8N503");
                     UserControl other = Screen(main, "OtherEventData");
                     CheckedListBox list = Find<CheckedListBox>(other, "listEvent");
-                    Assert.Equal(new[] { "Event log", "Undervoltage L1" }, list.Items.Cast<string>());
+                    Assert.Equal(new[] { "Event log", "Power failures" }, list.Items.Cast<string>());
                     list.SetItemChecked(0, true);
                     list.SetItemChecked(1, true);
                     Find<RadioButton>(other, "rbAllData").Checked = true;
@@ -214,7 +214,7 @@ namespace Tests
                     Find<Button>(upgrade, "btnWriteMeter").PerformClick();
                     main.Close();
                 });
-            Assert.Equal(new[] { "The image file could not be loaded." }, Ui.Messages);
+            Assert.Equal(new[] { "The image file cannot be loaded" }, Ui.Messages);
         }
     }
 }
