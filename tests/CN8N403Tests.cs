@@ -105,19 +105,26 @@ namespace Tests
         }
 
         [Fact]
-        public void The_window_lists_its_screens_and_the_licence_keeps_them_shut()
+        public void Connecting_to_a_SIRD_meter_starts_its_window_and_the_licence_keeps_the_screens_shut()
         {
-            Ui.Run(() =>
-            {
-                Form main = Window("CN8N403");
-                TreeView tree = Find<TreeView>(main, "treeView1");
-                string[] tags = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => (string)n.Tag).ToArray();
-                Assert.Contains("BillingData", tags);
-                Assert.Contains("ClearData", tags);
-                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => (string)n.Tag == "BillingData");
-                Assert.Empty(Find<Panel>(main, "pnMain").Controls);
-                main.Close();
-            });
+            using (new StandInMeter("cn8n403.txt"))
+                Ui.Run(() =>
+                {
+                    FormConnect connect = new FormConnect();
+                    connect.Show();
+                    ComboBox types = Find<ComboBox>(connect, "cmbProtocol");
+                    types.SelectedIndex = types.FindStringExact("SKAT 315E SIRD");
+                    Find<Button>(connect, "btnConnect").PerformClick();
+                    Assert.True(connect.bConnected);
+                    IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = Application.StartupPath + "\\sys.cfg" };
+                    Form main = Program.CreateMainWindow(ini.ReadStrValue("Config", "MeterKind", ""));
+                    main.Show();
+                    TreeView tree = Find<TreeView>(main, "treeView1");
+                    TreeNode billing = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Single(n => (string)n.Tag == "BillingData");
+                    tree.SelectedNode = billing;
+                    Assert.Empty(Find<Panel>(main, "pnMain").Controls);
+                    main.Close();
+                });
         }
 
         [Fact]

@@ -14,19 +14,28 @@ namespace Tests
     public class CN8N503Tests
     {
         [Fact]
-        public void The_window_lists_the_thirteen_screens_of_its_folder_behind_the_licence()
+        public void Connecting_to_a_TIRP_meter_starts_its_window_with_the_thirteen_screens_behind_the_licence()
         {
-            Ui.Run(() =>
-            {
-                Form main = Window("CN8N503");
-                TreeView tree = Find<TreeView>(main, "treeView1");
-                TreeNode[] leaves = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).ToArray();
-                Assert.Equal(13, leaves.Length);
-                Assert.Equal("Meter information", leaves[0].Text);
-                tree.SelectedNode = leaves[0];
-                Assert.Empty(Find<Panel>(main, "pnMain").Controls);
-                main.Close();
-            });
+            using (new StandInMeter("cn8n503.txt"))
+                Ui.Run(() =>
+                {
+                    PRIRALIO.FormConnect connect = new PRIRALIO.FormConnect();
+                    connect.Show();
+                    ComboBox types = Find<ComboBox>(connect, "cmbProtocol");
+                    types.SelectedIndex = types.FindStringExact("SKAT 315E TIRP");
+                    Find<Button>(connect, "btnConnect").PerformClick();
+                    Assert.True(connect.bConnected);
+                    IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = Application.StartupPath + "\\sys.cfg" };
+                    Form main = PRIRALIO.Program.CreateMainWindow(ini.ReadStrValue("Config", "MeterKind", ""));
+                    main.Show();
+                    TreeView tree = Find<TreeView>(main, "treeView1");
+                    TreeNode[] leaves = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).ToArray();
+                    Assert.Equal(13, leaves.Length);
+                    Assert.Equal("Meter information", leaves[0].Text);
+                    tree.SelectedNode = leaves[0];
+                    Assert.Empty(Find<Panel>(main, "pnMain").Controls);
+                    main.Close();
+                });
         }
 
         [Fact]
