@@ -225,5 +225,25 @@ namespace Tests
                 });
             Assert.Equal(new[] { "The image file cannot be loaded" }, Ui.Messages);
         }
+    
+        [Fact]
+        public void FirmwareUpgrade_opens_an_Intel_HEX_image_in_blocks_of_256_bytes()
+        {
+            string file = System.IO.Path.GetTempFileName() + ".HEX";
+            System.IO.File.WriteAllLines(file, new[] { ":020000040800F2" }
+                .Concat(Enumerable.Range(0, 20).Select(i => ":10" + (i * 16).ToString("X4") + "00" + string.Concat(Enumerable.Repeat((i % 256).ToString("X2"), 16)) + "00"))
+                .Concat(new[] { ":00000001FF" }));
+            Ui.Files.Enqueue(file);
+            Ui.Run(() =>
+            {
+                Form main = Window("CN8N503");
+                UserControl upgrade = Screen(main, "FirmwareUpgrade");
+                Find<Button>(upgrade, "btnOpen").PerformClick();
+                Assert.Equal(2, Find<DataGridView>(upgrade, "dgvImageData").Rows.Count);
+                Assert.Equal("524", Find<TextBox>(upgrade, "tbSize").Text);
+                main.Close();
+            });
+            System.IO.File.Delete(file);
+        }
     }
 }
