@@ -153,7 +153,7 @@ namespace Tests
                 Assert.Equal("", Log(main));
                 main.Close();
             });
-            Assert.Equal(new[] { "Need16Password" }, Ui.Messages);
+            Assert.Equal(new[] { "The key must have 16 characters" }, Ui.Messages);
         }
     
         [Fact]

@@ -794,7 +794,7 @@ namespace PRIRALIO.CN8N403
             {
                 if (txtAesKey.Text.Length != 16)
                 {
-                    dlg.ErrorDlg("Need16Password");
+                    dlg.ErrorDlg(lang.GetLanguage("Need16Password"));
                     return;
                 }
             }

@@ -683,7 +683,7 @@ namespace PRIRALIO.CN8N503
             // is sent.
             if (ckAesKey.Checked && txtAesKey.Text.Length != 16)
             {
-                dlg.ErrorDlg("Need16Password");
+                dlg.ErrorDlg(lang.GetLanguage("Need16Password"));
                 return;
             }
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
