@@ -36,8 +36,12 @@ namespace PRIRALIO
         {
             switch (meterKind)
             {
+                case "CN8N403": return new CN8N403.Main_CN8N403();
+                case "CN8N503": return new CN8N503.Main_CN8N503();
                 case "VALRARA": return new VALRARA.Main_VALRARA();
                 case "ZALDEREX": return new ZALDEREX.Main_ZALDEREX();
+                case "SELTEVIA": return new PRIRALIO.SELTEVIA.PRIRALIO_SELTEVIA();
+                case "BH10005": return new PRIRALIO.jallavik.Main_jallavik();
                 default:
                     return null;
             }
