@@ -297,3 +297,6 @@ INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES
   ('T4', '0007', '0.0.99.98.4.255');
 -- The event logs that ZALDEREX's OtherEventData lists (Kind like '%ZALDEREX%').
 UPDATE Command_DLMS_Event SET Kind = Kind || ',ZALDEREX' WHERE EventID IN ('T0', 'T1', 'T2', 'T3', 'T4') AND Kind NOT LIKE '%ZALDEREX%';
+-- The status word that the SKAT 315E load profile captures.
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES
+  (7501, '0001', '0.0.96.10.1.255', '02', '', 0);

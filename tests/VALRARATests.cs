@@ -1,10 +1,57 @@
+using System;
+using System.Diagnostics;
+using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Windows.Forms;
 using PRIRALIO.VALRARA;
 using Xunit;
 
 namespace Tests
 {
+    /// <summary>
+    /// The stand-in meter on a TCP port of 127.0.0.1 with the objects of the SKAT 315E screens
+    /// (stubs/meter/data/skat315e.txt after data/meter.txt), and sys.cfg pointed at it until Dispose.
+    /// </summary>
+    internal sealed class Meter315 : IDisposable
+    {
+        readonly Process meter;
+        readonly string cfg = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sys.cfg");
+        readonly string saved;
+
+        public Meter315(string kind, string model)
+        {
+            string root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "PRIRALIO.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            string data = Path.Combine(root, "stubs/meter/data/");
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            string lines = string.Concat(File.ReadAllLines(data + "skat315e.txt").Where(l => l.Trim() != "" && !l.StartsWith("#")).Select(l => " \"" + l + "\""));
+            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(root, "stubs/meter/bin/Debug/Meter.exe") + "\" --tcp " + port + " \"" + data + "meter.txt\"" + lines + " \"model " + model + "\"")
+            { UseShellExecute = false, RedirectStandardOutput = true };
+            meter = Process.Start(psi);
+            Assert.Equal("ready", meter.StandardOutput.ReadLine());
+            saved = File.ReadAllText(cfg);
+            IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = cfg };
+            ini.WriteStrValue("Config", "MeterKind", kind);
+            ini.WriteStrValue("Config", "TCPIP", "True");
+            ini.WriteStrValue("Config", "AMIServerIP", "127.0.0.1");
+            ini.WriteStrValue("Config", "AMIPort", port.ToString());
+            ini.WriteStrValue("COM", "SleeppingTime", "5");
+            ini.WriteStrValue("COM", "WaittingTime", "2000");
+        }
+
+        public void Dispose()
+        {
+            meter.Kill();
+            meter.WaitForExit();
+            File.WriteAllText(cfg, saved);
+        }
+    }
+
     /// <summary>
     /// The SKAT 315E SIRP window (kind VALRARA) and its screens, created as ShowChildForm creates
     /// them (behind the licence check, which refuses here).
@@ -39,6 +86,30 @@ namespace Tests
             return Find<RichTextBox>(main, "richTextBox").Text;
         }
 
+        /// <summary>Asserts that a read or write logged success and no failure.</summary>
+        internal static void Succeeded(Form main)
+        {
+            string log = Log(main);
+            Assert.True(log.Contains("Handshake......Success") && !log.Contains("Failure"), log);
+        }
+
+        /// <summary>Runs body with the window of the kind and the stand-in meter of the model.</summary>
+        internal static void WithMeter(string kind, string model, Action<Form> body)
+        {
+            using (new Meter315(kind, model))
+                Ui.Run(() =>
+                {
+                    Form main = Start(kind);
+                    body(main);
+                    main.Close();
+                });
+        }
+
+        internal static string Cell(DataGridView grid, int row, string column)
+        {
+            return grid.Rows[row].Cells[column].Value.ToString();
+        }
+
         [Fact]
         public void The_start_opens_the_window_with_its_tree_and_the_licence_opens_no_screen()
         {
@@ -67,6 +138,166 @@ namespace Tests
                 main.Close();
             });
             Assert.Equal(new[] { "Need16Password" }, Ui.Messages);
+        }
+    
+        [Fact]
+        public void MeterPara_reads_the_settings_from_the_meter()
+        {
+            WithMeter("VALRARA", "SKAT 315E SIRP", m =>
+            {
+                Main_VALRARA main = (Main_VALRARA)m;
+                MeterPara screen = Open(main, new MeterPara(main, true, true));
+                Find<CheckBox>(screen, "ckAll").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal("12345678", Find<TextBox>(screen, "txtMeterNo").Text);
+                Assert.Equal(32, Find<NumericUpDown>(screen, "nudDevice").Value);
+            });
+        }
+
+        [Fact]
+        public void MeterPara_writes_the_meter_number_and_reads_it_back()
+        {
+            WithMeter("VALRARA", "SKAT 315E SIRP", m =>
+            {
+                Main_VALRARA main = (Main_VALRARA)m;
+                MeterPara screen = Open(main, new MeterPara(main, true, true));
+                Find<CheckBox>(screen, "ckMeterNumber").Checked = true;
+                Find<TextBox>(screen, "txtMeterNo").Text = "87654321";
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                Find<TextBox>(screen, "txtMeterNo").Text = "";
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal("87654321", Find<TextBox>(screen, "txtMeterNo").Text);
+            });
+        }
+
+        [Fact]
+        public void EventParameter_reads_the_thresholds_scaled_by_the_meter()
+        {
+            WithMeter("VALRARA", "SKAT 315E SIRP", m =>
+            {
+                Main_VALRARA main = (Main_VALRARA)m;
+                EventParameter screen = Open(main, new EventParameter(main, true, true));
+                Find<CheckBox>(screen, "ckAll").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal(180m, Find<NumericUpDown>(screen, "numLowVoltageValue1").Value);
+                Assert.Equal(69m, Find<NumericUpDown>(screen, "numOverLoadValue").Value);
+            });
+        }
+
+        [Fact]
+        public void EventParameter_writes_a_threshold_that_reads_back()
+        {
+            WithMeter("VALRARA", "SKAT 315E SIRP", m =>
+            {
+                Main_VALRARA main = (Main_VALRARA)m;
+                EventParameter screen = Open(main, new EventParameter(main, true, true));
+                Find<CheckBox>(screen, "ckOverVoltageValue").Checked = true;
+                Find<NumericUpDown>(screen, "numOverVoltageValue").Value = 265.5m;
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                Find<NumericUpDown>(screen, "numOverVoltageValue").Value = 250m;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal(265.5m, Find<NumericUpDown>(screen, "numOverVoltageValue").Value);
+            });
+        }
+
+        [Fact]
+        public void ReadInstantaneousData_lists_the_values_with_their_units()
+        {
+            WithMeter("VALRARA", "SKAT 315E SIRP", m =>
+            {
+                Main_VALRARA main = (Main_VALRARA)m;
+                ReadInstantaneousData screen = Open(main, new ReadInstantaneousData(main, true));
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                Assert.Equal(7, grid.Rows.Count);
+                Assert.Equal("230.15 V", Cell(grid, 0, "ReturnData"));
+                Assert.Equal("5.123 A", Cell(grid, 3, "ReturnData"));
+                Assert.Equal("3.512 kW", Cell(grid, 6, "ReturnData"));
+            });
+        }
+
+        [Fact]
+        public void ReadDemand_lists_the_maximum_demands_with_their_times()
+        {
+            WithMeter("VALRARA", "SKAT 315E SIRP", m =>
+            {
+                Main_VALRARA main = (Main_VALRARA)m;
+                ReadDemand screen = Open(main, new ReadDemand(main, true));
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                Assert.Equal(4, grid.Rows.Count);
+                Assert.Equal("0.5 kW--15/01/2026 12:00:00", Cell(grid, 0, "ReturnData"));
+                Assert.Equal("5", Find<TextBox>(screen, "txtCT1").Text);
+            });
+        }
+
+        [Fact]
+        public void BillingData_reads_the_monthly_energies()
+        {
+            WithMeter("VALRARA", "SKAT 315E SIRP", m =>
+            {
+                Main_VALRARA main = (Main_VALRARA)m;
+                BillingData screen = Open(main, new BillingData(main, true));
+                Find<RadioButton>(screen, "rbEnergy").Checked = true;
+                Find<RadioButton>(screen, "rbAllData").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                Assert.Equal(3, grid.Rows.Count);
+                Assert.Equal(4, grid.Columns.Count);
+            });
+        }
+
+        [Fact]
+        public void ReadLoadProfile_MD_reads_the_rows_between_the_dates()
+        {
+            WithMeter("VALRARA", "SKAT 315E SIRP", m =>
+            {
+                Main_VALRARA main = (Main_VALRARA)m;
+                ReadLoadProfile_MD screen = Open(main, new ReadLoadProfile_MD(main, true));
+                Find<RadioButton>(screen, "rbSelectTime").Checked = true;
+                Find<DateTimePicker>(screen, "dtTimeFrom").Value = new DateTime(2026, 1, 1, 0, 15, 0);
+                Find<DateTimePicker>(screen, "dtTimeTo").Value = new DateTime(2026, 1, 1, 1, 15, 0);
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                Assert.Equal(2, grid.Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void CurAndVolEventData_reads_the_power_failures()
+        {
+            WithMeter("VALRARA", "SKAT 315E SIRP", m =>
+            {
+                Main_VALRARA main = (Main_VALRARA)m;
+                CurAndVolEventData screen = Open(main, new CurAndVolEventData(main, true, true));
+                Find<CheckedListBox>(screen, "listEvent").SetItemChecked(0, true);
+                Find<RadioButton>(screen, "rbAllData").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal(2, Find<DataGridView>(screen, "dataGridView1").Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void Exfunction_reads_the_meter_mode()
+        {
+            WithMeter("VALRARA", "SKAT 315E SIRP", m =>
+            {
+                Main_VALRARA main = (Main_VALRARA)m;
+                Exfunction screen = Open(main, new Exfunction(main));
+                Find<CheckBox>(screen, "ckMeterMode").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal(0, Find<ComboBox>(screen, "cbMeterModeList").SelectedIndex);
+            });
         }
     }
 }

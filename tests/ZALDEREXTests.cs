@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Windows.Forms;
 using PRIRALIO.ZALDEREX;
@@ -24,6 +25,163 @@ namespace Tests
                 Assert.Equal("Firmware upgrade", tree.Nodes[1].Nodes[2].Text);
                 main.Close();
             });
+        }
+    
+        const string Model = "SKAT315E STIROD";
+
+        [Fact]
+        public void MeterPara_reads_the_settings_from_the_meter()
+        {
+            WithMeter("ZALDEREX", Model, m =>
+            {
+                Main_ZALDEREX main = (Main_ZALDEREX)m;
+                MeterPara screen = Open(main, new MeterPara(main, true, true));
+                Find<CheckBox>(screen, "ckAll").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal("12345678", Find<TextBox>(screen, "txtMeterNo").Text);
+                Assert.Equal(32, Find<NumericUpDown>(screen, "nudDevice").Value);
+            });
+        }
+
+        [Fact]
+        public void EventParameter_writes_a_threshold_that_reads_back()
+        {
+            WithMeter("ZALDEREX", Model, m =>
+            {
+                Main_ZALDEREX main = (Main_ZALDEREX)m;
+                EventParameter screen = Open(main, new EventParameter(main, true, true));
+                Find<CheckBox>(screen, "ckLowVoltageValue1").Checked = true;
+                Find<NumericUpDown>(screen, "numLowVoltageValue1").Value = 175.5m;
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                Find<NumericUpDown>(screen, "numLowVoltageValue1").Value = 100m;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal(175.5m, Find<NumericUpDown>(screen, "numLowVoltageValue1").Value);
+            });
+        }
+
+        [Fact]
+        public void ReadInstantaneousData_lists_the_values_with_their_units()
+        {
+            WithMeter("ZALDEREX", Model, m =>
+            {
+                Main_ZALDEREX main = (Main_ZALDEREX)m;
+                ReadInstantaneousData screen = Open(main, new ReadInstantaneousData(main, true));
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                Assert.Equal(7, grid.Rows.Count);
+                Assert.Equal("230.15 V", Cell(grid, 0, "ReturnData"));
+            });
+        }
+
+        [Fact]
+        public void ReadDemand_lists_the_maximum_demands_with_their_times()
+        {
+            WithMeter("ZALDEREX", Model, m =>
+            {
+                Main_ZALDEREX main = (Main_ZALDEREX)m;
+                ReadDemand screen = Open(main, new ReadDemand(main, true));
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                Assert.Equal(4, grid.Rows.Count);
+                Assert.Equal("0.3 kvar--15/01/2026 12:00:00", Cell(grid, 2, "ReturnData"));
+            });
+        }
+
+        [Fact]
+        public void BillingData_reads_the_monthly_energies()
+        {
+            WithMeter("ZALDEREX", Model, m =>
+            {
+                Main_ZALDEREX main = (Main_ZALDEREX)m;
+                BillingData screen = Open(main, new BillingData(main, true));
+                Find<RadioButton>(screen, "rbEnergy").Checked = true;
+                Find<RadioButton>(screen, "rbAllData").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal(3, Find<DataGridView>(screen, "dataGridView1").Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void ReadLoadProfile_MD_reads_the_whole_buffer()
+        {
+            WithMeter("ZALDEREX", Model, m =>
+            {
+                Main_ZALDEREX main = (Main_ZALDEREX)m;
+                ReadLoadProfile_MD screen = Open(main, new ReadLoadProfile_MD(main, true));
+                Find<RadioButton>(screen, "rbAllData").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal(4, Find<DataGridView>(screen, "dataGridView1").Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void ReadLoadProfile_Instant_reads_the_rows_between_the_dates()
+        {
+            WithMeter("ZALDEREX", Model, m =>
+            {
+                Main_ZALDEREX main = (Main_ZALDEREX)m;
+                ReadLoadProfile_Instant screen = Open(main, new ReadLoadProfile_Instant(main, true));
+                Find<RadioButton>(screen, "rbSelectTime").Checked = true;
+                Find<DateTimePicker>(screen, "dtTimeFrom").Value = new DateTime(2026, 1, 1, 0, 10, 0);
+                Find<DateTimePicker>(screen, "dtTimeTo").Value = new DateTime(2026, 1, 1, 0, 40, 0);
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal(2, Find<DataGridView>(screen, "dataGridView1").Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void CurAndVolEventData_reads_the_minimum_voltage_events()
+        {
+            WithMeter("ZALDEREX", Model, m =>
+            {
+                Main_ZALDEREX main = (Main_ZALDEREX)m;
+                CurAndVolEventData screen = Open(main, new CurAndVolEventData(main, true, true));
+                Find<CheckedListBox>(screen, "listEvent").SetItemChecked(10, true);
+                Find<RadioButton>(screen, "rbAllData").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("Minimum=200 V", grid.Rows[0].Cells[4].Value);
+            });
+        }
+
+        [Fact]
+        public void OtherEventData_lists_its_event_logs_reads_one_and_clears_it()
+        {
+            WithMeter("ZALDEREX", Model, m =>
+            {
+                Main_ZALDEREX main = (Main_ZALDEREX)m;
+                OtherEventData screen = Open(main, new OtherEventData(main, true, true));
+                CheckedListBox events = Find<CheckedListBox>(screen, "listEvent");
+                Assert.Equal(5, events.Items.Count);
+                events.SetItemChecked(0, true);
+                Find<RadioButton>(screen, "rbAllData").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Assert.Equal(1, Find<DataGridView>(screen, "dataGridView1").Rows.Count);
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                Succeeded(main);
+            });
+        }
+
+        [Fact]
+        public void FirmwareUpgradePatch_without_an_image_stops_after_the_handshake()
+        {
+            WithMeter("ZALDEREX", Model, m =>
+            {
+                Main_ZALDEREX main = (Main_ZALDEREX)m;
+                FirmwareUpgradePatch screen = Open(main, new FirmwareUpgradePatch(main, true));
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                Succeeded(main);
+            });
+            Assert.Equal(new[] { "The image file cannot be loaded" }, Ui.Messages);
         }
     }
 }
