@@ -36,7 +36,8 @@ namespace Tests
             Assert.Equal("ready", meter.StandardOutput.ReadLine());
             saved = File.ReadAllText(cfg);
             IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = cfg };
-            ini.WriteStrValue("Config", "MeterKind", kind);
+            if (kind != "")
+                ini.WriteStrValue("Config", "MeterKind", kind);
             ini.WriteStrValue("Config", "TCPIP", "True");
             ini.WriteStrValue("Config", "AMIServerIP", "127.0.0.1");
             ini.WriteStrValue("Config", "AMIPort", port.ToString());
@@ -62,7 +63,7 @@ namespace Tests
         /// <summary>The main window of a kind, as Program.Main makes it.</summary>
         internal static Form Start(string kind)
         {
-            Form main = (Form)typeof(PRIRALIO.Language).Assembly.GetType("PRIRALIO.Program").GetMethod("CreateMainWindow").Invoke(null, new object[] { kind });
+            Form main = PRIRALIO.Program.CreateMainWindow(kind);
             main.Show();
             return main;
         }
@@ -110,18 +111,37 @@ namespace Tests
             return grid.Rows[row].Cells[column].Value.ToString();
         }
 
-        [Fact]
-        public void The_start_opens_the_window_with_its_tree_and_the_licence_opens_no_screen()
+        /// <summary>
+        /// Connects through FormConnect to the stand-in meter of the model chosen as the meter type,
+        /// then opens the window of the kind FormConnect wrote, as Program.Main does; the licence
+        /// check keeps the tree's screens shut.
+        /// </summary>
+        internal static void Connect_and_start(string meterType, string model, string kind, string tag)
         {
-            Ui.Run(() =>
-            {
-                Form main = Start("VALRARA");
-                TreeView tree = Find<TreeView>(main, "treeView1");
-                Assert.Equal(2, tree.Nodes.Count);
-                tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().First(n => (string)n.Tag == "ReadDemand");
-                Assert.Empty(Find<Panel>(main, "pnMain").Controls);
-                main.Close();
-            });
+            using (new Meter315("", model))
+                Ui.Run(() =>
+                {
+                    PRIRALIO.FormConnect connect = new PRIRALIO.FormConnect();
+                    connect.Show();
+                    ComboBox types = Find<ComboBox>(connect, "cmbProtocol");
+                    types.SelectedIndex = types.FindStringExact(meterType);
+                    Find<Button>(connect, "btnConnect").PerformClick();
+                    Assert.True(connect.bConnected);
+                    IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sys.cfg") };
+                    Assert.Equal(kind, ini.ReadStrValue("Config", "MeterKind", ""));
+                    Form main = Start(ini.ReadStrValue("Config", "MeterKind", ""));
+                    TreeView tree = Find<TreeView>(main, "treeView1");
+                    Assert.Equal(2, tree.Nodes.Count);
+                    tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => (string)n.Tag == tag);
+                    Assert.Empty(Find<Panel>(main, "pnMain").Controls);
+                    main.Close();
+                });
+        }
+
+        [Fact]
+        public void Connecting_to_a_SKAT_315E_SIRP_starts_its_window_and_the_licence_keeps_the_screens_shut()
+        {
+            Connect_and_start("SKAT 315E SIRP", "SKAT 315E SIRP", "VALRARA", "ReadDemand");
         }
 
         [Fact]

@@ -15,8 +15,9 @@ namespace Tests
     public class ZALDEREXTests
     {
         [Fact]
-        public void The_start_opens_the_window_with_the_ten_screens_of_its_folder()
+        public void Connecting_to_a_SKAT315E_STIROD_starts_its_window_with_the_ten_screens_of_its_folder()
         {
+            Connect_and_start("SKAT 315E STIROD", Model, "ZALDEREX", "FirmwareUpgradePatch");
             Ui.Run(() =>
             {
                 Form main = Start("ZALDEREX");
@@ -26,7 +27,7 @@ namespace Tests
                 main.Close();
             });
         }
-    
+
         const string Model = "SKAT315E STIROD";
 
         [Fact]
