@@ -27,9 +27,6 @@ namespace PRIRALIO.ZALDEREX
             this.splitContainer3 = new System.Windows.Forms.SplitContainer();
             this.btnClear = new System.Windows.Forms.Button();
             this.richTextBox = new System.Windows.Forms.RichTextBox();
-            this.menuStrip1 = new System.Windows.Forms.MenuStrip();
-            this.menuSystem = new System.Windows.Forms.ToolStripMenuItem();
-            this.menuExit = new System.Windows.Forms.ToolStripMenuItem();
             this.menuStrip2 = new System.Windows.Forms.MenuStrip();
             this.menu_MeterState = new System.Windows.Forms.ToolStripMenuItem();
             this.menu_MeterParameter = new System.Windows.Forms.ToolStripMenuItem();
@@ -52,7 +49,6 @@ namespace PRIRALIO.ZALDEREX
             this.splitContainer3.Panel1.SuspendLayout();
             this.splitContainer3.Panel2.SuspendLayout();
             this.splitContainer3.SuspendLayout();
-            this.menuStrip1.SuspendLayout();
             this.menuStrip2.SuspendLayout();
             this.SuspendLayout();
             // 
@@ -61,7 +57,7 @@ namespace PRIRALIO.ZALDEREX
             this.splitContainer1.BorderStyle = System.Windows.Forms.BorderStyle.Fixed3D;
             this.splitContainer1.Dock = System.Windows.Forms.DockStyle.Fill;
             this.splitContainer1.FixedPanel = System.Windows.Forms.FixedPanel.Panel1;
-            this.splitContainer1.Location = new System.Drawing.Point(0, 25);
+            this.splitContainer1.Location = new System.Drawing.Point(0, 0);
             this.splitContainer1.Name = "splitContainer1";
             this.splitContainer1.Panel1.Controls.Add(this.treeView1);
             this.splitContainer1.Panel2.Controls.Add(this.splitContainer2);
@@ -146,31 +142,6 @@ namespace PRIRALIO.ZALDEREX
             this.richTextBox.ReadOnly = true;
             this.richTextBox.TabIndex = 0;
             this.richTextBox.Text = "";
-            // 
-            // menuStrip1
-            // 
-            this.menuStrip1.AllowMerge = false;
-            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.menuSystem});
-            this.menuStrip1.Location = new System.Drawing.Point(0, 0);
-            this.menuStrip1.Name = "menuStrip1";
-            this.menuStrip1.Size = new System.Drawing.Size(1344, 25);
-            this.menuStrip1.TabIndex = 1;
-            // 
-            // menuSystem
-            // 
-            this.menuSystem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.menuExit});
-            this.menuSystem.Name = "menuSystem";
-            this.menuSystem.Tag = "0";
-            this.menuSystem.Text = "System";
-            // 
-            // menuExit
-            // 
-            this.menuExit.Name = "menuExit";
-            this.menuExit.Tag = "0";
-            this.menuExit.Text = "Exit";
-            this.menuExit.Click += new System.EventHandler(this.menuExit_Click);
             // 
             // menuStrip2
             // 
@@ -274,9 +245,7 @@ namespace PRIRALIO.ZALDEREX
             this.ClientSize = new System.Drawing.Size(1344, 755);
             this.Controls.Add(this.splitContainer1);
             this.Controls.Add(this.menuStrip2);
-            this.Controls.Add(this.menuStrip1);
             this.Font = new System.Drawing.Font("Arial", 9F);
-            this.MainMenuStrip = this.menuStrip1;
             this.Name = "Main_ZALDEREX";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.WindowState = System.Windows.Forms.FormWindowState.Maximized;
@@ -290,8 +259,6 @@ namespace PRIRALIO.ZALDEREX
             this.splitContainer3.Panel1.ResumeLayout(false);
             this.splitContainer3.Panel2.ResumeLayout(false);
             this.splitContainer3.ResumeLayout(false);
-            this.menuStrip1.ResumeLayout(false);
-            this.menuStrip1.PerformLayout();
             this.menuStrip2.ResumeLayout(false);
             this.menuStrip2.PerformLayout();
             this.ResumeLayout(false);
@@ -308,9 +275,6 @@ namespace PRIRALIO.ZALDEREX
         private System.Windows.Forms.SplitContainer splitContainer3;
         private System.Windows.Forms.Button btnClear;
         private System.Windows.Forms.RichTextBox richTextBox;
-        public System.Windows.Forms.MenuStrip menuStrip1;
-        private System.Windows.Forms.ToolStripMenuItem menuSystem;
-        private System.Windows.Forms.ToolStripMenuItem menuExit;
         public System.Windows.Forms.MenuStrip menuStrip2;
         private System.Windows.Forms.ToolStripMenuItem menu_MeterState;
         private System.Windows.Forms.ToolStripMenuItem menu_MeterParameter;

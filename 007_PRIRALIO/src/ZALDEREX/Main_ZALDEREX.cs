@@ -114,9 +114,6 @@ namespace PRIRALIO.ZALDEREX
 
         private void GetLocalLanguage()
         {
-            menuSystem.Text = lang.GetLanguage("System");
-            menuExit.Text = lang.GetLanguage("Exit");
-
             menu_MeterState.Text = lang.GetLanguage("MeterState");
             menu_ReadDemand.Text = lang.GetLanguage("ReadCurrentDemand");
             menu_BillingData.Text = lang.GetLanguage("BillingData");
@@ -205,11 +202,6 @@ namespace PRIRALIO.ZALDEREX
             richTextBox.Select(richTextBox.Text.Length, 0);
             richTextBox.ScrollToCaret();
             richTextBox.Refresh();
-        }
-
-        private void menuExit_Click(object sender, EventArgs e)
-        {
-            this.Close();
         }
 
         private void btnClear_Click(object sender, EventArgs e)
