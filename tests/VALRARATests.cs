@@ -292,7 +292,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CurAndVolEventData_reads_the_power_failures()
+        public void CurAndVolEventData_reads_the_power_failures_and_clears_them()
         {
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
@@ -301,22 +301,27 @@ namespace Tests
                 Find<CheckedListBox>(screen, "listEvent").SetItemChecked(0, true);
                 Find<RadioButton>(screen, "rbAllData").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
-                Succeeded(main);
                 Assert.Equal(2, Find<DataGridView>(screen, "dataGridView1").Rows.Count);
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                Succeeded(main);
             });
         }
 
         [Fact]
-        public void Exfunction_reads_the_meter_mode()
+        public void Exfunction_writes_the_meter_mode_and_reads_it_back()
         {
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
                 Main_VALRARA main = (Main_VALRARA)m;
                 Exfunction screen = Open(main, new Exfunction(main));
+                ComboBox mode = Find<ComboBox>(screen, "cbMeterModeList");
                 Find<CheckBox>(screen, "ckMeterMode").Checked = true;
+                mode.SelectedIndex = 1;
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                mode.SelectedIndex = 0;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Succeeded(main);
-                Assert.Equal(0, Find<ComboBox>(screen, "cbMeterModeList").SelectedIndex);
+                Assert.Equal(1, mode.SelectedIndex);
             });
         }
     }
