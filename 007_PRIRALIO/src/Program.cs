@@ -43,6 +43,7 @@ namespace PRIRALIO
                 case "SELTEVIA": return new PRIRALIO.SELTEVIA.PRIRALIO_SELTEVIA();
                 case "BH10005": return new PRIRALIO.jallavik.Main_jallavik();
                 case "MT302": return new SinglePhaseBasic.Main_SinglePhaseBasic();
+                case "BN90001": return new BRADENOR.Main_BN90001();
                 default:
                     return null;
             }
