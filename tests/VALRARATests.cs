@@ -242,7 +242,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ReadDemand_lists_the_maximum_demands_with_their_times()
+        public void ReadDemand_lists_the_maximum_demands_with_their_times_and_exports_them()
         {
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
@@ -254,6 +254,11 @@ namespace Tests
                 Assert.Equal(4, grid.Rows.Count);
                 Assert.Equal("0.5 kW--15/01/2026 12:00:00", Cell(grid, 0, "ReturnData"));
                 Assert.Equal("5", Find<TextBox>(screen, "txtCT1").Text);
+                string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".xlsx");
+                Ui.Files.Enqueue(file);
+                Find<Button>(screen, "btnExport").PerformClick();
+                Assert.True(new FileInfo(file).Length > 0);
+                File.Delete(file);
             });
         }
 
