@@ -93,7 +93,7 @@ namespace Tests
         }
 
         [Fact]
-        public void BillingData_reads_the_monthly_energies()
+        public void BillingData_reads_the_monthly_and_the_daily_energies()
         {
             WithMeter("ZALDEREX", Model, m =>
             {
@@ -104,6 +104,10 @@ namespace Tests
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Succeeded(main);
                 Assert.Equal(3, Find<DataGridView>(screen, "dataGridView1").Rows.Count);
+                Find<RadioButton>(screen, "rbEnergy_Day").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Succeeded(main);
+                Assert.Equal(2, Find<DataGridView>(screen, "dataGridView1").Rows.Count);
             });
         }
 
