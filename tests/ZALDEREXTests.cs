@@ -31,6 +31,22 @@ namespace Tests
         const string Model = "SKAT315E STIROD";
 
         [Fact]
+        public void ConfigData_grants_the_administrator_every_screen_of_the_tree()
+        {
+            Ui.Run(() =>
+            {
+                Form main = Start("ZALDEREX");
+                Database.DatabaseTool db = new Database.DatabaseTool(Database.DatabaseFunc.Kind);
+                foreach (TreeNode node in Find<TreeView>(main, "treeView1").Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()))
+                {
+                    System.Data.DataTable rights = db.GetTable("Select * From ArtRightList Where ArtRightCode=3 and MenuName='" + node.Tag + "' and MeterType='ZALDEREX'");
+                    Assert.True(rights.Rows.Count == 1 && rights.Rows[0]["CanRead"].ToString() == "True" && rights.Rows[0]["CanWrite"].ToString() == "True", (string)node.Tag);
+                }
+                main.Close();
+            });
+        }
+
+        [Fact]
         public void MeterPara_reads_the_settings_from_the_meter()
         {
             WithMeter("ZALDEREX", Model, m =>
