@@ -313,6 +313,33 @@ namespace Tests
         }
 
         [Fact]
+        public void FirmwareUpgradePatch_loads_a_hex_image_and_refuses_one_without_its_address_record()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+            Directory.CreateDirectory(dir);
+            string data = ":10000000000102030405060708090A0B0C0D0E0F78";
+            File.WriteAllLines(Path.Combine(dir, "bad.hex"), new[] { data, ":00000001FF" });
+            File.WriteAllLines(Path.Combine(dir, "image.hex"), new[] { ":020000040800F2", data, ":00000001FF" });
+            Ui.Run(() =>
+            {
+                Main_VALRARA main = (Main_VALRARA)Start("VALRARA");
+                FirmwareUpgradePatch screen = Open(main, new FirmwareUpgradePatch(main, true));
+                DataGridView image = Find<DataGridView>(screen, "dgvImageData");
+                Ui.Files.Enqueue(Path.Combine(dir, "bad.hex"));
+                Find<Button>(screen, "btnOpen").PerformClick();
+                Assert.Equal(0, image.Rows.Count);
+                Assert.Contains("Failed!", Log(main));
+                Ui.Files.Enqueue(Path.Combine(dir, "image.hex"));
+                Find<Button>(screen, "btnOpen").PerformClick();
+                Assert.Equal(1, image.Rows.Count);
+                Assert.Equal("0F", image.Rows[0].Cells["0F"].Value);
+                Assert.Equal("262", Find<TextBox>(screen, "tbSize").Text);
+                main.Close();
+            });
+            Directory.Delete(dir, true);
+        }
+
+        [Fact]
         public void Exfunction_writes_the_meter_mode_and_reads_it_back()
         {
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
