@@ -62,6 +62,23 @@ namespace Tests
         }
 
         [Fact]
+        public void A_wrong_password_fails_the_handshake_with_its_message_and_nothing_is_read()
+        {
+            WithMeter("ZALDEREX", Model, m =>
+            {
+                Main_ZALDEREX main = (Main_ZALDEREX)m;
+                new IniFiles.IniFiles { IniFileName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sys.cfg") }.WriteStrValue("Config", "Password", "11111111");
+                MeterPara screen = Open(main, new MeterPara(main, true, true));
+                Find<CheckBox>(screen, "ckMeterNumber").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Assert.Contains("Handshake......Failure(Authentication failure!)", Log(main));
+                Assert.DoesNotContain("Success", Log(main));
+                Assert.Equal("", Find<TextBox>(screen, "txtMeterNo").Text);
+            });
+            Assert.Single(Ui.Messages);
+        }
+
+        [Fact]
         public void EventParameter_writes_a_threshold_that_reads_back()
         {
             WithMeter("ZALDEREX", Model, m =>
