@@ -11,8 +11,6 @@ namespace PRIRALIO.ZALDEREX
     /// </summary>
     public partial class Main_ZALDEREX : Form
     {
-        public static Form f = null;
-
         Language lang = new Language();
         IniFiles.IniFiles file = new IniFiles.IniFiles();
 
@@ -22,7 +20,6 @@ namespace PRIRALIO.ZALDEREX
         public Main_ZALDEREX()
         {
             InitializeComponent();
-            f = this;
             file.IniFileName = Application.StartupPath + "\\sys.cfg";
             FontSettings(file);
             GetLocalLanguage();
