@@ -164,6 +164,35 @@ INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, 
   (3, 'EventParameter', 'BH10005', 'True', 'True');
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES
   (500000, '0001', '0.0.96.1.0.255', '0200', 9, 0, '', 1, '000'),
+-- VALRARA (Main_VALRARA)
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES
+  (3, 'ReadDemand', 'VALRARA', 'True', 'True'),
+  (3, 'BillingData', 'VALRARA', 'True', 'True'),
+  (3, 'ReadInstantaneousData', 'VALRARA', 'True', 'True'),
+  (3, 'ReadLoadProfile_MD', 'VALRARA', 'True', 'True'),
+  (3, 'CurAndVolEventData', 'VALRARA', 'True', 'True'),
+  (3, 'MeterPara', 'VALRARA', 'True', 'True'),
+  (3, 'ExFunction', 'VALRARA', 'True', 'True'),
+  (3, 'EventParameter', 'VALRARA', 'True', 'True'),
+  (3, 'FirmwareUpgradePatch', 'VALRARA', 'True', 'True');
+
+-- ZALDEREX (Main_ZALDEREX)
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES
+  (3, 'ReadDemand', 'ZALDEREX', 'True', 'True'),
+  (3, 'BillingData', 'ZALDEREX', 'True', 'True'),
+  (3, 'ReadInstantaneousData', 'ZALDEREX', 'True', 'True'),
+  (3, 'ReadLoadProfile_MD', 'ZALDEREX', 'True', 'True'),
+  (3, 'ReadLoadProfile_Instant', 'ZALDEREX', 'True', 'True'),
+  (3, 'CurAndVolEventData', 'ZALDEREX', 'True', 'True'),
+  (3, 'OtherEventData', 'ZALDEREX', 'True', 'True'),
+  (3, 'MeterPara', 'ZALDEREX', 'True', 'True'),
+  (3, 'EventParameter', 'ZALDEREX', 'True', 'True'),
+  (3, 'FirmwareUpgradePatch', 'ZALDEREX', 'True', 'True');
+
+-- VALRARA and ZALDEREX (screens of both windows; rows other windows share are the same)
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES
+  (500000, '0001', '0.0.96.1.0.255', '0200', 9, 0, '', 1, '000'),
+  (500008, '0001', '0.0.128.0.8.255', '0200', 9, 0, '', 1, ''),
   (500015, '0001', '0.0.128.0.15.255', '0200', 22, 0, '', 1, ''),
   (500054, '0017', '0.1.22.0.0.255', '0900', 18, 0, '', 1, ''),
   (500063, '0001', '0.0.128.0.63.255', '0200', 22, 0, '', 1, ''),
@@ -174,12 +203,21 @@ INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, s
   (513021, '0001', '0.0.128.13.21.255', '0200', 17, 0, '', 1, ''),
   (500095, '0003', '0.0.128.0.95.255', '0200', 17, 0, 's', 1, ''),
   (500096, '0003', '0.0.128.0.96.255', '0200', 17, 0, 's', 1, ''),
+  (500083, '0001', '0.0.128.0.83.255', '0200', 17, 0, '', 1, ''),
+  (500095, '0003', '0.0.128.0.95.255', '0200', 17, 0, 's', 1, ''),
+  (500096, '0003', '0.0.128.0.96.255', '0200', 17, 0, 's', 1, ''),
+  (500122, '0003', '0.0.128.0.122.255', '0200', 17, 0, '', 1, ''),
+  (500197, '0001', '0.0.128.0.197.255', '0200', 17, 0, '', 1, ''),
   (501000, '0003', '1.0.12.35.0.255', '0200', 18, -2, 'V', 1, ''),
   (501001, '0003', '1.0.12.44.0.255', '0200', 18, 0, 's', 1, ''),
   (501002, '0003', '1.0.12.31.0.255', '0200', 18, -2, 'V', 1, ''),
   (501003, '0003', '1.0.12.43.0.255', '0200', 18, 0, 's', 1, ''),
   (501013, '0003', '0.0.128.1.13.255', '0200', 18, 0, 's', 1, ''),
   (501017, '0003', '0.0.128.1.17.255', '0200', 18, -3, 'A', 1, ''),
+  (501011, '0003', '0.0.128.1.11.255', '0200', 18, 0, 's', 1, ''),
+  (501013, '0003', '0.0.128.1.13.255', '0200', 18, 0, 's', 1, ''),
+  (501017, '0003', '0.0.128.1.17.255', '0200', 18, -3, 'A', 1, ''),
+  (501022, '0003', '0.0.128.1.22.255', '0200', 18, -2, 'V', 1, ''),
   (501023, '0003', '1.0.11.35.0.255', '0200', 18, -2, 'A', 1, ''),
   (501024, '0003', '1.0.11.44.0.255', '0200', 17, 0, 's', 1, ''),
   (511010, '0003', '1.0.1.35.0.255', '0200', 6, 0, '', 1, ''),
@@ -196,6 +234,66 @@ INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES
   ('A2', '0007', '1.0.99.2.0.255'),
   ('T0', '0007', '0.0.99.98.0.255'),
   ('20', '0007', '0.0.99.98.128.255');
+  (512007, '0001', '0.0.128.12.7.255', '0200', 9, 0, '', 1, ''),
+  (512008, '0040', '0.0.43.0.0.255', '0200', 0, 0, '', 2, ''),
+  (513021, '0001', '0.0.128.13.21.255', '0200', 17, 0, '', 1, '');
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES
+  (7001, '0008', '0.0.1.0.0.255', '02', '', 0),
+  (7002, '0003', '1.0.1.8.0.255', '02', 'Wh', 0),
+  (7003, '0003', '1.0.2.8.0.255', '02', 'Wh', 0),
+  (7004, '0003', '1.0.3.8.0.255', '02', 'varh', 0),
+  (7005, '0003', '1.0.4.8.0.255', '02', 'varh', 0),
+  (7006, '0004', '1.0.1.6.0.255', '02', 'W', 0),
+  (7007, '0004', '1.0.2.6.0.255', '02', 'W', 0),
+  (7008, '0003', '1.0.1.29.0.255', '02', 'Wh', 0),
+  (7009, '0003', '1.0.3.29.0.255', '02', 'varh', 0),
+  (7010, '0003', '1.0.32.7.0.255', '02', 'V', -2),
+  (7011, '0003', '1.0.31.7.0.255', '02', 'A', -3),
+  (7012, '0003', '1.0.1.7.0.255', '02', 'W', 0);
+INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES
+  ('A1', '0007', '1.0.99.1.0.255'),
+  ('A2', '0007', '1.0.99.2.0.255'),
+  ('T0', '0007', '0.0.99.98.0.255'),
+  ('20', '0007', '0.0.99.98.128.255'),
+  ('21', '0007', '0.0.99.98.129.255'),
+  ('22', '0007', '0.0.99.98.130.255'),
+  ('23', '0007', '0.0.99.98.131.255'),
+  ('24', '0007', '0.0.99.98.9.255'),
+  ('25', '0007', '0.0.99.98.133.255'),
+  ('26', '0007', '0.0.99.98.134.255'),
+  ('27', '0007', '0.0.99.98.18.255'),
+  ('28', '0007', '0.0.99.98.136.255'),
+  ('29', '0007', '0.0.99.98.137.255'),
+  ('30', '0007', '0.0.99.98.19.255'),
+  ('31', '0007', '0.0.99.98.139.255'),
+  ('32', '0007', '0.0.99.98.140.255'),
+  ('33', '0007', '0.0.99.98.20.255'),
+  ('34', '0007', '0.0.99.98.142.255'),
+  ('35', '0007', '0.0.99.98.143.255'),
+  ('36', '0007', '0.0.99.98.144.255'),
+  ('37', '0007', '0.0.99.98.145.255'),
+  ('38', '0007', '0.0.99.98.146.255'),
+  ('39', '0007', '0.0.99.98.147.255'),
+  ('40', '0007', '0.0.99.98.148.255'),
+  ('41', '0007', '0.0.99.98.149.255'),
+  ('42', '0007', '0.0.99.98.150.255'),
+  ('43', '0007', '0.0.99.98.151.255'),
+  ('44', '0007', '0.0.99.98.152.255'),
+  ('45', '0007', '0.0.99.98.153.255'),
+  ('J1', '0007', '1.0.98.1.0.255'),
+  ('J2', '0007', '1.0.98.128.2.255'),
+  ('J3', '0007', '1.0.98.128.3.255'),
+  ('J4', '0007', '1.0.98.2.0.255'),
+  ('J8', '0007', '1.0.98.128.8.255'),
+  ('T1', '0007', '0.0.99.98.1.255'),
+  ('T2', '0007', '0.0.99.98.2.255'),
+  ('T3', '0007', '0.0.99.98.3.255'),
+  ('T4', '0007', '0.0.99.98.4.255');
+-- The event logs that ZALDEREX's OtherEventData lists (Kind like '%ZALDEREX%').
+UPDATE Command_DLMS_Event SET Kind = Kind || ',ZALDEREX' WHERE EventID IN ('T0', 'T1', 'T2', 'T3', 'T4') AND Kind NOT LIKE '%ZALDEREX%';
+-- The status word that the SKAT 315E load profile captures.
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES
+  (7501, '0001', '0.0.96.10.1.255', '02', '', 0);
 -- MT302 (Main_SinglePhaseBasic)
 INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadCurrentEnergyData', 'MT302', 'True', 'True');
 INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadInstantaneousData', 'MT302', 'True', 'True');

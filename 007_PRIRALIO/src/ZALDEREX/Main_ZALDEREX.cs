@@ -11,8 +11,6 @@ namespace PRIRALIO.ZALDEREX
     /// </summary>
     public partial class Main_ZALDEREX : Form
     {
-        public static Form f = null;
-
         Language lang = new Language();
         IniFiles.IniFiles file = new IniFiles.IniFiles();
 
@@ -22,7 +20,6 @@ namespace PRIRALIO.ZALDEREX
         public Main_ZALDEREX()
         {
             InitializeComponent();
-            f = this;
             file.IniFileName = Application.StartupPath + "\\sys.cfg";
             FontSettings(file);
             GetLocalLanguage();
@@ -114,9 +111,6 @@ namespace PRIRALIO.ZALDEREX
 
         private void GetLocalLanguage()
         {
-            menuSystem.Text = lang.GetLanguage("System");
-            menuExit.Text = lang.GetLanguage("Exit");
-
             menu_MeterState.Text = lang.GetLanguage("MeterState");
             menu_ReadDemand.Text = lang.GetLanguage("ReadCurrentDemand");
             menu_BillingData.Text = lang.GetLanguage("BillingData");
@@ -205,11 +199,6 @@ namespace PRIRALIO.ZALDEREX
             richTextBox.Select(richTextBox.Text.Length, 0);
             richTextBox.ScrollToCaret();
             richTextBox.Refresh();
-        }
-
-        private void menuExit_Click(object sender, EventArgs e)
-        {
-            this.Close();
         }
 
         private void btnClear_Click(object sender, EventArgs e)
