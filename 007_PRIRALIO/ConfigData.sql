@@ -146,24 +146,6 @@ INSERT INTO Base (ID, Val) VALUES
 
 -- Rights of the administrator (ArtRightCode 3) on the screens of each window, one block a window.
 
--- SELTEVIA (PRIRALIO_SELTEVIA) and BH10005 (Main_jallavik); rows other windows share are the same
-INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES
-  (3, 'ReadDemand', 'SELTEVIA', 'True', 'True'),
-  (3, 'BillingData', 'SELTEVIA', 'True', 'True'),
-  (3, 'ReadInstantaneousData', 'SELTEVIA', 'True', 'True'),
-  (3, 'ReadLoadProfile_MD', 'SELTEVIA', 'True', 'True'),
-  (3, 'ReadLoadProfile_Instant', 'SELTEVIA', 'True', 'True'),
-  (3, 'OtherEventData', 'SELTEVIA', 'True', 'True'),
-  (3, 'MeterPara', 'SELTEVIA', 'True', 'True'),
-  (3, 'FirmwareUpgrade', 'SELTEVIA', 'True', 'True'),
-  (3, 'FirmwareUpgradePatch', 'SELTEVIA', 'True', 'True'),
-  (3, 'BillingData', 'BH10005', 'True', 'True'),
-  (3, 'ReadLoadProfile_MD', 'BH10005', 'True', 'True'),
-  (3, 'ReadLoadProfile_Instant', 'BH10005', 'True', 'True'),
-  (3, 'ProfileConfig_MD', 'BH10005', 'True', 'True'),
-  (3, 'EventParameter', 'BH10005', 'True', 'True');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES
-  (500000, '0001', '0.0.96.1.0.255', '0200', 9, 0, '', 1, '000'),
 -- VALRARA (Main_VALRARA)
 INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES
   (3, 'ReadDemand', 'VALRARA', 'True', 'True'),
@@ -198,11 +180,6 @@ INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, s
   (500063, '0001', '0.0.128.0.63.255', '0200', 22, 0, '', 1, ''),
   (500064, '0001', '0.0.128.0.64.255', '0200', 22, 0, '', 1, ''),
   (500065, '0001', '0.0.128.0.65.255', '0200', 22, 0, '', 1, ''),
-  (500197, '0001', '0.0.128.0.197.255', '0200', 17, 0, '', 1, ''),
-  (512007, '0001', '0.0.128.12.7.255', '0200', 9, 0, '', 1, ''),
-  (513021, '0001', '0.0.128.13.21.255', '0200', 17, 0, '', 1, ''),
-  (500095, '0003', '0.0.128.0.95.255', '0200', 17, 0, 's', 1, ''),
-  (500096, '0003', '0.0.128.0.96.255', '0200', 17, 0, 's', 1, ''),
   (500083, '0001', '0.0.128.0.83.255', '0200', 17, 0, '', 1, ''),
   (500095, '0003', '0.0.128.0.95.255', '0200', 17, 0, 's', 1, ''),
   (500096, '0003', '0.0.128.0.96.255', '0200', 17, 0, 's', 1, ''),
@@ -212,8 +189,6 @@ INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, s
   (501001, '0003', '1.0.12.44.0.255', '0200', 18, 0, 's', 1, ''),
   (501002, '0003', '1.0.12.31.0.255', '0200', 18, -2, 'V', 1, ''),
   (501003, '0003', '1.0.12.43.0.255', '0200', 18, 0, 's', 1, ''),
-  (501013, '0003', '0.0.128.1.13.255', '0200', 18, 0, 's', 1, ''),
-  (501017, '0003', '0.0.128.1.17.255', '0200', 18, -3, 'A', 1, ''),
   (501011, '0003', '0.0.128.1.11.255', '0200', 18, 0, 's', 1, ''),
   (501013, '0003', '0.0.128.1.13.255', '0200', 18, 0, 's', 1, ''),
   (501017, '0003', '0.0.128.1.17.255', '0200', 18, -3, 'A', 1, ''),
@@ -223,17 +198,6 @@ INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, s
   (511010, '0003', '1.0.1.35.0.255', '0200', 6, 0, '', 1, ''),
   (511011, '0003', '1.0.1.44.0.255', '0200', 18, 0, 's', 1, ''),
   (511012, '0003', '0.0.128.11.12.255', '0200', 18, 0, 's', 1, ''),
-  (505000, '0007', '1.0.99.1.0.255', '0300', 1, 0, '', 1, ''),
-  (505100, '0007', '1.0.99.1.0.255', '0400', 6, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES
-  ('J1', '0007', '1.0.98.1.0.255'),
-  ('J2', '0007', '1.0.98.128.2.255'),
-  ('J4', '0007', '1.0.98.2.0.255'),
-  ('J8', '0007', '1.0.98.128.8.255'),
-  ('A1', '0007', '1.0.99.1.0.255'),
-  ('A2', '0007', '1.0.99.2.0.255'),
-  ('T0', '0007', '0.0.99.98.0.255'),
-  ('20', '0007', '0.0.99.98.128.255');
   (512007, '0001', '0.0.128.12.7.255', '0200', 9, 0, '', 1, ''),
   (512008, '0040', '0.0.43.0.0.255', '0200', 0, 0, '', 2, ''),
   (513021, '0001', '0.0.128.13.21.255', '0200', 17, 0, '', 1, '');
@@ -452,33 +416,6 @@ INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler
   (7010, '0003', '1.0.32.7.0.255', '02', 'V', -2),
   (7011, '0003', '1.0.31.7.0.255', '02', 'A', -3),
   (7012, '0003', '1.0.1.7.0.255', '02', 'W', 0);
--- The items a BH10005 load profile may capture (ProfileConfig_MD's tree).
-INSERT OR IGNORE INTO MeterProfileItems (MeterType, "Index", Item, Kind) VALUES
-  ('BH10005', 1, 7002, ''),
-  ('BH10005', 2, 7003, ''),
-  ('BH10005', 3, 7004, ''),
-  ('BH10005', 4, 7005, ''),
-  ('BH10005', 5, 7006, ''),
-  ('BH10005', 6, 7007, ''),
-  ('BH10005', 7, 7010, ''),
-  ('BH10005', 8, 7011, ''),
-  ('BH10005', 9, 7012, '');
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES
-  ('C', 1, '32.7.0', 'V', -2),
-  ('C', 4, '31.7.0', 'A', -3),
-  ('C', 8, '14.7.0', 'Hz', -2),
-  ('C', 9, '1.7.0', 'W', 0),
-  ('C', 13, '3.7.0', 'var', 0),
-  ('C', 17, '9.7.0', 'VA', 0),
-  ('C', 21, '13.7.0', '', -3),
-  ('B', 1, '1-0:1.6.0.255', 'W', 0),
-  ('B', 2, '1-0:2.6.0.255', 'W', 0),
-  ('B', 3, '1-0:3.6.0.255', 'var', 0),
-  ('B', 4, '1-0:4.6.0.255', 'var', 0),
-  ('B', 5, '1-0:9.6.0.255', 'VA', 0),
-  ('B', 6, '1-0:10.6.0.255', 'VA', 0),
-  ('B', 11, '1-0:1.4.0.255', 'W', 0),
-  ('B', 12, '1-0:2.4.0.255', 'W', 0);
 INSERT INTO Command_SPODES_Event (EventID, ClassID, Obis) VALUES
   ('J1', '0007', '1.0.98.1.0.255'),
   ('J2', '0007', '1.0.98.128.2.255'),
@@ -675,5 +612,90 @@ INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VA
 INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 8, '1-0:1.6.2.255', 'W', 0);
 INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 9, '1-0:1.6.3.255', 'W', 0);
 INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 10, '1-0:1.6.4.255', 'W', 0);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 11, '1-0:1.4.0.255', 'W', 0);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 12, '1-0:2.4.0.255', 'W', 0);
+
+-- SELTEVIA (PRIRALIO_SELTEVIA) and BH10005 (Main_jallavik): one row a statement; rows other windows share are the same
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadDemand', 'SELTEVIA', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'BillingData', 'SELTEVIA', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadInstantaneousData', 'SELTEVIA', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadLoadProfile_MD', 'SELTEVIA', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadLoadProfile_Instant', 'SELTEVIA', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'OtherEventData', 'SELTEVIA', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'MeterPara', 'SELTEVIA', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'FirmwareUpgrade', 'SELTEVIA', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'FirmwareUpgradePatch', 'SELTEVIA', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'BillingData', 'BH10005', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadLoadProfile_MD', 'BH10005', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ReadLoadProfile_Instant', 'BH10005', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'ProfileConfig_MD', 'BH10005', 'True', 'True');
+INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'EventParameter', 'BH10005', 'True', 'True');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500000, '0001', '0.0.96.1.0.255', '0200', 9, 0, '', 1, '000');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500015, '0001', '0.0.128.0.15.255', '0200', 22, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500054, '0017', '0.1.22.0.0.255', '0900', 18, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500063, '0001', '0.0.128.0.63.255', '0200', 22, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500064, '0001', '0.0.128.0.64.255', '0200', 22, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500065, '0001', '0.0.128.0.65.255', '0200', 22, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500197, '0001', '0.0.128.0.197.255', '0200', 17, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (512007, '0001', '0.0.128.12.7.255', '0200', 9, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (513021, '0001', '0.0.128.13.21.255', '0200', 17, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500095, '0003', '0.0.128.0.95.255', '0200', 17, 0, 's', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500096, '0003', '0.0.128.0.96.255', '0200', 17, 0, 's', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501000, '0003', '1.0.12.35.0.255', '0200', 18, -2, 'V', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501001, '0003', '1.0.12.44.0.255', '0200', 18, 0, 's', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501002, '0003', '1.0.12.31.0.255', '0200', 18, -2, 'V', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501003, '0003', '1.0.12.43.0.255', '0200', 18, 0, 's', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501013, '0003', '0.0.128.1.13.255', '0200', 18, 0, 's', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501017, '0003', '0.0.128.1.17.255', '0200', 18, -3, 'A', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501023, '0003', '1.0.11.35.0.255', '0200', 18, -2, 'A', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501024, '0003', '1.0.11.44.0.255', '0200', 17, 0, 's', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (511010, '0003', '1.0.1.35.0.255', '0200', 6, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (511011, '0003', '1.0.1.44.0.255', '0200', 18, 0, 's', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (511012, '0003', '0.0.128.11.12.255', '0200', 18, 0, 's', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (505000, '0007', '1.0.99.1.0.255', '0300', 1, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (505100, '0007', '1.0.99.1.0.255', '0400', 6, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('J1', '0007', '1.0.98.1.0.255');
+INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('J2', '0007', '1.0.98.128.2.255');
+INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('J4', '0007', '1.0.98.2.0.255');
+INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('J8', '0007', '1.0.98.128.8.255');
+INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('A1', '0007', '1.0.99.1.0.255');
+INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('A2', '0007', '1.0.99.2.0.255');
+INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('T0', '0007', '0.0.99.98.0.255');
+INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('20', '0007', '0.0.99.98.128.255');
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7001, '0008', '0.0.1.0.0.255', '02', '', 0);
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7002, '0003', '1.0.1.8.0.255', '02', 'Wh', 0);
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7003, '0003', '1.0.2.8.0.255', '02', 'Wh', 0);
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7004, '0003', '1.0.3.8.0.255', '02', 'varh', 0);
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7005, '0003', '1.0.4.8.0.255', '02', 'varh', 0);
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7006, '0004', '1.0.1.6.0.255', '02', 'W', 0);
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7007, '0004', '1.0.2.6.0.255', '02', 'W', 0);
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7008, '0003', '1.0.1.29.0.255', '02', 'Wh', 0);
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7009, '0003', '1.0.3.29.0.255', '02', 'varh', 0);
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7010, '0003', '1.0.32.7.0.255', '02', 'V', -2);
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7011, '0003', '1.0.31.7.0.255', '02', 'A', -3);
+INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7012, '0003', '1.0.1.7.0.255', '02', 'W', 0);
+-- The items a BH10005 load profile may capture (ProfileConfig_MD's tree).
+INSERT OR IGNORE INTO MeterProfileItems (MeterType, "Index", Item, Kind) VALUES ('BH10005', 1, 7002, '');
+INSERT OR IGNORE INTO MeterProfileItems (MeterType, "Index", Item, Kind) VALUES ('BH10005', 2, 7003, '');
+INSERT OR IGNORE INTO MeterProfileItems (MeterType, "Index", Item, Kind) VALUES ('BH10005', 3, 7004, '');
+INSERT OR IGNORE INTO MeterProfileItems (MeterType, "Index", Item, Kind) VALUES ('BH10005', 4, 7005, '');
+INSERT OR IGNORE INTO MeterProfileItems (MeterType, "Index", Item, Kind) VALUES ('BH10005', 5, 7006, '');
+INSERT OR IGNORE INTO MeterProfileItems (MeterType, "Index", Item, Kind) VALUES ('BH10005', 6, 7007, '');
+INSERT OR IGNORE INTO MeterProfileItems (MeterType, "Index", Item, Kind) VALUES ('BH10005', 7, 7010, '');
+INSERT OR IGNORE INTO MeterProfileItems (MeterType, "Index", Item, Kind) VALUES ('BH10005', 8, 7011, '');
+INSERT OR IGNORE INTO MeterProfileItems (MeterType, "Index", Item, Kind) VALUES ('BH10005', 9, 7012, '');
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 1, '32.7.0', 'V', -2);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 4, '31.7.0', 'A', -3);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 8, '14.7.0', 'Hz', -2);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 9, '1.7.0', 'W', 0);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 13, '3.7.0', 'var', 0);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 17, '9.7.0', 'VA', 0);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 21, '13.7.0', '', -3);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 1, '1-0:1.6.0.255', 'W', 0);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 2, '1-0:2.6.0.255', 'W', 0);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 3, '1-0:3.6.0.255', 'var', 0);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 4, '1-0:4.6.0.255', 'var', 0);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 5, '1-0:9.6.0.255', 'VA', 0);
+INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 6, '1-0:10.6.0.255', 'VA', 0);
 INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 11, '1-0:1.4.0.255', 'W', 0);
 INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 12, '1-0:2.4.0.255', 'W', 0);
