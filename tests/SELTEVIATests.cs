@@ -202,7 +202,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ReadDemand_reads_the_demand_registers_with_their_times_in_kW()
+        public void ReadDemand_reads_the_demand_registers_with_their_times_in_kW_and_exports_them()
         {
             Screen("ReadDemand", (main, screen) =>
             {
@@ -210,6 +210,14 @@ namespace Tests
                 DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
                 Assert.Equal(new[] { "1.6.0", "2.6.0" }, Column(grid, "Obis"));
                 Assert.Equal(new[] { "3.5 kW--01/12/2026 09:00:00", "1.234 kW--01/12/2026 10:00:00" }, Column(grid, "ReturnData"));
+
+                string file = Path.Combine(Path.GetTempPath(), "seltevia_demand.xlsx");
+                File.Delete(file);
+                Ui.Files.Enqueue(file);
+                Find<Button>(screen, "btnExport").PerformClick();
+                Assert.True(new FileInfo(file).Length > 0);
+                Assert.Equal(new[] { new Language().GetLanguage("ExportOK") }, Ui.Messages);
+                File.Delete(file);
             });
         }
 
