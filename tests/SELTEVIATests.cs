@@ -196,7 +196,7 @@ namespace Tests
                 Find<CheckBox>(screen, "ckAesKey").Checked = true;
                 Find<TextBox>(screen, "txtAesKey").Text = "0123";
                 Find<Button>(screen, "btnWriteMeter").PerformClick();
-                Assert.Equal(new[] { "Need16Password" }, Ui.Messages);
+                Assert.Equal(new[] { new Language().GetLanguage("Need16Password") }, Ui.Messages);
                 Assert.Equal("", Log(main));
             });
         }

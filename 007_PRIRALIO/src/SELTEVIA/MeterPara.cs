@@ -399,7 +399,7 @@ namespace PRIRALIO.SELTEVIA
                 // here.
                 if (txtAesKey.Text.Length != 16)
                 {
-                    dlg.ErrorDlg( "Need16Password");
+                    dlg.ErrorDlg(lang.GetLanguage("Need16Password"));
                     return;
                 }
             }
