@@ -50,13 +50,9 @@ namespace System.Data.OleDb
 
         public string CommandText { get; set; }
 
-        // Jet takes the word Index as a column name where SQLite wants it quoted (outside '...' literals).
-        internal static string ToSqlite(string sql) =>
-            Regex.Replace(sql, @"\bIndex\b(?=([^']*'[^']*')*[^']*$)", "[Index]", RegexOptions.IgnoreCase);
-
         public int ExecuteNonQuery()
         {
-            using (var cmd = new SqliteCommand(ToSqlite(CommandText), Connection.Sqlite))
+            using (var cmd = new SqliteCommand(CommandText, Connection.Sqlite))
                 return cmd.ExecuteNonQuery();
         }
     }
@@ -67,7 +63,7 @@ namespace System.Data.OleDb
 
         public OleDbDataAdapter(string selectCommandText, OleDbConnection selectConnection)
         {
-            adapter = new SqliteDataAdapter(OleDbCommand.ToSqlite(selectCommandText), selectConnection.Sqlite);
+            adapter = new SqliteDataAdapter(selectCommandText, selectConnection.Sqlite);
         }
 
         public int Fill(DataSet dataSet) => adapter.Fill(dataSet);

@@ -157,7 +157,7 @@ namespace PRIRALIO.jallavik
             TreeNode node1 = new TreeNode();
             node1.Text = "All";
             treeAllProfileItems.Nodes.Add(node1);
-            string sql = "Select * From View_MeterProfileItems Where MeterType='{0}' Order By Index";
+            string sql = "Select * From View_MeterProfileItems Where MeterType='{0}' Order By [Index]";
             sql = string.Format(sql, (MeterKind ?? "").Replace("'", "''"));
             DataTable dt = database.GetTable(sql);
             string itemName = "";
