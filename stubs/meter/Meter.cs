@@ -6,7 +6,7 @@
  *     fields), AARQ/AARE with no security (client 16), LLS (17/19/32), HLS with the EK (48,
  *     mechanism 2: AES-ECB of the challenge) and HLS-GCM (18, mechanism 5, glo-ciphering),
  *     GET normal/next/with-list with block transfer, range selective access on profile buffers
- *     (blocks cut at whole rows), SET normal and with data blocks, ACTION.
+ *     (blocks cut at whole rows), SET normal and with data blocks, ACTION, image transfer (class 18).
  *   - IEC 62056-21 mode C: "/?addr!", identification, ACK 0 Z 0 (readout) / ACK 0 Z 1 (P0),
  *     P1 password, R1, W1, E2 with BCC, B0.
  *   - an AT-command modem front: AT..., ATD<number> -> CONNECT, +++ -> OK, ATH -> OK; SMS in PDU
@@ -45,6 +45,13 @@
  *   iecaddr <text> / iecpassword <text>           IEC device address ("" = any) and P1 password
  *   iecseed <text>                                the operand of the P0 prompt (default 00000000)
  *   iec <code> <value>                            IEC register: R1 "code()" answers "(value)"
+ *   imagebits <0|1>                               the bit that image_transferred_blocks_status shows
+ *                                                 for a block not transferred yet: 0 (Blue Book,
+ *                                                 default) or 1 (status kept as erased flash: all
+ *                                                 ones after initiate, each block clears its bit)
+ *   A class 18 object whose attribute 2 (image_block_size) is listed runs the meter's one image
+ *   transfer: ACTION 1 initiate, 2 image_block_transfer, 3 verify, 4 activate change it, and its
+ *   attributes 3, 4, 6 and 7 are computed from it (7: size, identifier, MD5 of the image).
  */
 using System;
 using System.Collections.Generic;
@@ -66,6 +73,7 @@ namespace MeterStub
         public Dictionary<string, List<string>> Rows = new Dictionary<string, List<string>>();
         public Dictionary<string, int> Act = new Dictionary<string, int>();
         public List<KeyValuePair<string, string>> Iec = new List<KeyValuePair<string, string>>();
+        public ImageTransfer Image = new ImageTransfer();
 
         public void Line(string line)
         {
@@ -96,6 +104,60 @@ namespace MeterStub
         public string Key(string k, string dflt = "") { string v; return Keys.TryGetValue(k, out v) ? v : dflt; }
         public byte[] HexKey(string k) { return Program.FromHex(Hex(Key(k))); }
         public DateTime Clock() { return DateTime.Now.AddSeconds(double.Parse(Key("clockoffset", "0"))); }
+    }
+
+    /// <summary>The meter's one image transfer process (class 18), kept across associations.</summary>
+    class ImageTransfer
+    {
+        int status, count; // attribute 6: 0 not initiated, 1 initiated, 3/4 verification successful/failed, 6 activated
+        long size;
+        string id = "";
+        Dictionary<int, string> blocks = new Dictionary<int, string>();
+
+        static long U32(byte[] b, int p) { return (long)(uint)(b[p] << 24 | b[p + 1] << 16 | b[p + 2] << 8 | b[p + 3]); }
+
+        /// <summary>Method m with its parameter p (A-XDR); returns the action result (250 = other reason).</summary>
+        public int Action(int m, byte[] p, int blockSize)
+        {
+            if (m == 1)
+            {
+                // structure { image_identifier octet-string, image_size double-long-unsigned }
+                int q = 3, n = Program.ReadLen(p, ref q);
+                id = Program.Hex(p.Skip(q).Take(n).ToArray());
+                size = U32(p, q + n + 1);
+                count = (int)((size + blockSize - 1) / blockSize);
+                blocks.Clear();
+                status = 1;
+                return 0;
+            }
+            if (m == 2)
+            {
+                // structure { image_block_number double-long-unsigned, image_block_value octet-string }
+                int no = (int)U32(p, 3), q = 8, n = Program.ReadLen(p, ref q);
+                if (status != 1 || no >= count) return 250;
+                blocks[no] = Program.Hex(p.Skip(q).Take(n).ToArray());
+                return 0;
+            }
+            if (m == 3 && status != 0) { status = blocks.Count == count ? 3 : 4; return 0; }
+            if (m == 4 && (status == 3 || status == 6)) { status = 6; return 0; }
+            return 250;
+        }
+
+        /// <summary>Attribute 3, 4, 6 or 7 as A-XDR Data.</summary>
+        public string Attribute(int attr, bool erased)
+        {
+            if (attr == 3)
+            {
+                string bits = string.Concat(Enumerable.Range(0, (count + 7) / 8 * 8).Select(i => (i < count && blocks.ContainsKey(i)) != erased ? "1" : "0"));
+                return "04" + Program.Len(count) + string.Concat(Enumerable.Range(0, bits.Length / 8).Select(k => Convert.ToByte(bits.Substring(8 * k, 8), 2).ToString("X2")));
+            }
+            if (attr == 4) return "06" + Enumerable.Range(0, count + 1).First(i => !blocks.ContainsKey(i)).ToString("X8");
+            if (attr == 6) return "16" + status.ToString("X2");
+            if (status != 3 && status != 6) return "0100";
+            string image = string.Concat(Enumerable.Range(0, count).Select(i => blocks[i]));
+            byte[] md5 = MD5.Create().ComputeHash(Program.FromHex(image.Substring(0, (int)Math.Min(image.Length, 2 * size))));
+            return "01010203" + "06" + size.ToString("X8") + "09" + Program.Len(id.Length / 2) + id + "0910" + Program.Hex(md5);
+        }
     }
 
     /// <summary>A byte channel: Read returns -1 when closed, 0 on timeout.</summary>
@@ -596,7 +658,9 @@ namespace MeterStub
                 string k = Key(a, 3);
                 if (k == "15 0.0.40.0.0.255 1") return Hls(inv, a.Skip(13).ToArray());
                 int res;
-                st.Act.TryGetValue(k, out res);
+                string size = k.StartsWith("18 ") ? k.Substring(0, k.LastIndexOf(' ')) + " 2" : "";
+                if (!st.Act.TryGetValue(k, out res) && st.Obj.ContainsKey(size))
+                    res = st.Image.Action(a[11], a.Skip(13).ToArray(), Convert.ToInt32(st.Obj[size].Substring(2), 16));
                 return Program.FromHex("C701" + inv + res.ToString("X2"));
             }
             return null;
@@ -640,6 +704,8 @@ namespace MeterStub
                 }
                 return "01" + Program.Len(rows.Count()) + string.Concat(rows);
             }
+            if (w[0] == "18" && new[] { "3", "4", "6", "7" }.Contains(w[2]) && st.Obj.ContainsKey("18 " + w[1] + " 2"))
+                return st.Image.Attribute(int.Parse(w[2]), st.Key("imagebits") == "1");
             string v;
             return st.Obj.TryGetValue(k, out v) ? v : null;
         }
