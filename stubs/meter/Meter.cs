@@ -134,8 +134,9 @@ namespace MeterStub
             {
                 // structure { image_block_number double-long-unsigned, image_block_value octet-string }
                 int no = (int)U32(p, 3), q = 8, n = Program.ReadLen(p, ref q);
-                if (status != 1 || no >= count) return 250;
+                if ((status != 1 && status != 4) || no >= count) return 250;
                 blocks[no] = Program.Hex(p.Skip(q).Take(n).ToArray());
+                status = 1; // after a failed verification the missing blocks may follow
                 return 0;
             }
             if (m == 3 && status != 0) { status = blocks.Count == count ? 3 : 4; return 0; }
