@@ -32,7 +32,7 @@ namespace Tests
             while (!File.Exists(Path.Combine(root, "PRIRALIO.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
             string dir = Path.Combine(root, "stubs/meter/bin/Debug/");
             // 262-byte blocks (4 address, 256 data, 2 CRC) as the screen sends them; block status kept as erased flash
-            var psi = new ProcessStartInfo("mono", "\"" + dir + "Meter.exe\" --tcp " + port + " \"" + dir + "data/skat115stirods.txt\" \"obj 18 0.0.44.0.0.255 2 0600000106\" \"imagebits 1\"")
+            var psi = new ProcessStartInfo("mono", "\"" + dir + "Meter.exe\" --tcp " + port + " \"" + dir + "data/skat115stirods.txt\"")
             { UseShellExecute = false, RedirectStandardOutput = true };
             psi.EnvironmentVariables["LD_LIBRARY_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
             psi.EnvironmentVariables.Remove("LD_PRELOAD");
