@@ -381,11 +381,26 @@ namespace PRIRALIO.BRADENOR
             string[] arrary = s.Split(new char[] { '&' });
             int index = 0;
             // Adds one row per '&'-separated record. Setting CurrentCell scrolls the grid to the
-            // row just added.
+            // row just added. Column 0 numbers the record; field j of the record goes to column
+            // j+1: a 24-character field as a date-time, a number scaled by capture object j's
+            // scaler (a scaler of 3 is already in the "k" unit of its header) with its decimal
+            // places, anything else as it stands.
             for (int i = 0; i < arrary.Length; i++)
             {
                 index = dataGridView1.Rows.Add();
                 dataGridView1.CurrentCell = dataGridView1.Rows[index].Cells[0];
+                dataGridView1.Rows[index].Cells[0].Value = (index + 1).ToString();
+                string[] fields = arrary[i].Split(',');
+                for (int j = 0; j < fields.Length && j + 1 < dataGridView1.Columns.Count; j++)
+                {
+                    long number;
+                    if (fields[j].Length == 24)
+                        dataGridView1.Rows[index].Cells[j + 1].Value = formatData.FormatDateTime(fields[j], true, false);
+                    else if (long.TryParse(fields[j], out number))
+                        dataGridView1.Rows[index].Cells[j + 1].Value = (number * Math.Pow(10, scales[j] == 3 ? 0 : scales[j])).ToString("F" + decimals[j]);
+                    else
+                        dataGridView1.Rows[index].Cells[j + 1].Value = fields[j];
+                }
             }
         }
 
