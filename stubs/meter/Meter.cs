@@ -45,10 +45,11 @@
  *   iecaddr <text> / iecpassword <text>           IEC device address ("" = any) and P1 password
  *   iecseed <text>                                the operand of the P0 prompt (default 00000000)
  *   iec <code> <value>                            IEC register: R1 "code()" answers "(value)"
- *   imagebits <0|1>                               the bit that image_transferred_blocks_status shows
+ *   imagebits <0|1> [obis]                        the bit that image_transferred_blocks_status shows
  *                                                 for a block not transferred yet: 0 (Blue Book,
  *                                                 default) or 1 (status kept as erased flash: all
- *                                                 ones after initiate, each block clears its bit)
+ *                                                 ones after initiate, each block clears its bit);
+ *                                                 with an obis, only that class 18 object's
  *   A class 18 object whose attribute 2 (image_block_size) is listed runs the meter's one image
  *   transfer: ACTION 1 initiate, 2 image_block_transfer, 3 verify, 4 activate change it, and its
  *   attributes 3, 4, 6 and 7 are computed from it (7: size, identifier, MD5 of the image).
@@ -706,7 +707,7 @@ namespace MeterStub
                 return "01" + Program.Len(rows.Count()) + string.Concat(rows);
             }
             if (w[0] == "18" && new[] { "3", "4", "6", "7" }.Contains(w[2]) && st.Obj.ContainsKey("18 " + w[1] + " 2"))
-                return st.Image.Attribute(int.Parse(w[2]), st.Key("imagebits") == "1");
+                return st.Image.Attribute(int.Parse(w[2]), st.Key("imagebits") == "1" || st.Key("imagebits") == "1 " + w[1]);
             string v;
             return st.Obj.TryGetValue(k, out v) ? v : null;
         }
