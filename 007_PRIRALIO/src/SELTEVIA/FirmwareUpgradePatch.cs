@@ -909,11 +909,11 @@ namespace PRIRALIO.SELTEVIA
                 // after verification.
                 byte[] bytes_md5 = md5.ComputeHash(BinFileBytes);
 
-                // Transfer init: "0202", then "09" with length 0x0A for the 10-character
+                // Transfer init: "0202", then "09" with length 0x0B for the 11-character
                 // "SELTEVIA-01" as ASCII hex, then "06" and the image size as 8 hex digits from
                 // tbSize. A 23050-byte file gives "00005A0A". tbSize must parse as an integer, or
                 // the catch ends the upgrade.
-                string str_tran_init = "0202090A" + fmtData.AscToStrHex("SELTEVIA-01") + "06" + Convert.ToInt32(tbSize.Text).ToString("X").PadLeft(8, '0');
+                string str_tran_init = "0202090B" + fmtData.AscToStrHex("SELTEVIA-01") + "06" + Convert.ToInt32(tbSize.Text).ToString("X").PadLeft(8, '0');
                 p.WriteData = str_tran_init;
                 p.MeterCmd = "001200002C0001FF01";
                 p.WriteOrAction = 2;
@@ -997,12 +997,12 @@ namespace PRIRALIO.SELTEVIA
                     // length). Under 128 bytes it is one byte, 128 to 255 is "81" plus one byte,
                     // and 256 or more is "82" plus two bytes. Examples: 64 bytes give "40", 200
                     // give "81C8", 512 give "820200".
-                    if (str_image_block_value.Length >= 2 * 256 * 2)
+                    if (str_image_block_value.Length >= 2 * 256)
                     {
                         int_item_count = str_image_block_value.Length / 2;
                         str_item_count = "82" + int_item_count.ToString("X4");
                     }
-                    else if (str_image_block_value.Length >= 2 * 256)
+                    else if (str_image_block_value.Length >= 2 * 128)
                     {
                         int_item_count = str_image_block_value.Length / 2;
                         str_item_count = "81" + int_item_count.ToString("X2");
@@ -1109,12 +1109,12 @@ namespace PRIRALIO.SELTEVIA
                             main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Stopped!") + "\r");
                             return;
                         }
-                        if (str_image_block_value.Length >= 2 * 256 * 2)
+                        if (str_image_block_value.Length >= 2 * 256)
                         {
                             int_item_count = str_image_block_value.Length / 2;
                             str_item_count = "82" + int_item_count.ToString("X4");
                         }
-                        else if (str_image_block_value.Length >= 2 * 256)
+                        else if (str_image_block_value.Length >= 2 * 128)
                         {
                             int_item_count = str_image_block_value.Length / 2;
                             str_item_count = "81" + int_item_count.ToString("X2");
@@ -1446,7 +1446,7 @@ namespace PRIRALIO.SELTEVIA
 
                 // Same init as the patch path, but the size is rows * 262. 100 rows give 26200,
                 // sent as "00006658".
-                string str_tran_init = "0202090A" + fmtData.AscToStrHex("SELTEVIA-01") + "06" + Convert.ToInt32(tbSize.Text).ToString("X").PadLeft(8, '0');
+                string str_tran_init = "0202090B" + fmtData.AscToStrHex("SELTEVIA-01") + "06" + Convert.ToInt32(tbSize.Text).ToString("X").PadLeft(8, '0');
                 p.WriteData = str_tran_init;
                 p.MeterCmd = "001200002C0000FF01";
                 p.WriteOrAction = 2;

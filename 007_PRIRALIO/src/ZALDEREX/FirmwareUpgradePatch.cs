@@ -919,10 +919,10 @@ namespace PRIRALIO.ZALDEREX
                 MD5CryptoServiceProvider MD5 = new MD5CryptoServiceProvider();
                 byte[] MD5Value = MD5.ComputeHash(BinFileBytes);
 
-                // The 0A before the identifier is its length in bytes: ZALDEREX-01 has 10
+                // The 0B before the identifier is its length in bytes: ZALDEREX-01 has 11
                 // characters. The image size follows as eight hex digits, so 40000 bytes becomes
                 // 00009C40.
-                string str_init1 = "0202090A" + fd.AscToStrHex("ZALDEREX-01") + "06" + Convert.ToInt32(tbSize.Text).ToString("X").PadLeft(8, '0');
+                string str_init1 = "0202090B" + fd.AscToStrHex("ZALDEREX-01") + "06" + Convert.ToInt32(tbSize.Text).ToString("X").PadLeft(8, '0');
                 protocol.WriteData = str_init1;
                 protocol.MeterCmd = "001200002C0001FF01";
                 protocol.WriteOrAction = 2;
