@@ -124,6 +124,7 @@ namespace MeterStub
             {
                 // structure { image_identifier octet-string, image_size double-long-unsigned }
                 int q = 3, n = Program.ReadLen(p, ref q);
+                if (p[q + n] != 0x06) return 12; // type-unmatched: the identifier's length is not its own
                 id = Program.Hex(p.Skip(q).Take(n).ToArray());
                 size = U32(p, q + n + 1);
                 count = (int)((size + blockSize - 1) / blockSize);
@@ -135,6 +136,7 @@ namespace MeterStub
             {
                 // structure { image_block_number double-long-unsigned, image_block_value octet-string }
                 int no = (int)U32(p, 3), q = 8, n = Program.ReadLen(p, ref q);
+                if (q + n != p.Length) return 12; // type-unmatched: the block's length is not its own
                 if ((status != 1 && status != 4) || no >= count) return 250;
                 blocks[no] = Program.Hex(p.Skip(q).Take(n).ToArray());
                 status = 1; // after a failed verification the missing blocks may follow
