@@ -45,10 +45,11 @@
  *   iecaddr <text> / iecpassword <text>           IEC device address ("" = any) and P1 password
  *   iecseed <text>                                the operand of the P0 prompt (default 00000000)
  *   iec <code> <value>                            IEC register: R1 "code()" answers "(value)"
- *   imagebits <0|1>                               the bit that image_transferred_blocks_status shows
+ *   imagebits <0|1> [obis]                        the bit that image_transferred_blocks_status shows
  *                                                 for a block not transferred yet: 0 (Blue Book,
  *                                                 default) or 1 (status kept as erased flash: all
- *                                                 ones after initiate, each block clears its bit)
+ *                                                 ones after initiate, each block clears its bit);
+ *                                                 with an obis, only that class 18 object's
  *   A class 18 object whose attribute 2 (image_block_size) is listed runs the meter's one image
  *   transfer: ACTION 1 initiate, 2 image_block_transfer, 3 verify, 4 activate change it, and its
  *   attributes 3, 4, 6 and 7 are computed from it (7: size, identifier, MD5 of the image).
@@ -123,6 +124,7 @@ namespace MeterStub
             {
                 // structure { image_identifier octet-string, image_size double-long-unsigned }
                 int q = 3, n = Program.ReadLen(p, ref q);
+                if (p[q + n] != 0x06) return 12; // type-unmatched: the identifier's length is not its own
                 id = Program.Hex(p.Skip(q).Take(n).ToArray());
                 size = U32(p, q + n + 1);
                 count = (int)((size + blockSize - 1) / blockSize);
@@ -134,6 +136,7 @@ namespace MeterStub
             {
                 // structure { image_block_number double-long-unsigned, image_block_value octet-string }
                 int no = (int)U32(p, 3), q = 8, n = Program.ReadLen(p, ref q);
+                if (q + n != p.Length) return 12; // type-unmatched: the block's length is not its own
                 if ((status != 1 && status != 4) || no >= count) return 250;
                 blocks[no] = Program.Hex(p.Skip(q).Take(n).ToArray());
                 status = 1; // after a failed verification the missing blocks may follow
@@ -706,7 +709,7 @@ namespace MeterStub
                 return "01" + Program.Len(rows.Count()) + string.Concat(rows);
             }
             if (w[0] == "18" && new[] { "3", "4", "6", "7" }.Contains(w[2]) && st.Obj.ContainsKey("18 " + w[1] + " 2"))
-                return st.Image.Attribute(int.Parse(w[2]), st.Key("imagebits") == "1");
+                return st.Image.Attribute(int.Parse(w[2]), st.Key("imagebits") == "1" || st.Key("imagebits") == "1 " + w[1]);
             string v;
             return st.Obj.TryGetValue(k, out v) ? v : null;
         }
