@@ -1,9 +1,9 @@
 using System;
-using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using PRIRALIO;
 using Xunit;
+using static Tests.Screens;
 
 namespace Tests
 {
@@ -12,19 +12,11 @@ namespace Tests
     /// screens, created as Program and ShowChildForm create them, behind the licence check.
     /// </summary>
     [Collection("sys.cfg")]
-    public class BH10005Tests : IDisposable
+    public class BH10005Tests : SysCfgTests
     {
-        static readonly string CfgPath = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg";
-        readonly byte[] saved = File.ReadAllBytes(CfgPath);
-
-        public BH10005Tests()
+        public override void Dispose()
         {
-            new IniFiles.IniFiles { IniFileName = CfgPath }.WriteStrValue("Config", "MeterKind", "BH10005");
-        }
-
-        public void Dispose()
-        {
-            File.WriteAllBytes(CfgPath, saved);
+            base.Dispose();
             CfgFile.iIntervalUnit = 0;
         }
 
@@ -33,36 +25,26 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                Form main = SELTEVIATests.Window("BH10005");
+                Form main = Window("BH10005");
                 Assert.Equal("Main_jallavik", main.GetType().Name);
                 Assert.False(main.Controls.Find("menuStrip1", true).Single().Visible);
                 Assert.Equal(Orientation.Horizontal, main.Controls.Find("splitContainer3", true).OfType<SplitContainer>().Single().Orientation);
                 Assert.Equal(DockStyle.Fill, main.Controls.Find("pnMain", true).Single().Dock);
-                string[] tags = SELTEVIATests.TreeTags(main);
+                string[] tags = TreeTags(main);
                 Assert.Equal(new[] { "BillingData", "ReadLoadProfile_MD", "ReadLoadProfile_Instant", "ProfileConfig_MD", "EventParameter" }, tags);
                 foreach (string tag in tags)
-                    Assert.All(SELTEVIATests.Buttons(SELTEVIATests.Open(main, tag)), b => Assert.True(b.Enabled, tag + "." + b.Name));
+                    Assert.All(Buttons(Open(main, tag)), b => Assert.True(b.Enabled, tag + "." + b.Name));
                 main.Close();
             });
         }
 
         static readonly DateTime Day = new DateTime(2026, 12, 1);
 
-        static T Find<T>(Control screen, string name) where T : Control
-        {
-            return screen.Controls.Find(name, true).OfType<T>().Single();
-        }
-
-        static string Log(Form main)
-        {
-            return main.Controls.Find("richTextBox", true).Single().Text;
-        }
-
         [Fact]
         public void FormConnect_finds_the_meter_and_its_interval_unit_and_the_start_opens_its_window()
         {
             CfgFile.iIntervalUnit = 0;
-            using (new MeterStub("skat115sird.txt"))
+            using (StandInMeter.OnTcp("skat115sird.txt"))
                 Ui.Run(() =>
                 {
                     FormConnect connect = new FormConnect();
@@ -72,9 +54,9 @@ namespace Tests
                     Find<Button>(connect, "btnConnect").PerformClick();
                     Assert.True(connect.bConnected);
                     connect.Close();
-                    Assert.Equal("BH10005", new IniFiles.IniFiles { IniFileName = CfgPath }.ReadStrValue("Config", "MeterKind", ""));
+                    Assert.Equal("BH10005", Cfg().ReadStrValue("Config", "MeterKind", ""));
                     Assert.Equal(1, CfgFile.iIntervalUnit);
-                    Form main = SELTEVIATests.Window("BH10005");
+                    Form main = Window("BH10005");
                     Assert.Equal("Main_jallavik", main.GetType().Name);
                     main.Close();
                 });
@@ -83,11 +65,11 @@ namespace Tests
         [Fact]
         public void BillingData_reads_the_energy_billing_entries_newest_first()
         {
-            using (new MeterStub("skat115sird.txt"))
+            using (StandInMeter.OnTcp("skat115sird.txt"))
                 Ui.Run(() =>
                 {
-                    Form main = SELTEVIATests.Window("BH10005");
-                    Control screen = SELTEVIATests.Open(main, "BillingData");
+                    Form main = Window("BH10005");
+                    Control screen = Open(main, "BillingData");
                     Find<Button>(screen, "btnReadMeter").PerformClick();
                     DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
                     Assert.Equal("12345", grid.Rows[1].Cells["Data1"].Value);
@@ -101,11 +83,11 @@ namespace Tests
         [Fact]
         public void ReadLoadProfile_MD_reads_the_rows_between_the_dates_chosen()
         {
-            using (new MeterStub("skat115sird.txt"))
+            using (StandInMeter.OnTcp("skat115sird.txt"))
                 Ui.Run(() =>
                 {
-                    Form main = SELTEVIATests.Window("BH10005");
-                    Control screen = SELTEVIATests.Open(main, "ReadLoadProfile_MD");
+                    Form main = Window("BH10005");
+                    Control screen = Open(main, "ReadLoadProfile_MD");
                     Find<RadioButton>(screen, "rbSelectTime").Checked = true;
                     Find<DateTimePicker>(screen, "dtTimeFrom").Value = Day.AddMinutes(15);
                     Find<DateTimePicker>(screen, "dtTimeTo").Value = Day.AddMinutes(45);
@@ -120,11 +102,11 @@ namespace Tests
         [Fact]
         public void ReadLoadProfile_Instant_reads_the_voltage_scaled()
         {
-            using (new MeterStub("skat115sird.txt"))
+            using (StandInMeter.OnTcp("skat115sird.txt"))
                 Ui.Run(() =>
                 {
-                    Form main = SELTEVIATests.Window("BH10005");
-                    Control screen = SELTEVIATests.Open(main, "ReadLoadProfile_Instant");
+                    Form main = Window("BH10005");
+                    Control screen = Open(main, "ReadLoadProfile_Instant");
                     Find<RadioButton>(screen, "rbAllData").Checked = true;
                     Find<Button>(screen, "btnReadMeter").PerformClick();
                     DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
@@ -138,11 +120,11 @@ namespace Tests
         {
             // The meter's firmware is not V01.00/V01.01: FormConnect takes its interval in seconds.
             CfgFile.iIntervalUnit = 1;
-            using (new MeterStub("skat115sird.txt"))
+            using (StandInMeter.OnTcp("skat115sird.txt"))
                 Ui.Run(() =>
                 {
-                    Form main = SELTEVIATests.Window("BH10005");
-                    Control screen = SELTEVIATests.Open(main, "ProfileConfig_MD");
+                    Form main = Window("BH10005");
+                    Control screen = Open(main, "ProfileConfig_MD");
                     Find<Button>(screen, "btnRead").PerformClick();
                     DataGridView grid = Find<DataGridView>(screen, "gridProfileItems");
                     Assert.Equal(new[] { "0.0.1.0.0.255", "1.0.1.8.0.255" }, grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells["OBIS"].Value));
@@ -164,11 +146,11 @@ namespace Tests
         [Fact]
         public void EventParameter_reads_the_under_voltage_threshold_and_writes_a_new_one()
         {
-            using (new MeterStub("skat115sird.txt"))
+            using (StandInMeter.OnTcp("skat115sird.txt"))
                 Ui.Run(() =>
                 {
-                    Form main = SELTEVIATests.Window("BH10005");
-                    Control screen = SELTEVIATests.Open(main, "EventParameter");
+                    Form main = Window("BH10005");
+                    Control screen = Open(main, "EventParameter");
                     Find<CheckBox>(screen, "ckLowVoltageValue1").Checked = true;
                     Find<CheckBox>(screen, "ckLowVoltageTime").Checked = true;
                     Find<Button>(screen, "btnReadMeter").PerformClick();
@@ -193,8 +175,8 @@ namespace Tests
             CfgFile.iIntervalUnit = unit;
             Ui.Run(() =>
             {
-                Form main = SELTEVIATests.Window("BH10005");
-                Control screen = SELTEVIATests.Open(main, "ProfileConfig_MD");
+                Form main = Window("BH10005");
+                Control screen = Open(main, "ProfileConfig_MD");
                 Assert.Equal(fifteenMinutes, screen.Controls.Find("cbInterval", true).Single().Text);
                 main.Close();
             });
@@ -205,8 +187,8 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                Form main = SELTEVIATests.Window("BH10005");
-                Control screen = SELTEVIATests.Open(main, "ProfileConfig_MD");
+                Form main = Window("BH10005");
+                Control screen = Open(main, "ProfileConfig_MD");
                 TreeView tree = screen.Controls.Find("treeAllProfileItems", true).OfType<TreeView>().Single();
                 DataGridView grid = screen.Controls.Find("gridProfileItems", true).OfType<DataGridView>().Single();
                 Assert.Equal(9, tree.Nodes[0].Nodes.Count);

@@ -1,12 +1,9 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
-using PRIRALIO.BRADENOR;
 using Xunit;
+using static Tests.Screens;
 
 namespace Tests
 {
@@ -16,61 +13,25 @@ namespace Tests
     /// Main_BN90001.ShowChildForm makes it (the licence check refuses here) and its buttons clicked.
     /// </summary>
     [Collection("sys.cfg")]
-    public class BN90001Tests : IDisposable
+    public class BN90001Tests : SysCfgTests
     {
-        static readonly string Cfg = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg";
-        readonly byte[] saved = File.ReadAllBytes(Cfg);
-        readonly Process meter;
+        readonly StandInMeter meter;
 
         public BN90001Tests()
         {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "PRIRALIO.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-            string dir = Path.Combine(root, "stubs/meter/bin/Debug/");
-            var psi = new ProcessStartInfo("mono", "\"" + dir + "Meter.exe\" --tcp " + port + " \"" + dir + "data/skat115stirods.txt\"")
-            { UseShellExecute = false, RedirectStandardOutput = true };
-            psi.EnvironmentVariables["LD_LIBRARY_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
-            psi.EnvironmentVariables.Remove("LD_PRELOAD");
-            meter = Process.Start(psi);
-            Assert.Equal("ready", meter.StandardOutput.ReadLine());
-            var ini = new IniFiles.IniFiles { IniFileName = Cfg };
-            ini.WriteStrValue("Config", "MeterKind", "BN90001");
-            ini.WriteStrValue("Config", "PriAddr", "48");
-            ini.WriteStrValue("Config", "Password", "0123456789ABCDEF");
-            ini.WriteStrValue("Config", "TCPIP", "True");
-            ini.WriteStrValue("Config", "AMIServerIP", "127.0.0.1");
-            ini.WriteStrValue("Config", "AMIPort", port.ToString());
+            meter = StandInMeter.OnTcp("skat115stirods.txt", "0123456789ABCDEF", "48");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            meter.Kill();
-            meter.WaitForExit();
-            File.WriteAllBytes(Cfg, saved);
-        }
-
-        static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).First();
+            meter.Dispose();
+            base.Dispose();
         }
 
         /// <summary>Makes the window and one screen in it, runs the steps, then closes both.</summary>
-        static void Screen(Func<Main_BN90001, Control> make, Action<Main_BN90001, Control> steps)
+        static void Screen(string tag, Action<Form, Control> steps)
         {
-            Ui.Run(() =>
-            {
-                var main = new Main_BN90001();
-                main.Show();
-                Control screen = make(main);
-                Find<Panel>(main, "pnMain").Controls.Add(screen);
-                Application.DoEvents();
-                steps(main, screen);
-                main.Close();
-            });
+            InWindow("BN90001", main => steps(main, Open(main, tag)));
         }
 
         static void Click(Control screen, string button)
@@ -78,20 +39,10 @@ namespace Tests
             Find<Button>(screen, button).PerformClick();
         }
 
-        static string Log(Main_BN90001 main)
-        {
-            return Find<RichTextBox>(main, "richTextBox").Text;
-        }
-
-        static string[] Column(Control screen, string column)
-        {
-            return Find<DataGridView>(screen, "dataGridView1").Rows.Cast<DataGridViewRow>().Select(r => Convert.ToString(r.Cells[column].Value)).ToArray();
-        }
-
         [Fact]
         public void FormConnect_checks_the_SPODES_meter_and_chooses_the_BN90001_window()
         {
-            var ini = new IniFiles.IniFiles { IniFileName = Cfg };
+            var ini = Cfg();
             ini.WriteStrValue("Config", "MeterKind", "");
             Ui.Run(() =>
             {
@@ -109,8 +60,7 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                var main = new Main_BN90001();
-                main.Show();
+                Form main = Window("BN90001");
                 Application.DoEvents();
                 TreeView tree = Find<TreeView>(main, "treeView1");
                 Assert.Equal(16, tree.Nodes.Cast<TreeNode>().Sum(n => n.Nodes.Count));
@@ -125,10 +75,10 @@ namespace Tests
         [Fact]
         public void ReadMeterInfo_reads_the_listed_objects_with_scaler_and_unit()
         {
-            Screen(m => new ReadMeterInfo(m, true), (main, s) =>
+            Screen("ReadMeterInfo", (main, s) =>
             {
                 Click(s, "btnReadMeter");
-                Assert.Equal(new[] { "00012345", "V1.00", "123.456 kWh" }, Column(s, "ReturnData"));
+                Assert.Equal(new[] { "00012345", "V1.00", "123.456 kWh" }, Column(Find<DataGridView>(s, "dataGridView1"), "ReturnData"));
                 Assert.Contains("Active energy import......Success", Log(main));
             });
         }
@@ -136,7 +86,7 @@ namespace Tests
         [Fact]
         public void MeterPara_writes_the_meter_number_and_address_and_reads_them_back()
         {
-            Screen(m => new MeterPara(m, true, true), (main, s) =>
+            Screen("MeterPara", (main, s) =>
             {
                 Find<CheckBox>(s, "ckMeterNumber").Checked = true;
                 Find<CheckBox>(s, "cbDevice").Checked = true;
@@ -154,7 +104,7 @@ namespace Tests
         [Fact]
         public void PushSetup_refuses_a_destination_not_written_as_ip_comma_port_before_connecting()
         {
-            Screen(m => new PushSetup(m, true, true), (main, s) =>
+            Screen("PushSetup", (main, s) =>
             {
                 Find<CheckBox>(s, "cbDestination").Checked = true;
                 Find<TextBox>(s, "tbIPPort").Text = "127.0.0.1:4061";
@@ -167,7 +117,7 @@ namespace Tests
         [Fact]
         public void EventParameter_writes_a_threshold_in_hundredths_of_a_volt_and_reads_it_back()
         {
-            Screen(m => new EventParameter(m, true, true), (main, s) =>
+            Screen("EventParameter", (main, s) =>
             {
                 Find<CheckBox>(s, "ckLowVoltageValue1").Checked = true;
                 Find<CheckBox>(s, "ckOverLoadValue").Checked = true;
@@ -185,7 +135,7 @@ namespace Tests
         [Fact]
         public void RelayControl_reads_the_relay_state_and_disconnects_it()
         {
-            Screen(m => new RelayControl(m, true, true), (main, s) =>
+            Screen("RelayControl", (main, s) =>
             {
                 Find<CheckBox>(s, "ckRelayCurrentState").Checked = true;
                 Find<CheckBox>(s, "ckRelayControlState").Checked = true;
@@ -202,14 +152,14 @@ namespace Tests
         [Fact]
         public void OpticalHDLCSetup_and_PushSetup_read_their_objects()
         {
-            Screen(m => new OpticalHDLCSetup(m, true, true), (main, s) =>
+            Screen("OpticalHDLCSetup", (main, s) =>
             {
                 Find<CheckBox>(s, "ckOpticalHDLCSetup").Checked = true;
                 Click(s, "btnReadMeter");
                 Assert.Equal("9600", Find<ComboBox>(s, "cmbSpeed").Text);
                 Assert.Equal(120m, Find<NumericUpDown>(s, "nudInactivityTimeOut").Value);
             });
-            Screen(m => new PushSetup(m, true, true), (main, s) =>
+            Screen("PushSetup", (main, s) =>
             {
                 Find<CheckBox>(s, "cbDestination").Checked = true;
                 Find<CheckBox>(s, "cbRetry").Checked = true;
@@ -222,7 +172,7 @@ namespace Tests
         [Fact]
         public void AssociationLN_reads_the_current_association()
         {
-            Screen(m => new AssociationLN(m, true, true), (main, s) =>
+            Screen("AssociationLN", (main, s) =>
             {
                 Find<CheckBox>(s, "ckAssociationLN").Checked = true;
                 Click(s, "btnReadMeter");
@@ -234,7 +184,7 @@ namespace Tests
         [Fact]
         public void Exfunction_writes_the_encryption_key_and_logs_one_of_the_wrong_length()
         {
-            Screen(m => new Exfunction(m), (main, s) =>
+            Screen("ExFunction", (main, s) =>
             {
                 Find<CheckBox>(s, "cbPwdEK").Checked = true;
                 Find<TextBox>(s, "tbPwdEK").Text = "ABCDEFGHIJKLMNOP";
@@ -249,20 +199,20 @@ namespace Tests
         [Fact]
         public void ReadInstantaneousData_fills_its_grid_with_the_values_scaled()
         {
-            Screen(m => new ReadInstantaneousData(m, true), (main, s) =>
+            Screen("ReadInstantaneousData", (main, s) =>
             {
                 Click(s, "btnReadMeter");
-                Assert.Equal(new[] { "230 V", "5 A", "1.15 kW" }, Column(s, "ReturnData").Where((v, i) => i == 0 || i == 3 || i == 8));
+                Assert.Equal(new[] { "230 V", "5 A", "1.15 kW" }, Column(Find<DataGridView>(s, "dataGridView1"), "ReturnData").Where((v, i) => i == 0 || i == 3 || i == 8));
             });
         }
 
         [Fact]
         public void ReadDemand_fills_its_grid_with_the_maximum_demands_and_their_times()
         {
-            Screen(m => new ReadDemand(m, true), (main, s) =>
+            Screen("ReadDemand", (main, s) =>
             {
                 Click(s, "btnReadMeter");
-                string[] data = Column(s, "ReturnData");
+                string[] data = Column(Find<DataGridView>(s, "dataGridView1"), "ReturnData");
                 Assert.Equal("4 kW--01/12/2026 10:30:00", data[0]);
                 Assert.Equal("20 kW", data[9]);
             });
@@ -271,7 +221,7 @@ namespace Tests
         [Fact]
         public void BillingData_reads_the_daily_billing_between_the_dates_chosen()
         {
-            Screen(m => new BillingData(m, true), (main, s) =>
+            Screen("BillingData", (main, s) =>
             {
                 Find<RadioButton>(s, "rbEnergy_Day").PerformClick();
                 Find<RadioButton>(s, "rbSelectTime").PerformClick();
@@ -285,7 +235,7 @@ namespace Tests
         [Fact]
         public void ReadLoadProfile_MD_reads_only_the_rows_between_the_times_chosen()
         {
-            Screen(m => new ReadLoadProfile_MD(m, true), (main, s) =>
+            Screen("ReadLoadProfile_MD", (main, s) =>
             {
                 Find<DateTimePicker>(s, "dtTimeFrom").Value = new DateTime(2026, 12, 12, 0, 0, 0);
                 Find<DateTimePicker>(s, "dtTimeTo").Value = new DateTime(2026, 12, 12, 3, 0, 0);
@@ -294,7 +244,7 @@ namespace Tests
                 Assert.Equal(7, grid.Rows.Count);
                 Assert.Equal("12/12/2026 03:00:00", grid.Rows[6].Cells[1].Value);
             });
-            Screen(m => new ReadLoadProfile_Instant(m, true), (main, s) =>
+            Screen("ReadLoadProfile_Instant", (main, s) =>
             {
                 Find<RadioButton>(s, "rbAllData").PerformClick();
                 Click(s, "btnReadMeter");
@@ -308,7 +258,7 @@ namespace Tests
             string file = Path.GetTempFileName();
             File.WriteAllLines(file, new[] { ":020000040008F2", ":10000000000102030405060708090A0B0C0D0E0F78", ":00000001FF" });
             Ui.Files.Enqueue(file);
-            Screen(m => new FirmwareUpgrade(m, true), (main, s) =>
+            Screen("FirmwareUpgrade", (main, s) =>
             {
                 Click(s, "btnOpen");
                 DataGridView blocks = Find<DataGridView>(s, "dgvImageData");
@@ -323,14 +273,14 @@ namespace Tests
         [Fact]
         public void Event_screens_read_the_logs_chosen()
         {
-            Screen(m => new CurAndVolEventData(m, true, true), (main, s) =>
+            Screen("CurAndVolEventData", (main, s) =>
             {
                 Find<CheckedListBox>(s, "listEvent").SetItemChecked(10, true);
                 Find<RadioButton>(s, "rbAllData").PerformClick();
                 Click(s, "btnReadMeter");
                 Assert.Equal("Minimum=201 V", Find<DataGridView>(s, "dataGridView1").Rows[1].Cells[4].Value);
             });
-            Screen(m => new EventProfileData(m, true), (main, s) =>
+            Screen("EventProfileData", (main, s) =>
             {
                 Find<RadioButton>(s, "rbAllData").PerformClick();
                 Click(s, "btnReadMeter");

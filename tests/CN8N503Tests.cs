@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using Xunit;
-using static Tests.CN8N403Tests;
+using static Tests.Screens;
 
 namespace Tests
 {
@@ -11,12 +11,12 @@ namespace Tests
     /// against the stand-in meter.
     /// </summary>
     [Collection("sys.cfg")]
-    public class CN8N503Tests
+    public class CN8N503Tests : SysCfgTests
     {
         [Fact]
         public void Connecting_to_a_TIRP_meter_starts_its_window_with_the_thirteen_screens_behind_the_licence()
         {
-            using (new StandInMeter("cn8n503.txt"))
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     PRIRALIO.FormConnect connect = new PRIRALIO.FormConnect();
@@ -25,7 +25,7 @@ namespace Tests
                     types.SelectedIndex = types.FindStringExact("SKAT 315E TIRP");
                     Find<Button>(connect, "btnConnect").PerformClick();
                     Assert.True(connect.bConnected);
-                    IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = Application.StartupPath + "\\sys.cfg" };
+                    IniFiles.IniFiles ini = Cfg();
                     Form main = PRIRALIO.Program.CreateMainWindow(ini.ReadStrValue("Config", "MeterKind", ""));
                     main.Show();
                     TreeView tree = Find<TreeView>(main, "treeView1");
@@ -41,11 +41,11 @@ namespace Tests
         [Fact]
         public void ReadMeterInfo_reads_the_rows_of_the_meter_kind()
         {
-            using (new StandInMeter("cn8n503.txt"))
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     Form main = Window("CN8N503");
-                    UserControl info = Screen(main, "ReadMeterInfo");
+                    UserControl info = Open(main, "ReadMeterInfo");
                     Find<Button>(info, "btnReadMeter").PerformClick();
                     DataGridView grid = Find<DataGridView>(info, "dataGridView1");
                     Assert.Equal(new[] { "AB00000000012", "V01.02" }, grid.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ReturnData"].Value.ToString()));
@@ -56,11 +56,11 @@ namespace Tests
         [Fact]
         public void ReadInstantaneousData_shows_the_captured_values_scaled_with_units()
         {
-            using (new StandInMeter("cn8n503.txt"))
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     Form main = Window("CN8N503");
-                    UserControl instant = Screen(main, "ReadInstantaneousData");
+                    UserControl instant = Open(main, "ReadInstantaneousData");
                     Find<Button>(instant, "btnReadMeter").PerformClick();
                     DataGridView grid = Find<DataGridView>(instant, "dataGridView1");
                     Assert.Equal(6, grid.Rows.Count);
@@ -75,11 +75,11 @@ namespace Tests
         [Fact]
         public void ReadDemand_shows_each_maximum_demand_with_its_time()
         {
-            using (new StandInMeter("cn8n503.txt"))
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     Form main = Window("CN8N503");
-                    UserControl demand = Screen(main, "ReadDemand");
+                    UserControl demand = Open(main, "ReadDemand");
                     Find<Button>(demand, "btnReadMeter").PerformClick();
                     DataGridView grid = Find<DataGridView>(demand, "dataGridView1");
                     Assert.Equal(6, grid.Rows.Count);
@@ -91,11 +91,11 @@ namespace Tests
         [Fact]
         public void CTPT_reads_the_ratios_and_a_written_ratio_reads_back()
         {
-            using (new StandInMeter("cn8n503.txt"))
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     Form main = Window("CN8N503");
-                    UserControl ctpt = Screen(main, "CTPT");
+                    UserControl ctpt = Open(main, "CTPT");
                     Tick(ctpt, "ckCT");
                     Find<Button>(ctpt, "btnReadMeter").PerformClick();
                     Assert.Equal(100m, Find<NumericUpDown>(ctpt, "numCT1").Value);
@@ -114,11 +114,11 @@ namespace Tests
         [Fact]
         public void OtherEventData_reads_the_event_logs_of_the_kind_and_clears_them()
         {
-            using (new StandInMeter("cn8n503.txt"))
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     Form main = Window("CN8N503");
-                    UserControl other = Screen(main, "OtherEventData");
+                    UserControl other = Open(main, "OtherEventData");
                     CheckedListBox list = Find<CheckedListBox>(other, "listEvent");
                     Assert.Equal(new[] { "Event log", "Power failures" }, list.Items.Cast<string>());
                     list.SetItemChecked(0, true);
@@ -137,11 +137,11 @@ namespace Tests
         [Fact]
         public void ReadLoadProfile_Instant_reads_the_records_between_the_dates()
         {
-            using (new StandInMeter("cn8n503.txt"))
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     Form main = Window("CN8N503");
-                    UserControl profile = Screen(main, "ReadLoadProfile_Instant");
+                    UserControl profile = Open(main, "ReadLoadProfile_Instant");
                     Find<RadioButton>(profile, "rbSelectTime").Checked = true;
                     Find<DateTimePicker>(profile, "dtTimeFrom").Value = new DateTime(2026, 1, 1, 0, 10, 0);
                     Find<DateTimePicker>(profile, "dtTimeTo").Value = new DateTime(2026, 1, 1, 0, 40, 0);
@@ -155,16 +155,16 @@ namespace Tests
         [Fact]
         public void MeterPara_and_EventParameter_read_the_meter()
         {
-            using (new StandInMeter("cn8n503.txt"))
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     Form main = Window("CN8N503");
-                    UserControl para = Screen(main, "MeterPara");
+                    UserControl para = Open(main, "MeterPara");
                     Tick(para, "ckMeterNumber", "cbDevice");
                     Find<Button>(para, "btnReadMeter").PerformClick();
                     Assert.Equal("AB00000000012", Find<TextBox>(para, "txtMeterNo").Text);
                     Assert.Equal(48, Find<NumericUpDown>(para, "nudDevice").Value);
-                    UserControl ev = Screen(main, "EventParameter");
+                    UserControl ev = Open(main, "EventParameter");
                     Tick(ev, "ckOverVoltageValue", "ckRatio");
                     Find<Button>(ev, "btnReadMeter").PerformClick();
                     Assert.Equal(260m, Find<NumericUpDown>(ev, "numOverVoltageValue").Value);
@@ -177,16 +177,16 @@ namespace Tests
         [Fact]
         public void BillingData_and_ReadLoadProfile_MD_read_their_profiles()
         {
-            using (new StandInMeter("cn8n503.txt"))
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     Form main = Window("CN8N503");
-                    UserControl billing = Screen(main, "BillingData");
+                    UserControl billing = Open(main, "BillingData");
                     Find<RadioButton>(billing, "rbEnergy_Day").Checked = true;
                     Find<RadioButton>(billing, "rbAllData").Checked = true;
                     Find<Button>(billing, "btnReadMeter").PerformClick();
                     Assert.Equal(2, Find<DataGridView>(billing, "dataGridView1").Rows.Count);
-                    UserControl profile = Screen(main, "ReadLoadProfile_MD");
+                    UserControl profile = Open(main, "ReadLoadProfile_MD");
                     Find<RadioButton>(profile, "rbAllData").Checked = true;
                     Find<Button>(profile, "btnReadMeter").PerformClick();
                     Assert.Equal(4, Find<DataGridView>(profile, "dataGridView1").Rows.Count);
@@ -198,11 +198,11 @@ namespace Tests
         [Fact]
         public void CurAndVolEventData_reads_the_ticked_event_log()
         {
-            using (new StandInMeter("cn8n503.txt"))
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     Form main = Window("CN8N503");
-                    UserControl events = Screen(main, "CurAndVolEventData");
+                    UserControl events = Open(main, "CurAndVolEventData");
                     Find<CheckedListBox>(events, "listEvent").SetItemChecked(0, true);
                     Find<RadioButton>(events, "rbAllData").Checked = true;
                     Find<Button>(events, "btnReadMeter").PerformClick();
@@ -215,11 +215,11 @@ namespace Tests
         [Fact]
         public void FirmwareUpgrade_without_an_image_file_says_so()
         {
-            using (new StandInMeter("cn8n503.txt"))
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     Form main = Window("CN8N503");
-                    UserControl upgrade = Screen(main, "FirmwareUpgrade");
+                    UserControl upgrade = Open(main, "FirmwareUpgrade");
                     Find<Button>(upgrade, "btnWriteMeter").PerformClick();
                     main.Close();
                 });
@@ -237,7 +237,7 @@ namespace Tests
             Ui.Run(() =>
             {
                 Form main = Window("CN8N503");
-                UserControl upgrade = Screen(main, "FirmwareUpgrade");
+                UserControl upgrade = Open(main, "FirmwareUpgrade");
                 Find<Button>(upgrade, "btnOpen").PerformClick();
                 Assert.Equal(2, Find<DataGridView>(upgrade, "dgvImageData").Rows.Count);
                 Assert.Equal("524", Find<TextBox>(upgrade, "tbSize").Text);

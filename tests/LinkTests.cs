@@ -1,13 +1,9 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading;
 using Xunit;
+using static Tests.Screens;
 
 namespace Tests
 {
@@ -18,52 +14,11 @@ namespace Tests
     /// LD_PRELOAD=libptyshim.so (stubs/build.sh) in the test process.
     /// </summary>
     [Collection("sys.cfg")]
-    public class LinkTests : IDisposable
+    public class LinkTests : SysCfgTests
     {
-        static readonly string Cfg = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg";
-        readonly byte[] saved = File.Exists(Cfg) ? File.ReadAllBytes(Cfg) : null;
-
-        public void Dispose()
-        {
-            if (saved != null) File.WriteAllBytes(Cfg, saved);
-        }
-
-        static string Root()
-        {
-            string d = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(d, "PRIRALIO.slnx"))) d = Path.GetDirectoryName(d.TrimEnd('/'));
-            return d;
-        }
-
-        /// <summary>Starts the stand-in meter; extra data lines follow the example data file.</summary>
-        sealed class Meter : IDisposable
-        {
-            Process p;
-            public Meter(string where, params string[] lines)
-            {
-                string exe = Path.Combine(Root(), "stubs/meter/bin/Debug/Meter.exe");
-                var psi = new ProcessStartInfo("mono", "\"" + exe + "\" " + where + " \"" + Path.Combine(Path.GetDirectoryName(exe), "data/meter.txt") + "\"" + string.Concat(lines.Select(l => " \"" + l + "\"")))
-                { UseShellExecute = false, RedirectStandardOutput = true };
-                psi.EnvironmentVariables["LD_LIBRARY_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
-                psi.EnvironmentVariables.Remove("LD_PRELOAD");
-                p = Process.Start(psi);
-                Assert.Equal("ready", p.StandardOutput.ReadLine());
-            }
-            public void Dispose() { p.Kill(); p.WaitForExit(); }
-        }
-
-        static int FreePort()
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            return port;
-        }
-
         static Protocol.Protocol Connect(int protocol, string priAddr, string password, int port, string com = "COM1")
         {
-            var ini = new IniFiles.IniFiles { IniFileName = Cfg };
+            var ini = Cfg();
             ini.WriteStrValue("Config", "PriAddr", priAddr);
             ini.WriteStrValue("Config", "PasswordAK", "FEDCBA9876543210");
             ini.WriteStrValue("Config", "TCPIP", port > 0 ? "True" : "False");
@@ -83,7 +38,7 @@ namespace Tests
         public void DlmsLlsConnectsAndReadsTheModelOverTcp()
         {
             int port = FreePort();
-            using (new Meter("--tcp " + port, "model SKAT 315E SIRD"))
+            using (new StandInMeter("--tcp " + port, "meter.txt", "model SKAT 315E SIRD"))
             {
                 var p = Connect(3, "17", "00000000", port);
                 string err = "";
@@ -99,7 +54,7 @@ namespace Tests
         {
             int port = FreePort();
             string err = "";
-            using (new Meter("--tcp " + port))
+            using (new StandInMeter("--tcp " + port, "meter.txt"))
             {
                 var p = Connect(3, "17", "87654321", port);
                 Assert.False(p.ShakingHand(ref err));
@@ -116,7 +71,7 @@ namespace Tests
         public void SpodesHlsWithEkReadsTheChallengeAndModel()
         {
             int port = FreePort();
-            using (new Meter("--tcp " + port, "model SKAT115 STIRODS"))
+            using (new StandInMeter("--tcp " + port, "meter.txt", "model SKAT115 STIRODS"))
             {
                 var p = Connect(5, "48", "0123456789ABCDEF", port);
                 string err = "";
@@ -139,7 +94,7 @@ namespace Tests
         public void HlsGcmCiphersEveryRequestAndAnswer()
         {
             int port = FreePort();
-            using (new Meter("--tcp " + port))
+            using (new StandInMeter("--tcp " + port, "meter.txt"))
             {
                 var p = Connect(3, "18", "0123456789ABCDEF", port);
                 string err = "";
@@ -167,7 +122,7 @@ namespace Tests
         {
             int port = FreePort();
             string big = "098203E8" + string.Concat(Enumerable.Range(0, 1000).Select(i => (i % 251).ToString("X2")));
-            using (new Meter("--tcp " + port, "obj 1 0.0.96.128.0.255 2 " + big, "obj 1 0.0.96.128.1.255 2 0900"))
+            using (new StandInMeter("--tcp " + port, "meter.txt", "obj 1 0.0.96.128.0.255 2 " + big, "obj 1 0.0.96.128.1.255 2 0900"))
             {
                 var p = Connect(3, "17", "00000000", port);
                 string err = "";
@@ -195,7 +150,7 @@ namespace Tests
         public void HdlcFramesCarryTheFcsAndLongAnswersAreSegmented()
         {
             int port = FreePort();
-            using (new Meter("--tcp " + port, "obj 1 0.0.96.128.0.255 2 0981C8" + new string('7', 400)))
+            using (new StandInMeter("--tcp " + port, "meter.txt", "obj 1 0.0.96.128.0.255 2 0981C8" + new string('7', 400)))
             {
                 var d = new communication.DLMS();
                 string err = "", show = "";
@@ -220,7 +175,7 @@ namespace Tests
             int port = FreePort();
             // 60 rows a quarter of an hour apart from 2026-01-01 00:00; the range takes 00:30 to 11:00.
             var rows = Enumerable.Range(0, 60).Select(i => "row 1.0.99.2.0.255 0203090C07EA010104" + (i / 4).ToString("X2") + (i % 4 * 15).ToString("X2") + "000080000006" + i.ToString("X8") + "1100");
-            using (new Meter("--tcp " + port, rows.ToArray()))
+            using (new StandInMeter("--tcp " + port, "meter.txt", rows.ToArray()))
             {
                 var p = Connect(3, "17", "00000000", port);
                 string err = "";
@@ -240,25 +195,11 @@ namespace Tests
             }
         }
 
-        /// <summary>A socat pty pair: the meter on one end, the program's COM port on the other.</summary>
-        sealed class Pty : IDisposable
-        {
-            Process socat;
-            public string Dir = Path.Combine(Path.GetTempPath(), "pty" + Guid.NewGuid().ToString("N").Substring(0, 8));
-            public Pty()
-            {
-                Directory.CreateDirectory(Dir);
-                socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + Dir + "/meter pty,raw,echo=0,link=" + Dir + "/com") { UseShellExecute = false });
-                for (int i = 0; i < 100 && !File.Exists(Dir + "/com"); i++) Thread.Sleep(20);
-            }
-            public void Dispose() { socat.Kill(); socat.WaitForExit(); Directory.Delete(Dir, true); }
-        }
-
         [Fact]
         public void ModemFrontDialsThenHangsUpOverAPty()
         {
             using (var pty = new Pty())
-            using (new Meter("--serial " + pty.Dir + "/meter"))
+            using (new StandInMeter("--serial " + pty.Dir + "/meter", "meter.txt"))
             {
                 var modem = new Dial.DialClasss();
                 Assert.True(modem.OpenCom(pty.Dir + "/com", 9600, "8,1,N"));
@@ -274,7 +215,7 @@ namespace Tests
         public void DlmsAndIecOverASerialPty()
         {
             using (var pty = new Pty())
-            using (new Meter("--serial " + pty.Dir + "/meter", "model SKAT115 STIROD"))
+            using (new StandInMeter("--serial " + pty.Dir + "/meter", "meter.txt", "model SKAT115 STIROD"))
             {
                 var p = Connect(3, "32", "00000000", 0, pty.Dir + "/com");
                 string err = "";

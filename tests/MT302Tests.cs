@@ -1,13 +1,12 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using PRIRALIO;
 using PRIRALIO.SinglePhaseBasic;
 using Xunit;
+using static Tests.Screens;
 
 namespace Tests
 {
@@ -17,68 +16,26 @@ namespace Tests
     /// the stand-in meter on a pty pair (the tests run with LD_PRELOAD=libptyshim.so).
     /// </summary>
     [Collection("sys.cfg")]
-    public class MT302Tests : IDisposable
+    public class MT302Tests : SysCfgTests
     {
-        private Process socat, meter;
-        private readonly string dir = Path.Combine(Path.GetTempPath(), "mt302" + Guid.NewGuid().ToString("N").Substring(0, 8));
+        private Pty pty;
+        private StandInMeter meter;
 
         /// <summary>Starts the stand-in meter with these data lines on a pty and points sys.cfg at it.</summary>
         private void Meter(params string[] lines)
         {
-            Directory.CreateDirectory(dir);
-            File.WriteAllLines(dir + "/data.txt", new[] { "iecid /SKT5MT302", "iecpassword 00000000" }.Concat(lines));
-            socat = Process.Start(new ProcessStartInfo("socat", "pty,raw,echo=0,link=" + dir + "/meter pty,raw,echo=0,link=" + dir + "/com") { UseShellExecute = false });
-            for (int i = 0; i < 50 && !File.Exists(dir + "/com"); i++)
-                Thread.Sleep(100);
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "PRIRALIO.slnx")))
-                root = Path.GetDirectoryName(root.TrimEnd('/'));
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + root + "/stubs/meter/bin/Debug/Meter.exe\" --serial " + dir + "/meter " + dir + "/data.txt")
-            { UseShellExecute = false, RedirectStandardOutput = true };
-            psi.EnvironmentVariables.Remove("LD_PRELOAD");
-            meter = Process.Start(psi);
-            Assert.Equal("ready", meter.StandardOutput.ReadLine());
-            Cfg().WriteStrValue("COM", "COM", dir + "/com");
+            pty = new Pty();
+            File.WriteAllLines(pty.Dir + "/data.txt", new[] { "iecid /SKT5MT302", "iecpassword 00000000" }.Concat(lines));
+            meter = new StandInMeter("--serial " + pty.Dir + "/meter", pty.Dir + "/data.txt");
+            Cfg().WriteStrValue("COM", "COM", pty.Dir + "/com");
             Cfg().WriteStrValue("Config", "Password_IEC62056", "00000000");
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
-            foreach (Process p in new[] { meter, socat })
-                if (p != null) { p.Kill(); p.WaitForExit(); }
-            if (Directory.Exists(dir))
-                Directory.Delete(dir, true);
-        }
-
-        private static IniFiles.IniFiles Cfg()
-        {
-            return new IniFiles.IniFiles { IniFileName = Application.StartupPath + "\\sys.cfg" };
-        }
-
-        private static Main_SinglePhaseBasic Window()
-        {
-            Cfg().WriteStrValue("Config", "MeterKind", "MT302");
-            Login.flag = Login.UserLevel.admin;
-            Form main = Program.CreateMainWindow("MT302");
-            main.Show();
-            return (Main_SinglePhaseBasic)main;
-        }
-
-        /// <summary>Runs the window's ShowChildForm (rights from ArtRightList) and returns the screen it added.</summary>
-        private static UserControl Screen(Form main, string tag)
-        {
-            main.GetType().GetMethod("ShowChildForm", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { tag });
-            return (UserControl)Find<Panel>(main, "pnMain").Controls[0];
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).First();
-        }
-
-        private static string Log(Form main)
-        {
-            return Find<RichTextBox>(main, "richTextBox").Text;
+            meter?.Dispose();
+            pty?.Dispose();
+            base.Dispose();
         }
 
         /// <summary>A value of the meter, read over the link as the screens read it.</summary>
@@ -123,8 +80,8 @@ namespace Tests
             Meter("iec 32.7.0 230.1*V", "iec 31.7.0 5.02*A", "iec 15.7.0 1.150*kW", "iec 14.7.0 50.00*Hz");
             Ui.Run(() =>
             {
-                Main_SinglePhaseBasic main = Window();
-                UserControl screen = Screen(main, "ReadInstantaneousData");
+                Main_SinglePhaseBasic main = (Main_SinglePhaseBasic)Window("MT302");
+                UserControl screen = Open(main, "ReadInstantaneousData");
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
                 string Value(string obis) => (string)grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["Obis"].Value == obis).Cells["ReturnData"].Value;
@@ -143,8 +100,8 @@ namespace Tests
             Meter("iec 99.81.3 " + string.Concat(Enumerable.Range(1, 7).Select(block)));
             Ui.Run(() =>
             {
-                Main_SinglePhaseBasic main = Window();
-                UserControl screen = Screen(main, "ReadCurrentEnergyData");
+                Main_SinglePhaseBasic main = (Main_SinglePhaseBasic)Window("MT302");
+                UserControl screen = Open(main, "ReadCurrentEnergyData");
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
                 Assert.Equal("0000100.00", grid.Rows[10].Cells["ActiveImportEnergy"].Value);
@@ -160,8 +117,8 @@ namespace Tests
             Meter("iec 1.6.0 002.345*kW", "iec 1.4.0 2612131530", "iec 3.6.2 000.120*kvar", "iec 3.4.2 2611020815");
             Ui.Run(() =>
             {
-                Main_SinglePhaseBasic main = Window();
-                UserControl screen = Screen(main, "ReadCurrentMDData");
+                Main_SinglePhaseBasic main = (Main_SinglePhaseBasic)Window("MT302");
+                UserControl screen = Open(main, "ReadCurrentMDData");
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
                 Assert.Equal("002.345  13/12/26 15:30", grid.Rows[0].Cells["ActiveImportEnergy"].Value);
@@ -176,8 +133,8 @@ namespace Tests
             Meter("iec 1.6.0 002.345*kW", "iec 2.6.0 000.010*kW");
             Ui.Run(() =>
             {
-                Main_SinglePhaseBasic main = Window();
-                UserControl screen = Screen(main, "ReadDemand");
+                Main_SinglePhaseBasic main = (Main_SinglePhaseBasic)Window("MT302");
+                UserControl screen = Open(main, "ReadDemand");
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
                 Assert.Equal("002.345*kW", grid.Rows[0].Cells["ReturnData"].Value);
@@ -192,8 +149,8 @@ namespace Tests
             Meter("iec 99.82.1 0000000000000005");
             Ui.Run(() =>
             {
-                Main_SinglePhaseBasic main = Window();
-                UserControl screen = Screen(main, "ReadDailyProfileConfig");
+                Main_SinglePhaseBasic main = (Main_SinglePhaseBasic)Window("MT302");
+                UserControl screen = Open(main, "ReadDailyProfileConfig");
                 Application.DoEvents();
                 Find<CheckBox>(screen, "ckLoadConfigSetting").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
@@ -241,8 +198,8 @@ namespace Tests
             Meter();
             Ui.Run(() =>
             {
-                Main_SinglePhaseBasic main = Window();
-                UserControl tou = Screen(main, "TOU");
+                Main_SinglePhaseBasic main = (Main_SinglePhaseBasic)Window("MT302");
+                UserControl tou = Open(main, "TOU");
                 Schedule(tou);
                 Assert.Equal("00:00-07:30  T1\r\n07:30-00:00  T2", Find<DataGridView>(tou, "Grid_DayProfile").Rows[0].Cells["DayProfile_Data"].Value);
                 Find<CheckBox>(tou, "ckDaylightSaving").Checked = true;
@@ -263,8 +220,8 @@ namespace Tests
             string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".tou");
             Ui.Run(() =>
             {
-                Main_SinglePhaseBasic main = Window();
-                UserControl tou = Screen(main, "TOU");
+                Main_SinglePhaseBasic main = (Main_SinglePhaseBasic)Window("MT302");
+                UserControl tou = Open(main, "TOU");
                 Schedule(tou);
                 Tab(tou, 3);
                 Find<DateTimePicker>(tou, "dtFixHoliday").Value = new DateTime(2026, 12, 25);
@@ -290,8 +247,8 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                Main_SinglePhaseBasic main = Window();
-                UserControl tou = Screen(main, "TOU");
+                Main_SinglePhaseBasic main = (Main_SinglePhaseBasic)Window("MT302");
+                UserControl tou = Open(main, "TOU");
                 Tab(tou, 1);
                 Find<Button>(tou, "btnWeekProfile_Add").PerformClick();
                 Assert.Equal(0, Find<DataGridView>(tou, "Grid_WeekProfile").Rows.Count);
@@ -307,8 +264,8 @@ namespace Tests
             Cfg().WriteStrValue("Config", "Password_IEC62056", "11111111");
             Ui.Run(() =>
             {
-                Main_SinglePhaseBasic main = Window();
-                UserControl screen = Screen(main, "ReadInstantaneousData");
+                Main_SinglePhaseBasic main = (Main_SinglePhaseBasic)Window("MT302");
+                UserControl screen = Open(main, "ReadInstantaneousData");
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Assert.Null(Find<DataGridView>(screen, "dataGridView1").Rows[0].Cells["ReturnData"].Value);
                 Assert.Contains("Failure", Log(main));

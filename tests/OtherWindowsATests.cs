@@ -8,8 +8,10 @@ namespace Tests
 {
     /// <summary>
     /// Main windows of versions that no meter kind opens: each builds and copies its menu into its tree.
+    /// Some write StandardOBIS to sys.cfg when they start.
     /// </summary>
-    public class OtherWindowsATests
+    [Collection("sys.cfg")]
+    public class OtherWindowsATests : SysCfgTests
     {
         [Theory]
         [InlineData(typeof(PRIRALIO.ALTALIO.Main_ALTALIO))]

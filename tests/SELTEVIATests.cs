@@ -1,13 +1,10 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
-using System.Reflection;
 using System.Windows.Forms;
 using PRIRALIO;
 using Xunit;
+using static Tests.Screens;
 
 namespace Tests
 {
@@ -15,87 +12,9 @@ namespace Tests
     /// The SKAT 115E STIROD window (kind SELTEVIA, PRIRALIO_SELTEVIA) and its screens, created as
     /// Program and ShowChildForm create them, behind the licence check.
     /// </summary>
-    /// <summary>
-    /// The stand-in meter (stubs/meter) on a free port of 127.0.0.1 with a model's data file of
-    /// stubs/meter/data; sys.cfg is pointed at it.
-    /// </summary>
-    internal sealed class MeterStub : IDisposable
-    {
-        readonly Process process;
-
-        public MeterStub(string dataFile)
-        {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "PRIRALIO.slnx")))
-                root = Path.GetDirectoryName(root.TrimEnd('/'));
-            string dir = Path.Combine(root, "stubs/meter/bin/Debug/");
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + dir + "Meter.exe\" --tcp " + port + " \"" + dir + "data/" + dataFile + "\"")
-            { UseShellExecute = false, RedirectStandardOutput = true };
-            start.EnvironmentVariables["LD_LIBRARY_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
-            start.EnvironmentVariables.Remove("LD_PRELOAD");
-            process = Process.Start(start);
-            Assert.Equal("ready", process.StandardOutput.ReadLine());
-            IniFiles.IniFiles cfg = new IniFiles.IniFiles { IniFileName = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg" };
-            cfg.WriteStrValue("Config", "TCPIP", "True");
-            cfg.WriteStrValue("Config", "AMIServerIP", "127.0.0.1");
-            cfg.WriteStrValue("Config", "AMIPort", port.ToString());
-            cfg.WriteStrValue("Config", "PriAddr", "17");
-            cfg.WriteStrValue("Config", "Password", "00000000");
-        }
-
-        public void Dispose()
-        {
-            process.Kill();
-            process.WaitForExit();
-        }
-    }
-
     [Collection("sys.cfg")]
-    public class SELTEVIATests : IDisposable
+    public class SELTEVIATests : SysCfgTests
     {
-        static readonly string CfgPath = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg";
-        readonly byte[] saved = File.ReadAllBytes(CfgPath);
-
-        public SELTEVIATests()
-        {
-            new IniFiles.IniFiles { IniFileName = CfgPath }.WriteStrValue("Config", "MeterKind", "SELTEVIA");
-        }
-
-        public void Dispose()
-        {
-            File.WriteAllBytes(CfgPath, saved);
-        }
-
-        internal static Form Window(string kind)
-        {
-            Type program = typeof(PRIRALIO.FormConnect).Assembly.GetType("PRIRALIO.Program");
-            Form main = (Form)program.GetMethod("CreateMainWindow").Invoke(null, new object[] { kind });
-            main.Show();
-            return main;
-        }
-
-        internal static Control Open(Form main, string tag)
-        {
-            main.GetType().GetMethod("ShowChildForm", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { tag });
-            return main.Controls.Find(tag, true).Single();
-        }
-
-        internal static string[] TreeTags(Form main)
-        {
-            TreeView tree = main.Controls.Find("treeView1", true).OfType<TreeView>().Single();
-            return tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).Select(n => n.Tag.ToString()).ToArray();
-        }
-
-        /// <summary>The read and write buttons of a screen, which its rights enable.</summary>
-        internal static Button[] Buttons(Control screen)
-        {
-            return new[] { "btnReadMeter", "btnWriteMeter", "btnRead", "btnWrite" }.SelectMany(n => screen.Controls.Find(n, true)).OfType<Button>().ToArray();
-        }
-
         [Fact]
         public void The_start_opens_the_window_whose_tree_opens_each_screen_with_the_admin_rights()
         {
@@ -120,37 +39,17 @@ namespace Tests
 
         static readonly DateTime Day = new DateTime(2026, 12, 1);
 
-        static T Find<T>(Control screen, string name) where T : Control
-        {
-            return screen.Controls.Find(name, true).OfType<T>().Single();
-        }
-
-        static string Log(Form main)
-        {
-            return main.Controls.Find("richTextBox", true).Single().Text;
-        }
-
-        static string[] Column(DataGridView grid, string column)
-        {
-            return grid.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[column].Value).ToArray();
-        }
-
         /// <summary>Runs a screen of the window against the SKAT115 STIROD stand-in meter.</summary>
         static void Screen(string tag, Action<Form, Control> drive)
         {
-            using (new MeterStub("skat115stirod.txt"))
-                Ui.Run(() =>
-                {
-                    Form main = Window("SELTEVIA");
-                    drive(main, Open(main, tag));
-                    main.Close();
-                });
+            using (StandInMeter.OnTcp("skat115stirod.txt"))
+                InWindow("SELTEVIA", main => drive(main, Open(main, tag)));
         }
 
         [Fact]
         public void FormConnect_finds_the_SKAT115_STIROD_as_kind_SELTEVIA()
         {
-            using (new MeterStub("skat115stirod.txt"))
+            using (StandInMeter.OnTcp("skat115stirod.txt"))
                 Ui.Run(() =>
                 {
                     FormConnect connect = new FormConnect();
@@ -161,7 +60,7 @@ namespace Tests
                     Assert.True(connect.bConnected);
                     connect.Close();
                 });
-            Assert.Equal("SELTEVIA", new IniFiles.IniFiles { IniFileName = CfgPath }.ReadStrValue("Config", "MeterKind", ""));
+            Assert.Equal("SELTEVIA", Cfg().ReadStrValue("Config", "MeterKind", ""));
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System.Linq;
 using System.Windows.Forms;
 using PRIRALIO;
 using Xunit;
+using static Tests.Screens;
 
 namespace Tests
 {
@@ -9,18 +10,9 @@ namespace Tests
     /// The start: FormConnect with the meter types of ConfigData, its settings dialogs, and closing
     /// without a connection.
     /// </summary>
-    public class StartTests
+    [Collection("sys.cfg")]
+    public class StartTests : SysCfgTests
     {
-        private static IniFiles.IniFiles Cfg()
-        {
-            return new IniFiles.IniFiles { IniFileName = Application.StartupPath + "\\sys.cfg" };
-        }
-
-        private static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
         [Fact]
         public void FormConnect_lists_the_meter_types_and_restores_the_last_choice()
         {

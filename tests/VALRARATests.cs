@@ -1,90 +1,28 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using PRIRALIO.VALRARA;
 using Xunit;
+using static Tests.Screens;
 
 namespace Tests
 {
-    /// <summary>
-    /// The stand-in meter on a TCP port of 127.0.0.1 with the objects of the SKAT 315E screens
-    /// (stubs/meter/data/skat315e.txt after data/meter.txt), and sys.cfg pointed at it until Dispose.
-    /// </summary>
-    internal sealed class Meter315 : IDisposable
-    {
-        readonly Process meter;
-        readonly string cfg = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sys.cfg");
-        readonly string saved;
-
-        public Meter315(string kind, string model)
-        {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "PRIRALIO.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-            string data = Path.Combine(root, "stubs/meter/data/");
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
-            string lines = string.Concat(File.ReadAllLines(data + "skat315e.txt").Where(l => l.Trim() != "" && !l.StartsWith("#")).Select(l => " \"" + l + "\""));
-            ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + Path.Combine(root, "stubs/meter/bin/Debug/Meter.exe") + "\" --tcp " + port + " \"" + data + "meter.txt\"" + lines + " \"model " + model + "\"")
-            { UseShellExecute = false, RedirectStandardOutput = true };
-            meter = Process.Start(psi);
-            Assert.Equal("ready", meter.StandardOutput.ReadLine());
-            saved = File.ReadAllText(cfg);
-            IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = cfg };
-            if (kind != "")
-                ini.WriteStrValue("Config", "MeterKind", kind);
-            ini.WriteStrValue("Config", "TCPIP", "True");
-            ini.WriteStrValue("Config", "AMIServerIP", "127.0.0.1");
-            ini.WriteStrValue("Config", "AMIPort", port.ToString());
-            ini.WriteStrValue("COM", "SleeppingTime", "5");
-            ini.WriteStrValue("COM", "WaittingTime", "2000");
-        }
-
-        public void Dispose()
-        {
-            meter.Kill();
-            meter.WaitForExit();
-            File.WriteAllText(cfg, saved);
-        }
-    }
-
     /// <summary>
     /// The SKAT 315E SIRP window (kind VALRARA) and its screens, created as ShowChildForm creates
     /// them (behind the licence check, which refuses here).
     /// </summary>
     [Collection("sys.cfg")]
-    public class VALRARATests
+    public class VALRARATests : SysCfgTests
     {
-        /// <summary>The main window of a kind, as Program.Main makes it.</summary>
-        internal static Form Start(string kind)
+        /// <summary>
+        /// The stand-in meter with the objects of the SKAT 315E screens (stubs/meter/data/skat315e.txt
+        /// after data/meter.txt) as the model, and sys.cfg pointed at it.
+        /// </summary>
+        internal static StandInMeter Meter315(string model)
         {
-            Form main = PRIRALIO.Program.CreateMainWindow(kind);
-            main.Show();
-            return main;
-        }
-
-        /// <summary>Adds a screen to the window's screen pane, as ShowChildForm's Show does.</summary>
-        internal static T Open<T>(Form main, T screen) where T : Control
-        {
-            screen.Dock = DockStyle.Fill;
-            main.Controls.Find("pnMain", true)[0].Controls.Add(screen);
-            screen.Show();
-            return screen;
-        }
-
-        internal static T Find<T>(Control parent, string name) where T : Control
-        {
-            return (T)parent.Controls.Find(name, true).Single();
-        }
-
-        internal static string Log(Form main)
-        {
-            return Find<RichTextBox>(main, "richTextBox").Text;
+            string[] lines = File.ReadAllLines(Path.Combine(Root(), "stubs/meter/data/skat315e.txt")).Where(l => l.Trim() != "" && !l.StartsWith("#")).ToArray();
+            return StandInMeter.OnTcp("meter.txt", "00000000", "17", lines.Concat(new[] { "model " + model }).ToArray());
         }
 
         /// <summary>Asserts that a read or write logged success and no failure.</summary>
@@ -97,13 +35,8 @@ namespace Tests
         /// <summary>Runs body with the window of the kind and the stand-in meter of the model.</summary>
         internal static void WithMeter(string kind, string model, Action<Form> body)
         {
-            using (new Meter315(kind, model))
-                Ui.Run(() =>
-                {
-                    Form main = Start(kind);
-                    body(main);
-                    main.Close();
-                });
+            using (Meter315(model))
+                InWindow(kind, body);
         }
 
         internal static string Cell(DataGridView grid, int row, string column)
@@ -118,7 +51,7 @@ namespace Tests
         /// </summary>
         internal static void Connect_and_start(string meterType, string model, string kind, string tag)
         {
-            using (new Meter315("", model))
+            using (Meter315(model))
                 Ui.Run(() =>
                 {
                     PRIRALIO.FormConnect connect = new PRIRALIO.FormConnect();
@@ -127,9 +60,9 @@ namespace Tests
                     types.SelectedIndex = types.FindStringExact(meterType);
                     Find<Button>(connect, "btnConnect").PerformClick();
                     Assert.True(connect.bConnected);
-                    IniFiles.IniFiles ini = new IniFiles.IniFiles { IniFileName = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sys.cfg") };
+                    IniFiles.IniFiles ini = Cfg();
                     Assert.Equal(kind, ini.ReadStrValue("Config", "MeterKind", ""));
-                    Form main = Start(ini.ReadStrValue("Config", "MeterKind", ""));
+                    Form main = Window(ini.ReadStrValue("Config", "MeterKind", ""));
                     TreeView tree = Find<TreeView>(main, "treeView1");
                     Assert.Equal(2, tree.Nodes.Count);
                     tree.SelectedNode = tree.Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()).First(n => (string)n.Tag == tag);
@@ -149,8 +82,8 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                Main_VALRARA main = (Main_VALRARA)Start("VALRARA");
-                MeterPara screen = Open(main, new MeterPara(main, true, true));
+                Main_VALRARA main = (Main_VALRARA)Window("VALRARA");
+                MeterPara screen = (MeterPara)Open(main, "MeterPara");
                 Find<CheckBox>(screen, "ckAesKey").Checked = true;
                 Find<TextBox>(screen, "txtAesKey").Text = "12345";
                 Find<Button>(screen, "btnWriteMeter").PerformClick();
@@ -166,7 +99,7 @@ namespace Tests
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
                 Main_VALRARA main = (Main_VALRARA)m;
-                MeterPara screen = Open(main, new MeterPara(main, true, true));
+                MeterPara screen = (MeterPara)Open(main, "MeterPara");
                 Find<CheckBox>(screen, "ckAll").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Succeeded(main);
@@ -181,7 +114,7 @@ namespace Tests
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
                 Main_VALRARA main = (Main_VALRARA)m;
-                MeterPara screen = Open(main, new MeterPara(main, true, true));
+                MeterPara screen = (MeterPara)Open(main, "MeterPara");
                 Find<CheckBox>(screen, "ckMeterNumber").Checked = true;
                 Find<TextBox>(screen, "txtMeterNo").Text = "87654321";
                 Find<Button>(screen, "btnWriteMeter").PerformClick();
@@ -198,7 +131,7 @@ namespace Tests
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
                 Main_VALRARA main = (Main_VALRARA)m;
-                EventParameter screen = Open(main, new EventParameter(main, true, true));
+                EventParameter screen = (EventParameter)Open(main, "EventParameter");
                 Find<CheckBox>(screen, "ckAll").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Succeeded(main);
@@ -213,7 +146,7 @@ namespace Tests
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
                 Main_VALRARA main = (Main_VALRARA)m;
-                EventParameter screen = Open(main, new EventParameter(main, true, true));
+                EventParameter screen = (EventParameter)Open(main, "EventParameter");
                 Find<CheckBox>(screen, "ckOverVoltageValue").Checked = true;
                 Find<NumericUpDown>(screen, "numOverVoltageValue").Value = 265.5m;
                 Find<Button>(screen, "btnWriteMeter").PerformClick();
@@ -230,7 +163,7 @@ namespace Tests
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
                 Main_VALRARA main = (Main_VALRARA)m;
-                ReadInstantaneousData screen = Open(main, new ReadInstantaneousData(main, true));
+                ReadInstantaneousData screen = (ReadInstantaneousData)Open(main, "ReadInstantaneousData");
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Succeeded(main);
                 DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
@@ -247,7 +180,7 @@ namespace Tests
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
                 Main_VALRARA main = (Main_VALRARA)m;
-                ReadDemand screen = Open(main, new ReadDemand(main, true));
+                ReadDemand screen = (ReadDemand)Open(main, "ReadDemand");
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Succeeded(main);
                 DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
@@ -268,7 +201,7 @@ namespace Tests
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
                 Main_VALRARA main = (Main_VALRARA)m;
-                BillingData screen = Open(main, new BillingData(main, true));
+                BillingData screen = (BillingData)Open(main, "BillingData");
                 Find<RadioButton>(screen, "rbEnergy").Checked = true;
                 Find<RadioButton>(screen, "rbAllData").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
@@ -285,7 +218,7 @@ namespace Tests
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
                 Main_VALRARA main = (Main_VALRARA)m;
-                ReadLoadProfile_MD screen = Open(main, new ReadLoadProfile_MD(main, true));
+                ReadLoadProfile_MD screen = (ReadLoadProfile_MD)Open(main, "ReadLoadProfile_MD");
                 Find<RadioButton>(screen, "rbSelectTime").Checked = true;
                 Find<DateTimePicker>(screen, "dtTimeFrom").Value = new DateTime(2026, 1, 1, 0, 15, 0);
                 Find<DateTimePicker>(screen, "dtTimeTo").Value = new DateTime(2026, 1, 1, 1, 15, 0);
@@ -302,7 +235,7 @@ namespace Tests
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
                 Main_VALRARA main = (Main_VALRARA)m;
-                CurAndVolEventData screen = Open(main, new CurAndVolEventData(main, true, true));
+                CurAndVolEventData screen = (CurAndVolEventData)Open(main, "CurAndVolEventData");
                 Find<CheckedListBox>(screen, "listEvent").SetItemChecked(0, true);
                 Find<RadioButton>(screen, "rbAllData").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
@@ -322,8 +255,8 @@ namespace Tests
             File.WriteAllLines(Path.Combine(dir, "image.hex"), new[] { ":020000040800F2", data, ":00000001FF" });
             Ui.Run(() =>
             {
-                Main_VALRARA main = (Main_VALRARA)Start("VALRARA");
-                FirmwareUpgradePatch screen = Open(main, new FirmwareUpgradePatch(main, true));
+                Main_VALRARA main = (Main_VALRARA)Window("VALRARA");
+                FirmwareUpgradePatch screen = (FirmwareUpgradePatch)Open(main, "FirmwareUpgradePatch");
                 DataGridView image = Find<DataGridView>(screen, "dgvImageData");
                 Ui.Files.Enqueue(Path.Combine(dir, "bad.hex"));
                 Find<Button>(screen, "btnOpen").PerformClick();
@@ -345,7 +278,7 @@ namespace Tests
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
             {
                 Main_VALRARA main = (Main_VALRARA)m;
-                Exfunction screen = Open(main, new Exfunction(main));
+                Exfunction screen = (Exfunction)Open(main, "ExFunction");
                 ComboBox mode = Find<ComboBox>(screen, "cbMeterModeList");
                 Find<CheckBox>(screen, "ckMeterMode").Checked = true;
                 mode.SelectedIndex = 1;

@@ -3,6 +3,7 @@ using System.Linq;
 using System.Windows.Forms;
 using PRIRALIO.ZALDEREX;
 using Xunit;
+using static Tests.Screens;
 using static Tests.VALRARATests;
 
 namespace Tests
@@ -12,7 +13,7 @@ namespace Tests
     /// them (behind the licence check, which refuses here).
     /// </summary>
     [Collection("sys.cfg")]
-    public class ZALDEREXTests
+    public class ZALDEREXTests : SysCfgTests
     {
         [Fact]
         public void Connecting_to_a_SKAT315E_STIROD_starts_its_window_with_the_ten_screens_of_its_folder()
@@ -20,7 +21,7 @@ namespace Tests
             Connect_and_start("SKAT 315E STIROD", Model, "ZALDEREX", "FirmwareUpgradePatch");
             Ui.Run(() =>
             {
-                Form main = Start("ZALDEREX");
+                Form main = Window("ZALDEREX");
                 TreeView tree = Find<TreeView>(main, "treeView1");
                 Assert.Equal(new[] { 7, 3 }, tree.Nodes.Cast<TreeNode>().Select(n => n.Nodes.Count));
                 Assert.Equal("Firmware upgrade", tree.Nodes[1].Nodes[2].Text);
@@ -35,7 +36,7 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                Form main = Start("ZALDEREX");
+                Form main = Window("ZALDEREX");
                 Database.DatabaseTool db = new Database.DatabaseTool(Database.DatabaseFunc.Kind);
                 foreach (TreeNode node in Find<TreeView>(main, "treeView1").Nodes.Cast<TreeNode>().SelectMany(n => n.Nodes.Cast<TreeNode>()))
                 {
@@ -52,7 +53,7 @@ namespace Tests
             WithMeter("ZALDEREX", Model, m =>
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
-                MeterPara screen = Open(main, new MeterPara(main, true, true));
+                MeterPara screen = (MeterPara)Open(main, "MeterPara");
                 Find<CheckBox>(screen, "ckAll").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Succeeded(main);
@@ -67,8 +68,8 @@ namespace Tests
             WithMeter("ZALDEREX", Model, m =>
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
-                new IniFiles.IniFiles { IniFileName = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "sys.cfg") }.WriteStrValue("Config", "Password", "11111111");
-                MeterPara screen = Open(main, new MeterPara(main, true, true));
+                Cfg().WriteStrValue("Config", "Password", "11111111");
+                MeterPara screen = (MeterPara)Open(main, "MeterPara");
                 Find<CheckBox>(screen, "ckMeterNumber").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Assert.Contains("Handshake......Failure(Authentication failure!)", Log(main));
@@ -84,7 +85,7 @@ namespace Tests
             WithMeter("ZALDEREX", Model, m =>
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
-                EventParameter screen = Open(main, new EventParameter(main, true, true));
+                EventParameter screen = (EventParameter)Open(main, "EventParameter");
                 Find<CheckBox>(screen, "ckLowVoltageValue1").Checked = true;
                 Find<NumericUpDown>(screen, "numLowVoltageValue1").Value = 175.5m;
                 Find<Button>(screen, "btnWriteMeter").PerformClick();
@@ -101,7 +102,7 @@ namespace Tests
             WithMeter("ZALDEREX", Model, m =>
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
-                ReadInstantaneousData screen = Open(main, new ReadInstantaneousData(main, true));
+                ReadInstantaneousData screen = (ReadInstantaneousData)Open(main, "ReadInstantaneousData");
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Succeeded(main);
                 DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
@@ -116,7 +117,7 @@ namespace Tests
             WithMeter("ZALDEREX", Model, m =>
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
-                ReadDemand screen = Open(main, new ReadDemand(main, true));
+                ReadDemand screen = (ReadDemand)Open(main, "ReadDemand");
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Succeeded(main);
                 DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
@@ -131,7 +132,7 @@ namespace Tests
             WithMeter("ZALDEREX", Model, m =>
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
-                BillingData screen = Open(main, new BillingData(main, true));
+                BillingData screen = (BillingData)Open(main, "BillingData");
                 Find<RadioButton>(screen, "rbEnergy").Checked = true;
                 Find<RadioButton>(screen, "rbAllData").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
@@ -150,7 +151,7 @@ namespace Tests
             WithMeter("ZALDEREX", Model, m =>
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
-                ReadLoadProfile_MD screen = Open(main, new ReadLoadProfile_MD(main, true));
+                ReadLoadProfile_MD screen = (ReadLoadProfile_MD)Open(main, "ReadLoadProfile_MD");
                 Find<RadioButton>(screen, "rbAllData").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Succeeded(main);
@@ -164,7 +165,7 @@ namespace Tests
             WithMeter("ZALDEREX", Model, m =>
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
-                ReadLoadProfile_Instant screen = Open(main, new ReadLoadProfile_Instant(main, true));
+                ReadLoadProfile_Instant screen = (ReadLoadProfile_Instant)Open(main, "ReadLoadProfile_Instant");
                 Find<RadioButton>(screen, "rbSelectTime").Checked = true;
                 Find<DateTimePicker>(screen, "dtTimeFrom").Value = new DateTime(2026, 1, 1, 0, 10, 0);
                 Find<DateTimePicker>(screen, "dtTimeTo").Value = new DateTime(2026, 1, 1, 0, 40, 0);
@@ -180,7 +181,7 @@ namespace Tests
             WithMeter("ZALDEREX", Model, m =>
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
-                CurAndVolEventData screen = Open(main, new CurAndVolEventData(main, true, true));
+                CurAndVolEventData screen = (CurAndVolEventData)Open(main, "CurAndVolEventData");
                 Find<CheckedListBox>(screen, "listEvent").SetItemChecked(10, true);
                 Find<RadioButton>(screen, "rbAllData").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();
@@ -197,7 +198,7 @@ namespace Tests
             WithMeter("ZALDEREX", Model, m =>
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
-                OtherEventData screen = Open(main, new OtherEventData(main, true, true));
+                OtherEventData screen = (OtherEventData)Open(main, "OtherEventData");
                 CheckedListBox events = Find<CheckedListBox>(screen, "listEvent");
                 Assert.Equal(5, events.Items.Count);
                 events.SetItemChecked(0, true);
@@ -215,7 +216,7 @@ namespace Tests
             WithMeter("ZALDEREX", Model, m =>
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
-                FirmwareUpgradePatch screen = Open(main, new FirmwareUpgradePatch(main, true));
+                FirmwareUpgradePatch screen = (FirmwareUpgradePatch)Open(main, "FirmwareUpgradePatch");
                 Find<Button>(screen, "btnWriteMeter").PerformClick();
                 Succeeded(main);
             });
