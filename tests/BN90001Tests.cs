@@ -9,8 +9,8 @@ namespace Tests
 {
     /// <summary>
     /// The SPODES window (kind BN90001) and its screens against the stand-in meter with the data of
-    /// the SKAT115 STIRODS (stubs/meter/data/skat115stirods.txt). Each screen is made as
-    /// Main_BN90001.ShowChildForm makes it (the licence check refuses here) and its buttons clicked.
+    /// the SKAT115 STIRODS (stubs/meter/data/skat115stirods.txt). Each screen is opened by
+    /// Main_BN90001.ShowChildForm (the licence check in front of it refuses here) and its buttons clicked.
     /// </summary>
     [Collection("sys.cfg")]
     public class BN90001Tests : SysCfgTests
