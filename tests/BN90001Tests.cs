@@ -284,8 +284,12 @@ namespace Tests
             {
                 Find<RadioButton>(s, "rbAllData").PerformClick();
                 Click(s, "btnReadMeter");
-                Assert.Equal(2, Find<DataGridView>(s, "dataGridView1").Rows.Count);
+                DataGridView grid = Find<DataGridView>(s, "dataGridView1");
+                Assert.Equal(2, grid.Rows.Count);
                 Assert.Equal("2", Find<TextBox>(s, "textBox1").Text);
+                Assert.Equal("1", grid.Rows[0].Cells[0].Value);
+                Assert.Equal("11/12/2026 09:30:00", grid.Rows[0].Cells[1].Value);
+                Assert.Equal("2", grid.Rows[1].Cells[grid.Columns.Count - 1].Value);
             });
         }
     }

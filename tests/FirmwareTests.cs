@@ -1,9 +1,6 @@
 using System;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using Xunit;
 
@@ -15,55 +12,13 @@ namespace Tests
     /// would (behind the licence check, which refuses here).
     /// </summary>
     [Collection("sys.cfg")]
-    public class FirmwareTests : IDisposable
+    public class FirmwareTests : SysCfgTests
     {
-        static readonly string Cfg = AppDomain.CurrentDomain.BaseDirectory + "sys.cfg";
-        static readonly string Dir = MeterDir();
-        readonly byte[] saved = File.ReadAllBytes(Cfg);
         readonly string image = Path.Combine(Path.GetTempPath(), "fw" + Guid.NewGuid().ToString("N").Substring(0, 8));
-        Process meter;
 
-        static string MeterDir()
+        public override void Dispose()
         {
-            string root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "PRIRALIO.slnx"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
-            return Path.Combine(root, "stubs/meter/bin/Debug/");
-        }
-
-        /// <summary>Starts the meter with a data file of stubs/meter/data and extra data lines; points sys.cfg at it.</summary>
-        void Start(string kind, string priAddr, string password, string data, params string[] lines)
-        {
-            var l = new TcpListener(IPAddress.Loopback, 0);
-            l.Start();
-            int port = ((IPEndPoint)l.LocalEndpoint).Port;
-            l.Stop();
-            var psi = new ProcessStartInfo("mono", "\"" + Dir + "Meter.exe\" --tcp " + port + " \"" + Dir + "data/" + data + "\"" + string.Concat(lines.Select(x => " \"" + x + "\"")))
-            { UseShellExecute = false, RedirectStandardOutput = true };
-            psi.EnvironmentVariables["LD_LIBRARY_PATH"] = AppDomain.CurrentDomain.BaseDirectory;
-            psi.EnvironmentVariables.Remove("LD_PRELOAD");
-            meter = Process.Start(psi);
-            Assert.Equal("ready", meter.StandardOutput.ReadLine());
-            var ini = new IniFiles.IniFiles { IniFileName = Cfg };
-            ini.WriteStrValue("Config", "MeterKind", kind);
-            ini.WriteStrValue("Config", "PriAddr", priAddr);
-            ini.WriteStrValue("Config", "Password", password);
-            ini.WriteStrValue("Config", "TCPIP", "True");
-            ini.WriteStrValue("Config", "AMIServerIP", "127.0.0.1");
-            ini.WriteStrValue("Config", "AMIPort", port.ToString());
-            ini.WriteStrValue("COM", "SleeppingTime", "5");
-        }
-
-        /// <summary>The SKAT 315E meter: data/meter.txt, then the lines of data/skat315e.txt and the model.</summary>
-        void Start315(string kind, string model)
-        {
-            Start(kind, "17", "00000000", "meter.txt", File.ReadAllLines(Dir + "data/skat315e.txt").Where(x => x.Trim() != "" && !x.StartsWith("#")).Concat(new[] { "model " + model }).ToArray());
-        }
-
-        public void Dispose()
-        {
-            meter?.Kill();
-            meter?.WaitForExit();
-            File.WriteAllBytes(Cfg, saved);
+            base.Dispose();
             foreach (string f in Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(image) + ".*")) File.Delete(f);
         }
 
@@ -93,20 +48,16 @@ namespace Tests
         /// The screen's transfer job: the window and the screen as ShowChildForm makes them, the file
         /// opened with the screen's Open button, its Write button; the log must end in success.
         /// </summary>
-        static void Upgrade<TMain>(Func<TMain, UserControl> newScreen, string file) where TMain : Form, new()
+        static void Upgrade(string kind, string tag, string file)
         {
             Ui.Run(() =>
             {
-                var main = new TMain();
-                main.Show();
-                UserControl screen = newScreen(main);
-                screen.Dock = DockStyle.Fill;
-                main.Controls.Find("pnMain", true)[0].Controls.Add(screen);
-                Application.DoEvents();
+                Form main = Screens.Window(kind);
+                UserControl screen = Screens.Open(main, tag);
                 Ui.Files.Enqueue(file);
-                ((Button)screen.Controls.Find("btnOpen", true)[0]).PerformClick();
-                ((Button)screen.Controls.Find("btnWriteMeter", true)[0]).PerformClick();
-                string log = main.Controls.Find("richTextBox", true)[0].Text;
+                Screens.Find<Button>(screen, "btnOpen").PerformClick();
+                Screens.Find<Button>(screen, "btnWriteMeter").PerformClick();
+                string log = Screens.Log(main);
                 main.Close();
                 Assert.DoesNotContain("Failure", log);
                 Assert.EndsWith("Activating the firmwareSuccess\rFinished\r", log);
@@ -117,50 +68,50 @@ namespace Tests
         [Fact]
         public void BN90001_FirmwareUpgrade_transfers_verifies_and_activates_a_HEX_image()
         {
-            Start("BN90001", "48", "0123456789ABCDEF", "skat115stirods.txt");
-            Upgrade<PRIRALIO.BRADENOR.Main_BN90001>(m => new PRIRALIO.BRADENOR.FirmwareUpgrade(m, true), Hex());
+            using (StandInMeter.OnTcp("skat115stirods.txt", "0123456789ABCDEF", "48"))
+                Upgrade("BN90001", "FirmwareUpgrade", Hex());
         }
 
         [Fact]
         public void CN8N503_FirmwareUpgrade_transfers_verifies_and_activates_a_HEX_image()
         {
-            Start("CN8N503", "17", "12345678", "cn8n503.txt");
-            Upgrade<PRIRALIO.CN8N503.Main_CN8N503>(m => new PRIRALIO.CN8N503.FirmwareUpgrade(m, true), Hex());
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678", "17"))
+                Upgrade("CN8N503", "FirmwareUpgrade", Hex());
         }
 
         [Fact]
         public void CN8N503_FirmwareUpgradePatch_transfers_verifies_and_activates_a_bin_patch()
         {
-            Start("CN8N503", "17", "12345678", "cn8n503.txt");
-            Upgrade<PRIRALIO.CN8N503.Main_CN8N503>(m => new PRIRALIO.CN8N503.FirmwareUpgradePatch(m, true), Bin());
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678", "17"))
+                Upgrade("CN8N503", "FirmwareUpgradePatch", Bin());
         }
 
         [Fact]
         public void SELTEVIA_FirmwareUpgrade_transfers_verifies_and_activates_a_HEX_image()
         {
-            Start("SELTEVIA", "17", "00000000", "skat115stirod.txt");
-            Upgrade<PRIRALIO.SELTEVIA.PRIRALIO_SELTEVIA>(m => new PRIRALIO.SELTEVIA.FirmwareUpgrade(m, true), Hex());
+            using (StandInMeter.OnTcp("skat115stirod.txt", "00000000", "17"))
+                Upgrade("SELTEVIA", "FirmwareUpgrade", Hex());
         }
 
         [Fact]
         public void SELTEVIA_FirmwareUpgradePatch_transfers_verifies_and_activates_a_bin_patch()
         {
-            Start("SELTEVIA", "17", "00000000", "skat115stirod.txt");
-            Upgrade<PRIRALIO.SELTEVIA.PRIRALIO_SELTEVIA>(m => new PRIRALIO.SELTEVIA.FirmwareUpgradePatch(m, true), Bin());
+            using (StandInMeter.OnTcp("skat115stirod.txt", "00000000", "17"))
+                Upgrade("SELTEVIA", "FirmwareUpgradePatch", Bin());
         }
 
         [Fact]
         public void VALRARA_FirmwareUpgradePatch_transfers_verifies_and_activates_a_bin_patch()
         {
-            Start315("VALRARA", "SKAT 315E SIRP");
-            Upgrade<PRIRALIO.VALRARA.Main_VALRARA>(m => new PRIRALIO.VALRARA.FirmwareUpgradePatch(m, true), Bin());
+            using (VALRARATests.Meter315("SKAT 315E SIRP"))
+                Upgrade("VALRARA", "FirmwareUpgradePatch", Bin());
         }
 
         [Fact]
         public void ZALDEREX_FirmwareUpgradePatch_transfers_verifies_and_activates_a_bin_patch()
         {
-            Start315("ZALDEREX", "SKAT315E STIROD");
-            Upgrade<PRIRALIO.ZALDEREX.Main_ZALDEREX>(m => new PRIRALIO.ZALDEREX.FirmwareUpgradePatch(m, true), Bin());
+            using (VALRARATests.Meter315("SKAT315E STIROD"))
+                Upgrade("ZALDEREX", "FirmwareUpgradePatch", Bin());
         }
     }
 }
