@@ -81,5 +81,51 @@ namespace Tests
             Assert.Equal(2, Ui.Messages.Count);
             Assert.Contains("\r\n", Ui.Messages[0]);
         }
+    
+        /// <summary>Connects with the type chosen in FormConnect; returns its info line.</summary>
+        private static string Connect(string type, out bool connected)
+        {
+            string info = null;
+            bool ok = false;
+            Ui.Run(() =>
+            {
+                FormConnect form = new FormConnect();
+                form.Show();
+                ComboBox types = Find<ComboBox>(form, "cmbProtocol");
+                types.SelectedIndex = types.FindStringExact(type);
+                Find<Button>(form, "btnConnect").PerformClick();
+                info = Find<Label>(form, "lbInfo").Text;
+                ok = form.bConnected;
+                form.bConnected = true;
+                form.Close();
+            });
+            connected = ok;
+            return info;
+        }
+
+        [Fact]
+        public void FormConnect_refuses_a_meter_of_another_type_a_wrong_password_and_no_meter()
+        {
+            bool connected;
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
+            {
+                Assert.Equal("The meter is not of the chosen type:[SKAT 315E TIRP]", Connect("SKAT 315E SIRD", out connected));
+                Assert.False(connected);
+                Cfg().WriteStrValue("Config", "Password", "87654321");
+                Assert.StartsWith("Failure (", Connect("SKAT 315E TIRP", out connected));
+                Assert.False(connected);
+            }
+            Assert.Equal("Failure (No response!)\r", Connect("SKAT 315E TIRP", out connected));
+            Assert.False(connected);
+        }
+
+        [Fact]
+        public void FormConnect_refuses_a_SPODES_meter_whose_challenge_answer_does_not_match()
+        {
+            bool connected;
+            using (StandInMeter.OnTcp("skat115stirods.txt", "0123456789ABCDEF", "48", "baseek 0F0E0D0C0B0A09080706050403020100"))
+                Assert.Equal("This meter is not supported", Connect("SKAT 115E STIROD - SPODES", out connected));
+            Assert.False(connected);
+        }
     }
 }
