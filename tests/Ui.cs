@@ -33,6 +33,7 @@ namespace Tests
                 finally { answerer.Dispose(); }
             });
             thread.SetApartmentState(ApartmentState.STA);
+            thread.IsBackground = true;
             Messages.Clear();
             thread.Start();
             if (!thread.Join(TimeSpan.FromMinutes(3)))
