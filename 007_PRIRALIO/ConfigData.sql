@@ -298,34 +298,10 @@ INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, 
   (3, 'ExFunction', 'BN90001', 'True', 'True'),
   (3, 'FirmwareUpgrade', 'BN90001', 'True', 'True');
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES
-  (500000, '0001', '0.0.96.1.0.255', '0200', 9, 0, '', 1, '000'),
   (500010, '0001', '1.0.0.2.0.255', '0200', 9, 0, '', 1, '000'),
   (500400, '0003', '1.0.1.8.0.255', '0200', 6, 0, 'Wh', 1, '000'),
-  (500063, '0001', '0.0.128.0.63.255', '0200', 22, 0, '', 1, ''),
-  (500064, '0001', '0.0.128.0.64.255', '0200', 22, 0, '', 1, ''),
-  (500065, '0001', '0.0.128.0.65.255', '0200', 22, 0, '', 1, ''),
-  (500015, '0001', '0.0.128.0.15.255', '0200', 22, 0, '', 1, ''),
-  (513021, '0001', '0.0.128.13.21.255', '0200', 17, 0, '', 1, ''),
-  (500197, '0001', '0.0.128.0.197.255', '0200', 17, 0, '', 1, ''),
-  (500054, '0017', '0.1.22.0.0.255', '0900', 18, 0, '', 1, ''),
-  (512007, '0001', '0.0.128.12.7.255', '0200', 9, 0, '', 1, ''),
-  (512008, '0040', '0.0.43.0.0.255', '0200', 0, 0, '', 2, ''),
-  (500083, '0001', '0.0.128.0.83.255', '0200', 17, 0, '', 1, ''),
-  (500008, '0001', '0.0.128.0.8.255', '0200', 9, 0, '', 1, ''),
   (500070, '0001', '0.0.128.0.70.255', '0200', 9, 0, '', 1, ''),
-  (501002, '0003', '1.0.12.31.0.255', '0200', 18, -2, 'V', 1, ''),
-  (501003, '0003', '1.0.12.43.0.255', '0200', 18, 0, 's', 1, ''),
-  (501000, '0003', '1.0.12.35.0.255', '0200', 18, -2, 'V', 1, ''),
-  (501001, '0003', '1.0.12.44.0.255', '0200', 18, 0, 's', 1, ''),
-  (501013, '0003', '0.0.128.1.13.255', '0200', 18, 0, 's', 1, ''),
-  (511010, '0003', '1.0.1.35.0.255', '0200', 6, 0, '', 1, ''),
-  (511011, '0003', '1.0.1.44.0.255', '0200', 18, 0, 's', 1, ''),
-  (511012, '0003', '0.0.128.11.12.255', '0200', 18, 0, 's', 1, ''),
   (501040, '0003', '0.0.128.1.40.255', '0200', 18, 0, 's', 1, ''),
-  (500122, '0003', '0.0.128.0.122.255', '0200', 17, 0, '', 1, ''),
-  (501023, '0003', '1.0.11.35.0.255', '0200', 18, -2, 'A', 1, ''),
-  (501024, '0003', '1.0.11.44.0.255', '0200', 17, 0, 's', 1, ''),
-  (500095, '0003', '0.0.128.0.95.255', '0200', 17, 0, 's', 1, ''),
   (501025, '0001', '0.0.128.1.25.255', '0200', 17, 0, '', 1, ''),
   (500075, '0046', '0.0.96.3.10.255', '0200', 3, 0, '', 1, ''),
   (500076, '0046', '0.0.96.3.10.255', '0300', 22, 0, '', 1, ''),
@@ -403,54 +379,11 @@ INSERT INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES
   ('B', 10, '1-0:1.6.4.255', 'W', 0),
   ('B', 11, '1-0:1.2.0.255', 'W', 0),
   ('B', 12, '1-0:2.2.0.255', 'W', 0);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES
-  (7001, '0008', '0.0.1.0.0.255', '02', '', 0),
-  (7002, '0003', '1.0.1.8.0.255', '02', 'Wh', 0),
-  (7003, '0003', '1.0.2.8.0.255', '02', 'Wh', 0),
-  (7004, '0003', '1.0.3.8.0.255', '02', 'varh', 0),
-  (7005, '0003', '1.0.4.8.0.255', '02', 'varh', 0),
-  (7006, '0004', '1.0.1.6.0.255', '02', 'W', 0),
-  (7007, '0004', '1.0.2.6.0.255', '02', 'W', 0),
-  (7008, '0003', '1.0.1.29.0.255', '02', 'Wh', 0),
-  (7009, '0003', '1.0.3.29.0.255', '02', 'varh', 0),
-  (7010, '0003', '1.0.32.7.0.255', '02', 'V', -2),
-  (7011, '0003', '1.0.31.7.0.255', '02', 'A', -3),
-  (7012, '0003', '1.0.1.7.0.255', '02', 'W', 0);
 INSERT INTO Command_SPODES_Event (EventID, ClassID, Obis) VALUES
   ('J1', '0007', '1.0.98.1.0.255'),
   ('J2', '0007', '1.0.98.128.2.255'),
   ('J4', '0007', '1.0.98.2.0.255'),
   ('J8', '0007', '1.0.98.128.8.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES
-  ('A1', '0007', '1.0.99.1.0.255'),
-  ('A2', '0007', '1.0.99.2.0.255'),
-  ('T0', '0007', '0.0.99.98.0.255'),
-  ('20', '0007', '0.0.99.98.128.255'),
-  ('21', '0007', '0.0.99.98.129.255'),
-  ('22', '0007', '0.0.99.98.130.255'),
-  ('23', '0007', '0.0.99.98.131.255'),
-  ('24', '0007', '0.0.99.98.9.255'),
-  ('25', '0007', '0.0.99.98.133.255'),
-  ('26', '0007', '0.0.99.98.134.255'),
-  ('27', '0007', '0.0.99.98.18.255'),
-  ('28', '0007', '0.0.99.98.136.255'),
-  ('29', '0007', '0.0.99.98.137.255'),
-  ('30', '0007', '0.0.99.98.19.255'),
-  ('31', '0007', '0.0.99.98.139.255'),
-  ('32', '0007', '0.0.99.98.140.255'),
-  ('33', '0007', '0.0.99.98.20.255'),
-  ('34', '0007', '0.0.99.98.142.255'),
-  ('35', '0007', '0.0.99.98.143.255'),
-  ('36', '0007', '0.0.99.98.144.255'),
-  ('37', '0007', '0.0.99.98.145.255'),
-  ('38', '0007', '0.0.99.98.146.255'),
-  ('39', '0007', '0.0.99.98.147.255'),
-  ('40', '0007', '0.0.99.98.148.255'),
-  ('41', '0007', '0.0.99.98.149.255'),
-  ('42', '0007', '0.0.99.98.150.255'),
-  ('43', '0007', '0.0.99.98.151.255'),
-  ('44', '0007', '0.0.99.98.152.255'),
-  ('45', '0007', '0.0.99.98.153.255');
 INSERT INTO SpodesSpecialEvents (EventID, ClassID, Obis, Kind) VALUES
   ('01', '0007', '0.0.99.98.0.255', 'BN90001'),
   ('02', '0007', '0.0.99.98.1.255', 'BN90001'),
@@ -490,32 +423,6 @@ INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, 
 INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'EventParameter', 'CN8N503', 'True', 'True');
 INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'FirmwareUpgrade', 'CN8N503', 'True', 'True');
 INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'FirmwareUpgradePatch', 'CN8N503', 'True', 'True');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500000, '0001', '0.0.96.1.0.255', '0200', 9, 0, '', 1, '000');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500010, '0001', '1.0.0.2.0.255', '0200', 9, 0, '', 1, '000');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500063, '0001', '0.0.128.0.63.255', '0200', 22, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500064, '0001', '0.0.128.0.64.255', '0200', 22, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500065, '0001', '0.0.128.0.65.255', '0200', 22, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500015, '0001', '0.0.128.0.15.255', '0200', 22, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (513021, '0001', '0.0.128.13.21.255', '0200', 17, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500197, '0001', '0.0.128.0.197.255', '0200', 17, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500054, '0017', '0.1.22.0.0.255', '0900', 18, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (512007, '0001', '0.0.128.12.7.255', '0200', 9, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501002, '0003', '1.0.12.31.0.255', '0200', 18, -2, 'V', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501003, '0003', '1.0.12.43.0.255', '0200', 18, 0, 's', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501000, '0003', '1.0.12.35.0.255', '0200', 18, -2, 'V', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501001, '0003', '1.0.12.44.0.255', '0200', 18, 0, 's', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501013, '0003', '0.0.128.1.13.255', '0200', 18, 0, 's', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (511010, '0003', '1.0.1.35.0.255', '0200', 6, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (511011, '0003', '1.0.1.44.0.255', '0200', 18, 0, 's', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (511012, '0003', '0.0.128.11.12.255', '0200', 18, 0, 's', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500122, '0003', '0.0.128.0.122.255', '0200', 17, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501023, '0003', '1.0.11.35.0.255', '0200', 18, -2, 'A', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501024, '0003', '1.0.11.44.0.255', '0200', 17, 0, 's', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500095, '0003', '0.0.128.0.95.255', '0200', 17, 0, 's', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500096, '0003', '0.0.128.0.96.255', '0200', 17, 0, 's', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501011, '0003', '0.0.128.1.11.255', '0200', 18, 0, 's', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501017, '0003', '0.0.128.1.17.255', '0200', 18, -3, 'A', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (501022, '0003', '0.0.128.1.22.255', '0200', 18, -2, 'V', 1, '');
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500066, '0001', '1.0.0.4.2.255', '0200', 18, 0, '', 1, '');
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500067, '0001', '1.0.0.4.5.255', '0200', 18, 0, '', 1, '');
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500068, '0001', '1.0.0.4.3.255', '0200', 18, 0, '', 1, '');
@@ -525,93 +432,8 @@ INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, s
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (900015, '0009', '0.0.10.0.0.255', '01', 18, 0, '', 2, '');
 INSERT OR IGNORE INTO MeterCommand_DLMS (MeterType, CmdID) VALUES ('CN8N503', 500000);
 INSERT OR IGNORE INTO MeterCommand_DLMS (MeterType, CmdID) VALUES ('CN8N503', 500010);
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('J1', '0007', '1.0.98.1.0.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('J2', '0007', '1.0.98.128.2.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('J3', '0007', '1.0.98.128.3.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('J4', '0007', '1.0.98.2.0.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('J8', '0007', '1.0.98.128.8.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('A1', '0007', '1.0.99.1.0.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('A2', '0007', '1.0.99.2.0.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('T0', '0007', '0.0.99.98.0.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('20', '0007', '0.0.99.98.128.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('21', '0007', '0.0.99.98.129.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('22', '0007', '0.0.99.98.130.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('23', '0007', '0.0.99.98.131.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('24', '0007', '0.0.99.98.9.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('25', '0007', '0.0.99.98.133.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('26', '0007', '0.0.99.98.134.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('27', '0007', '0.0.99.98.18.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('28', '0007', '0.0.99.98.136.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('29', '0007', '0.0.99.98.137.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('30', '0007', '0.0.99.98.19.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('31', '0007', '0.0.99.98.139.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('32', '0007', '0.0.99.98.140.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('33', '0007', '0.0.99.98.20.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('34', '0007', '0.0.99.98.142.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('35', '0007', '0.0.99.98.143.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('36', '0007', '0.0.99.98.144.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('37', '0007', '0.0.99.98.145.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('38', '0007', '0.0.99.98.146.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('39', '0007', '0.0.99.98.147.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('40', '0007', '0.0.99.98.148.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('41', '0007', '0.0.99.98.149.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('42', '0007', '0.0.99.98.150.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('43', '0007', '0.0.99.98.151.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('44', '0007', '0.0.99.98.152.255');
-INSERT OR IGNORE INTO Command_DLMS_Event (EventID, ClassID, Obis) VALUES ('45', '0007', '0.0.99.98.153.255');
 -- OtherEventData lists the events whose Kind names CN8N503: the event log (T0) and the first current/voltage event log (20).
 UPDATE Command_DLMS_Event SET Kind = Kind || ',CN8N503' WHERE EventID IN ('T0', '20') AND Kind NOT LIKE '%CN8N503%';
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7001, '0008', '0.0.1.0.0.255', '02', '', 0);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7002, '0003', '1.0.1.8.0.255', '02', 'Wh', 0);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7003, '0003', '1.0.2.8.0.255', '02', 'Wh', 0);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7004, '0003', '1.0.3.8.0.255', '02', 'varh', 0);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7005, '0003', '1.0.4.8.0.255', '02', 'varh', 0);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7006, '0004', '1.0.1.6.0.255', '02', 'W', 0);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7007, '0004', '1.0.2.6.0.255', '02', 'W', 0);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7008, '0003', '1.0.1.29.0.255', '02', 'Wh', 0);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7009, '0003', '1.0.3.29.0.255', '02', 'varh', 0);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7010, '0003', '1.0.32.7.0.255', '02', 'V', -2);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7011, '0003', '1.0.31.7.0.255', '02', 'A', -3);
-INSERT OR IGNORE INTO ProfileItems (Item, ClassID, OBIS, Attribute, Unit, Scaler) VALUES (7012, '0003', '1.0.1.7.0.255', '02', 'W', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 1, '32.7.0', 'V', -2);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 2, '52.7.0', 'V', -2);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 3, '72.7.0', 'V', -2);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 4, '31.7.0', 'A', -3);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 5, '51.7.0', 'A', -3);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 6, '71.7.0', 'A', -3);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 7, '91.7.0', 'A', -3);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 8, '14.7.0', 'Hz', -2);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 9, '1.7.0', 'W', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 10, '21.7.0', 'W', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 11, '41.7.0', 'W', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 12, '61.7.0', 'W', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 13, '3.7.0', 'var', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 14, '23.7.0', 'var', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 15, '43.7.0', 'var', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 16, '63.7.0', 'var', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 17, '9.7.0', 'VA', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 18, '29.7.0', 'VA', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 19, '49.7.0', 'VA', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 20, '69.7.0', 'VA', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 21, '13.7.0', '', -3);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 22, '33.7.0', '', -3);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 23, '53.7.0', '', -3);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 24, '73.7.0', '', -3);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 25, '81.7.10', 'deg', -1);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 26, '81.7.20', 'deg', -1);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 27, '81.7.40', 'deg', -1);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 28, '81.7.51', 'deg', -1);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('C', 29, '81.7.62', 'deg', -1);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 1, '1-0:1.6.0.255', 'W', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 2, '1-0:2.6.0.255', 'W', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 3, '1-0:3.6.0.255', 'var', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 4, '1-0:4.6.0.255', 'var', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 5, '1-0:9.6.0.255', 'VA', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 6, '1-0:10.6.0.255', 'VA', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 7, '1-0:1.6.1.255', 'W', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 8, '1-0:1.6.2.255', 'W', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 9, '1-0:1.6.3.255', 'W', 0);
-INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 10, '1-0:1.6.4.255', 'W', 0);
 INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 11, '1-0:1.4.0.255', 'W', 0);
 INSERT OR IGNORE INTO DataPackList (GroupCode, ItemOrder, OBIS, Unit, Scaler) VALUES ('B', 12, '1-0:2.4.0.255', 'W', 0);
 
