@@ -70,11 +70,13 @@ namespace Tests
                 {
                     Form main = Window("BH10005");
                     Control screen = Open(main, "BillingData");
+                    main.Width = 1200; // narrower than designed, so the billing columns scroll
                     Find<Button>(screen, "btnReadMeter").PerformClick();
                     DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
                     Assert.Equal("12345", grid.Rows[1].Cells["Data1"].Value);
                     Assert.Equal("10000", grid.Rows[1].Cells["Data2"].Value);
                     Assert.StartsWith("01/12/2026", (string)grid.Rows[0].Cells["Data1"].Value);
+                    Find<Button>(screen, "btnReadMeter").PerformClick();
                     Assert.DoesNotContain(new Language().GetLanguage("Failure"), Log(main));
                     main.Close();
                 });

@@ -115,6 +115,27 @@ namespace Tests
         }
 
         [Fact]
+        public void PushSetup_writes_the_communication_window_as_an_hour_and_a_minute_byte()
+        {
+            Screen("PushSetup", (main, s) =>
+            {
+                Find<CheckBox>(s, "cbWindow").Checked = true;
+                Find<DateTimePicker>(s, "dtTimeFrom").Value = new DateTime(2026, 12, 1, 10, 45, 0);
+                Find<DateTimePicker>(s, "dtTimeTo").Value = new DateTime(2026, 12, 1, 17, 15, 0);
+                Click(s, "btnWriteMeter");
+            });
+            Protocol.Protocol link = new Protocol.Protocol(5) { Password = "0123456789ABCDEF", SleeppingTime = 5, WaittingTime = 2000 };
+            link.SetCom("COM1", 9600);
+            link.SetPara("48", "00", "");
+            string error = "";
+            Assert.True(link.ShakingHand(ref error), error);
+            link.MeterCmd = "00280001190900FF0400";
+            Assert.Equal("0202090CFFFFFFFFFF0A2D00FF800000090CFFFFFFFFFF110F00FF800000", link.Read());
+            link.ResetMeter();
+            link.CloseCom();
+        }
+
+        [Fact]
         public void EventParameter_writes_a_threshold_in_hundredths_of_a_volt_and_reads_it_back()
         {
             Screen("EventParameter", (main, s) =>
@@ -223,6 +244,8 @@ namespace Tests
         {
             Screen("BillingData", (main, s) =>
             {
+                main.Width = 1200; // narrower than designed, so the billing columns scroll
+                Click(s, "btnReadMeter");
                 Find<RadioButton>(s, "rbEnergy_Day").PerformClick();
                 Find<RadioButton>(s, "rbSelectTime").PerformClick();
                 Find<DateTimePicker>(s, "dtTimeFrom").Value = new DateTime(2026, 12, 3);

@@ -125,6 +125,7 @@ namespace Tests
                 {
                     Form main = Window("CN8N403");
                     UserControl billing = Open(main, "BillingData");
+                    main.Width = 1200; // narrower than designed, so the billing columns scroll
                     Find<RadioButton>(billing, "rbEnergy").Checked = true;
                     Find<RadioButton>(billing, "rbAllData").Checked = true;
                     Find<Button>(billing, "btnReadMeter").PerformClick();
@@ -133,6 +134,7 @@ namespace Tests
                     Assert.Equal(4, grid.Columns.Count);
                     Assert.Equal("01/02/2026 00:00:00", grid.Rows[0].Cells[2].Value);
                     Assert.Equal("2001", grid.Rows[1].Cells[2].Value.ToString());
+                    Find<Button>(billing, "btnReadMeter").PerformClick();
                     Assert.DoesNotContain("Failure", Log(main));
                     main.Close();
                 });

@@ -89,23 +89,27 @@ namespace Tests
         }
 
         [Fact]
-        public void CTPT_reads_the_ratios_and_a_written_ratio_reads_back()
+        public void CTPT_reads_the_ratios_and_written_ratios_read_back()
         {
             using (StandInMeter.OnTcp("cn8n503.txt", "12345678"))
                 Ui.Run(() =>
                 {
                     Form main = Window("CN8N503");
                     UserControl ctpt = Open(main, "CTPT");
-                    Tick(ctpt, "ckCT");
+                    Tick(ctpt, "ckCT", "ckVT");
                     Find<Button>(ctpt, "btnReadMeter").PerformClick();
                     Assert.Equal(100m, Find<NumericUpDown>(ctpt, "numCT1").Value);
                     Assert.Equal(5m, Find<NumericUpDown>(ctpt, "numCT2").Value);
+                    Assert.Equal("1/1", Find<ComboBox>(ctpt, "cmbVT").Text);
                     Find<RadioButton>(ctpt, "rbtnCT2").Checked = true;
                     Find<NumericUpDown>(ctpt, "numCT1").Value = 200m;
+                    Find<ComboBox>(ctpt, "cmbVT").Text = "10kV/100V";
                     Find<Button>(ctpt, "btnWriteMeter").PerformClick();
                     Find<NumericUpDown>(ctpt, "numCT1").Value = 1m;
+                    Find<ComboBox>(ctpt, "cmbVT").SelectedIndex = 0;
                     Find<Button>(ctpt, "btnReadMeter").PerformClick();
                     Assert.Equal(200m, Find<NumericUpDown>(ctpt, "numCT1").Value);
+                    Assert.Equal("10kV/100V", Find<ComboBox>(ctpt, "cmbVT").Text);
                     Assert.DoesNotContain("Failure", Log(main));
                     main.Close();
                 });
@@ -182,8 +186,10 @@ namespace Tests
                 {
                     Form main = Window("CN8N503");
                     UserControl billing = Open(main, "BillingData");
-                    Find<RadioButton>(billing, "rbEnergy_Day").Checked = true;
+                    main.Width = 1200; // narrower than designed, so the billing columns scroll
                     Find<RadioButton>(billing, "rbAllData").Checked = true;
+                    Find<Button>(billing, "btnReadMeter").PerformClick();
+                    Find<RadioButton>(billing, "rbEnergy_Day").Checked = true;
                     Find<Button>(billing, "btnReadMeter").PerformClick();
                     Assert.Equal(2, Find<DataGridView>(billing, "dataGridView1").Rows.Count);
                     UserControl profile = Open(main, "ReadLoadProfile_MD");

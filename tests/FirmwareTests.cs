@@ -80,6 +80,21 @@ namespace Tests
         }
 
         [Fact]
+        public void CN8N503_FirmwareUpgrade_with_no_image_says_so_and_lets_one_be_opened()
+        {
+            using (StandInMeter.OnTcp("cn8n503.txt", "12345678", "17"))
+                Ui.Run(() =>
+                {
+                    Form main = Screens.Window("CN8N503");
+                    UserControl screen = Screens.Open(main, "FirmwareUpgrade");
+                    Screens.Find<Button>(screen, "btnWriteMeter").PerformClick();
+                    Assert.True(Screens.Find<Button>(screen, "btnOpen").Enabled);
+                    main.Close();
+                });
+            Assert.Equal(new[] { new PRIRALIO.Language().GetLanguage("Error_LoadImgFile") }, Ui.Messages);
+        }
+
+        [Fact]
         public void CN8N503_FirmwareUpgradePatch_transfers_verifies_and_activates_a_bin_patch()
         {
             using (StandInMeter.OnTcp("cn8n503.txt", "12345678", "17"))

@@ -202,8 +202,10 @@ namespace Tests
             {
                 Main_VALRARA main = (Main_VALRARA)m;
                 BillingData screen = (BillingData)Open(main, "BillingData");
+                main.Width = 1200; // narrower than designed, so the billing columns scroll
                 Find<RadioButton>(screen, "rbEnergy").Checked = true;
                 Find<RadioButton>(screen, "rbAllData").Checked = true;
+                Find<Button>(screen, "btnReadMeter").PerformClick();
                 Find<Button>(screen, "btnReadMeter").PerformClick();
                 Succeeded(main);
                 DataGridView grid = Find<DataGridView>(screen, "dataGridView1");

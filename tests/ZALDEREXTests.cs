@@ -133,6 +133,7 @@ namespace Tests
             {
                 Main_ZALDEREX main = (Main_ZALDEREX)m;
                 BillingData screen = (BillingData)Open(main, "BillingData");
+                main.Width = 1200; // narrower than designed, so the billing columns scroll
                 Find<RadioButton>(screen, "rbEnergy").Checked = true;
                 Find<RadioButton>(screen, "rbAllData").Checked = true;
                 Find<Button>(screen, "btnReadMeter").PerformClick();

@@ -187,6 +187,10 @@ namespace PRIRALIO.BRADENOR
             string strRes = "";
             // Columns are cleared up front, so a failed read leaves an empty grid instead of stale
             // data.
+            // The current cell goes back to the first column: Mono's grid keeps its horizontal scroll
+            // position when the columns are cleared and would paint a column that no longer exists.
+            if (this.dataGridView1.Rows.Count > 0)
+                this.dataGridView1.CurrentCell = this.dataGridView1.Rows[0].Cells[0];
             this.dataGridView1.Columns.Clear();
             try
             {

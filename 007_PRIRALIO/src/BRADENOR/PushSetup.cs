@@ -454,10 +454,10 @@ namespace PRIRALIO.BRADENOR
                                     continue;
                                 cmdid = 500212;
                                 ((Main_BN90001)main).WriteLogInRichedit(Color.Black, cbWindow.Text + "......");
-                                // Only hour and minute come from the pickers, as "HHmm" text. For
-                                // example, 08:00 to 18:00 gives "0800" and "1800". Seconds and the
+                                // Only hour and minute come from the pickers, one hex byte each. For
+                                // example, 10:45 to 17:15 gives "0A2D" and "110F". Seconds and the
                                 // other fields stay fixed.
-                                writecmd = "0202090CFFFFFFFFFF" + dtTimeFrom.Value.ToString("HHmm") + "00FF800000090CFFFFFFFFFF" + dtTimeTo.Value.ToString("HHmm") + "00FF800000";
+                                writecmd = "0202090CFFFFFFFFFF" + dtTimeFrom.Value.Hour.ToString("X2") + dtTimeFrom.Value.Minute.ToString("X2") + "00FF800000090CFFFFFFFFFF" + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "00FF800000";
                                 break;
                             case 3:
                                 //randomization

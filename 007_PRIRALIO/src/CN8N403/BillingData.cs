@@ -191,6 +191,10 @@ namespace PRIRALIO.CN8N403
             string Msg = "";
             // The grid is cleared before reading, so a failed read leaves it empty rather than
             // showing old data.
+            // The current cell goes back to the first column: Mono's grid keeps its horizontal scroll
+            // position when the columns are cleared and would paint a column that no longer exists.
+            if (dataGridView1.Rows.Count > 0)
+                dataGridView1.CurrentCell = dataGridView1.Rows[0].Cells[0];
             dataGridView1.Columns.Clear();
             try
             {

@@ -124,7 +124,7 @@ namespace PRIRALIO.CN8N503
             try
             {
                 string str = f.ReadStrValue("CTPT", "PT", "1/1,10kV/100V,35kV/100V,66kV/100V,110kV/100V,220kV/100V,500kV/100V,750kV/100V");
-                VT =new string[]{"1"};
+                VT = str.Split(',');
                 // The unit check ignores case. Any 'v' anywhere in the configured list counts as
                 // having a unit.
                 bPTHaveUnit = str.ToUpper().Contains("V");
@@ -139,7 +139,7 @@ namespace PRIRALIO.CN8N503
                 bPTRatio = false;
             }
             // Binding a DataSource replaces the designer's Items. Index 0 needs at least one
-            // entry, and VT always has one here.
+            // entry, and a split list always has one.
             cmbVT.DataSource = VT;
             cmbVT.SelectedIndex = 0;
             if (bPTHaveUnit)

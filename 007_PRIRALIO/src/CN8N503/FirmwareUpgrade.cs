@@ -347,6 +347,7 @@ namespace PRIRALIO.CN8N503
                 if (dgvImageData.Rows.Count == 0)
                 {
                     dlg.ErrorDlg(lang.GetLanguage("Error_LoadImgFile"));
+                    btnOpen.Enabled = true;
                     return;
                 }
                 // 用于整体的MD5校验

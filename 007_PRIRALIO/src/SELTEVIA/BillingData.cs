@@ -167,6 +167,10 @@ namespace PRIRALIO.SELTEVIA
 
             // This clears the previous result before any meter traffic, so a failed read shows an
             // empty grid.
+            // The current cell goes back to the first column: Mono's grid keeps its horizontal scroll
+            // position when the columns are cleared and would paint a column that no longer exists.
+            if (dataGridView1.Rows.Count > 0)
+                dataGridView1.CurrentCell = dataGridView1.Rows[0].Cells[0];
             dataGridView1.Columns.Clear();
             try
             {

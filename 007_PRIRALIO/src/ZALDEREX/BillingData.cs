@@ -185,6 +185,10 @@ namespace PRIRALIO.ZALDEREX
             string reVal = "";
             // Cleared before the handshake so a failed read never shows columns from an earlier
             // read.
+            // The current cell goes back to the first column: Mono's grid keeps its horizontal scroll
+            // position when the columns are cleared and would paint a column that no longer exists.
+            if (this.dataGridView1.Rows.Count > 0)
+                this.dataGridView1.CurrentCell = this.dataGridView1.Rows[0].Cells[0];
             this.dataGridView1.Columns.Clear();
             try
             {

@@ -196,6 +196,10 @@ namespace PRIRALIO.jallavik
             string ErrorString = "";
 
             // The grid is emptied before the handshake, so a failed read leaves it blank.
+            // The current cell goes back to the first column: Mono's grid keeps its horizontal scroll
+            // position when the columns are cleared and would paint a column that no longer exists.
+            if (dataGridView1.Rows.Count > 0)
+                dataGridView1.CurrentCell = dataGridView1.Rows[0].Cells[0];
             dataGridView1.Columns.Clear();
 
             try
