@@ -124,15 +124,12 @@ namespace Tests
                 Find<DateTimePicker>(s, "dtTimeTo").Value = new DateTime(2026, 12, 1, 17, 15, 0);
                 Click(s, "btnWriteMeter");
             });
-            Protocol.Protocol link = new Protocol.Protocol(5) { Password = "0123456789ABCDEF", SleeppingTime = 5, WaittingTime = 2000 };
-            link.SetCom("COM1", 9600);
-            link.SetPara("48", "00", "");
+            Protocol.Protocol link = LinkTests.Connect(5, "48", "0123456789ABCDEF", int.Parse(Cfg().ReadStrValue("Config", "AMIPort", "")));
             string error = "";
             Assert.True(link.ShakingHand(ref error), error);
             link.MeterCmd = "00280001190900FF0400";
             Assert.Equal("0202090CFFFFFFFFFF0A2D00FF800000090CFFFFFFFFFF110F00FF800000", link.Read());
-            link.ResetMeter();
-            link.CloseCom();
+            LinkTests.Done(link);
         }
 
         [Fact]

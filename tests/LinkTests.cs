@@ -16,7 +16,7 @@ namespace Tests
     [Collection("sys.cfg")]
     public class LinkTests : SysCfgTests
     {
-        static Protocol.Protocol Connect(int protocol, string priAddr, string password, int port, string com = "COM1")
+        internal static Protocol.Protocol Connect(int protocol, string priAddr, string password, int port, string com = "COM1")
         {
             var ini = Cfg();
             ini.WriteStrValue("Config", "PriAddr", priAddr);
@@ -32,7 +32,7 @@ namespace Tests
 
         static string Text(string s) { return "0A" + s.Length.ToString("X2") + BitConverter.ToString(Encoding.ASCII.GetBytes(s)).Replace("-", ""); }
 
-        static void Done(Protocol.Protocol p) { p.ResetMeter(); p.CloseCom(); }
+        internal static void Done(Protocol.Protocol p) { p.ResetMeter(); p.CloseCom(); }
 
         [Fact]
         public void DlmsLlsConnectsAndReadsTheModelOverTcp()
