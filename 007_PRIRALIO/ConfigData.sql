@@ -425,7 +425,7 @@ INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, 
 INSERT OR IGNORE INTO ArtRightList (ArtRightCode, MenuName, MeterType, CanRead, CanWrite) VALUES (3, 'FirmwareUpgradePatch', 'CN8N503', 'True', 'True');
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500066, '0001', '1.0.0.4.2.255', '0200', 18, 0, '', 1, '');
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500067, '0001', '1.0.0.4.5.255', '0200', 18, 0, '', 1, '');
-INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500068, '0001', '1.0.0.4.3.255', '0200', 18, 0, '', 1, '');
+INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500068, '0001', '1.0.0.4.3.255', '0200', 6, 0, '', 1, '');
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (500069, '0001', '1.0.0.4.6.255', '0200', 18, 0, '', 1, '');
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (900012, '0009', '0.0.128.90.12.255', '01', 18, 0, '', 2, '');
 INSERT OR IGNORE INTO Command_DLMS (CmdID, ClassID, Obis, Attribute, DataType, scaler, DataUnits, Write_YN, GroupCode) VALUES (900013, '0009', '0.0.128.90.13.255', '01', 18, 0, '', 2, '');

@@ -103,13 +103,13 @@ namespace Tests
                     Assert.Equal("1/1", Find<ComboBox>(ctpt, "cmbVT").Text);
                     Find<RadioButton>(ctpt, "rbtnCT2").Checked = true;
                     Find<NumericUpDown>(ctpt, "numCT1").Value = 200m;
-                    Find<ComboBox>(ctpt, "cmbVT").Text = "10kV/100V";
+                    Find<ComboBox>(ctpt, "cmbVT").Text = "66kV/100V";
                     Find<Button>(ctpt, "btnWriteMeter").PerformClick();
                     Find<NumericUpDown>(ctpt, "numCT1").Value = 1m;
                     Find<ComboBox>(ctpt, "cmbVT").SelectedIndex = 0;
                     Find<Button>(ctpt, "btnReadMeter").PerformClick();
                     Assert.Equal(200m, Find<NumericUpDown>(ctpt, "numCT1").Value);
-                    Assert.Equal("10kV/100V", Find<ComboBox>(ctpt, "cmbVT").Text);
+                    Assert.Equal("66kV/100V", Find<ComboBox>(ctpt, "cmbVT").Text);
                     Assert.DoesNotContain("Failure", Log(main));
                     main.Close();
                 });
