@@ -192,6 +192,7 @@ namespace communication
             timer1.Interval =(double)delaytime;
             delay_occur=false;
             timer1.Enabled = true;
+            timer1.Elapsed -= new System.Timers.ElapsedEventHandler(OnTimedEvent);
             timer1.Elapsed += new System.Timers.ElapsedEventHandler(OnTimedEvent);
             try
             {
@@ -221,6 +222,7 @@ namespace communication
             timer2.Interval = (double)delaytime;
             delay_occur = false;
             timer2.Enabled = true;
+            timer2.Elapsed -= new System.Timers.ElapsedEventHandler(OnTimedEvent2);
             timer2.Elapsed += new System.Timers.ElapsedEventHandler(OnTimedEvent2);
             
             //receive first character
