@@ -14,7 +14,7 @@ namespace Encrpty
         private static extern int gcm_encrypt_message(byte[] key, uint key_len, byte[] iv, uint iv_len,
             byte[] hdr, uint hdr_len, byte[] msg, uint msg_len, byte[] tag, uint tag_len);
 
-        [DllImport("modes.dll", EntryPoint = "gcm_encrypt_message", CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
+        [DllImport("modes.dll", EntryPoint = "gcm_decrypt_message", CharSet = CharSet.Auto, CallingConvention = CallingConvention.StdCall)]
         private static extern int gcm_decrypt_message(byte[] key, uint key_len, byte[] iv, uint iv_len,
     byte[] hdr, uint hdr_len, byte[] msg, uint msg_len, byte[] tag, uint tag_len);
 
@@ -143,8 +143,8 @@ namespace Encrpty
                 hdr = string2byte(auth + ak.Replace(" ", ""));
                 msg = string2byte(byteString.Replace(" ", ""));
                 tag = string2byte(Tag.Replace(" ",""));
-                gcm_encrypt_message(key, (uint)key.Length, iv1, (uint)iv1.Length, hdr, (uint)hdr.Length, msg,
-                    (uint)msg.Length, tag, (uint)tag.Length);
+                if (gcm_decrypt_message(key, (uint)key.Length, iv1, (uint)iv1.Length, hdr, (uint)hdr.Length, msg,
+                    (uint)msg.Length, tag, (uint)tag.Length) == 0)
 
                 RetStr = byte2string(msg);
             }
