@@ -99,6 +99,7 @@ namespace Dial
             char[] rec = new char[20];
             int len;
             len = myPort.BytesToRead;
+            if (len > rec.Length) rec = new char[len];
             myPort.Read(rec, 0, len);
             string rec_str = CharToString(rec, len);
             // Only the reply to ATE0 decides success. The replies to the commands below are never
@@ -136,6 +137,7 @@ namespace Dial
             char[] rec = new char[120];
             int len;
             len = myPort.BytesToRead;
+            if (len > rec.Length) rec = new char[len];
             myPort.Read(rec, 0, len);
             string rec_str = CharToString(rec, len);
             if (rec_str.IndexOf(@"OK") > -1) rose = true;
@@ -161,6 +163,7 @@ namespace Dial
             char[] rec = new char[120];
             int len;
             len = myPort.BytesToRead;
+            if (len > rec.Length) rec = new char[len];
             myPort.Read(rec, 0, len);
             string rec_str = CharToString(rec, len);
             // The call succeeds only if CONNECT arrives within overtime milliseconds.
@@ -186,6 +189,7 @@ namespace Dial
             char[] rec = new char[20];
             int len;
             len = myPort.BytesToRead;
+            if (len > rec.Length) rec = new char[len];
             myPort.Read(rec, 0, len);
             string rec_str = CharToString(rec, len);
             if (rec_str.IndexOf(@"OK") > -1) rose = true;
@@ -195,6 +199,7 @@ namespace Dial
             System.Threading.Thread.Sleep(overtime);
 
             len = myPort.BytesToRead;
+            if (len > rec.Length) rec = new char[len];
             myPort.Read(rec, 0, len);
             rec_str = CharToString(rec, len);
             // The result reflects only the reply to ATH, because the result of the "+++" check is
