@@ -592,8 +592,8 @@ namespace myControl
 						WavePen.Color = Color.Orange;
 						LastX = 0 * izAdjust / 180 + point.x;
 						// Phase B is scaled against phase A through ub / ua, so its amplitude is
-						// relative to phase A and not absolute.
-						LastY = (float)(Math.Sin(0) * izAdjust * (ub / ua) + point.y);
+						// relative to phase A and not absolute. Without phase A it uses full scale.
+						LastY = (float)(Math.Sin(0) * izAdjust * (ub / (ua != 0 ? ua : ub)) + point.y);
 
 						// This is the leftward shift for the B-to-A angle. It is (360 - auBA)/360
 						// of one period width plus the axis offset. For example, auBA = 120 with
@@ -605,7 +605,7 @@ namespace myControl
 						for (j = 1; j < 360 * SinColse; j++)
 						{
 							float nx = Convert.ToSingle(j * Math.PI * izAdjust / 180 + point.x);
-							float ny = Convert.ToSingle(Math.Sin(j * Math.PI / 180)) * -1 * 2 * izAdjust * (ub / ua) + (int)point.y;
+							float ny = Convert.ToSingle(Math.Sin(j * Math.PI / 180)) * -1 * 2 * izAdjust * (ub / (ua != 0 ? ua : ub)) + (int)point.y;
 
 							nx = nx - tamp2;
 
@@ -636,7 +636,7 @@ namespace myControl
 					{
 						WavePen.Color = Color.Blue;
 						LastX = 0 * izAdjust / 180 + point.x;
-						LastY = (float)(Math.Sin(0) * izAdjust * (uc / ua) + point.y);
+						LastY = (float)(Math.Sin(0) * izAdjust * (uc / (ua != 0 ? ua : uc)) + point.y);
 
 						float	tamp2 = (360 - this.auCA) * Convert.ToSingle(360 * Math.PI * izAdjust / 180 + point.x) / 360;
 
@@ -645,7 +645,7 @@ namespace myControl
 						for (j = 1; j < 360 * SinColse; j++)
 						{
 							float nx = Convert.ToSingle(j * Math.PI * izAdjust / 180 + point.x);
-							float ny = Convert.ToSingle(Math.Sin(j * Math.PI / 180)) * -1 * 2 * izAdjust * (uc / ua) + (int)point.y;
+							float ny = Convert.ToSingle(Math.Sin(j * Math.PI / 180)) * -1 * 2 * izAdjust * (uc / (ua != 0 ? ua : uc)) + (int)point.y;
 
 							nx = nx - tamp2;
 
@@ -719,7 +719,7 @@ namespace myControl
 					{
 						WavePen.Color = Color.Orange;
 						LastX = 0 * izAdjust / 180 + point.x;
-						LastY = (float)(Math.Sin(0) * izAdjust * (ib / ia) + point.y);
+						LastY = (float)(Math.Sin(0) * izAdjust * (ib / (ia != 0 ? ia : ib)) + point.y);
 
 						// The phase B current is shifted twice. The first shift places it on the
 						// phase B voltage through auBA. The second adds its own current angle
@@ -736,8 +736,8 @@ namespace myControl
 						{
 							float nx = Convert.ToSingle(j * Math.PI * izAdjust / 180 + point.x);
 							// The phase B amplitude is relative to phase A current through ib /
-							// ia, as with the voltages.
-							float ny = Convert.ToSingle(Math.Sin(j * Math.PI / 180)) * -1 * 2 * izAdjust * (ib / ia) + (int)point.y;
+							// ia, as with the voltages, and full scale when ia is zero.
+							float ny = Convert.ToSingle(Math.Sin(j * Math.PI / 180)) * -1 * 2 * izAdjust * (ib / (ia != 0 ? ia : ib)) + (int)point.y;
 
 							nx = nx - tamp1;
 							nx = nx - tamp3;
@@ -756,7 +756,7 @@ namespace myControl
 					{
 						WavePen.Color = Color.Blue;
 						LastX = 0 * izAdjust / 180 + point.x;
-						LastY = (float)(Math.Sin(0) * izAdjust * (ic / ia) + point.y);
+						LastY = (float)(Math.Sin(0) * izAdjust * (ic / (ia != 0 ? ia : ic)) + point.y);
 
 						// As for phase B, the phase C current is shifted first by its voltage
 						// angle auCA and then by auIC.
@@ -771,7 +771,7 @@ namespace myControl
 						for (j = 1; j < 360 * SinColse; j++)
 						{
 							float nx = Convert.ToSingle(j * Math.PI * izAdjust / 180 + point.x);
-							float ny = Convert.ToSingle(Math.Sin(j * Math.PI / 180)) * -1 * 2 * izAdjust * (ic / ia) + (int)point.y;
+							float ny = Convert.ToSingle(Math.Sin(j * Math.PI / 180)) * -1 * 2 * izAdjust * (ic / (ia != 0 ? ia : ic)) + (int)point.y;
 
 							nx = nx - tamp1;
 							nx = nx - tamp2;
