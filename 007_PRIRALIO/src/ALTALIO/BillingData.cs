@@ -110,7 +110,7 @@ namespace PRIRALIO.ALTALIO
                     this.units[i] = dr.Rows[0]["Unit"].ToString();
                     this.scales[i] = Convert.ToInt16(dr.Rows[0]["Scaler"].ToString());
                 }
-                else item = obis;
+                else { item = obis; this.units[i] = ""; this.scales[i] = 0; }
 
                 dataGridView1.Rows.Add(1);
                 dataGridView1.Rows[i].Cells[0].Value = i + 1;
