@@ -231,7 +231,7 @@ namespace PRIRALIO.ALTALIO
             // The PT ratio (primary over secondary) must not exceed 10000 and the CT ratio must
             // not exceed 2000; for example, 1200/5 = 240 passes. Both are checked before the port
             // settings are read, so a rejected value sends nothing.
-            if (numPT1.Value / numPT2.Value > 10000)
+            if (numPT2.Value == 0 || numPT1.Value / numPT2.Value > 10000)
             {
                 dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch"));
                 return;
@@ -371,7 +371,7 @@ namespace PRIRALIO.ALTALIO
         {
             // These are the same limits as the write, so an exported file never holds a ratio that
             // the write would refuse.
-            if (numPT1.Value / numPT2.Value > 10000)
+            if (numPT2.Value == 0 || numPT1.Value / numPT2.Value > 10000)
             {
                 dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch"));
                 return;
