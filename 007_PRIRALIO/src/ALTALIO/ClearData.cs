@@ -150,6 +150,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 //握手
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -262,6 +263,7 @@ namespace PRIRALIO.ALTALIO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 
@@ -285,9 +287,9 @@ namespace PRIRALIO.ALTALIO
                 // + packed data.
                 list.Add("#" + Text);
 
-                // Only energy, event and total clear are listed here; the tamper-flag choice sent
-                // by the write path has no export entry.
-                for (int i = 0; i < 3; i++)
+                // Energy, event, total clear and tamper flags are listed here in the same order as
+                // the write path.
+                for (int i = 0; i < 4; i++)
                 {
                     Application.DoEvents();
                     if (stop) return;
@@ -314,6 +316,13 @@ namespace PRIRALIO.ALTALIO
                             if (ckClearAll.Checked == false)
                                 continue;
                             cmdID = 900015;
+                            writeData = "00";
+                            break;
+                        case 3:
+                            //清除事件标志
+                            if (cbClearTamp.Checked == false)
+                                continue;
+                            cmdID = 900029;
                             writeData = "00";
                             break;
                     }
