@@ -771,7 +771,7 @@ namespace PRIRALIO.ALTALIO
                 string meterCmd = string.Empty;
                 string data = string.Empty;
                 lines.Add("#" + this.Text);
-                for (int index = 0; index < 20; index++)
+                for (int index = 0; index < 21; index++)
                 {
                     Application.DoEvents();
                     if (this.stop)
@@ -878,6 +878,11 @@ namespace PRIRALIO.ALTALIO
                             if (!cbBtnBypass.Checked) continue;
                             CmdID = 501040;
                             data = (nudBypass.Value).ToString();
+                            break;
+                        case 20:
+                            if (!cbPF.Checked) continue;
+                            CmdID = 500128;
+                            data = ((int)(nudPowerFactor.Value*1000)).ToString();
                             break;
                     }
 
