@@ -959,6 +959,10 @@ namespace PRIRALIO.ALTALIO
                             }
                             cmdid = 510005;
                             writedata = (this.cbMode.SelectedIndex + 1).ToString();
+                            if (writedata == "1")
+                            {
+                                writedata = "3";
+                            }
                             break;
 
                         case 1:
