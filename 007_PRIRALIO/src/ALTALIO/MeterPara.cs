@@ -407,7 +407,7 @@ namespace PRIRALIO.ALTALIO
                 string operatorid = string.Empty;
                 bool blnRet;
 
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < 7; i++)
                 {
                     Application.DoEvents();
                     if (stop) return;
