@@ -48,6 +48,9 @@ namespace PRIRALIO.ALTALIO
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
+            Array.Clear(units, 0, units.Length);
+            Array.Clear(scales, 0, scales.Length);
             int dataColumn = arrary.Length;
             dataGridView1.Columns.Add("Index", "NO.");
             // An empty first entry means the meter listed no columns, and only the number column
