@@ -67,6 +67,7 @@ namespace PRIRALIO.ALTALIO
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
             int profileCodes = arrary.Length;
 
             dataGridView1.Columns.Add("Index", "Index");
@@ -97,14 +98,19 @@ namespace PRIRALIO.ALTALIO
                     if (desc == "null" || desc == "") nextStr = item;
                     else nextStr = item + "(" + desc + ")";
 
-                    // These are set only when a ProfileItems row matches. GetProfileData expects a
-                    // unit for every column it formats.
+                    // These come from the matching ProfileItems row; without one the column gets an
+                    // empty unit and no scaling. GetProfileData expects a unit for every column it formats.
                     units[i] = table.Rows[0]["Unit"].ToString();
                     // The scaler is a power of ten and may be negative. For example, -2 turns
                     // 12345 into 123.45.
                     scales[i] = Convert.ToInt16(table.Rows[0]["Scaler"].ToString());
                 }
-                else nextStr = obis;
+                else
+                {
+                    nextStr = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), nextStr);
             }
         }
