@@ -131,6 +131,7 @@ namespace PRIRALIO.BELNEMEX
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // If the handshake fails, no job is sent. The finally block still resets the meter
                 // and closes the port.
@@ -253,6 +254,7 @@ namespace PRIRALIO.BELNEMEX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 
