@@ -230,14 +230,25 @@ namespace PRIRALIO.BELNEMEX
                             cmbDisplay.SelectedValue = strApduRTS;
                             break;
                         case 2:
-                            // The control accepts only 3 to 99. An out-of-range reply throws
-                            // ArgumentOutOfRangeException and a non-numeric one throws
-                            // FormatException, which ends the loop. For example, a reply of "07"
-                            // gives 7.
-                            numLXTime.Value = Convert.ToInt32(strApduRTS);
+                            // The control accepts only 3 to 99. An out-of-range or non-numeric
+                            // reply counts as failure for this item only. For example, a reply of
+                            // "07" gives 7.
+                            int lx;
+                            if (!int.TryParse(strApduRTS, out lx) || lx < numLXTime.Minimum || lx > numLXTime.Maximum)
+                            {
+                                ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                                continue;
+                            }
+                            numLXTime.Value = lx;
                             break;
                         case 3:
-                            nudKeyPress.Value = Convert.ToInt32(strApduRTS);
+                            int kp;
+                            if (!int.TryParse(strApduRTS, out kp) || kp < nudKeyPress.Minimum || kp > nudKeyPress.Maximum)
+                            {
+                                ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                                continue;
+                            }
+                            nudKeyPress.Value = kp;
                             break;
                     }
                     ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
