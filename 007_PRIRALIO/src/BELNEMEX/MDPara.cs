@@ -354,7 +354,16 @@ namespace PRIRALIO.BELNEMEX
                 {
                     cmbDemondMode.SelectedValue = "00";
                 }
-                else cmbDemondMode.SelectedValue = "01";
+                else
+                {
+                    object swt = cmbSWT.SelectedValue;
+                    cmbDemondMode.SelectedValue = "01";
+                    int idx = cmbSWT.SelectedIndex;
+                    if (swt != null)
+                        cmbSWT.SelectedValue = swt;
+                    if (cmbSWT.SelectedIndex < 0)
+                        cmbSWT.SelectedIndex = idx;
+                }
             }
             finally
             {
@@ -581,6 +590,7 @@ namespace PRIRALIO.BELNEMEX
             }
             if (cmbDemondMode.SelectedValue.ToString() == "00")
             {
+                cmbSWT.DataSource = SWTALL;
                 cmbSWT.SelectedIndex = cmbDP.SelectedIndex;
             }
         }
