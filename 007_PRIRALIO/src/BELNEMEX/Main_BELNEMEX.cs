@@ -453,7 +453,7 @@ namespace PRIRALIO.BELNEMEX
             // configuration unread.
             IniFiles.IniFiles f = new IniFiles.IniFiles();
             f.IniFileName = Application.StartupPath + "\\sys.cfg";
-            string MeterKind = f.ReadStrValue("Config", "MeterKind", "");
+            MeterKind = f.ReadStrValue("Config", "MeterKind", "");
         }
         #endregion
 
