@@ -26,9 +26,8 @@ namespace PRIRALIO.BRADENOR
         DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
         string MeterKind = "";
         /// <summary>
-        /// Entries are indexed by capture-object position and are filled only when ProfileItems has
-        /// a matching row. They are never cleared, so a position without a row keeps the value from
-        /// an earlier read or the array default.
+        /// Entries are indexed by capture-object position and are filled from ProfileItems when it has
+        /// a matching row. A position without a row gets an empty unit and a zero scaler.
         /// </summary>
         string[] units = new string[255];       //the units of Previous i item
         int[] scales = new int[255];            //the scales of Previous i item
@@ -96,6 +95,8 @@ namespace PRIRALIO.BRADENOR
                 else
                 {
                     dataExplain = obis;
+                    this.units[i] = "";
+                    this.scales[i] = 0;
                 }
                 this.dataGridView1.Rows.Add(1);
                 // Rows[i] is the row just added, which holds only while the grid starts the loop
@@ -143,6 +144,8 @@ namespace PRIRALIO.BRADENOR
                 else
                 {
                     dataExplain = obis;
+                    this.units[i] = "";
+                    this.scales[i] = 0;
                 }
                 // Columns are named Data0, Data1, and so on by capture-object position. The Tag
                 // keeps the OBIS for each column.
