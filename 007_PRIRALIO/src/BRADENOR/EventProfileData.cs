@@ -183,8 +183,8 @@ namespace PRIRALIO.BRADENOR
 
                 string sData = string.Empty;
                 string sCmd = string.Empty;
-                // The stop flag is checked once here, after the handshake and before any object is
-                // read. btnStop_Click only sets the flag.
+                // The stop flag is checked here, after the handshake and before any object is
+                // read, and again after each DoEvents. btnStop_Click only sets the flag.
                 if (stop)
                     return;
                 List<DlmsVo> lstAttribute = new List<DlmsVo>();
@@ -197,6 +197,8 @@ namespace PRIRALIO.BRADENOR
                 // DoEvents lets queued UI messages run, such as log repaints and Stop clicks,
                 // before the blocking serial read.
                 Application.DoEvents();
+                if (stop)
+                    return;
                 sData = p.Read();
                 string channelinfo = fd.GetDetailData_DLMS(sData);
 
@@ -204,6 +206,8 @@ namespace PRIRALIO.BRADENOR
                 // capture list.
                 p.MeterCmd = dlms.getOBIS() + "FE00";
                 Application.DoEvents();
+                if (stop)
+                    return;
                 sData = p.Read();
                 // An empty or null reply aborts the read. The grid columns and both count boxes
                 // were already cleared above.
@@ -221,6 +225,8 @@ namespace PRIRALIO.BRADENOR
 
                 p.MeterCmd = dlms.getOBIS() + "0700";
                 Application.DoEvents();
+                if (stop)
+                    return;
                 sData = p.Read();
                 if (sData == "" || sData == null)
                 {
@@ -238,6 +244,8 @@ namespace PRIRALIO.BRADENOR
 
                 p.MeterCmd = dlms.getOBIS() + "0800";
                 Application.DoEvents();
+                if (stop)
+                    return;
                 sData = p.Read();
                 if (sData == "" || sData == null)
                 {
@@ -281,6 +289,9 @@ namespace PRIRALIO.BRADENOR
                     p.MeterCmd = dlms.getOBIS() + "0201" + s;
                 }
 
+                Application.DoEvents();
+                if (stop)
+                    return;
                 sData = p.Read();
                 if (sData == "" || sData == null)
                 {
