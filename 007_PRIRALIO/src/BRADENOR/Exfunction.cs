@@ -342,7 +342,7 @@ namespace PRIRALIO.BRADENOR
                                 ((Main_BN90001)main).WriteLogInRichedit(Color.Black, ckAesKey.Text + "......");
                                 
                                 // The ASCII text is sent as hex. Its length is bounded only by the
-                                // text box's MaxLength of 8.
+                                // text box's MaxLength of 16.
                                 SetValue = format.AscToStrHex(txtAesKey.Text);
                             }
                             break;
@@ -557,7 +557,7 @@ namespace PRIRALIO.BRADENOR
             // txtAesKey
             // 
             this.txtAesKey.Location = new Point(72, 122);
-            this.txtAesKey.MaxLength = 8;
+            this.txtAesKey.MaxLength = 16;
             this.txtAesKey.Name = "txtAesKey";
             this.txtAesKey.Size = new Size(235, 23);
             this.txtAesKey.TabIndex = 20;
