@@ -209,13 +209,19 @@ namespace PRIRALIO.BRADENOR
                 {
                     CommIsDoingImport();
                     string line_str = file.ReadLine();
-                    // Only the line length selects the record kind, and the record type field is
-                    // not checked. A 15-character line is taken as an extended address whose upper
-                    // 16 bits are at offset 9. A 43-character line is taken as a 16-byte data
-                    // record. Every other line is skipped.
+                    // The line length selects the record kind, and the record type field is
+                    // checked only for lines of other lengths. A 15-character line is taken as an
+                    // extended address whose upper 16 bits are at offset 9, unless its type is 00
+                    // (a 2-byte data record). A 43-character line is taken as a 16-byte data
+                    // record. Any other line of record type 00 is taken as a shorter data record,
+                    // and every other line is skipped.
                     switch (line_str.Length)
                     {
                         case 15:
+                            if (line_str.Substring(7, 2) == "00")
+                            {
+                                goto case 43;
+                            }
                             ext_addr = System.Convert.ToUInt32(line_str.Substring(9, 4), 16);
                             break;
                         case 43:
@@ -266,6 +272,10 @@ namespace PRIRALIO.BRADENOR
                             adddata(line_str.Trim(), ref ext_addr, row_count);
                             break;
                         default:
+                            if (line_str.Length > 11 && line_str.Substring(7, 2) == "00")
+                            {
+                                goto case 43;
+                            }
                             break;
                     }
                     count_line++;
@@ -304,11 +314,12 @@ namespace PRIRALIO.BRADENOR
         private void adddata(string str_data, ref uint laddr, int rowCount)
         {
             int rowCountOut = dgvImageData.Rows.Count;
-            // This takes the 32 hex characters after ':', the byte count, the address and the
-            // type. It assumes exactly 16 data bytes, and the record checksum is not read.
-            str_data = str_data.Substring(9, 32);
+            // This takes the data hex characters after ':', the byte count, the address and the
+            // type. The byte count gives the number of data bytes, and the record checksum is not read.
+            int byteCount = Convert.ToInt32(str_data.Substring(1, 2), 16);
+            str_data = str_data.Substring(9, byteCount * 2);
 
-            for (int i = 0; i < 0x10; i++)
+            for (int i = 0; i < byteCount; i++)
             {
                 dgvImageData.Rows[rowCountOut - 1].Cells[i + 3 + (rowCount - 1) * 0x10].Value = str_data.Substring(2 * i, 2);
             }
@@ -691,7 +702,7 @@ namespace PRIRALIO.BRADENOR
 
                                 // The bit count uses a one-byte length when it is below 128.
                                 // Otherwise the low 7 bits give the number of length bytes, and
-                                // the bits are assumed to start at byte 4, which means two length
+                                // the bits start right after those length
                                 // bytes. For example, 92 blocks give 0x5C with bits from byte 2,
                                 // and 300 blocks give 0x82 0x01 0x2C with bits from byte 4.
                                 if (byteData[1] < 128)
@@ -706,7 +717,7 @@ namespace PRIRALIO.BRADENOR
                                     {
                                         sLength += Convert.ToString(byteData[2 + m], 16).PadLeft(2, '0');
                                     }
-                                    start = 4;
+                                    start = 2 + length;
                                 }
 
                                 cur = Convert.ToInt32(sLength, 16);
@@ -912,7 +923,7 @@ namespace PRIRALIO.BRADENOR
                             retstr = protocol.Read();
 
                             System.Windows.Forms.Application.DoEvents();
-                            if (retstr != "")
+                            if (!string.IsNullOrEmpty(retstr))
                             {
                                 byte[] bb = new byte[16];
                                 for (int k = 0; k < 16; k++)
@@ -933,6 +944,11 @@ namespace PRIRALIO.BRADENOR
                                     break;
                                 }
 
+                            }
+                            else if (i == 1)
+                            {
+                                ((Main_BN90001)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                                bAbort = true;
                             }
                         }
                     }
