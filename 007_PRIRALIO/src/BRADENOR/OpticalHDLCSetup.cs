@@ -451,6 +451,7 @@ namespace PRIRALIO.BRADENOR
                 iec1107.WriteOrAction = 1;
                 iec1107.MeterCmd = "0001" + fd.OBISToString("0.0.96.1.3.255") + "0200";
                 iec1107.WriteData = fd.PackDlmsFormatData(fd.AscToStrHex(opcod), 9);//操作者
+                iec1107.Write();
             }
             finally
             {
