@@ -312,6 +312,7 @@ namespace PRIRALIO.BRADENOR
                 {
                     // createColumns must run before the values are shown, because ShowDataEx reads
                     // Scaler and Unit from the rows it adds.
+                    offset = dataGridView1.Rows.Count;
                     int tmp = createColumns(meter_return_data);
 
                     obis = "1.0.1.6.0.254";
@@ -329,7 +330,7 @@ namespace PRIRALIO.BRADENOR
                         ShowDataEx(meter_return_data, offset);
 
                         // offset moves past this group's rows so the next group's values land on
-                        // its own rows. It only advances when the value read succeeds.
+                        // its own rows. Before each group, it is set to the number of rows already created.
                         offset += tmp;
 
                         // Setting CurrentCell on the last row scrolls the grid to the newest rows.
@@ -351,6 +352,7 @@ namespace PRIRALIO.BRADENOR
 
                 if (meter_return_data != null && meter_return_data != string.Empty && (meter_return_data != "0100"))
                 {
+                    offset = dataGridView1.Rows.Count;
                     int tmp = createColumns(meter_return_data);
 
                     obis = "1.0.3.6.0.254";
@@ -387,6 +389,7 @@ namespace PRIRALIO.BRADENOR
 
                 if (meter_return_data != null && meter_return_data != string.Empty && (meter_return_data != "0100"))
                 {
+                    offset = dataGridView1.Rows.Count;
                     int tmp = createColumns(meter_return_data);
 
                     obis = "1.0.9.6.0.254";
@@ -423,6 +426,7 @@ namespace PRIRALIO.BRADENOR
 
                 if (meter_return_data != null && meter_return_data != string.Empty && (meter_return_data != "0100"))
                 {
+                    offset = dataGridView1.Rows.Count;
                     int tmp = createColumns(meter_return_data);
 
                     obis = "1.0.1.2.0.254";
