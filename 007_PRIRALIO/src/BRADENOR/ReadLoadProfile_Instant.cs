@@ -37,6 +37,7 @@ namespace PRIRALIO.BRADENOR
         /// Set by the Stop button and checked at the top of each pass of the read loop.
         /// </summary>
         private bool stop = false;
+        private bool reading = false;
         private DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);//声明CDatabaseTool实例
         /// <summary>
         /// Indexed by data field position, one slot per profile column.
@@ -94,7 +95,11 @@ namespace PRIRALIO.BRADENOR
                     scales[iLoop] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     title = obis;
+                    units[iLoop] = "";
+                    scales[iLoop] = 0;
+                }
                 //创建列
                 dataGridView1.Columns.Add("Columns" + (iLoop + 1).ToString(), title);
             }
@@ -106,6 +111,8 @@ namespace PRIRALIO.BRADENOR
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (reading)
+                return;
             IniFiles.IniFiles inifile = new IniFiles.IniFiles();
             inifile.IniFileName = Application.StartupPath + "\\sys.cfg";
             string commName = inifile.ReadStrValue("COM", "COM", "COM1");
@@ -128,6 +135,7 @@ namespace PRIRALIO.BRADENOR
             protocol.WaittingTime = wait;
             string error = "";
             dataGridView1.Columns.Clear();
+            reading = true;
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -252,6 +260,7 @@ namespace PRIRALIO.BRADENOR
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                reading = false;
             }
         }
 
