@@ -317,6 +317,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_BN90001)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On a failed handshake no rows are read. The finally still resets the meter and
                 // closes the port.
@@ -455,6 +456,7 @@ namespace PRIRALIO.BRADENOR
                 meter.ResetMeter();
                 meter.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
