@@ -75,13 +75,17 @@ namespace PRIRALIO.CN8N403
                     else
                         name = col + "(" + unit + ")";
                     // Units and scales are indexed by captured-object position, so at most 255
-                    // objects fit. When no row matches, the entries at that position are left
-                    // unchanged.
+                    // objects fit. When no row matches, the entries at that position are
+                    // cleared.
                     units[i] = dt.Rows[0]["Unit"].ToString();
                     scales[i] = System.Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     name = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 //创建表格的行
                 dataGridView1.Rows.Add();
@@ -132,7 +136,11 @@ namespace PRIRALIO.CN8N403
                     scales[i] = System.Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     name = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 //创建表格的栏
                 idx = dataGridView1.Columns.Add("Data" + i.ToString(), name);
