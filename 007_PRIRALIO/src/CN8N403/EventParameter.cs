@@ -378,58 +378,58 @@ namespace PRIRALIO.CN8N403
                     // ends the session through finally.
                     decimal len = Convert.ToDecimal(F.GetDetailDataWithScalerAndUnit(commandID, sql, dataTypeFromDatabase, ""));
 
-                    // The indexes here must stay in step with the first switch. Only some cases
-                    // raise a reading below Minimum up to Minimum. Any value that falls outside a
-                    // box's Minimum..Maximum makes the Value setter throw
-                    // ArgumentOutOfRangeException.
+                    // The indexes here must stay in step with the first switch. A reading below a
+                    // box's Minimum is raised to Minimum and one above its Maximum is lowered to
+                    // Maximum, as the Value setter throws ArgumentOutOfRangeException outside
+                    // Minimum..Maximum.
                     switch (i)
                     {
                         case 0:
-                            numLowVoltageValue1.Value = len < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : len;
+                            numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, len));
                             break;
                         case 1:
-                            numLowVoltageTime.Value = len < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : len;
+                            numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, len));
                             break;
                         case 2:
-                            numOverVoltageValue.Value = Convert.ToDecimal(F.GetDetailDataWithScalerAndUnit(commandID, sql, dataTypeFromDatabase, ""));
+                            numOverVoltageValue.Value = Math.Min(numOverVoltageValue.Maximum, Math.Max(numOverVoltageValue.Minimum, len));
                             break;
                         case 3:
-                            numOverVoltageTime.Value = Convert.ToDecimal(F.GetDetailDataWithScalerAndUnit(commandID, sql, dataTypeFromDatabase, ""));
+                            numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, len));
                             break;
                         case 4:
-                            numCurrentFXDelay.Value = len < numCurrentFXDelay.Minimum ? numCurrentFXDelay.Minimum : len;
+                            numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, len));
                             break;
                         case 5:
-                            numLostCurrentValue.Value = len < numLostCurrentValue.Minimum ? numLostCurrentValue.Minimum : len;
+                            numLostCurrentValue.Value = Math.Min(numLostCurrentValue.Maximum, Math.Max(numLostCurrentValue.Minimum, len));
                             break;
                         case 6://过载
                             // Only the overload limit is divided on read. It is the counterpart of
                             // the ×10000 on write, e.g. a raw 690000 shows as 69.000.
-                            numOverLoadValue.Value = Convert.ToDecimal(F.GetDetailDataWithScalerAndUnit(commandID, sql, dataTypeFromDatabase, "")) / 10000.0M;
+                            numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, len / 10000.0M));
                             break;
                         case 7:
-                            numOverLoadTime.Value = Convert.ToDecimal(F.GetDetailDataWithScalerAndUnit(commandID, sql, dataTypeFromDatabase, ""));
+                            numOverLoadTime.Value = Math.Min(numOverLoadTime.Maximum, Math.Max(numOverLoadTime.Minimum, len));
                             break;
                         case 8:
-                            numOverLoadTime2.Value = Convert.ToDecimal(F.GetDetailDataWithScalerAndUnit(commandID, sql, dataTypeFromDatabase, ""));
+                            numOverLoadTime2.Value = Math.Min(numOverLoadTime2.Maximum, Math.Max(numOverLoadTime2.Minimum, len));
                             break;
                         case 9:
-                            numOverCurrentValue.Value= len < numOverCurrentValue.Minimum ? numOverCurrentValue.Minimum : len;
+                            numOverCurrentValue.Value = Math.Min(numOverCurrentValue.Maximum, Math.Max(numOverCurrentValue.Minimum, len));
                             break;
                         case 10:
-                            nudOverCurrentDelay.Value = len < nudOverCurrentDelay.Minimum ? nudOverCurrentDelay.Minimum : len;
+                            nudOverCurrentDelay.Value = Math.Min(nudOverCurrentDelay.Maximum, Math.Max(nudOverCurrentDelay.Minimum, len));
                             break;
                         case 11:
-                            numOverLoadOpen.Value = len < numOverLoadOpen.Minimum ? numOverLoadOpen.Minimum : len;
+                            numOverLoadOpen.Value = Math.Min(numOverLoadOpen.Maximum, Math.Max(numOverLoadOpen.Minimum, len));
                             break;
                         case 12:
-                            nudMissNeutral.Value = len < nudMissNeutral.Minimum ? nudMissNeutral.Minimum : len;
+                            nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, len));
                             break;
                         case 13:
-                            numCutPhaseDelay.Value = len < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : len;
+                            numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, len));
                             break;
                         case 14:
-                            numCutPhaseValue.Value = len < numCutPhaseValue.Minimum ? numCutPhaseValue.Minimum : len;
+                            numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, len));
                             break;
                     }
                 }
