@@ -76,8 +76,8 @@ namespace PRIRALIO.CN8N403
 
             try
             {
-                float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menufontsize);
-                float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfacefontsize);
+                menufontsize = float.Parse(file.ReadStrValue("Config", "MenuFontSize", "12.75"));
+                surfacefontsize = float.Parse(file.ReadStrValue("Config", "SurfaceFontSize", "9"));
 
             }
             catch
@@ -609,7 +609,9 @@ namespace PRIRALIO.CN8N403
 
         private void Main_CN8N403_SizeChanged(object sender, EventArgs e)
         {
-            splitContainer2.SplitterDistance -=1;
+            int distance = splitContainer2.SplitterDistance;
+            splitContainer2.SplitterDistance = distance - 1;
+            splitContainer2.SplitterDistance = distance;
         }
 
         private void btnClear_Click(object sender, EventArgs e)
