@@ -213,9 +213,9 @@ namespace PRIRALIO.CN8N403
         private void myTreeView1_AfterCheck(object sender, TreeViewEventArgs e)
         {
             // Checking or unchecking nodes in code raises this event too, but with an Action other
-            // than ByMouse. Returning here keeps the mask updates below from counting those nodes
-            // a second time.
-            if (e.Action != TreeViewAction.ByMouse) return;
+            // than ByMouse or ByKeyboard. Returning here keeps the mask updates below from counting
+            // those nodes a second time.
+            if (e.Action != TreeViewAction.ByMouse && e.Action != TreeViewAction.ByKeyboard) return;
             //不要把下面几个放到try中，不具有统一性
             string str = "";
             int num;
@@ -330,7 +330,7 @@ namespace PRIRALIO.CN8N403
                 }
 
                 // Sets both parent boxes from their masks. These assignments re-enter the handler
-                // but stop at the ByMouse test.
+                // but stop at the Action test.
                 if (iReverseImport == iReverseImportSum)
                 {
                     foreach (TreeNode item in this.myTreeView1.Nodes)
