@@ -115,7 +115,11 @@ namespace PRIRALIO.CN8N403
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     strCap = ob;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 // Capture columns are numbered from 1 because column 0 is Index.
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), strCap);
             }
@@ -505,8 +509,8 @@ namespace PRIRALIO.CN8N403
             string strValue = data;
             // Energy units (those containing "h") use Pscaler and ignore the scaler passed in. A
             // "k" divides by a further 1000. For example, raw 12345 with Pscaler -2 and "kWh"
-            // gives 0.12345. The unit must not be null, and units[] only gets entries for columns
-            // found in ProfileItems.
+            // gives 0.12345. The unit must not be null. Columns not found in ProfileItems get an
+            // empty unit and a scaler of 0.
             if (unit.ToLower().Contains("h"))
             {
                 if (unit.ToLower().Contains("k"))
