@@ -111,7 +111,11 @@ namespace PRIRALIO.CN8N503
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     dname = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 dataGridView1.Rows.Add(1);
                 dataGridView1.Rows[i].Cells[0].Value = i + 1;
                 dataGridView1.Rows[i].Cells[1].Value = dname;
@@ -153,7 +157,11 @@ namespace PRIRALIO.CN8N503
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     dname = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 thisindex = dataGridView1.Columns.Add("Data" + i.ToString(), dname);
                 dataGridView1.Columns[thisindex].Tag = obis;
             }
@@ -201,6 +209,7 @@ namespace PRIRALIO.CN8N503
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref language))
                 {
@@ -319,6 +328,7 @@ namespace PRIRALIO.CN8N503
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
 
