@@ -185,7 +185,7 @@ namespace PRIRALIO.CN8N503
             uint uiLow = 0;
             uint uiTotal = 0;
 
-            uint uiRowFlag = 0;
+            uint uiRowFlag = uint.MaxValue;
             progressBar1.Value = 0;
             progressBar1.Maximum = 500;
             int iline = 1;
@@ -199,11 +199,12 @@ namespace PRIRALIO.CN8N503
                     //Start(:)-byte count-16 bit offset-record typ-(data)-check
                     switch (str.Length)
                     {
-                        // Records are told apart by length alone. 15 characters is an address
-                        // record whose four data digits give the upper address bits; 43 characters
-                        // is a data record of 16 bytes. Lines of any other length, such as the end
-                        // record, are skipped.
+                        // Records are told apart by length and type. 15 characters is an address
+                        // record whose four data digits give the upper address bits, unless its
+                        // type is 00; any type 00 line is a data record. Other lines, such as the
+                        // end record, are skipped.
                         case 15:
+                            if (str.Substring(7, 2) == "00") goto case 43;
                             uihigh = Convert.ToUInt32(str.Substring(9, 4), 16);
                             break;
                         case 43:
@@ -215,10 +216,10 @@ namespace PRIRALIO.CN8N503
                             // record offset. Example: 0x0800 and 0x1230 give 0x08001230.
                             uiTotal = uihigh * 0x10000 + uiLow; //Convert high and low to total address.
                             // uiRowFlag holds the block number (address / 256) of the last row
-                            // added; 0 is taken to mean no row yet.
-                            if (uiRowFlag == 0) //If it is the first row.
+                            // added; MaxValue is taken to mean no row yet.
+                            if (uiRowFlag == uint.MaxValue) //If it is the first row.
                             {
-                                AddRow(uiTotal);
+                                AddRow(uiTotal / 256 * 256);
                                 uiRowFlag = uiTotal / 256;
                             }
                             else
@@ -244,6 +245,9 @@ namespace PRIRALIO.CN8N503
                             iRowCount = (int)(uiTotal % 256) / 16 + 1;
 
                             adddata(str.Trim(), ref uihigh, iRowCount);
+                            break;
+                        default:
+                            if (str.Length > 11 && str.Substring(7, 2) == "00") goto case 43;
                             break;
                     }
                     iline = iline + 1;
@@ -277,16 +281,18 @@ namespace PRIRALIO.CN8N503
             // Data always goes into the last row, so records are expected in ascending address
             // order.
             int iRowNow = dgvImageData.Rows.Count;
-            // Skips the 9-character header (colon, count, offset, type) and drops the trailing
-            // record checksum.
-            str_data = str_data.Substring(9, 32);
+            // Skips the 9-character header (colon, count, offset, type), takes as many bytes as
+            // the count gives and drops the trailing record checksum.
+            int count = Convert.ToInt32(str_data.Substring(1, 2), 16);
+            int offset = Convert.ToInt32(str_data.Substring(5, 2), 16) % 16;
+            str_data = str_data.Substring(9, count * 2);
             
-            for (int i = 0; i < 16; i++)
+            for (int i = 0; i < count; i++)
             {
                 // The first three columns are No, Transferred and Address, so data byte i of slot
-                // s goes to column 3 + (s-1)*16 + i. Example: slot 4, i 0 is column 51, headed
-                // "30".
-                dgvImageData.Rows[iRowNow - 1].Cells[i + 3 + (rowCount - 1) * 16].Value = str_data.Substring(2 * i, 2);
+                // s goes to column 3 + (s-1)*16 + offset + i. Example: slot 4, i 0 is column 51,
+                // headed "30".
+                dgvImageData.Rows[iRowNow - 1].Cells[i + offset + 3 + (rowCount - 1) * 16].Value = str_data.Substring(2 * i, 2);
             }
         }
 
@@ -629,7 +635,7 @@ namespace PRIRALIO.CN8N503
                             {
                                 dataStr += Convert.ToString(result[2 + i], 16).PadLeft(2, '0');
                             }
-                            startindex = 4;
+                            startindex = 2 + dateLen;
                         }
                         check_count = Convert.ToInt32(dataStr, 16);
                         // The meter must report exactly one bit per block of the loaded image; any
@@ -788,8 +794,8 @@ namespace PRIRALIO.CN8N503
                 }
                 //读md5
                 ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("State_ReadingMD5"));
-                // If both reads come back empty, no comparison is made and activation still
-                // follows.
+                // If both reads come back empty, no comparison is made and the run fails.
+                bool bMD5Compared = false;
                 for (int i3 = 0; i3 < 2; i3++)
                 {
                     protocol.MeterCmd = "001200002C0000FF0700";     //读取md5
@@ -811,8 +817,14 @@ namespace PRIRALIO.CN8N503
                             ((Main_CN8N503)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                             goto EndCom;
                         }
+                        bMD5Compared = true;
                         break;
                     }
+                }
+                if (!bMD5Compared)
+                {
+                    ((Main_CN8N503)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                    goto EndCom;
                 }
 
                 //active upgrade
@@ -847,6 +859,7 @@ namespace PRIRALIO.CN8N503
                 // closed and the cursor restored.
                 protocol.ResetMeter();
                 protocol.CloseCom();
+                btnOpen.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
