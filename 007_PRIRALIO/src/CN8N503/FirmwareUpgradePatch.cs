@@ -178,9 +178,9 @@ namespace PRIRALIO.CN8N503
         }
 
         /// <summary>
-        /// Parses Intel HEX lines by length alone. A 15-character line is an extended address
-        /// record, and a 43-character line is a data record of 16 bytes. Every other line is
-        /// skipped.
+        /// Parses Intel HEX lines by length and record type. A 15-character line is an extended
+        /// address record unless its type is 00, and any type 00 line is a data record. Every
+        /// other line is skipped.
         /// </summary>
         private bool readfile(string str_file_path)
         {
@@ -206,13 +206,14 @@ namespace PRIRALIO.CN8N503
                     CommIsDoingImport();
                     str_row = sr.ReadLine();
                     // 43 characters means ':' plus 8 header characters plus 32 data characters
-                    // plus 2 checksum characters. Data lines with fewer than 16 bytes do not match
-                    // and their bytes are not loaded.
+                    // plus 2 checksum characters. Data lines of other lengths are sent to the same
+                    // handling by their record type.
                     switch (str_row.Length)
                     {
                         case 15:   //:020000040001F9  获取高16字节的地址。0x0001
                             // Characters 9 to 12 are the upper 16 bits of the address. They apply
                             // to every following data line.
+                            if (str_row.Substring(7, 2) == "00") goto case 43;
                             hbyter = Convert.ToUInt32(str_row.Substring(9, 4), 16);
                             break;
                         case 43:  //:10F56000016B10005342FF002176 获取行码
@@ -225,11 +226,11 @@ namespace PRIRALIO.CN8N503
                             // example, 0x0001 and 0xF560 give 0x1F560.
                             laddr = hbyter * 65536 + t;
                            
-                            // curaddr 0 means no row exists yet. The first data line opens a row
-                            // at its own address, which need not be a multiple of 256.
-                            if (curaddr == 0)
+                            // An empty grid means no row exists yet. The first data line opens a
+                            // row at the start of its 256-byte page.
+                            if (dgvImageData.Rows.Count == 0)
                             {
-                                AddRow(laddr);
+                                AddRow(laddr / 256 * 256);
                                 curaddr = (uint)(laddr / 256);
                             }
                             else
@@ -259,6 +260,7 @@ namespace PRIRALIO.CN8N503
                             adddata(str_row.Trim(), ref hbyter, row);
                             break;
                         default:
+                            if (str_row.Length > 11 && str_row.Substring(7, 2) == "00") goto case 43;
                             break;
                     }
 
@@ -297,17 +299,19 @@ namespace PRIRALIO.CN8N503
         }
 
         /// <summary>
-        /// Copies the 16 data bytes of one HEX line (characters 9 to 40) into the last row. The
+        /// Copies the data bytes of one HEX line, as many as its count field gives, into the last row. The
         /// first three grid columns are No, Transferred and Address, so byte n of the page is
         /// column n + 3. Slot 7, byte 0 is column 99, the "60" column.
         /// </summary>
         private void adddata(string str_data,ref uint laddr,int rowCount)
         {
             int rows = dgvImageData.Rows.Count;
-            str_data = str_data.Substring(9, 32);
-            for (int i = 0; i < 16; i++)
+            int count = Convert.ToInt32(str_data.Substring(1, 2), 16);
+            int offset = Convert.ToInt32(str_data.Substring(5, 2), 16) % 16;
+            str_data = str_data.Substring(9, count * 2);
+            for (int i = 0; i < count; i++)
             {
-                dgvImageData.Rows[rows - 1].Cells[i + 3 + (rowCount - 1) * 16].Value = str_data.Substring(2 * i, 2);
+                dgvImageData.Rows[rows - 1].Cells[i + offset + 3 + (rowCount - 1) * 16].Value = str_data.Substring(2 * i, 2);
             }
         }
 
@@ -1371,6 +1375,7 @@ namespace PRIRALIO.CN8N503
                 ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("State_ReadingMD5"));
                 // The digest is read up to three times. Only the first non-empty reply is
                 // compared.
+                bool bMD5Compared = false;
                 for (int j = 0; j < iTimesOfRetryMD5Active; j++)
                 {
                     protocol.MeterCmd = "001200002C0001FF0700";
@@ -1393,8 +1398,14 @@ namespace PRIRALIO.CN8N503
                             ((Main_CN8N503)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                             return;
                         }
+                        bMD5Compared = true;
                         break;
                     }
+                }
+                if (!bMD5Compared)
+                {
+                    ((Main_CN8N503)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                    return;
                 }
                 ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 Application.DoEvents();
@@ -1872,7 +1883,7 @@ namespace PRIRALIO.CN8N503
                             // With the 0x82 form, the two count bytes sit at indexes 2 and 3, so
                             // the bitmap starts at index 4. For example, bytes "xx 82 01 0E ..."
                             // give a count of 0x010E = 270 blocks.
-                            startIndex = 4;
+                            startIndex = 2 + remainin8;
                         }
                         sendCount = Convert.ToInt32(totalCount,16);
                         // The meter must report exactly as many blocks as there are grid rows. Any
@@ -2040,6 +2051,7 @@ namespace PRIRALIO.CN8N503
                 #region 读取校验结果
                 ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("State_ReadingMD5"));
                 // The digest is read at most twice.
+                bool bMD5Compared = false;
                 for (int j = 0; j < 2;j++ )
                 {
                     protocol.MeterCmd = "001200002C0000FF0700";
@@ -2057,8 +2069,14 @@ namespace PRIRALIO.CN8N503
                             ((Main_CN8N503)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                             return;
                         }
+                        bMD5Compared = true;
                         break;
                     }
+                }
+                if (!bMD5Compared)
+                {
+                    ((Main_CN8N503)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                    return;
                 }
                 ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 Application.DoEvents();
