@@ -367,6 +367,7 @@ namespace PRIRALIO.CN8N503
                     sCode = pro.Read();
                     if (sCode != null && sCode != string.Empty && sCode != "0100")
                     {
+                        nCount = dataGridView1.Rows.Count;
                         int t1 = createColumns(sCode);
 
                         sCode = "1.0.3.6.0.254";
@@ -397,6 +398,7 @@ namespace PRIRALIO.CN8N503
                     sCode = pro.Read();
                     if (sCode != null && sCode != string.Empty && sCode != "0100")
                     {
+                        nCount = dataGridView1.Rows.Count;
                         int t1 = createColumns(sCode);
 
                         sCode = "1.0.9.6.0.254";
@@ -427,6 +429,7 @@ namespace PRIRALIO.CN8N503
                     sCode = pro.Read();
                     if (sCode != null && sCode != string.Empty && sCode != "0100")
                     {
+                        nCount = dataGridView1.Rows.Count;
                         int t1 = createColumns(sCode);
 
                         sCode = "1.0.1.2.0.254";
