@@ -313,6 +313,7 @@ namespace PRIRALIO.CN8N503
             {
                 this.Cursor = Cursors.WaitCursor;
               
+                btnReadMeter.Enabled = false;
                 ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pt.ShakingHand(ref cmdlen)) //握手
                 {
@@ -437,6 +438,7 @@ namespace PRIRALIO.CN8N503
                 pt.ResetMeter();
                 pt.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
