@@ -284,7 +284,13 @@ namespace PRIRALIO.Dalsanex
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
             string MeterAddr = iniFile.ReadStrValue("Config", "MeterAddr", "");
-            string pwd = iniFile.ReadStrValue("Config", "Password", "").Substring(2, 6);
+            string pwd = iniFile.ReadStrValue("Config", "Password", "");
+            if (pwd.Length < 8)
+            {
+                ((Main_Dalsanex)(main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                return;
+            }
+            pwd = pwd.Substring(2, 6);
             p.Password_IEC62056 = iniFile.ReadStrValue("Config", "Password_IEC62056", "");
             p.SetCom(COM, BaudRate);
             p.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
