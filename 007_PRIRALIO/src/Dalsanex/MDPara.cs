@@ -294,7 +294,15 @@ namespace PRIRALIO.Dalsanex
                             cmbDemondMode.SelectedValue = "00";
                         }
                         else
+                        {
+                            object swtValue = cmbSWT.SelectedValue;
                             cmbDemondMode.SelectedValue = "01";
+                            int swtIndex = cmbSWT.SelectedIndex;
+                            if (swtValue != null)
+                                cmbSWT.SelectedValue = swtValue;
+                            if (cmbSWT.SelectedIndex < 0)
+                                cmbSWT.SelectedIndex = swtIndex;
+                        }
 
                     }
                 }
@@ -491,6 +499,7 @@ namespace PRIRALIO.Dalsanex
             {
                 // In block mode SWTALL and listAll share the same order, so the same index gives a
                 // window equal to the period. For example, index 3 is 15 in both lists.
+                cmbSWT.DataSource = SWTALL;
                 cmbSWT.SelectedIndex = cmbDP.SelectedIndex;
             }
         }
