@@ -242,10 +242,10 @@ namespace PRIRALIO.Dalsanex
                             // exactly for an item to become selected.
                             cmbMM.SelectedValue = cmd2;
                             break;
-                        // The reply is parsed as a decimal and raised to Minimum when lower. For
-                        // example, a reply of "0" shows as 1.
-                        case 2: {decimal d = Convert.ToDecimal(cmd2);nudNoNumber.Value = d < nudNoNumber.Minimum ? nudNoNumber.Minimum : d; break;}
-                        case 3: {decimal d = Convert.ToDecimal(cmd2);nudNoTime.Value = d < nudNoTime.Minimum ? nudNoTime.Minimum : d; break;}
+                        // The reply is parsed as a decimal, raised to Minimum when lower and cut
+                        // to Maximum when higher. For example, a reply of "0" shows as 1.
+                        case 2: {decimal d = Convert.ToDecimal(cmd2);nudNoNumber.Value = d < nudNoNumber.Minimum ? nudNoNumber.Minimum : (d > nudNoNumber.Maximum ? nudNoNumber.Maximum : d); break;}
+                        case 3: {decimal d = Convert.ToDecimal(cmd2);nudNoTime.Value = d < nudNoTime.Minimum ? nudNoTime.Minimum : (d > nudNoTime.Maximum ? nudNoTime.Maximum : d); break;}
 
 
                     }
