@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
+using System.Globalization;
 using IniFiles;
 using Protocol;
 using Database;
@@ -153,6 +154,7 @@ namespace PRIRALIO.Dalsanex
 
         private void menuSelect_Click(object sender, EventArgs e)
         {
+            if (!dataGridView1.Columns.Contains("Select")) return;
             foreach (DataGridViewRow dr in dataGridView1.SelectedRows)
             {
                 dr.Cells["Select"].Value = true;
@@ -161,6 +163,7 @@ namespace PRIRALIO.Dalsanex
 
         private void menuClear_Click(object sender, EventArgs e)
         {
+            if (!dataGridView1.Columns.Contains("Select")) return;
             foreach (DataGridViewRow dr in dataGridView1.SelectedRows)
             {
                 dr.Cells["Select"].Value = false;
@@ -169,6 +172,7 @@ namespace PRIRALIO.Dalsanex
 
         private void menuSelectAll_Click(object sender, EventArgs e)
         {
+            if (!dataGridView1.Columns.Contains("Select")) return;
             foreach (DataGridViewRow dr in dataGridView1.Rows)
             {
                 if (dr.Visible)
@@ -178,6 +182,7 @@ namespace PRIRALIO.Dalsanex
 
         private void menuClearAll_Click(object sender, EventArgs e)
         {
+            if (!dataGridView1.Columns.Contains("Select")) return;
             foreach (DataGridViewRow dr in dataGridView1.Rows)
             {
                 if (dr.Visible)
@@ -282,10 +287,11 @@ namespace PRIRALIO.Dalsanex
                             else
                             {
                                 //过滤特殊符号
-                                if (!r.IsMatch(meterReturn.Remove(meterReturn.IndexOf('*'))))
-                                    meterReturn = meterReturn.Remove(meterReturn.IndexOf('*'));
+                                string valuePart = meterReturn.IndexOf('*') >= 0 ? meterReturn.Remove(meterReturn.IndexOf('*')) : meterReturn;
+                                if (!r.IsMatch(valuePart))
+                                    meterReturn = valuePart;
                                 else
-                                    meterReturn = Convert.ToDouble(meterReturn.Remove(meterReturn.IndexOf('*'))).ToString();
+                                    meterReturn = Convert.ToDouble(valuePart, CultureInfo.InvariantCulture).ToString();
                                 
                                 dr.Cells[i + 1].Value = meterReturn;
                             }
