@@ -207,6 +207,7 @@ namespace PRIRALIO.Dalsanex
                         SetChecked(strObject);
                         // label3 is hidden. It shows the byte as two hex digits.
                         label3.Text = Convert.ToString((int)ConfigForLoadPro, 16).PadLeft(2, '0');
+                        ConfigLoadStr = Convert.ToString((int)ConfigForLoadPro, 16).PadLeft(2, '0');
                     }
                 }
             }
@@ -309,8 +310,14 @@ namespace PRIRALIO.Dalsanex
             string PriAddr = ifile.ReadStrValue("Config", "PriAddr", "17");
             string MeterAddr = ifile.ReadStrValue("Config", "MeterAddr", "");
             // Only characters 2 to 7 of the stored password are sent. A stored value shorter than
-            // 8 characters throws here, before the port is opened.
-            string Password = ifile.ReadStrValue("Config", "Password", "").Substring(2, 6);
+            // 8 characters is logged as a failure here, before the port is opened.
+            string Password = ifile.ReadStrValue("Config", "Password", "");
+            if (Password.Length < 8)
+            {
+                ((Main_Dalsanex)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                return;
+            }
+            Password = Password.Substring(2, 6);
             protocol.Password_IEC62056 = ifile.ReadStrValue("Config", "Password_IEC62056", "");
 
             protocol.SetCom(comstr, baudrate);
