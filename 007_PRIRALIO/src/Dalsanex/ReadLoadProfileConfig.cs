@@ -184,6 +184,7 @@ namespace PRIRALIO.Dalsanex
                         // label3 is hidden. It holds the mask as two lowercase hex digits, so 5
                         // gives "05" and 255 gives "ff".
                         label3.Text = Convert.ToString((int)ConfigForLoadPro,16).PadLeft(2, '0');
+                        ConfigLoadStr = label3.Text;
                     }                    
                 }
             }
@@ -271,10 +272,16 @@ namespace PRIRALIO.Dalsanex
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");//表号
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");//上位机地址
             string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");//表地址
-            // The stored password needs at least eight characters, or Substring throws. Write
-            // sends only characters 2 to 7, so "12345678" gives "345678", while read sends the
-            // whole string.
-            string Password = ini.ReadStrValue("Config", "Password", "").Substring(2,6);//密码
+            // The stored password needs at least eight characters, or the write is logged as a
+            // failure. Write sends only characters 2 to 7, so "12345678" gives "345678", while
+            // read sends the whole string.
+            string Password = ini.ReadStrValue("Config", "Password", "");//密码
+            if (Password.Length < 8)
+            {
+                ((Main_Dalsanex)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                return;
+            }
+            Password = Password.Substring(2, 6);
             mr.Password_IEC62056 = ini.ReadStrValue("Config", "Password_IEC62056", "");
 
             mr.SetCom(com, baudrate);
@@ -320,8 +327,8 @@ namespace PRIRALIO.Dalsanex
                                  continue;
                              CmdID = 404;
                              ((Main_Dalsanex)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Setting Configurations for Electric Meter Load Profile") + "...");
-                             // In this class, ConfigLoadStr changes only in the mouse handler of
-                             // the tree. It stays empty until a tree checkbox is clicked.
+                             // ConfigLoadStr is set by a meter read or by the mouse handler of
+                             // the tree. It stays empty until one of these happens.
                              Data = ConfigLoadStr;
                              break;
                     }
