@@ -97,9 +97,7 @@ namespace PRIRALIO.Dutch
                     // A unit stored as the literal text "null" or as empty adds no unit suffix.
                     if (unitID == "null" || unitID == "") itemName = itemN; else itemName = itemN + "(" + unitID + ")";
 
-                    // units and scales are indexed by item position and hold 256 slots. They are
-                    // not cleared between reads, so an item not found in the table keeps the
-                    // slot's earlier values.
+                    // units and scales are indexed by item position and hold 256 slots.
                     units[i] = dt.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
 
@@ -108,6 +106,8 @@ namespace PRIRALIO.Dutch
                 {
                     // An item missing from ProfileItems is labelled with its OBIS text.
                     itemName = OBIS;
+                    units[i] = "";
+                    scales[i] = 0;
                 }
 
 
@@ -261,6 +261,7 @@ namespace PRIRALIO.Dutch
                 {
                     try
                     {
+                        des = string.Empty;
                         if (rbEnergy.Checked)
                             des = this.rbEnergy.Tag.ToString();
                         else if (rbDemand_ZX.Checked)
