@@ -275,7 +275,7 @@ namespace PRIRALIO.Dutch
                 // "#*command*data".
                 strArr.Add( "#"+this.Text);
 
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < 4; i++)
                 {
                     Application.DoEvents();
                     // A stop here returns before Save, so no file is written.
@@ -302,6 +302,13 @@ namespace PRIRALIO.Dutch
                             if (!ckClearAll.Checked)
                                 continue;
                             nCmdID = 900015;
+                            sData = "00";
+                            break;
+
+                        case 3:
+                            if (!cbClearTamp.Checked)
+                                continue;
+                            nCmdID = 900029;
                             sData = "00";
                             break;
                     }
