@@ -563,7 +563,7 @@ namespace PRIRALIO.Dutch
                             if (!cbTest.Checked) continue;
                             CmdID = 500021;
                             ((Main_Dutch)main).WriteLogInRichedit(Color.Black, cbTest.Text + "......");
-                            s = cmbTest.Text.PadLeft(2, '0');
+                            s = cmbTest.SelectedIndex.ToString().PadLeft(2, '0');
                             break;
                         case 6:
                             if (!cbBackLight.Checked) continue;
