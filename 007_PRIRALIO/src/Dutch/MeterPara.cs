@@ -122,6 +122,8 @@ namespace PRIRALIO.Dutch
 
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay0"));
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay1"));
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay2"));
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay3"));
             cbCountWay_WG.SelectedIndex = 0;
 
             cbDigiNums.SelectedIndex = 0;
