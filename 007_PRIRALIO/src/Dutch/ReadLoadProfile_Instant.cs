@@ -37,6 +37,7 @@ namespace PRIRALIO.Dutch
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
             int length = arrary.Length;
 
             dataGridView1.Columns.Add("Index", "NO.");
@@ -76,7 +77,11 @@ namespace PRIRALIO.Dutch
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     itemString = obisID;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 dataGridView1.Columns.Add("Columns"+(i+1).ToString(), itemString);
             }
@@ -114,6 +119,7 @@ namespace PRIRALIO.Dutch
             {
                 this.Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage( "ShakeHand") + "......");
                 if (!p.ShakingHand( ref infor))
                 {
@@ -238,6 +244,7 @@ namespace PRIRALIO.Dutch
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -249,12 +256,12 @@ namespace PRIRALIO.Dutch
             byte status = Convert.ToByte(v);
             string strstatus = "";
             if (status == 0) return "N/A,";
-            if ((status & 0x01) == 0x01) strstatus += lang.GetLanguage("CriticalError");
-            if ((status & 0x02) == 0x02) strstatus += lang.GetLanguage("ClockInvalid");
-            if ((status & 0x04) == 0x04) strstatus += lang.GetLanguage("DataNotValid");
-            if ((status & 0x08) == 0x08) strstatus += lang.GetLanguage("DSTEnabled");
-            if ((status & 0x20) == 0x20) strstatus += lang.GetLanguage("ClockAdjusted");
-            if ((status & 0x80) == 0x80) strstatus += lang.GetLanguage("PowerDown");
+            if ((status & 0x01) == 0x01) strstatus += lang.GetLanguage("CriticalError") + ",";
+            if ((status & 0x02) == 0x02) strstatus += lang.GetLanguage("ClockInvalid") + ",";
+            if ((status & 0x04) == 0x04) strstatus += lang.GetLanguage("DataNotValid") + ",";
+            if ((status & 0x08) == 0x08) strstatus += lang.GetLanguage("DSTEnabled") + ",";
+            if ((status & 0x20) == 0x20) strstatus += lang.GetLanguage("ClockAdjusted") + ",";
+            if ((status & 0x80) == 0x80) strstatus += lang.GetLanguage("PowerDown") + ",";
             return strstatus;
         }
         /// <summary>
@@ -309,7 +316,8 @@ namespace PRIRALIO.Dutch
                                 strString[m] = GetMeterStatus(strString[m]);
                                 // Drops the last character of the status text, e.g. the comma of
                                 // "N/A,".
-                                strString[m] = strString[m].Substring(0, strString[m].Length - 1);
+                                if (strString[m].Length > 0)
+                                    strString[m] = strString[m].Substring(0, strString[m].Length - 1);
                             }
                         }
                         else
