@@ -35,6 +35,7 @@ namespace PRIRALIO.Dutch
         private void CreatLoadCurveGrid(string[] arrary)
         {
             this.dataGridView1.Columns.Clear();
+            colIndex = -1;
             int arraryLength = arrary.Length;
 
             this.dataGridView1.Columns.Add("Index", "NO.");
@@ -78,7 +79,11 @@ namespace PRIRALIO.Dutch
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     s = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 this.dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), s);
             }
@@ -116,6 +121,7 @@ namespace PRIRALIO.Dutch
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_Dutch)this.main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 if (!protocol.ShakingHand(ref error))
@@ -278,6 +284,7 @@ namespace PRIRALIO.Dutch
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -294,17 +301,17 @@ namespace PRIRALIO.Dutch
 
             if (b == 0) return "N/A,";
             if ((b & 0x01) == 0x01)
-                s += lang.GetLanguage("CriticalError");
+                s += lang.GetLanguage("CriticalError") + ",";
             if ((b & 0x02) == 0x02)
-                s += lang.GetLanguage("ClockInvalid");
+                s += lang.GetLanguage("ClockInvalid") + ",";
             if ((b & 0x04) == 0x04)
-                s += lang.GetLanguage("DataNotValid");
+                s += lang.GetLanguage("DataNotValid") + ",";
             if ((b & 0x08) == 0x08)
-                s += lang.GetLanguage("DSTEnabled");
+                s += lang.GetLanguage("DSTEnabled") + ",";
             if ((b & 0x20) == 0x20)
-                s += lang.GetLanguage("ClockAdjusted");
+                s += lang.GetLanguage("ClockAdjusted") + ",";
             if ((b & 0x80) == 0x80)
-                s += lang.GetLanguage("PowerDown");
+                s += lang.GetLanguage("PowerDown") + ",";
 
             return s;
         }
@@ -368,7 +375,8 @@ namespace PRIRALIO.Dutch
                                 objs[j] = GetMeterStatus(objs[j]);
                                 // Drops the last character of the status text, so "N/A," becomes
                                 // "N/A".
-                                objs[j] = objs[j].Substring(0, objs[j].Length - 1);
+                                if (objs[j].Length > 0)
+                                    objs[j] = objs[j].Substring(0, objs[j].Length - 1);
                             }
                         }
                         else
