@@ -43,6 +43,7 @@ namespace PRIRALIO.Dutch
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
             int count = arrary.Length;
             dataGridView1.Columns.Add("Index", "Index");
             // An empty first entry means no channels, so only the Index column is created.
@@ -84,7 +85,7 @@ namespace PRIRALIO.Dutch
                     units[calcCount] = itemTable.Rows[0]["Unit"].ToString();
                     scales[calcCount] = Convert.ToInt16(itemTable.Rows[0]["Scaler"].ToString());
                 }
-                else dataInfo = obis;
+                else { dataInfo = obis; units[calcCount] = ""; scales[calcCount] = 0; }
                 dataGridView1.Columns.Add("Columns" + (calcCount + 1).ToString(), dataInfo);
             }
         }
@@ -171,6 +172,7 @@ namespace PRIRALIO.Dutch
             {
                 this.Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref meterReadData))
                 {
@@ -302,6 +304,7 @@ namespace PRIRALIO.Dutch
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -319,17 +322,17 @@ namespace PRIRALIO.Dutch
                 return "N/A,";
 
             if ((status & 0x01) == 0x01)
-                statusTxt += lang.GetLanguage("CriticalError");
+                statusTxt += lang.GetLanguage("CriticalError") + ",";
             if ((status & 0x02) == 0x02)
-                statusTxt += lang.GetLanguage("ClockInvalid");
+                statusTxt += lang.GetLanguage("ClockInvalid") + ",";
             if ((status & 0x04) == 0x04)
-                statusTxt += lang.GetLanguage("DataNotValid");
+                statusTxt += lang.GetLanguage("DataNotValid") + ",";
             if ((status & 0x08) == 0x08)
-                statusTxt += lang.GetLanguage("DSTEnabled");
+                statusTxt += lang.GetLanguage("DSTEnabled") + ",";
             if ((status & 0x20) == 0x20)
-                statusTxt += lang.GetLanguage("ClockAdjusted");
+                statusTxt += lang.GetLanguage("ClockAdjusted") + ",";
             if ((status & 0x80) == 0x80)
-                statusTxt += lang.GetLanguage("PowerDown");
+                statusTxt += lang.GetLanguage("PowerDown") + ",";
 
             return statusTxt;
         }
