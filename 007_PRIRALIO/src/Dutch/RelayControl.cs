@@ -419,10 +419,7 @@ namespace PRIRALIO.Dutch
                         case 0:
                             if (this.ckRelayMode.Checked == false) continue;
                             CmdID = 500077;
-                            if (cbRelayMode.SelectedIndex == 0)
-                                WriteData = "0";
-                            else 
-                                WriteData = "4";                            
+                            WriteData = cbRelayMode.SelectedIndex.ToString();
                             break;
                         case 1:
                             if (this.ckRelayAction.Checked == false) continue;
