@@ -74,7 +74,11 @@ namespace PRIRALIO.EM1011
                     scales[i] = Convert.ToInt16(myTable.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     str = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 dataGridView1.Rows.Add(1);
                 dataGridView1.Rows[i].Cells[0].Value = i + 1;
