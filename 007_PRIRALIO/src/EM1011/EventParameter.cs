@@ -646,7 +646,7 @@ namespace PRIRALIO.EM1011
 
         private void btnStop_Click(object sender, EventArgs e)
         {
-            MessageBox.Show(this.numFJXTime.Value.ToString());
+            this.stop = true;
         }
 
         private void btnExportCfg_Click(object sender, EventArgs e)
