@@ -847,6 +847,8 @@ namespace PRIRALIO.EM1011
                 // the form "#*" + command + "*" + packed value.
                 content.Add("#" + this.Text);
 
+                stop = false;
+
                 for (int j = 0; j < 13; ++j)
                 {
                     Application.DoEvents();
