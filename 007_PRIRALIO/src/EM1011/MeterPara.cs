@@ -66,6 +66,8 @@ namespace PRIRALIO.EM1011
             this.cbCountWay_DL.SelectedIndex = 0;
             this.cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay0"));
             this.cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay1"));
+            this.cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay2"));
+            this.cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay3"));
             this.cbCountWay_WG.SelectedIndex = 0;
             this.cbDigiNums.SelectedIndex = 0;
             lbIRE.Text = lang.GetLanguage( "IRE");
