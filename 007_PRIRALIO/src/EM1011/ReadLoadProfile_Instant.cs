@@ -50,6 +50,7 @@ namespace PRIRALIO.EM1011
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
 
             int len = arrary.Length;
             dataGridView1.Columns.Add("Index", "NO.");
@@ -87,6 +88,8 @@ namespace PRIRALIO.EM1011
                 else
                 {
                     headText = obis;
+                    units[i] = "";
+                    scales[i] = 0;
                 }
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), headText);
             }
@@ -121,6 +124,7 @@ namespace PRIRALIO.EM1011
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 Cursor = Cursors.WaitCursor;
                 //握手
@@ -248,13 +252,14 @@ namespace PRIRALIO.EM1011
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
         /// <summary>
-        /// Decodes bits 3 to 7 of the status byte into texts joined in bit order. Bits 0 to 2 are
-        /// ignored. The value is parsed as a decimal string, so anything above 255 or non-integer
-        /// throws.
+        /// Decodes bits 3 to 7 of the status byte into texts in bit order, each ending in a comma.
+        /// Bits 0 to 2 are ignored. The value is parsed as a decimal string, so anything above 255
+        /// or non-integer throws.
         /// </summary>
         private string GetMeterStatus(string v)
         {
@@ -263,15 +268,15 @@ namespace PRIRALIO.EM1011
             if (bt == 0)
                 return " ";
             if ((bt & (byte)Math.Pow(2, 3)) == Math.Pow(2, 3))
-                strret += lang.GetLanguage("DSTEnabled");
+                strret += lang.GetLanguage("DSTEnabled") + ",";
             if ((bt & (byte)Math.Pow(2, 4)) == Math.Pow(2, 4))
-                strret += lang.GetLanguage("MagneticInfluence");
+                strret += lang.GetLanguage("MagneticInfluence") + ",";
             if ((bt & (byte)Math.Pow(2, 5)) == Math.Pow(2, 5))
-                strret += lang.GetLanguage("TerminalConverOpened");
+                strret += lang.GetLanguage("TerminalConverOpened") + ",";
             if ((bt & (byte)Math.Pow(2, 6)) == Math.Pow(2, 6))
-                strret += lang.GetLanguage("MeterCoverOpened");
+                strret += lang.GetLanguage("MeterCoverOpened") + ",";
             if ((bt & (byte)Math.Pow(2, 7)) == Math.Pow(2, 7))
-                strret += lang.GetLanguage("PowerFailure");
+                strret += lang.GetLanguage("PowerFailure") + ",";
             return strret;
         }
 
