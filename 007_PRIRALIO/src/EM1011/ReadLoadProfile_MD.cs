@@ -37,6 +37,7 @@ namespace PRIRALIO.EM1011
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
             int length = arrary.Length;
             //先创建索引
             dataGridView1.Columns.Add("Index", "Index");
@@ -75,7 +76,11 @@ namespace PRIRALIO.EM1011
                     
                 }
                 else
+                {
                     text = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                     // This runs for both branches, so there is one grid column per entry besides
                     // Index.
                     dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), text);
@@ -180,6 +185,7 @@ namespace PRIRALIO.EM1011
             {
                 this.Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                   // On failure the finally block still resets the meter, closes the port and
                   // restores the cursor.
@@ -306,6 +312,7 @@ namespace PRIRALIO.EM1011
                 //关闭串口
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }
@@ -321,15 +328,15 @@ namespace PRIRALIO.EM1011
             // Bits 0–2 show only in the bit string.
             str += Convert.ToString(total, 2).PadLeft(8, '0')+",";
             if ((total & 0x08) == 0x08)
-                str += lang.GetLanguage("DSTEnabled");
+                str += lang.GetLanguage("DSTEnabled") + ",";
             if ((total & 0x10) == 0x10)
-                str += lang.GetLanguage("MagneticInfluence");
+                str += lang.GetLanguage("MagneticInfluence") + ",";
             if ((total & 0x20) == 0x20)
-                str += lang.GetLanguage("TerminalConverOpened");
+                str += lang.GetLanguage("TerminalConverOpened") + ",";
             if ((total & 0x40) == 0x40)
-                str += lang.GetLanguage("MeterCoverOpened");
+                str += lang.GetLanguage("MeterCoverOpened") + ",";
             if ((total & 0x80) == 0x80)
-                str += lang.GetLanguage("PowerFailure");
+                str += lang.GetLanguage("PowerFailure") + ",";
             return str;
         }
 
@@ -381,7 +388,7 @@ namespace PRIRALIO.EM1011
                             if (colIndex != -1 && n == (colIndex + 1))
                             {
                                 arr[n] = GetMeterStatus(arr[n]);
-                                arr[n] = arr[n].Substring(0, arr[n].Length - 1);
+                                arr[n] = arr[n].TrimEnd(',');
                             }
                         }
                         else
