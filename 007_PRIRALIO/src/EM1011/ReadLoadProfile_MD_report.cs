@@ -57,6 +57,7 @@ namespace PRIRALIO.EM1011
         private void CreatLoadCurveGrid(string[] arrary)
         {
             this.dataGridView1.Columns.Clear();
+            this.colIndex = -1;
             int length = arrary.Length;
             this.dataGridView1.Columns.Add("Index", "Index");
             // An empty first entry means no channels, which leaves only the Index column.
@@ -93,13 +94,15 @@ namespace PRIRALIO.EM1011
                         str = str6;
                     }
                     this.units[i] = table.Rows[0]["Unit"].ToString();
-                    // Scaler must be integer text within Int16 range. Unmatched channels keep the
-                    // scale and unit already stored at that position.
+                    // Scaler must be integer text within Int16 range. Unmatched channels get
+                    // scale 0 and no unit.
                     this.scales[i] = Convert.ToInt16(table.Rows[0]["Scaler"].ToString());
                 }
                 else
                 {
                     str = str3;
+                    this.units[i] = "";
+                    this.scales[i] = 0;
                 }
                 this.dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), str);
             }
@@ -176,6 +179,7 @@ namespace PRIRALIO.EM1011
             this.dataGridView1.Columns.Clear();
             try
             {
+                this.btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
                 main.WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
@@ -367,6 +371,7 @@ namespace PRIRALIO.EM1011
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
