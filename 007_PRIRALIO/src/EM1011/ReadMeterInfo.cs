@@ -371,6 +371,7 @@ namespace PRIRALIO.EM1011
             {
                 this.Cursor = Cursors.WaitCursor;
                 
+                btnReadMeter.Enabled = false;
                 (main as Main_EM1011).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On a failed handshake the method returns. The finally block still resets the
                 // meter and closes the port.
@@ -504,6 +505,7 @@ namespace PRIRALIO.EM1011
                 // early returns.
                 protocol.ResetMeter();
                 protocol.CloseCom();
+                btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
