@@ -57,6 +57,9 @@ namespace PRIRALIO
                     if (value.Contains("\n\r"))
                         value = value.Replace("\n\r", " ");
 
+                    if (value.Contains(","))
+                        value = "\"" + value.Replace("\"", "\"\"") + "\"";
+
                     data += value + ",";
                 }
                 tw.WriteLine(data.Substring(0, data.Length - 1));
@@ -167,12 +170,13 @@ namespace PRIRALIO
                     
                     // The split is chosen by position, not name. It works only when the "time"
                     // column is the second visible column and its value has a space, for example
-                    // "2/3/2020 10:15" gives "2-3-2020" and "10:15". A value with no space makes
-                    // index [1] throw.
+                    // "2/3/2020 10:15" gives "2-3-2020" and "10:15". A value with no space leaves
+                    // the Time(Hrs) cell empty.
                     if(columnCount == 2)
                     {
-                        app.Cells[count, columnCount++] = "'" + value.Split(' ')[0].Replace('/', '-');
-                        app.Cells[count, columnCount] = "'" + value.Split(' ')[1];                        
+                        string[] parts = value.Split(' ');
+                        app.Cells[count, columnCount++] = "'" + parts[0].Replace('/', '-');
+                        app.Cells[count, columnCount] = "'" + (parts.Length > 1 ? parts[1] : "");                        
                     }
                     else
                     {
