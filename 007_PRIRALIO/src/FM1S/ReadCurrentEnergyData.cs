@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using IniFiles;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace PRIRALIO.FM1S
 {
@@ -288,6 +289,7 @@ namespace PRIRALIO.FM1S
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
 
                 //握手
                 ((Main_FM1S)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -369,11 +371,11 @@ namespace PRIRALIO.FM1S
                             // A reply made only of digits has a decimal point put after its 8th
                             // character, and the leading zeros are dropped by the round trip
                             // through double. For example, "0000123456" becomes "00001234.56" and
-                            // then 1234.56. A reply shorter than 8 characters makes Insert throw.
+                            // then 1234.56. A reply shorter than 8 characters gets no decimal point.
                             if (r.IsMatch(strOld))
-                                dr.Cells["ReturnData"].Value = (Convert.ToDouble(strOld.Insert(8, "."))).ToString() + returnMsg;
+                                dr.Cells["ReturnData"].Value = (Convert.ToDouble(strOld.Length >= 8 ? strOld.Insert(8, ".") : strOld, CultureInfo.InvariantCulture)).ToString() + returnMsg;
                             else
-                                dr.Cells["ReturnData"].Value = strOld.Insert(8, ".") + returnMsg;
+                                dr.Cells["ReturnData"].Value = (strOld.Length >= 8 ? strOld.Insert(8, ".") : strOld) + returnMsg;
                         }
                     }
                     ((Main_FM1S)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -385,6 +387,7 @@ namespace PRIRALIO.FM1S
                 // and a stop.
                 p.ResetMeter();
                 p.CloseCom();
+                this.btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
 
