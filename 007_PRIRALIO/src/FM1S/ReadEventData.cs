@@ -265,7 +265,7 @@ namespace PRIRALIO.FM1S
             try
             {
                 this.Cursor = Cursors.WaitCursor;
-                ExportFileTool.SaveToExcel(dataGridView1);
+                ExportFileTool.SaveToExcel(dataGridView2);
             }
             finally
             {
@@ -482,6 +482,8 @@ namespace PRIRALIO.FM1S
         private void backgroundWorker1_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
             btnReadMeter.Enabled = true;
+            if (e.Error != null)
+                MessageBox.Show(e.Error.Message);
         }
 
         private delToRichedit DelWriteToRichBox = null;
