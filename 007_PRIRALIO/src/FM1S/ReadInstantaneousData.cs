@@ -309,6 +309,7 @@ namespace PRIRALIO.FM1S
                 string unit = string.Empty;
                 for (int k = 0; k < LoopTimes; k++)
                 {
+                    j = 0;
                     foreach (DataGridViewRow dr in dataGridView1.Rows)
                     {
                         // The read runs on the UI thread, and DoEvents lets a Stop click set stop
