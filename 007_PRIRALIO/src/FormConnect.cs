@@ -76,7 +76,11 @@ namespace PRIRALIO
             // and fills strSelectedMeterType. The stored value must be numeric and a valid index
             // into the list.
             bLoading = false;
-            cmbProtocol.SelectedIndex = Convert.ToInt32(f.ReadStrValue("Config", "ProtocolKind", "2"));
+            int savedIndex = Convert.ToInt32(f.ReadStrValue("Config", "ProtocolKind", "2"));
+            bool sameIndex = cmbProtocol.SelectedIndex == savedIndex;
+            cmbProtocol.SelectedIndex = savedIndex;
+            // Setting the index it already has raises no event, so run the handler directly.
+            if (sameIndex) CmbProtocol_SelectedIndexChanged(cmbProtocol, EventArgs.Empty);
 
             getLocalLang();
         }
