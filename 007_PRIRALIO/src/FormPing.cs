@@ -79,7 +79,12 @@ namespace PRIRALIO
                 }
                 catch(Exception ex)
                 {
-                    this.Invoke(new delShowPingInfo(showPingInfo), ex.Message + ";");
+                    try
+                    {
+                        this.Invoke(new delShowPingInfo(showPingInfo), ex.Message + ";");
+                    }
+                    catch (ObjectDisposedException) { }
+                    catch (InvalidOperationException) { }
                 }
             }            
         }
