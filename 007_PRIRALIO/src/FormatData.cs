@@ -1091,7 +1091,7 @@ namespace PRIRALIO
                     str = Convert.ToByte(strData, 16).ToString();
                     break;
                 // 0x17: 4-byte float read from the hex in string order. BitConverter uses machine
-                // byte order, so the bytes are not reversed.
+                // byte order, so the big-endian bytes are reversed on little-endian machines.
                 case 0x17:
                     byte[] value = new byte[4];
                     data = data.Substring(2, data.Length - 2);
@@ -1099,6 +1099,8 @@ namespace PRIRALIO
                     {
                         value[i] = Convert.ToByte(data.Substring(i * 2, 2), 16);
                     }
+                    if (BitConverter.IsLittleEndian)
+                        Array.Reverse(value);
                     double float_value = BitConverter.ToSingle(value, 0);
                     str = float_value.ToString();
                     break;
@@ -1263,6 +1265,8 @@ namespace PRIRALIO
                     {
                         value[i] = Convert.ToByte(data.Substring(i * 2, 2), 16);
                     }
+                    if (BitConverter.IsLittleEndian)
+                        Array.Reverse(value);
                     double float_value = BitConverter.ToSingle(value, 0);
                     str = float_value.ToString();
                     break;
