@@ -332,11 +332,15 @@ namespace PRIRALIO.JALDERA
         /// </summary>
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
-            // Only the main address is checked before connecting. The backup address is split and
-            // converted unchecked in step 3.
+            // Each address is checked before connecting, only when its box is ticked.
             if (ckIPAddress.Checked)
             {
                 if (!checkIpAddress(txtIPAddress.Text))
+                    return;
+            }
+            if (ckIPAddress2.Checked)
+            {
+                if (!checkIpAddress(txtIPAddress2.Text))
                     return;
             }
             IniFiles.IniFiles inif = new IniFiles.IniFiles();
@@ -748,6 +752,12 @@ namespace PRIRALIO.JALDERA
                 if (!checkIpAddress(txtIPAddress.Text))
                     return;
             }
+            if (ckIPAddress2.Checked)
+            {
+                if (!checkIpAddress(txtIPAddress2.Text))
+                    return;
+            }
+            stop = false;
             IniFiles.IniFiles inif = new IniFiles.IniFiles();
             inif.IniFileName = Application.StartupPath + "\\sys.cfg";
             if (Convert.ToBoolean(inif.ReadStrValue("Config", "TCPIP", "false")) && ckActive.Checked)
@@ -771,7 +781,7 @@ namespace PRIRALIO.JALDERA
                 {
 
                     Application.DoEvents();
-                    // stop is not reset here, so it keeps its value from the last read or write.
+                    // stop is cleared at the start of the export, so an earlier Stop does not end it.
                     if (stop)
                         return;
                     int id = 0;
@@ -781,8 +791,10 @@ namespace PRIRALIO.JALDERA
                             if (!ckMode.Checked)
                                 continue;
                             id = 510005;
-                            // Item 0 gives "1" and item 1 gives "2" here.
+                            // Item 0 gives "3" and item 1 gives "2" here.
                             val = (cbMode.SelectedIndex + 1).ToString();
+                            if (val == "1")
+                                val = "3";
                             break;
                         case 1:
                             if (!ckIPAddress.Checked)
