@@ -38,6 +38,9 @@ namespace PRIRALIO.JALDERA
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
+            Array.Clear(units, 0, units.Length);
+            Array.Clear(scales, 0, scales.Length);
 
             int arraryLength = arrary.Length;
             dataGridView1.Columns.Add("Index", "NO.");
@@ -129,6 +132,7 @@ namespace PRIRALIO.JALDERA
             dataGridView1.Columns.Clear();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 this.Cursor = Cursors.WaitCursor;
@@ -301,6 +305,7 @@ namespace PRIRALIO.JALDERA
                 myProtocol.ResetMeter();
                 myProtocol.CloseCom();
 
+                btnReadMeter.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
