@@ -57,6 +57,9 @@ namespace PRIRALIO.JALDERA
         private void CreatLoadCurveGrid(string [] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
+            Array.Clear(units, 0, units.Length);
+            Array.Clear(scales, 0, scales.Length);
             int count = arrary.Length;
             dataGridView1.Columns.Add("Index", "Index");
             // Splitting an empty reply yields one empty string, which means no capture objects.
@@ -171,6 +174,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 //握手
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -290,6 +294,7 @@ namespace PRIRALIO.JALDERA
                 protocol.ResetMeter();
                 protocol.CloseCom(); //释放端口
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         private string GetMeterStatus(string v)
