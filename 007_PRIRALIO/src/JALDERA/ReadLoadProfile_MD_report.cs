@@ -25,6 +25,7 @@ namespace PRIRALIO.JALDERA
         string[] units = new string[50];
         int[] scales = new int[50];
         bool stop = false;
+        bool reading = false;
         int colIndex = -1;
 
         #endregion
@@ -49,6 +50,9 @@ namespace PRIRALIO.JALDERA
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
+            Array.Clear(units, 0, units.Length);
+            Array.Clear(scales, 0, scales.Length);
             int length = arrary.Length;
             dataGridView1.Columns.Add("Index", "Index");
             if (arrary[0] == "")
@@ -139,6 +143,8 @@ namespace PRIRALIO.JALDERA
         #region 抄表
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (reading)
+                return;
             #region 读取配置文件
 
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
@@ -180,6 +186,7 @@ namespace PRIRALIO.JALDERA
             // Clearing before the handshake means a failed read leaves an empty grid rather than
             // the previous results.
             dataGridView1.Columns.Clear();
+            reading = true;
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -408,6 +415,7 @@ namespace PRIRALIO.JALDERA
                 Protl.ResetMeter();
                 Protl.CloseCom();
                 this.Cursor = Cursors.Default;
+                reading = false;
             }
             #endregion
         }
