@@ -233,15 +233,14 @@ namespace PRIRALIO.JALDERA
                             this.txtRelayControlState.Text = fd.GetDetailDataWithScalerAndUnit(cmdid, strsql, scaler, unit);
                             break;
                         case 2:
-                            // The mode reply is read from its fourth character on. A value of 0
-                            // selects item 0, and any other value selects item 1, whichever of the
-                            // seven items was set. A reply shorter than three characters throws,
-                            // and the finally block still closes the port.
+                            // The mode reply is read from its fourth character on. The value read
+                            // selects the item with the same index. A reply shorter than three
+                            // characters throws, and the finally block still closes the port.
                             byte b = Convert.ToByte(strsql.Substring(3));
                             if (b == 0)
                                 this.cbRelayMode.SelectedIndex = 0;
                             else
-                                this.cbRelayMode.SelectedIndex = 1;
+                                this.cbRelayMode.SelectedIndex = b;
                             break;
                     }
                 }
@@ -317,13 +316,12 @@ namespace PRIRALIO.JALDERA
                                 continue;
                             CmdID = 500077;
                             ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, this.ckRelayMode.Text + "......");
-                            // Item 0 writes "0" and every other item writes "4", so items 1 to 6
-                            // all send the same value. Keep this in step with the export branch
-                            // and the read-back mapping.
+                            // Each item writes its own index as the mode value. Keep this in step
+                            // with the export branch and the read-back mapping.
                             if (this.cbRelayMode.SelectedIndex == 0)//远程合闸允许，负荷侧控制
                                 write_data = "0";
                             else
-                                write_data = "4";
+                                write_data = this.cbRelayMode.SelectedIndex.ToString();
                             break;
                         case 1:
                             if (!this.ckRelayAction.Checked)
@@ -388,6 +386,7 @@ namespace PRIRALIO.JALDERA
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             FormatData fd = new FormatData();
             try
             {
@@ -412,12 +411,11 @@ namespace PRIRALIO.JALDERA
                             if (!this.ckRelayMode.Checked)
                                 continue;
                             CmdID = 500077;
-                            // Same mapping as the write path: item 0 becomes "0", any other item
-                            // becomes "4".
+                            // Same mapping as the write path: each item becomes its own index.
                             if (this.cbRelayMode.SelectedIndex == 0)//远程合闸允许，负荷侧控制
                                 write_data = "0";
                             else
-                                write_data = "4";
+                                write_data = this.cbRelayMode.SelectedIndex.ToString();
                             break;
                         case 1:
                             if (!this.ckRelayAction.Checked)
