@@ -148,14 +148,23 @@ namespace PRIRALIO.QuaviLin
                             // holds CT primary (8 hex), CT secondary in tenths (4 hex), PT primary
                             // (8 hex) and PT secondary in tenths (4 hex). For example,
                             // "0000012C0032" gives 300 : 5.0.
-                            readstr = strSql.Substring(4);
                             // A raw zero is shown as 1. Assigning NumericUpDown.Value outside
-                            // Minimum..Maximum throws, so a CT primary above 2000 ends the read
-                            // here, and the finally block still closes the port.
-                            numCT1.Value = Convert.ToInt32(readstr.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(readstr.Substring(0, 8), 16);
-                            numCT2.Value = Convert.ToInt32(readstr.Substring(8, 4), 16) / 10.0 == 0 ? 1 : (decimal)Convert.ToInt32(readstr.Substring(8, 4), 16) / 10;
-                            numPT1.Value = Convert.ToInt32(readstr.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(readstr.Substring(12, 8), 16);
-                            numPT2.Value = Convert.ToInt32(readstr.Substring(20, 4), 16) / 10.0 == 0 ? 1 : (decimal)Convert.ToInt32(readstr.Substring(20, 4), 16) / 10;
+                            // Minimum..Maximum throws, so a CT primary above 2000 or a short
+                            // reply is reported as a failure, and the finally block still closes
+                            // the port.
+                            try
+                            {
+                                readstr = strSql.Substring(4);
+                                numCT1.Value = Convert.ToInt32(readstr.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(readstr.Substring(0, 8), 16);
+                                numCT2.Value = Convert.ToInt32(readstr.Substring(8, 4), 16) / 10.0 == 0 ? 1 : (decimal)Convert.ToInt32(readstr.Substring(8, 4), 16) / 10;
+                                numPT1.Value = Convert.ToInt32(readstr.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(readstr.Substring(12, 8), 16);
+                                numPT2.Value = Convert.ToInt32(readstr.Substring(20, 4), 16) / 10.0 == 0 ? 1 : (decimal)Convert.ToInt32(readstr.Substring(20, 4), 16) / 10;
+                            }
+                            catch (ArgumentOutOfRangeException ex)
+                            {
+                                ((Main_QuaviLin)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + ex.Message + ")\r");
+                                dlg.ErrorDlg(lang.GetLanguage("Failure") + "(" + ex.Message + ")");
+                            }
                             break;
                     }
                 }
@@ -291,6 +300,7 @@ namespace PRIRALIO.QuaviLin
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             if (numPT1.Value / numPT2.Value > 10000)
             {
                 dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch"));
