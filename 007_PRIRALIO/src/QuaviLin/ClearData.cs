@@ -230,6 +230,7 @@ namespace PRIRALIO.QuaviLin
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             FormatData dataformat = new FormatData();
             try
             {
@@ -244,8 +245,8 @@ namespace PRIRALIO.QuaviLin
 
                 CfgFile cfg;
 
-                // Only three jobs are exported, and the tamper-flag clear is not among them.
-                for (int i = 0; i < 3; i++)
+                // All four jobs are exported, in the same order as they are written.
+                for (int i = 0; i < 4; i++)
                 {
                     Application.DoEvents();
                     if (stop) return;
@@ -269,6 +270,12 @@ namespace PRIRALIO.QuaviLin
                             if (ckClearAll.Checked == false)
                                 continue;
                             meteraddr = 900015;
+                            writedata = "00";
+                            break;
+                        case 3:
+                            if (cbClearTamp.Checked == false)
+                                continue;
+                            meteraddr = 900029;
                             writedata = "00";
                             break;
                     }
