@@ -160,6 +160,8 @@ namespace PRIRALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
+                btnClose.Enabled = false;
                 // Every Read depends on this handshake. On failure, errCmd is used as a language
                 // key for the message.
                 if (!MeterProtocol.ShakingHand(ref errCmd))  //唤醒
@@ -247,7 +249,7 @@ namespace PRIRALIO
 
                                 // The sum uses the values returned by GetDetailData_DLMS, not the
                                 // Total_1/Total_2 cell text, and appends the unit read once above.
-                                dr.Cells["Total"].Value = (Convert.ToDecimal(str1) + Convert.ToDecimal(str2)).ToString() + " " + unit;
+                                dr.Cells["Total"].Value = ((Convert.ToDecimal(str1) + Convert.ToDecimal(str2)) * (decimal)Math.Pow(10, scaler)).ToString() + " " + unit;
                             }
                         }
                     }
@@ -260,6 +262,8 @@ namespace PRIRALIO
                 // Runs on every exit, including a failed handshake, Stop and empty replies.
                 MeterProtocol.ResetMeter();
                 MeterProtocol.CloseCom();
+                btnReadMeter.Enabled = true;
+                btnClose.Enabled = true;
                 this.Cursor = Cursors.Default;
             }
         }
