@@ -20,8 +20,8 @@ namespace PRIRALIO.SELTEVIA
         String MeterKind = "";
 
         /// <summary>
-        /// These arrays are indexed by capture-object position, up to 255 entries. They are never
-        /// cleared, so a position whose table lookup misses keeps the value from an earlier read.
+        /// These arrays are indexed by capture-object position, up to 255 entries. A position whose
+        /// table lookup misses gets an empty unit and scaler 0.
         /// </summary>
         string[] units = new string[255];
         int[] scales = new int[255];
@@ -80,7 +80,11 @@ namespace PRIRALIO.SELTEVIA
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     itemName = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 // Row i matches capture object i. This relies on the grid having no rows when it
                 // is called.
                 dataGridView1.Rows.Add(1);
@@ -124,7 +128,11 @@ namespace PRIRALIO.SELTEVIA
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     itemName = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 // Columns are named Data0, Data1 and so on in capture order.
                 // DisplayLoadProfileWithRowInput writes to them by position.
                 index = dataGridView1.Columns.Add("Data" + i.ToString(), itemName);
@@ -175,6 +183,7 @@ namespace PRIRALIO.SELTEVIA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (protocol.ShakingHand(ref str) == false)
                 {
@@ -305,6 +314,7 @@ namespace PRIRALIO.SELTEVIA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
