@@ -189,12 +189,13 @@ namespace PRIRALIO.SELTEVIA
                 {
                     CommIsDoingImport();
                     string str = sr.ReadLine();
-                    // Only the line length identifies the record. 15 characters means two data
-                    // bytes, read as the upper address whatever the record type. 43 characters
-                    // means a 16-byte data record. All other lines are skipped.
+                    // The line length and type identify the record. 15 characters means two data
+                    // bytes, read as the upper address unless the type is 00. Any type 00
+                    // line is a data record. All other lines are skipped.
                     switch (str.Length)//识别Hex文件每行的内容，解读并处理。
                     {
                         case 15:
+                            if (str.Substring(7, 2) == "00") goto case 43;
                             // Characters 9..12 are the record's two data bytes, used as the value
                             // multiplied by 65536 below.
                             laddr = Convert.ToUInt32(str.Substring(9, 4), 16);  //得到用于表示地址的低16位
@@ -208,9 +209,9 @@ namespace PRIRALIO.SELTEVIA
                             // Worked example: an upper value of 0x0001 and a record address of
                             // 0x2340 give 0x12340, which is block index 0x123.
                             Address = laddr * 65536 + haddr;                    //得到完整的地址
-                            if (oldIndexNo == 0)
+                            if (dgvImageData.Rows.Count == 0)
                             {
-                                AddRow(Address);
+                                AddRow(Address / 256 * 256);
                                 oldIndexNo = Address / 256;
                             }
                             else
@@ -231,15 +232,16 @@ namespace PRIRALIO.SELTEVIA
                                     oldIndexNo = Address / 256;
                                 }
                             }
-                            // Gives the 16-byte slot (1..16) inside the 256-byte block. This
-                            // assumes each record starts on a 16-byte boundary. Example: 0x12348
-                            // gives (0x48)/16+1 = 5, so it lands in columns "40".."4F".
+                            // Gives the 16-byte slot (1..16) inside the 256-byte block; adddata adds
+                            // the record's offset within the slot. Example: 0x12348 gives
+                            // (0x48)/16+1 = 5 and offset 8, so it starts in column "48".
                             rowcount = (int)(Address % 256) / 16 + 1;           //该行数据在256字节中所处的16字节段
                             // Data always goes into the last row, so records must come in
                             // ascending address order.
                             adddata(str.Trim(), ref laddr, rowcount);           //为dataGridView赋值并解析数据
                             break;
                         default:
+                            if (str.Length > 11 && str.Substring(7, 2) == "00") goto case 43;
                             break;
                     }
                     lineNumber++;
@@ -285,13 +287,16 @@ namespace PRIRALIO.SELTEVIA
         {
             int dataGridView_rowcount = dgvImageData.Rows.Count;
 
-            // Skips ':' + count + address + type (9 characters) and takes the 16 data bytes.
-            str_data = str_data.Substring(9, 32);
-            for (int k = 0; k < 16; k++)
+            // Skips ':' + count + address + type (9 characters) and takes as many data bytes as
+            // the count gives, from the record's offset within its 16-byte slot.
+            int count = Convert.ToInt32(str_data.Substring(1, 2), 16);
+            int offset = Convert.ToInt32(str_data.Substring(5, 2), 16) % 16;
+            str_data = str_data.Substring(9, count * 2);
+            for (int k = 0; k < count; k++)
             {
                 // The +3 skips the designer columns No, Transferred and Address. Column positions
                 // 3..258 must be the hex columns "00".."FF" added in btnOpen_Click.
-                dgvImageData.Rows[dataGridView_rowcount - 1].Cells[k + 3 + (rowCount - 1) * 16].Value = str_data.Substring(2 * k, 2);
+                dgvImageData.Rows[dataGridView_rowcount - 1].Cells[k + offset + 3 + (rowCount - 1) * 16].Value = str_data.Substring(2 * k, 2);
             }
         }
 
@@ -696,8 +701,8 @@ namespace PRIRALIO.SELTEVIA
                                 // The reply's second byte is the bit count, which is the number of
                                 // blocks the meter expects. Short form is below 0x80 and the bits
                                 // start at index 2. Example: 0x1E means 30 blocks. Long form is
-                                // 0x80 + n length bytes. The bits are taken from index 4, which is
-                                // where they start after 0x82 and two length bytes. Example: 82 01
+                                // 0x80 + n length bytes. The bits are taken from index 2 + n, which
+                                // is where they start after the length bytes. Example: 82 01
                                 // 2C means 300 blocks.
                                 if (bagBits[1] < 0x80)
                                 {
@@ -711,7 +716,7 @@ namespace PRIRALIO.SELTEVIA
                                     {
                                         sBagCount += Convert.ToString(bagBits[2 + k], 16).PadLeft(2, '0');
                                     }
-                                    bitStart = 4;
+                                    bitStart = 2 + lenBytes;
                                 }
                                 int bagCount = Convert.ToInt32(sBagCount, 16);
                                 // A mismatch means the meter was initiated for a different image
@@ -860,6 +865,7 @@ namespace PRIRALIO.SELTEVIA
                     }
 
                     ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("State_ReadingMD5"));
+                    bool md5Checked = false;
                     for (int i = 0; i < 2; i++)
                     {
                         ptl.MeterCmd = "001200002C0000FF0700";
@@ -880,8 +886,15 @@ namespace PRIRALIO.SELTEVIA
                                 ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                                 return;
                             }
+                            md5Checked = true;
                             break;
                         }
+                    }
+
+                    if (!md5Checked)
+                    {
+                        ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                        return;
                     }
 
                     ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
