@@ -396,6 +396,7 @@ namespace PRIRALIO.SELTEVIA
                         {
                             ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red,
                                 lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")\r");
+                            offset += iColumns;
                         }
                     }
                 }
@@ -429,6 +430,7 @@ namespace PRIRALIO.SELTEVIA
                         {
                             ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red,
                                 lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")\r");
+                            offset += iColumns;
                         }
                     }
                 }
@@ -462,6 +464,7 @@ namespace PRIRALIO.SELTEVIA
                         {
                             ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red,
                                 lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")\r");
+                            offset += iColumns;
                         }
                     }
                 }
