@@ -16,10 +16,11 @@ namespace PRIRALIO.SELTEVIA
         FormatData formatData = new FormatData();
         MyDlg dlg = new MyDlg();
         bool stop = false;
+        bool reading = false;
         DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
         /// <summary>
-        /// Index i belongs to grid column i+1, because column 0 is the row index. Entries are
-        /// written only when ProfileItems has a match.
+        /// Index i belongs to grid column i+1, because column 0 is the row index. A column with no
+        /// ProfileItems match gets an empty unit and scaler 0.
         /// </summary>
         string[] units = new string[50];//记录列名对应的单位；
         int[] scales = new int[50];//记录列名对应的倍率；
@@ -84,7 +85,11 @@ namespace PRIRALIO.SELTEVIA
                     scales[i] = Convert.ToInt16(table.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     columnsName = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), columnsName);
 
             }
@@ -153,6 +158,8 @@ namespace PRIRALIO.SELTEVIA
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (reading)
+                return;
             IniFiles.IniFiles iniFile = new IniFiles.IniFiles();
             // Port and meter settings come from sys.cfg beside the executable. The literals are
             // the defaults when a key is absent.
@@ -183,6 +190,7 @@ namespace PRIRALIO.SELTEVIA
             // Cleared before the handshake so a failed read leaves no columns from an earlier
             // meter.
             dataGridView1.Columns.Clear();
+            reading = true;
             try
             {
                 //工作状态
@@ -369,6 +377,7 @@ namespace PRIRALIO.SELTEVIA
                 mProtocol.ResetMeter();
                 mProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                reading = false;
             }
         }
         void DisplayLoadProfile_New(string data, int index)
