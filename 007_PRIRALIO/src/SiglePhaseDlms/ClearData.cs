@@ -246,6 +246,7 @@ namespace PRIRALIO.SiglePhaseDlms
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             FormatData fData = new FormatData();
             try
             {
@@ -256,7 +257,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 string strData = string.Empty;                
                 list.Add("#" + this.Text);
 
-                for (int i = 0; i < 3; i++)
+                for (int i = 0; i < 4; i++)
                 {
                     Application.DoEvents();
                     if (stop) return;
@@ -279,6 +280,12 @@ namespace PRIRALIO.SiglePhaseDlms
                             if (!ckClearAll.Checked)
                                 continue;
                             cmdID = 900015;
+                            strData = "00";
+                            break;
+                        case 3://清事件标示
+                            if (!cbClearTamp.Checked)
+                                continue;
+                            cmdID = 900029;
                             strData = "00";
                             break;
                     }
