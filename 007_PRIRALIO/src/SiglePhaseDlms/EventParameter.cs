@@ -505,9 +505,9 @@ namespace PRIRALIO.SiglePhaseDlms
                                 numNeutralDelayEnd.Value = xx < numNeutralDelayEnd.Minimum ? numNeutralDelayEnd.Minimum : xx;
                                 break;
                             case 12:
-                                // Item 501044 is kept in numLostCurrentValue in the read, write
+                                // Item 501044 is kept in numericUpDown1 in the read, write
                                 // and export loops alike.
-                                numLostCurrentValue.Value = xx < numLostCurrentValue.Minimum ? numLostCurrentValue.Minimum : xx;
+                                numericUpDown1.Value = xx < numericUpDown1.Minimum ? numericUpDown1.Minimum : xx;
                                 break;
                             case 13:
                                 numFJXTime.Value = xx < numFJXTime.Minimum ? numFJXTime.Minimum : xx;
@@ -713,7 +713,7 @@ namespace PRIRALIO.SiglePhaseDlms
                                 continue;
                             cmdid = 501044;
                             ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, ckReverseCurrentValue.Text + "......");
-                            value = Convert.ToInt32(numLostCurrentValue.Value * 100).ToString();
+                            value = Convert.ToInt32(numericUpDown1.Value * 100).ToString();
                             break;
                         case 13:
                             if (!ckFJXTime.Checked)//反极性判断时间
@@ -841,6 +841,7 @@ namespace PRIRALIO.SiglePhaseDlms
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
 
             FormatData format = new FormatData();
             try
@@ -862,8 +863,8 @@ namespace PRIRALIO.SiglePhaseDlms
 
 
                     Application.DoEvents();
-                    // stop is not reset in this handler, so it keeps the value left by the last
-                    // read or write.
+                    // stop is cleared at the start of this handler, so a value left by the last
+                    // read or write does not end it.
                     if (stop)
                         return;
                     int cmdid = 0;
@@ -947,7 +948,7 @@ namespace PRIRALIO.SiglePhaseDlms
                             if (!ckReverseCurrentValue.Checked)//电流反向判断阈值
                                 continue;
                             cmdid = 501044;
-                            value = Convert.ToInt32(numLostCurrentValue.Value * 100).ToString();
+                            value = Convert.ToInt32(numericUpDown1.Value * 100).ToString();
                             break;
                         case 13:
                             if (!ckFJXTime.Checked)//反极性判断时间
