@@ -371,11 +371,16 @@ namespace PRIRALIO.SiglePhaseDlms
 
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
-            // Only the main address is validated, and only when its box is ticked, because the
-            // octet conversion further down would throw on malformed text.
+            // Each address is validated only when its box is ticked, because the octet
+            // conversion further down would throw on malformed text.
             if (ckIPAddress.Checked)
             {
                 if (!checkIpAddress(txtIPAddress.Text))
+                    return;
+            }
+            if (ckIPAddress2.Checked)
+            {
+                if (!checkIpAddress(txtIPAddress2.Text))
                     return;
             }
             IniFiles.IniFiles iniFile = new IniFiles.IniFiles();
@@ -812,6 +817,12 @@ namespace PRIRALIO.SiglePhaseDlms
                 if (!checkIpAddress(txtIPAddress.Text))
                     return;
             }
+            if (ckIPAddress2.Checked)
+            {
+                if (!checkIpAddress(txtIPAddress2.Text))
+                    return;
+            }
+            stop = false;
             IniFiles.IniFiles iniFile = new IniFiles.IniFiles();
             iniFile.IniFileName = Application.StartupPath + "\\sys.cfg";
             if (Convert.ToBoolean(iniFile.ReadStrValue("Config", "TCPIP", "false")) && ckActive.Checked)
@@ -833,8 +844,8 @@ namespace PRIRALIO.SiglePhaseDlms
                 for (int i = 0; i < 13; i++)
                 {
                     Application.DoEvents();
-                    // This checks the same stop flag as the meter runs. It is not cleared here, so
-                    // it keeps whatever state the last run or Stop click left.
+                    // This checks the same stop flag as the meter runs. It is cleared at the start
+                    // of the export, so an earlier Stop click does not end this one at once.
                     if (stop) return;
                     int CmdID = 0;
                     switch (i)
