@@ -291,11 +291,10 @@ namespace PRIRALIO.SiglePhaseDlms
                             case 1:
                                 int d1 =Convert.ToInt32(this.format.GetDetailDataWithScalerAndUnit(CmdID, Cmd, scaler, ""));
                                 // The write path multiplies kW by 1000, so this divides back: a
-                                // reply of 5500 shows as 5.5. The result must lie between the
-                                // box's Minimum of 0.5 and its default Maximum of 100. Otherwise
-                                // the setter throws, the finally block still closes the port, and
-                                // the remaining items are not read.
-                                this.numNomalValue.Value = d1 / 1000.000M;
+                                // reply of 5500 shows as 5.5. The result is held between the
+                                // box's Minimum of 0.5 and its default Maximum of 100, so a
+                                // reply outside that range shows as the nearest bound.
+                                this.numNomalValue.Value = Math.Max(this.numNomalValue.Minimum, Math.Min(this.numNomalValue.Maximum, d1 / 1000.000M));
                                 break;
                             case 2:
                                 // The penalty time box only accepts 2 to 60 minutes, and the relay
@@ -525,6 +524,7 @@ namespace PRIRALIO.SiglePhaseDlms
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             FormatData format = new FormatData();
             try
             {
@@ -542,8 +542,8 @@ namespace PRIRALIO.SiglePhaseDlms
                 for (int i = 0; i < 8; i++)
                 {
                     Application.DoEvents();
-                    // stop is shared with the read and write handlers and is not reset here, so a
-                    // value left by them also ends the export.
+                    // stop is shared with the read and write handlers and is cleared at the start
+                    // of the export, so a value left by them does not end it.
                     if (this.stop) return;
 
                     int writeType = 0;
