@@ -72,6 +72,9 @@ namespace PRIRALIO.SiglePhaseDlms {
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
+            Array.Clear(units, 0, units.Length);
+            Array.Clear(scales, 0, scales.Length);
             int len = arrary.Length;
             this.dataGridView1.Columns.Add("Index", "NO.");
             // An empty first entry means no capture objects, so only the row-number column is
@@ -134,6 +137,7 @@ namespace PRIRALIO.SiglePhaseDlms {
             dataGridView1.Columns.Clear();
             try {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_SiglePhaseDlms)(this.main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref backString)) {
@@ -247,6 +251,7 @@ namespace PRIRALIO.SiglePhaseDlms {
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -316,7 +321,7 @@ namespace PRIRALIO.SiglePhaseDlms {
                                 cells[k] = GetMeterStatus(cells[k]);
                                 // Drops the last character of the status text, so a zero status ("
                                 // ") shows as an empty cell.
-                                cells[k] = cells[k].Substring(0, cells[k].Length - 1);
+                                if (cells[k].Length > 0) cells[k] = cells[k].Substring(0, cells[k].Length - 1);
                             }
                         }
                         else
