@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using NetComm;
 using Protocol;
 using System.Net.Sockets;
@@ -161,9 +162,9 @@ namespace PRIRALIO.SinglePhaseBasic
             {
                 // A value that is present but cannot be parsed gives 13, not the 12.75 used when
                 // the key is missing.
-                if (!float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menuSize))
+                if (!float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), NumberStyles.Float, CultureInfo.InvariantCulture, out menuSize))
                     menuSize = 13;
-                if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfaceSize))
+                if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), NumberStyles.Float, CultureInfo.InvariantCulture, out surfaceSize))
                     surfaceSize = 9;
             }
             catch
