@@ -88,7 +88,7 @@ namespace PRIRALIO.SinglePhaseBasic
             float SurFontSize;
             try
             {
-                float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out SurFontSize);
+                if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out SurFontSize)) SurFontSize = 9;
             }
             catch
             {
@@ -97,7 +97,7 @@ namespace PRIRALIO.SinglePhaseBasic
             float dgvFontSize;
             try
             {
-                float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out dgvFontSize);
+                if (!float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out dgvFontSize)) dgvFontSize = 9;
 
             }
             catch
@@ -359,6 +359,7 @@ namespace PRIRALIO.SinglePhaseBasic
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_SinglePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "...");
                 // Nothing is read unless the handshake succeeds. On failure the method returns,
                 // and the finally block still resets the meter and closes the port.
@@ -461,6 +462,7 @@ namespace PRIRALIO.SinglePhaseBasic
                 // handshake, an empty reply or a no-data reply.
                 protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -702,14 +704,14 @@ namespace PRIRALIO.SinglePhaseBasic
                         // Consumption is end (rows 5-9) minus start (rows 0-4), made positive. An
                         // empty or non-numeric cell throws and is skipped, so its consumption cell
                         // keeps its previous value.
-                        var result=Convert.ToDouble( dataGridView1.Rows[j - 5].Cells[jArry[i]].Value.ToString())-Convert.ToDouble( dataGridView1.Rows[j - 10].Cells[jArry[i]].Value.ToString());
+                        var result=Convert.ToDouble( dataGridView1.Rows[j - 5].Cells[jArry[i]].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture)-Convert.ToDouble( dataGridView1.Rows[j - 10].Cells[jArry[i]].Value.ToString(), System.Globalization.CultureInfo.InvariantCulture);
                         if(result<0) result =Math.Abs(result);
-                        if (result.ToString().Contains("."))
+                        if (result.ToString(System.Globalization.CultureInfo.InvariantCulture).Contains("."))
                         {
                             // Rounds to two decimals and pads the integer part to 7 digits. For
                             // example, 1234.5 − 1000 gives 234.5, shown as "0000234.50". Integer
                             // parts longer than 7 digits are not cut.
-                            String[] arry1 = result.ToString("0.00").Split('.');
+                            String[] arry1 = result.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture).Split('.');
                             str = (arry1[0].PadLeft(7, '0') + "." + arry1[1].PadRight(2,'0'));
                         }
                         else
