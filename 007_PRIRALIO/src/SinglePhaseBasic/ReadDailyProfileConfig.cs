@@ -101,7 +101,7 @@ namespace PRIRALIO.SinglePhaseBasic
             }
             try
             {
-                float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfaceFontSize);
+                if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfaceFontSize)) surfaceFontSize = 9F;
             }
             catch
             {
@@ -109,7 +109,7 @@ namespace PRIRALIO.SinglePhaseBasic
             }
             try
             {
-                float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out dgvSize);
+                if (!float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out dgvSize)) dgvSize = 9F;
             }
             catch
             {
@@ -217,6 +217,7 @@ namespace PRIRALIO.SinglePhaseBasic
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_SinglePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocolobj.ShakingHand(ref strResult))
                 {
@@ -288,6 +289,7 @@ namespace PRIRALIO.SinglePhaseBasic
                                 SetChecked(strObject);
                                 // label3 is hidden; it carries the mask as 16 hex digits.
                                 label3.Text = Convert.ToString((long)ConfigForLoadPro, 16).PadLeft(16, '0');
+                                ConfigLoadStr = label3.Text;
                             }
                             #endregion
                         }
@@ -303,6 +305,7 @@ namespace PRIRALIO.SinglePhaseBasic
                 protocolobj.ResetMeter();
                 protocolobj.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
             #endregion
         }
@@ -462,8 +465,8 @@ namespace PRIRALIO.SinglePhaseBasic
                                 id = 405;
                                 ((Main_SinglePhaseBasic)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Setting configurations for Daily Energy Load Profile") + "...");
                                 #region 这里要设置checkbox中的数值
-                                // ConfigLoadStr stays empty until a tree click. Without one, the
-                                // mask left by the last read, or 0, is sent. Example: bits 0 and 2
+                                // ConfigLoadStr stays empty until a tree click or a read. Without
+                                // either, the current mask, 0 at first, is sent. Example: bits 0 and 2
                                 // set give 5, written as "0000000000000005".
                                 if (ConfigLoadStr == "")
                                 {
