@@ -67,14 +67,14 @@ namespace PRIRALIO.SinglePhaseBasic
             float SurfaceFontSize;
             try
             {
-                float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out SurfaceFontSize);
+                if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out SurfaceFontSize)) SurfaceFontSize = 9;
             }
             catch { SurfaceFontSize = 9; }
 
             float DgvFontSize;
             try
             {
-                float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out DgvFontSize);
+                if (!float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out DgvFontSize)) DgvFontSize = 9;
             }
             catch { DgvFontSize = 9; }
 
@@ -345,6 +345,7 @@ namespace PRIRALIO.SinglePhaseBasic
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_SinglePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 // If the handshake fails, no row is read. The error is logged, shown in a dialog,
@@ -414,6 +415,7 @@ namespace PRIRALIO.SinglePhaseBasic
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
