@@ -86,7 +86,7 @@ namespace PRIRALIO.SinglePhaseBasic
 			float MenuFontSize;
 			try
 			{
-				float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out MenuFontSize);
+				if (!float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out MenuFontSize)) MenuFontSize = 13;
 			}
 			catch
 			{
@@ -95,7 +95,7 @@ namespace PRIRALIO.SinglePhaseBasic
 			float SurfaceFontSize;
 			try
 			{
-				float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out SurfaceFontSize);
+				if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out SurfaceFontSize)) SurfaceFontSize = 9;
 			}
 			catch
 			{
@@ -104,7 +104,7 @@ namespace PRIRALIO.SinglePhaseBasic
 			float DgvFontSize;
 			try
 			{
-				float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out DgvFontSize);
+				if (!float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out DgvFontSize)) DgvFontSize = 9;
 			}
 			catch
 			{
@@ -416,6 +416,7 @@ namespace PRIRALIO.SinglePhaseBasic
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_SinglePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (protocol.ShakingHand(ref ReturnString) == false)
                 {
@@ -502,6 +503,7 @@ namespace PRIRALIO.SinglePhaseBasic
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -533,6 +535,8 @@ namespace PRIRALIO.SinglePhaseBasic
                     str = str.Replace("*kW", "");
                     str = str.Replace("*kvar", "");
                     str = str.Trim();
+                    double parsedValue;
+                    if (!double.TryParse(str, out parsedValue)) continue;
 
                     // A row is matched by either its code form or its text name, compared in lower
                     // case. Rows matching no case are ignored and leave their diagram value
