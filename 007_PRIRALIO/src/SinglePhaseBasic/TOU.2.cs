@@ -374,7 +374,7 @@ namespace PRIRALIO.SinglePhaseBasic
       private void btnSpeHoliday_Delete_Click(object sender, EventArgs e)
       {
           // Removes the current row rather than the selection, then checks the holidays again.
-          if (gridSpeDay.SelectedRows != null) gridSpeDay.Rows.Remove(gridSpeDay.CurrentRow);
+          if (gridSpeDay.CurrentRow != null && !gridSpeDay.CurrentRow.IsNewRow) gridSpeDay.Rows.Remove(gridSpeDay.CurrentRow);
           CheckHoliday();
           TempComboBox_SpeHoliday.Visible = false;
       }
@@ -395,6 +395,7 @@ namespace PRIRALIO.SinglePhaseBasic
             SaveTouFile(Application.StartupPath.ToString() + "\\sample.tou", false);
             #endregion
             FormatData form = new FormatData();
+            stop = false;
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -510,7 +511,7 @@ namespace PRIRALIO.SinglePhaseBasic
         {
             for (int i = 0; i <= cbNums.SelectedIndex; i++)
             {
-                if (dataGridView1.Rows[i].Cells[1].Value == null || dataGridView1.Rows[i].Cells[2].Value == null) { dlg.ErrorDlg(lang.GetLanguage("InputWholeTou")); return false; }
+                if (dataGridView1.Rows[i].Cells[1].Value == null || dataGridView1.Rows[i].Cells[1].Value.ToString() == "" || dataGridView1.Rows[i].Cells[2].Value == null) { dlg.ErrorDlg(lang.GetLanguage("InputWholeTou")); return false; }
 
                 if (i == 0) { ; }
                 else
@@ -631,9 +632,10 @@ namespace PRIRALIO.SinglePhaseBasic
         /// </summary>
         private void btnDelDayProfile_Click(object sender, EventArgs e)
         {
-            if (numDayProfileNum.Value > 0)
+            if (numDayProfileNum.Value > 0 && Grid_DayProfile.SelectedRows.Count > 0)
             {
                 int curRows = int.Parse(Grid_DayProfile.SelectedRows[0].Cells[0].Value.ToString().Replace("DT","")) - 1;
+                if (curRows >= numDayProfileNum.Value) return;
                 for (int i = curRows; i < numDayProfileNum.Value - 1; i++)
                 {
                     Grid_DayProfile.Rows[i].Cells["DayProfile_Data"].Value = Grid_DayProfile.Rows[i + 1].Cells["DayProfile_Data"].Value;
@@ -705,9 +707,11 @@ namespace PRIRALIO.SinglePhaseBasic
 
                 // Each selected row adds one digit, its zero-based index. Rows stay 0 to 9 because
                 // btnAdd_Click allows 10 periods. The digits are then removed from the highest
-                // index down, so earlier 12-character offsets in strDST are still valid. The first
-                // and last digit are compared because SelectedRows may list the rows in either
+                // index down, so earlier 12-character offsets in strDST are still valid. The digits
+                // are sorted first because SelectedRows may list the rows in any
                 // order.
+                if (strSelectedRow.Length == 0) return;
+                char[] sortedRows = strSelectedRow.ToCharArray(); Array.Sort(sortedRows); strSelectedRow = new string(sortedRows);
                 int temp = 0; bool bln = Convert.ToInt32(strSelectedRow.Substring(strSelectedRow.Length - 1, 1)) > Convert.ToInt32(strSelectedRow.Substring(0, 1));
                 for (int i = 0, j = 1; i < strSelectedRow.Length; i++, j++)
                 {
