@@ -90,7 +90,7 @@ namespace PRIRALIO.SinglePhaseBasic
                     // becomes the week number.
                     int index = Grid_WeekProfile.Rows.Count;
                     Grid_WeekProfile.Rows.Add();
-                    Grid_WeekProfile.Rows[index].Cells[0].Value = "Week" + (index + 1).ToString();
+                    Grid_WeekProfile.Rows[index].Cells[0].Value = "Week" + (index + 1).ToString().PadLeft(2, '0');
                     for (int j = 0; j < 7; j++)
                     {
                         // Example: data "01010101010202" fills Monday to Sunday as DT01 ×5, DT02
@@ -105,7 +105,7 @@ namespace PRIRALIO.SinglePhaseBasic
                     if (data == "" || data == "0100") return;
                     // Seasons are 8-character records: month (0-1), day (2-3), two characters that
                     // are not used, then the week number (6-7). A record containing "FF" is
-                    // skipped. Example: "03150001" gives a row "15/03" using "Week1".
+                    // skipped. Example: "03150001" gives a row "15/03" using "Week01".
                     for (int i = 0; i < data.Length / 8; i++)
                     {
                         string temp = data.Substring(i * 8, 8);
@@ -115,8 +115,8 @@ namespace PRIRALIO.SinglePhaseBasic
                         Grid_SeasonProfile.Rows.Add();
                         Grid_SeasonProfile.Rows[Grid_SeasonProfile.Rows.Count - 1].Cells[0].Value = "SeaS" + Grid_SeasonProfile.Rows.Count.ToString().PadLeft(2, '0');
                         Grid_SeasonProfile.Rows[Grid_SeasonProfile.Rows.Count - 1].Cells[1].Value = d + "/" + m;
-                        // int.Parse drops the leading zero, so "01" becomes "Week1".
-                        Grid_SeasonProfile.Rows[Grid_SeasonProfile.Rows.Count - 1].Cells[2].Value = "Week" + int.Parse(temp.Substring(6, 2));
+                        // The week number is kept in two-digit form, so "01" becomes "Week01".
+                        Grid_SeasonProfile.Rows[Grid_SeasonProfile.Rows.Count - 1].Cells[2].Value = "Week" + int.Parse(temp.Substring(6, 2)).ToString().PadLeft(2, '0');
                     }
                 }
                 // Holidays are 8-character records: week code (0-1), day (2-3), month (4-6
@@ -314,8 +314,8 @@ namespace PRIRALIO.SinglePhaseBasic
                 if (sTemp == sData) continue;
                 sTemp = sData;
                 iNums++;
-                dataGridView1.Rows[i].Cells[1].Value = sData.Substring(0, 2) + ":" + sData.Substring(2, 2);
-                ((DataGridViewComboBoxCell)dataGridView1.Rows[i].Cells[2]).Value = "T" + sData.Substring(5, 1);
+                dataGridView1.Rows[iNums - 1].Cells[1].Value = sData.Substring(0, 2) + ":" + sData.Substring(2, 2);
+                ((DataGridViewComboBoxCell)dataGridView1.Rows[iNums - 1].Cells[2]).Value = "T" + sData.Substring(5, 1);
             }
             // With no valid spans iNums is 0, so the index becomes -1, which clears the selection.
             cbNums.SelectedIndex = iNums - 1;
