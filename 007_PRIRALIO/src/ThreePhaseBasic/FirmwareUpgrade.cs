@@ -128,7 +128,8 @@ namespace PRIRALIO.ThreePhaseBasic
         private ulong firmware_ChekcSum = 0;
         private long firmware_CheckLen = 0;
         /// <summary>
-        /// Returns false on any exception, or on a data record that comes before a base address.
+        /// Returns false on any exception, or on a data record that comes before a base address or
+        /// on a lower page than the previous record.
         /// Rows added before the failure stay in the grid, and the caller clears them.
         /// </summary>
         private bool readfile(string str_file_path)
@@ -138,7 +139,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             StreamReader sr = new StreamReader(str_file_path, Encoding.GetEncoding("GB2312"));
 
-            uint baseaddr = 0xffffffff, preaddr = 0, laddr = 0, pageCount = 0;
+            uint baseaddr = 0xffffffff, preaddr = 0, laddr = 0, pageCount = 0xffffffff;
 
             progressBar1.Value = 0;
             progressBar1.Maximum = 500;
@@ -153,11 +154,12 @@ namespace PRIRALIO.ThreePhaseBasic
                     CommIsDoingImport();
                     string content = sr.ReadLine();
 
-                    // Lines are told apart by length only. A 15-character line is read as an Intel
+                    // Data records (type 00) of any length are handled by case 43. Other lines are
+                    // told apart by length only. A 15-character line is read as an Intel
                     // HEX extended linear address record, with the upper 16 address bits at
-                    // characters 9–12. A 43-character line is read as a data record carrying
-                    // exactly 16 bytes. Lines of any other length are skipped.
-                    switch (content.Length)
+                    // characters 9–12. Lines of any other length are skipped.
+                    bool isData = content.Length > 10 && content.Substring(7, 2) == "00";
+                    switch (isData ? 43 : content.Length)
                     {
                         case 15:
                             baseaddr = Convert.ToUInt32(content.Substring(9, 4), 0x10);
@@ -173,16 +175,17 @@ namespace PRIRALIO.ThreePhaseBasic
                             // For example, base 0x0800 and offset 0x1230 give 0x08001230, which
                             // lies in page 0x080012.
                             laddr = baseaddr * 0x10000 + preaddr;
-                            // The first data record opens the first row at its own full address,
-                            // which is not rounded down to a multiple of 256.
-                            if (pageCount == 0)
+                            // The first data record opens the first row at the start of its page,
+                            // rounded down to a multiple of 256.
+                            if (pageCount == 0xffffffff)
                             {
-                                AddRow(laddr);
+                                AddRow(laddr / 0x100 * 0x100);
                                 pageCount = laddr / 0x100;
                             }
                             else
                             {
                                 uint temp = laddr / 0x100;
+                                if (temp < pageCount) return false;
                                 // When the data moves forward into a later page, one row is added
                                 // for every page crossed, including pages with no data. For
                                 // example, from page 0x80 to address 0x8350 this adds rows 0x8100,
@@ -201,7 +204,17 @@ namespace PRIRALIO.ThreePhaseBasic
                             // This picks the 16-byte slot inside the page. Offset 0x1230 gives
                             // 0x30 / 0x10 + 1 = 4, so the slot holds bytes 0x30–0x3F.
                             rowCount = (int)(preaddr % 0x100) / 0x10 + 1;
-                            adddata(content.Trim(), ref  baseaddr, rowCount);
+                            int byteCount = Convert.ToInt32(content.Substring(1, 2), 0x10);
+                            for (int b = 0; b < byteCount; b++)
+                            {
+                                uint byteAddr = laddr + (uint)b;
+                                if (byteAddr / 0x100 != pageCount)
+                                {
+                                    AddRow(byteAddr / 0x100 * 0x100);
+                                    pageCount = byteAddr / 0x100;
+                                }
+                                dgvImageData.Rows[dgvImageData.Rows.Count - 1].Cells[(int)(byteAddr % 0x100) + 0x3].Value = content.Substring(9 + 2 * b, 2);
+                            }
                             break;
                     }
                     linecount++;
@@ -564,6 +577,11 @@ namespace PRIRALIO.ThreePhaseBasic
                         break;
                     }
                 }
+                if (string.IsNullOrEmpty(meterCMD))
+                {
+                    ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                    goto ExitCode;
+                }
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 #endregion
@@ -601,6 +619,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 pProtocol.ResetMeter();
                 pProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnOpen.Enabled = true;
             }
         }
 
