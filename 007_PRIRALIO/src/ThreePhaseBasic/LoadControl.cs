@@ -217,7 +217,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     int sc = 0;
                     //组织对应的通信命令
                     rStr = dtcmd.Rows[0]["Obis"].ToString();
-                    int dataType = Convert.ToInt32(dtcmd.Rows[0]["CmdID"].ToString());
+                    int dataType = Convert.ToInt32(dtcmd.Rows[0]["DataType"].ToString());
                     rStr = format.OBISToString(rStr);
                     // The command is ClassID, OBIS and attribute concatenated as hex text, the
                     // same layout used for the time tag after the write loop.
@@ -489,6 +489,7 @@ namespace PRIRALIO.ThreePhaseBasic
             {
                 this.Cursor = Cursors.WaitCursor;
                 ArrayList cfgArray = new ArrayList();
+                stop = false;
                 string strSql = string.Empty;
                 string rCommand = string.Empty;
                 string wStr = string.Empty;
