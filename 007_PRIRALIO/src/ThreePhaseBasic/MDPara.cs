@@ -206,11 +206,17 @@ namespace PRIRALIO.ThreePhaseBasic
                                // Characters 4–7 of the reply are read as two hex bytes: the
                                // interval in minutes, then the slide count. For example, "0F" and
                                // "03" give 15 and 3. An interval missing from cbMDInterval's list
-                               // gives IndexOf -1 and an empty selection, so the parse below
-                               // throws and the message box shows the error. Setting the index
+                               // gives IndexOf -1, so the boxes are left as they were and an
+                               // error is shown. Setting the index
                                // also fires cbMDInterval_SelectedIndexChanged, which rebuilds the
                                // cmbSlide divisors.
-                               cbMDInterval.SelectedIndex= cbMDInterval.Items.IndexOf(Convert.ToInt16(szCmd.Substring(4, 2), 16).ToString());
+                               int intervalIndex = cbMDInterval.Items.IndexOf(Convert.ToInt16(szCmd.Substring(4, 2), 16).ToString());
+                               if (intervalIndex < 0)
+                               {
+                                   dlg.ErrorDlg(lang.GetLanguage("MDIntervalAndNumberError"));
+                                   break;
+                               }
+                               cbMDInterval.SelectedIndex= intervalIndex;
                                // numSlipNumber only accepts 1 to 60. A zero or larger byte throws
                                // here, so the division below never divides by zero.
                                numSlipNumber.Value = Convert.ToInt16(szCmd.Substring(6, 2), 16);
