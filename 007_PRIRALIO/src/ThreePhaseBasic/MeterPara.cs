@@ -273,16 +273,16 @@ namespace PRIRALIO.ThreePhaseBasic
                             break;
                         case 2:
                             // The meter's reactive mode codes 0, 1, 5 and 7 map to list positions
-                            // 0 to 3, mirroring the write side. Any other code leaves the current
-                            // selection unchanged.
+                            // 0 to 3, mirroring the write side. Any other code, or a position the
+                            // list does not hold, leaves the current selection unchanged.
                             int count = Convert.ToInt16(strObis.Substring(3, 1));
                             if (count == 0)
                                 cbCountWay_WG.SelectedIndex = 0;
                             else if (count==1)
                                 cbCountWay_WG.SelectedIndex = 1;
-                            else if(count==5)
+                            else if(count==5 && cbCountWay_WG.Items.Count > 2)
                                 cbCountWay_WG.SelectedIndex = 2;
-                            else if (count==7)
+                            else if (count==7 && cbCountWay_WG.Items.Count > 3)
                                 cbCountWay_WG.SelectedIndex = 3;
                             break;
                         case 3:
