@@ -45,6 +45,7 @@ namespace PRIRALIO.ThreePhaseBasic
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
             int count = arrary.Length;
             dataGridView1.Columns.Add("Index", "NO.");
             if (arrary[0] == "") return;
@@ -69,11 +70,15 @@ namespace PRIRALIO.ThreePhaseBasic
                     if (unit == "null" || unit == "") tp = item;
                     else tp = item + "(" + unit + ")";
                     units[i] = tb.Rows[0]["Unit"].ToString();
-                    // A column with no ProfileItems row leaves its units and scales entries
-                    // unwritten.
+                    // A column with no ProfileItems row gets no unit and scaler 0.
                     scales[i] = Convert.ToInt16(tb.Rows[0]["Scaler"].ToString());
                 }
-                else tp = obis;
+                else
+                {
+                    tp = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), tp);
             }
         }
@@ -106,6 +111,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             try
             {
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -228,6 +234,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 com.ResetMeter();
                 com.CloseCom();
                 Cursor = System.Windows.Forms.Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         /// <summary>
@@ -299,10 +306,10 @@ namespace PRIRALIO.ThreePhaseBasic
                             if (colIndex != -1 && j == (colIndex + 1))
                             {
                                 buf[j] = GetMeterStatus(buf[j]);
-                                // Drops the last character of the joined status text. A zero
+                                // Drops a trailing comma of the joined status text. A zero
                                 // status gives " ", which trims to empty. A byte with only bits
                                 // below 0x08 set gives "" and stays empty.
-                                if (buf[j].Length > 0) buf[j] = buf[j].Substring(0, buf[j].Length - 1);
+                                buf[j] = buf[j].Trim().TrimEnd(',');
                             }
                         }
                         else 
