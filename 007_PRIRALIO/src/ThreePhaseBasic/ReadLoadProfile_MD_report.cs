@@ -57,6 +57,7 @@ namespace PRIRALIO.ThreePhaseBasic
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
             int size = arrary.Length;
             dataGridView1.Columns.Add("Index", "Index");
             if (arrary[0] == "") 
@@ -98,6 +99,8 @@ namespace PRIRALIO.ThreePhaseBasic
                 {
                     // When the object is not listed, the header falls back to the OBIS text.
                     form_head = obis;
+                    units[n] = "";
+                    scales[n] = 0;
                 }
                 dataGridView1.Columns.Add("Columns" + (n + 1).ToString(), form_head);
             }
@@ -183,6 +186,7 @@ namespace PRIRALIO.ThreePhaseBasic
             dataGridView1.Columns.Clear();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -382,6 +386,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 		}
 
@@ -461,7 +466,7 @@ namespace PRIRALIO.ThreePhaseBasic
                             if (colIndex != -1 && i == colIndex+1)
                             {
                                 arrycells[i] = GetMeterStatus(arrycells[i]);
-                                arrycells[i] = arrycells[i].Substring(0, arrycells[i].Length - 1);
+                                arrycells[i] = arrycells[i].TrimEnd(',');
                             }
                         }
                         else
