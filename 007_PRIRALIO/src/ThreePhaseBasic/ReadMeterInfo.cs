@@ -327,6 +327,8 @@ namespace PRIRALIO.ThreePhaseBasic
             prot.WaittingTime = WaittingTime;
             string Errormsg = "";
             FormatData c2Process = new FormatData();
+            bool readEnabled = btnReadMeter.Enabled;
+            btnReadMeter.Enabled = false;
             try
             {
                 this.Cursor = Cursors.WaitCursor;
@@ -465,6 +467,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 prot.ResetMeter();
                 prot.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = readEnabled;
 
             }
         }
