@@ -26,7 +26,7 @@ namespace PRIRALIO.VALRARA
 
         /// <summary>
         /// These hold the unit and scaler of each item, indexed by the item's position in the list.
-        /// They are filled only for items found in ProfileItems, and at most 255 items fit.
+        /// Items not found in ProfileItems get no unit and scaler 0, and at most 255 items fit.
         /// </summary>
         private string[] units = new string[255];
         private int[] scales = new int[255];
@@ -97,6 +97,8 @@ namespace PRIRALIO.VALRARA
                 else
                 {
                     data = OBIS;
+                    this.units[i] = "";
+                    this.scales[i] = 0;
                 }
                             
                 // This relies on the grid having no rows when the loop starts, so the row added in
@@ -144,6 +146,8 @@ namespace PRIRALIO.VALRARA
                 else
                 {
                     data = OBIS;
+                    this.units[i] = "";
+                    this.scales[i] = 0;
                 }
                 
                 // Column order follows item order, which DisplayLoadProfileWithRowInput relies on
@@ -195,6 +199,7 @@ namespace PRIRALIO.VALRARA
             this.dataGridView1.Columns.Clear();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_VALRARA)this.main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -320,6 +325,7 @@ namespace PRIRALIO.VALRARA
                 pt.ResetMeter();
                 pt.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
