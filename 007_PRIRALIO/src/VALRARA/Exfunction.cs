@@ -490,7 +490,7 @@ namespace PRIRALIO.VALRARA
             // txtAesKey
             // 
             this.txtAesKey.Location = new Point(72, 212);
-            this.txtAesKey.MaxLength = 8;
+            this.txtAesKey.MaxLength = 16;
             this.txtAesKey.Name = "txtAesKey";
             this.txtAesKey.Size = new Size(235, 23);
             this.txtAesKey.TabIndex = 20;
