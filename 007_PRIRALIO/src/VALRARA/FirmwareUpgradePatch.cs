@@ -206,11 +206,11 @@ namespace PRIRALIO.VALRARA
         #region 文件处理
         /// <summary>
         /// Reads an Intel HEX file into the grid, one row per 256-byte address page. Only the line
-        /// length decides the record kind. A 15-character line is taken as an extended linear
-        /// address record whose two data bytes are the upper 16 address bits. A 43-character line
-        /// is taken as a data record with 16 bytes: colon, 8 header digits, 32 data digits, 2
-        /// checksum digits. All other lines are skipped. Returns false when a data record comes
-        /// before any upper address, or on any read or parse error.
+        /// length decides the record kind, except that a data record (type 00) of any length is
+        /// read as one. A 15-character line is taken as an extended linear address record whose
+        /// two data bytes are the upper 16 address bits. All other lines are skipped. Returns false
+        /// when a data record comes before any upper address or on a lower page than the previous
+        /// record, or on any read or parse error.
         /// </summary>
         private bool readfile(string str_file_path)
         {
@@ -222,7 +222,7 @@ namespace PRIRALIO.VALRARA
             uint high_addr = UInt32.MaxValue;
             uint low_addr = 0;
             uint total_addr = 0;
-            uint total_addr1 = 0;
+            uint total_addr1 = UInt32.MaxValue;
 
             progressBar1.Value = 0;
             progressBar1.Maximum = 500;
@@ -236,7 +236,9 @@ namespace PRIRALIO.VALRARA
                 {
                     CommIsDoingImport();
                     string str_TempData = sr.ReadLine();
-                    switch (str_TempData.Length)
+                    // Data records (type 00) of any length are handled by case 43.
+                    bool isData = str_TempData.Length > 10 && str_TempData.Substring(7, 2) == "00";
+                    switch (isData ? 43 : str_TempData.Length)
                     {
                         case 15:
                             high_addr = Convert.ToUInt32(str_TempData.Substring(9, 4), 16);
@@ -247,16 +249,18 @@ namespace PRIRALIO.VALRARA
                             // Full 32-bit address. Example: upper 0x0001 and offset 0x2340 give
                             // 0x00012340, on page 0x000123.
                             total_addr = high_addr * 65536 + low_addr;
-                            // total_addr1 is the page (address / 256) of the last row, and 0 means
-                            // no row yet. The first row keeps the record's exact address.
-                            if (total_addr1 == 0)
+                            // total_addr1 is the page (address / 256) of the last row, and
+                            // UInt32.MaxValue means no row yet. The first row starts at its page,
+                            // rounded down to a multiple of 256.
+                            if (total_addr1 == UInt32.MaxValue)
                             {
-                                AddRow(total_addr);
+                                AddRow(total_addr / 0x100 * 0x100);
                                 total_addr1 = total_addr / 0x100;
                             }
                             else
                             {
                                 uint total_addr_temp = total_addr / 0x100;
+                                if (total_addr_temp < total_addr1) return false;
 
                                 // When the page moves forward, one row is appended per page up to
                                 // the current one. Example: last page 0x12 and new page 0x15
@@ -278,7 +282,17 @@ namespace PRIRALIO.VALRARA
                             // offset 0x2340 gives (0x40 / 0x10) + 1 = 5.
                             rowCount = ((int)low_addr % 0x100) / 0x10 + 1;
 
-                            adddata(str_TempData.Trim(), ref high_addr, rowCount);
+                            int byteCount = Convert.ToInt32(str_TempData.Substring(1, 2), 16);
+                            for (int b = 0; b < byteCount; b++)
+                            {
+                                uint byteAddr = total_addr + (uint)b;
+                                if (byteAddr / 0x100 != total_addr1)
+                                {
+                                    AddRow(byteAddr / 0x100 * 0x100);
+                                    total_addr1 = byteAddr / 0x100;
+                                }
+                                dgvImageData.Rows[dgvImageData.Rows.Count - 1].Cells[(int)(byteAddr % 0x100) + 3].Value = str_TempData.Substring(9 + 2 * b, 2);
+                            }
 
                             break;
                         default:
@@ -1385,6 +1399,11 @@ namespace PRIRALIO.VALRARA
                         break;
                     }
                 }
+                if (string.IsNullOrEmpty(returnVal))
+                {
+                    ((Main_VALRARA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                    return;
+                }
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 Application.DoEvents();
@@ -1834,7 +1853,7 @@ namespace PRIRALIO.VALRARA
                             {
                                 blockCountString += Convert.ToString(result[2 + j], 16).PadLeft(2, '0');
                             }
-                            startPostion = 4;
+                            startPostion = 2 + count2;
                         }
 
                         blockCount = Convert.ToInt32(blockCountString, 16);
@@ -2025,6 +2044,11 @@ namespace PRIRALIO.VALRARA
                         }
                         break;
                     }
+                }
+                if (string.IsNullOrEmpty(returnVal))
+                {
+                    ((Main_VALRARA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                    return;
                 }
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
@@ -2423,7 +2447,7 @@ namespace PRIRALIO.VALRARA
                             {
                                 blockCountString += Convert.ToString(result[2 + j], 16).PadLeft(2, '0');
                             }
-                            startPostion = 4;
+                            startPostion = 2 + count2;
                         }
 
                         blockCount = Convert.ToInt32(blockCountString, 16);
