@@ -138,9 +138,11 @@ namespace PRIRALIO.VALRARA
             try
             {
                 // TryParse does not throw, so a missing key uses the string defaults 12.75 and 9.
-                // An unparsable value leaves the size at 0 instead of reaching the catch values.
-                Single.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menuSize);
-                Single.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfaceSize);
+                // An unparsable value uses the same sizes as the catch values.
+                if (!Single.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menuSize))
+                    menuSize = 13f;
+                if (!Single.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfaceSize))
+                    surfaceSize = 9f;
             }
             catch
             {
