@@ -229,18 +229,20 @@ namespace PRIRALIO.VALRARA
                                 cut = Convert.ToInt16(flag.Substring(1, 2));
 
                             n.Checked = false;
+                            if (bImport)
+                                iReverseImport -= (int)Math.Pow(2, cut);
+                            else
+                                iReverseExport -= (int)Math.Pow(2, cut);
                             n.Tag = n.Tag.ToString().Replace('T', 'F');
                         }
-                        // Unchecking a root clears that side's whole mask at once, not only the
-                        // bits of the visible children.
+                        // Unchecking a root removes only the bits of the visible children it
+                        // clears, so hidden checked children keep their bits.
                         if (bImport)
                         {
-                            iReverseImport = 0;
                             label1.Text = iReverseImport.ToString("X2");
                         }
                         else
                         {
-                            iReverseExport = 0;
                             label2.Text = iReverseExport.ToString("X2");
                         }
                     }
