@@ -285,14 +285,14 @@ namespace PRIRALIO.VALRARA
                     {
                         ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                         ShowDataEx(obisCode, offset);
-                        // Offset moves past this group's rows, so the next group writes below
-                        // them.
-                        offset += rowcount;
                         // Moves the current cell to the last row so the grid scrolls to the newest
                         // data.
                         dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                     }
                     else ((Main_VALRARA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + prot.ReturnErrorInfo + ")" + "\r");
+                    // Offset moves past this group's rows, so the next group writes below
+                    // them.
+                    offset += rowcount;
                 }
                 //==============抄读正向无功需量 1.0.3.6.0.252==============
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("DemandData_Reactive") + "......");
@@ -312,10 +312,10 @@ namespace PRIRALIO.VALRARA
                     {
                         ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                         ShowDataEx(obisCode, offset);
-                        offset += rowcount;
                         dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                     }
                     else ((Main_VALRARA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + prot.ReturnErrorInfo + ")" + "\r");
+                    offset += rowcount;
                 }
                 //==============抄读视在总需量 1.0.9.6.0.252==============
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("DemandData_Apparent") + "......");
@@ -335,10 +335,10 @@ namespace PRIRALIO.VALRARA
                     {
                         ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                         ShowDataEx(obisCode, offset);
-                        offset += rowcount;
                         dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                     }
                     else ((Main_VALRARA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + prot.ReturnErrorInfo + ")" + "\r");
+                    offset += rowcount;
                 }
                 //==============读取总需量 1.0.1.2.0.252==============
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("DemandData_Total") + "......");
@@ -358,10 +358,10 @@ namespace PRIRALIO.VALRARA
                     {
                         ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                         ShowData(obisCode, offset);
-                        offset += rowcount;
                         dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                     }
                     else ((Main_VALRARA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + prot.ReturnErrorInfo + ")" + "\r");
+                    offset += rowcount;
                 }
             }
             catch (Exception ex)
