@@ -91,7 +91,12 @@ namespace PRIRALIO.VALRARA
                     units[i] = theDT.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(theDT.Rows[0]["Scaler"].ToString());
                 }
-                else strColumn = strOBIS;
+                else
+                {
+                    strColumn = strOBIS;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), strColumn);
             }
@@ -187,6 +192,7 @@ namespace PRIRALIO.VALRARA
 
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -389,6 +395,7 @@ namespace PRIRALIO.VALRARA
                 Comm.ResetMeter();
                 Comm.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
