@@ -110,10 +110,10 @@ namespace PRIRALIO
                         // A trailing remainder shorter than 16 characters is dropped.
                         for (int k = 0; k < temp.Length / 16; k++)
                             result += temp.Substring(k * 16, 16) + "&";
-                        // Removes the trailing '&'. This needs at least one record: a result under
-                        // 16 characters that differs from data leaves result empty, and the
-                        // Substring call throws.
-                        result = result.Substring(0, result.Length - 1);
+                        // Removes the trailing '&' when at least one record was read: a result under
+                        // 16 characters that differs from data leaves result empty.
+                        if (result.Length > 0)
+                            result = result.Substring(0, result.Length - 1);
                         break;
                     case 500041: //Snapshot list
                     case 500046:  //Scaler-Unit List
@@ -136,7 +136,8 @@ namespace PRIRALIO
                         // records. The same empty-result condition applies to the trim below.
                         for (int k = 0; k < temp.Length / 36; k++)
                             result += temp.Substring(k * 36, 36) + "&";
-                        result = result.Substring(0, result.Length - 1);
+                        if (result.Length > 0)
+                            result = result.Substring(0, result.Length - 1);
                         break;
                     case 600010://Active TOU Data
                     case 600011://Passive TOU Data
