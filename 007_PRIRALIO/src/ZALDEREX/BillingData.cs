@@ -72,7 +72,7 @@ namespace PRIRALIO.ZALDEREX
                 sql = string.Format(sql, SqlText(ClassID.PadLeft(4, '0')), SqlText(OBIS), SqlText(Attribute));
                 DataTable dt = database.GetTable(sql);
                 // When ProfileItems has no match, the header falls back to the OBIS text. units[i]
-                // and scales[i] then keep whatever an earlier read left in them.
+                // and scales[i] are then reset to no unit and scaler 0.
                 if (dt.Rows.Count != 0)
                 {
                     string unit = dt.Rows[0]["Unit"].ToString();
@@ -87,7 +87,11 @@ namespace PRIRALIO.ZALDEREX
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     hearText = OBIS;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 this.dataGridView1.Rows.Add(1);
                 this.dataGridView1.Rows[i].Cells[0].Value = i + 1;
@@ -135,7 +139,11 @@ namespace PRIRALIO.ZALDEREX
                     scales[j] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     text = OBIS;
+                    units[j] = "";
+                    scales[j] = 0;
+                }
 
                 // In this layout the OBIS tag is kept on the column, and status values are shown
                 // unformatted by GetProfileData.
@@ -193,6 +201,7 @@ namespace PRIRALIO.ZALDEREX
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 //握手
                 (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref reVal))
@@ -324,6 +333,7 @@ namespace PRIRALIO.ZALDEREX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         #region DIsplay Data
