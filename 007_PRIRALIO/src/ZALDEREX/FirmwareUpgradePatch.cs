@@ -213,11 +213,10 @@ namespace PRIRALIO.ZALDEREX
                 {
                     CommIsDoingImport();
                     string tem = sr.ReadLine();
-                    // Intel HEX records are told apart only by line length. A 15-character line is
-                    // taken as an extended linear address record. A 43-character line is taken as
-                    // a data record carrying exactly 16 bytes. Lines of any other length,
-                    // including shorter data records, are skipped.
-                    switch (tem.Length)
+                    // Data records (type 00) of any length go to the 43 case. Other records are
+                    // told apart by line length: a 15-character line is taken as an extended
+                    // linear address record, and lines of any other length are skipped.
+                    switch (tem.Length > 10 && tem.Substring(7, 2) == "00" ? 43 : tem.Length)
                     {
                         case 15://if the length is 15, return the upper 2 bytes of extend linear address.                                       
                             // The upper 16 address bits sit at characters 9 to 12. In
@@ -303,15 +302,16 @@ namespace PRIRALIO.ZALDEREX
         private void adddata(string str_data, ref uint laddr, int rowCount)
         {
             int currentRow = dgvImageData.Rows.Count;
-            // Characters 9 to 40 of a data record are its 16 data bytes as 32 hex digits. The type
-            // and checksum around them are not checked.
-            str_data = str_data.Substring(9, 32);
-            for (int i = 0; i < 16; ++i)
+            // Characters 1 and 2 give the record's byte count, and its data bytes follow from
+            // character 9 as hex digits. The type and checksum around them are not checked.
+            int count = Convert.ToInt32(str_data.Substring(1, 2), 16);
+            str_data = str_data.Substring(9, 2 * count);
+            for (int i = 0; i < count; ++i)
             {
                 // The first three grid columns are No, Transferred and Address, so data column 00
                 // is index 3. Slot 4 writes columns 3 + 48 = 51 to 66, which are the columns named
                 // 30 to 3F.
-                dgvImageData.Rows[currentRow - 1].Cells[i + 3 + (rowCount - 1) * 16].Value = str_data.Substring(2 * i, 2);
+                dgvImageData.Rows[currentRow - 1].Cells[i + 3 + (rowCount - 1) * 16 + (int)(laddr % 16)].Value = str_data.Substring(2 * i, 2);
             }
         }
 
@@ -1214,6 +1214,7 @@ namespace PRIRALIO.ZALDEREX
                 Application.DoEvents();
                 Application.DoEvents();
                 //等待表端校验
+                progressBar1.Value = 0;
                 progressBar1.Maximum = 50;
 
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("State_WaitVerify"));
@@ -1306,6 +1307,11 @@ namespace PRIRALIO.ZALDEREX
                         }
                         break;
                     }
+                }
+                if (returnStr == "" || returnStr == null)
+                {
+                    ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                    return;
                 }
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 Application.DoEvents();
@@ -1734,10 +1740,8 @@ namespace PRIRALIO.ZALDEREX
                             {
                                 strBag += Convert.ToString(bitstr[2 + k], 16).PadLeft(2, '0');
                             }
-                            // The bitmap is read from byte 4 whatever errorLen is. That lines up
-                            // only when the long-form count is two bytes long (prefix 0x82). A
-                            // one-byte long form (0x81) would start the bitmap one byte late.
-                            offset = 4;
+                            // The bitmap starts right after the count bytes, at 2 + errorLen.
+                            offset = 2 + errorLen;
                         }
                         totalBag = Convert.ToInt32(strBag, 16);
                         // The meter's block count must equal the number of grid rows, or the run
@@ -1907,6 +1911,11 @@ namespace PRIRALIO.ZALDEREX
                         }
                         break;
                     }
+                }
+                if (returnStr == "" || returnStr == null)
+                {
+                    ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                    return;
                 }
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("State_ActiveFirmware"));
@@ -2224,8 +2233,7 @@ namespace PRIRALIO.ZALDEREX
                 }
                 bSendImage = false;
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                // The bitmap reading that follows uses the same fixed offset of 4 as
-                // upgradeFullFirmware.
+                // The bitmap reading that follows uses a fixed offset of 4 for the long form.
                 Thread.Sleep(500);
                 Application.DoEvents();
                 //完整性检查
