@@ -30,6 +30,7 @@ namespace PRIRALIO.ZALDEREX
         private FormatData formatData = new FormatData();
         private MyDlg dlg = new MyDlg();
         private bool stop = false;
+        private bool reading = false;
         private Database.DatabaseTool database = new Database.DatabaseTool(DatabaseFunc.Kind);
         private string[] units = new string[50];
         private int[] scales = new int[50];
@@ -85,12 +86,15 @@ namespace PRIRALIO.ZALDEREX
                         header = ssss + "(" + unit + ")";
                     units[i] = dt.Rows[0]["Unit"].ToString();
                     // When a channel has no ProfileItems row, its header falls back to the OBIS
-                    // text and its scale stays as before (0 on first use), so its values are shown
-                    // raw.
+                    // text and its scale is reset to 0, so its values are shown raw.
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     header = OBIS;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 dataGridView1.Columns.Add("Columns"+(i+1).ToString(), header);
             }
 
@@ -100,6 +104,8 @@ namespace PRIRALIO.ZALDEREX
 
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (reading)
+                return;
             IniFiles.IniFiles inifile = new IniFiles.IniFiles();
             inifile.IniFileName = Application.StartupPath + "\\sys.cfg";
             string comm = (inifile.ReadStrValue("COM", "COM", "COM1"));
@@ -127,6 +133,7 @@ namespace PRIRALIO.ZALDEREX
             dataGridView1.Columns.Clear();
             try
             {
+                reading = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!m.ShakingHand(ref error))
@@ -243,6 +250,7 @@ namespace PRIRALIO.ZALDEREX
                 // released.
                 m.ResetMeter();
                 m.CloseCom();
+                reading = false;
                 this.Cursor = Cursors.Default;
             }
         }
