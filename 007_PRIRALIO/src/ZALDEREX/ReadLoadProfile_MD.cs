@@ -32,6 +32,7 @@ namespace PRIRALIO.ZALDEREX
         private FormatData formatData = new FormatData();
         private MyDlg dlg = new MyDlg();
         private bool stop = false;
+        private bool reading = false;
         private DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
 
         /// <summary>
@@ -111,7 +112,11 @@ namespace PRIRALIO.ZALDEREX
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     proFileitems = OBIS;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), proFileitems);
             }
             // Freezing a column also freezes every column to its left, so Index and the first data
@@ -177,6 +182,8 @@ namespace PRIRALIO.ZALDEREX
         /// </summary>
         private void btnReadMeter_Click(object sender, EventArgs e)
         {
+            if (reading)
+                return;
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string commPort = ini.ReadStrValue("COM", "COM", "COM1");
@@ -204,6 +211,7 @@ namespace PRIRALIO.ZALDEREX
        
             try
             {   
+                reading = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!(pro.ShakingHand(ref strEncryptMsg)))
@@ -389,6 +397,7 @@ namespace PRIRALIO.ZALDEREX
             {
                 pro.ResetMeter();
                 pro.CloseCom();
+                reading = false;
                 this.Cursor = Cursors.Default;
             }
         }
