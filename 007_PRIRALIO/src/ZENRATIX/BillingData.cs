@@ -89,7 +89,11 @@ namespace PRIRALIO.ZENRATIX
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     item = OBIS;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 // Clearing the columns also removed all rows, and users cannot add rows, so the
                 // new row is at index i.
@@ -160,6 +164,7 @@ namespace PRIRALIO.ZENRATIX
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!MeterProtocol.ShakingHand(ref returndata))
@@ -336,6 +341,7 @@ namespace PRIRALIO.ZENRATIX
                 MeterProtocol.ResetMeter();
                 MeterProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
             #endregion
         }
