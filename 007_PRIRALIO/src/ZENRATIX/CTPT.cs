@@ -253,7 +253,7 @@ namespace PRIRALIO.ZENRATIX
             #region 检查
             // Ratio limits are PT primary/secondary at most 10000 and CT at most 2000. For
             // example, 10000 V : 100.0 V is 100. Export applies the same checks.
-            if (this.numPT1.Value / this.numPT2.Value > 10000)
+            if (this.numPT2.Value == 0 || this.numPT1.Value / this.numPT2.Value > 10000)
             {
                 dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch"));
                 return;
@@ -417,7 +417,7 @@ namespace PRIRALIO.ZENRATIX
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
             #region 检查
-            if (this.numPT1.Value / this.numPT2.Value > 10000)
+            if (this.numPT2.Value == 0 || this.numPT1.Value / this.numPT2.Value > 10000)
             {
                 dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch"));
                 return;
