@@ -266,9 +266,8 @@ namespace PRIRALIO.ZENRATIX
 
                 list.Add("#" + this.Text);
 
-                // Only three choices are read here, so the tamper-flag checkbox (case 3 of the
-                // write loop) never reaches the exported file.
-                for (int i = 0; i < 3; i++)
+                // All four choices are read here, in the same order as the write loop.
+                for (int i = 0; i < 4; i++)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     if (stop == true) return;       //当点击取消时，停止接收
@@ -288,6 +287,11 @@ namespace PRIRALIO.ZENRATIX
                         case 2:
                             if (ckClearAll.Checked == false) continue;
                             cmdID = 900015;
+                            writedata = "00";
+                            break;
+                        case 3:
+                            if (cbClearTamp.Checked == false) continue;
+                            cmdID = 900029;
                             writedata = "00";
                             break;
                     }
