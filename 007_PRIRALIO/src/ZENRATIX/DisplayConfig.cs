@@ -399,9 +399,10 @@ namespace PRIRALIO.ZENRATIX
                             try
                             {
                                 // The text after the first two characters is parsed as hex and
-                                // used directly as the list index. Anything that fails to parse or
-                                // falls outside 0–4 selects the last entry.
-                                cmbBrightness.SelectedIndex = Convert.ToInt32(exec.Substring(2), 16);
+                                // divided by 25 to give the list index, matching the write.
+                                // Anything that fails to parse or falls outside 0–4 selects the
+                                // last entry.
+                                cmbBrightness.SelectedIndex = Convert.ToInt32(exec.Substring(2), 16) / 25;
                             }
                             catch
                             {
