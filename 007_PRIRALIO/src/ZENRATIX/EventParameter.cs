@@ -382,13 +382,15 @@ namespace PRIRALIO.ZENRATIX
                             // i.e. 10000.0. So "25000" shows as 2.5 and "0" shows as 1, the
                             // control's Minimum. The text is fetched again here because the zero
                             // test works on the string, not on ret.
-                            numOverLoadValue.Value = Convert.ToDecimal(str == "0" ? "10000" : str) / new decimal(100000, 0, 0, false, 1);
+                            decimal ol = Convert.ToDecimal(str == "0" ? "10000" : str) / new decimal(100000, 0, 0, false, 1);
+                            numOverLoadValue.Value = ol < numOverLoadValue.Minimum ? numOverLoadValue.Minimum : ol;
                             break;
                         case 15:
                             string str1 = format.GetDetailDataWithScalerAndUnit(meterCmdID, cmd, scaler, "");
                             // Same mapping as the first overload threshold: a raw "0" becomes 1,
                             // and any other value is shown as raw / 10000.
-                            numOverLoadValue2.Value = Convert.ToDecimal(str1 == "0" ? "10000" : str1) /  new decimal(100000, 0, 0, false, 1);
+                            decimal ol2 = Convert.ToDecimal(str1 == "0" ? "10000" : str1) /  new decimal(100000, 0, 0, false, 1);
+                            numOverLoadValue2.Value = ol2 < numOverLoadValue2.Minimum ? numOverLoadValue2.Minimum : ol2;
                             break;
                         case 16:
                             nudOpenCurrent.Value = ret < nudOpenCurrent.Minimum ? nudOpenCurrent.Minimum : ret;
