@@ -1013,6 +1013,7 @@ namespace PRIRALIO.ZENRATIX
             {
                 this.Cursor = Cursors.WaitCursor;
 
+                stop = false;
                 ArrayList nowData = new ArrayList();
 
                 string sql = string.Empty;
@@ -1039,8 +1040,10 @@ namespace PRIRALIO.ZENRATIX
                                 else
                                 {
                                     nCmd = 510005;
-                                    // Mode is exported as the combo index plus one, 1 or 2.
+                                    // Combo index 0 is exported as 3 and index 1 as 2, as in the write handler.
                                     strWriteData = (cbMode.SelectedIndex + 1).ToString();
+                                    if (strWriteData == "1")
+                                        strWriteData = "3";
                                 }
                             } break;
                         case 1:
