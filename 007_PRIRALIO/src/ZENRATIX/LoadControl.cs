@@ -388,7 +388,7 @@ namespace PRIRALIO.ZENRATIX
                                 num /= 10;
                                 deciNum = num;
                             }
-                            numEmergencyLimitValue.Value = deciNum;
+                            numEmergencyLimitValue.Value = num;
                             break;
                         case 7:
                             numEmergencyTime.Value = Convert.ToDecimal(r.Value);
