@@ -36,6 +36,7 @@ namespace PRIRALIO.ZENRATIX
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
             int arraryLength = arrary.Length;
             dataGridView1.Columns.Add("Index", "NO.");
             // An empty first entry leaves only the "NO." column.
@@ -70,12 +71,16 @@ namespace PRIRALIO.ZENRATIX
                     // units and scales are indexed by channel position and hold 50 entries. A
                     // channel list longer than 50 throws here.
                     units[j] = itemsTable.Rows[0]["Unit"].ToString();
-                    // A channel with no ProfileItems row keeps its previous scale, 0 when never
-                    // set, so its values show unscaled.
+                    // A channel with no ProfileItems row gets scale 0, so its values show
+                    // unscaled.
                     scales[j] = Convert.ToInt16(itemsTable.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     headerName = obis;
+                    units[j] = "";
+                    scales[j] = 0;
+                }
                 dataGridView1.Columns.Add("Columns" + (j + 1).ToString(), headerName);
             }
         }
@@ -112,6 +117,7 @@ namespace PRIRALIO.ZENRATIX
             {
                 Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 #region 握手
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref dataRcv))
@@ -232,6 +238,7 @@ namespace PRIRALIO.ZENRATIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }
