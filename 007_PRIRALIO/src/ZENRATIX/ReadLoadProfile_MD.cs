@@ -45,6 +45,7 @@ namespace PRIRALIO.ZENRATIX
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
             int count = arrary.Length;
             dataGridView1.Columns.Add("Index", "Index");
             // An empty first definition leaves only the Index column.
@@ -58,7 +59,7 @@ namespace PRIRALIO.ZENRATIX
                 string[] temparray = arrary[i].Split( ',' );
                 string classId = temparray[0];
                 string obis = formatData.StringToOBIS(temparray[1]);
-                // colIndex is the zero-based capture position of the status object. It is not
+                // colIndex is the zero-based capture position of the status object. It is
                 // reset at the start of this method.
                 if (obis == "0.0.96.10.1.255")
                     colIndex = i;
@@ -84,7 +85,11 @@ namespace PRIRALIO.ZENRATIX
                     scales[i] = Convert.ToInt16(proItemTable.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     headName = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), headName);
             }
@@ -173,6 +178,7 @@ namespace PRIRALIO.ZENRATIX
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 (main as Main_ZENRATIX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!clientProtocol.ShakingHand(ref errInfo))
@@ -312,6 +318,7 @@ namespace PRIRALIO.ZENRATIX
                 clientProtocol.ResetMeter();
                 clientProtocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
