@@ -71,8 +71,8 @@ namespace PRIRALIO.ZENREVIK
                     else
                         s1 = sItem + "(" + sUnit + ")";
                     // units and scales are indexed by capture-object position, and more than 256
-                    // objects would overflow them. Objects with no ProfileItems row leave their
-                    // entries unchanged.
+                    // objects would overflow them. Objects with no ProfileItems row get an empty
+                    // unit and scale 0.
                     units[i] = dtb.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(dtb.Rows[0]["Scaler"].ToString());
 
@@ -80,6 +80,8 @@ namespace PRIRALIO.ZENREVIK
                 else
                 {
                     s1 = sObis;
+                    units[i] = "";
+                    scales[i] = 0;
                 }
                 dataGridView1.Rows.Add(1);
                 dataGridView1.Rows[i].Cells[0].Value = i + 1;
@@ -146,6 +148,7 @@ namespace PRIRALIO.ZENREVIK
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZENREVIK)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (SP1.ShakingHand(ref strTemp) == false)//通讯失败
@@ -311,6 +314,7 @@ namespace PRIRALIO.ZENREVIK
                 SP1.ResetMeter();
                 SP1.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         private void DisplayLoadProfile(string data)
