@@ -221,11 +221,12 @@ namespace PRIRALIO.ZENREVIK {
                             int t = System.Convert.ToInt16(sqlSelect.Substring(3, 1));
                             if (t == 0) this.cbCountWay_WG.SelectedIndex = 0;
                             else if (t == 1) this.cbCountWay_WG.SelectedIndex = 1;
-                            else if (t == 5) this.cbCountWay_WG.SelectedIndex = 2;
-                            else if (t == 7) this.cbCountWay_WG.SelectedIndex = 3;
+                            else if (t == 5 && this.cbCountWay_WG.Items.Count > 2) this.cbCountWay_WG.SelectedIndex = 2;
+                            else if (t == 7 && this.cbCountWay_WG.Items.Count > 3) this.cbCountWay_WG.SelectedIndex = 3;
                             break;
                         case 4:
-                            this.nudConstant.Value = System.Convert.ToInt32(sqlSelect.Substring(2), 16);
+                            int pulse = System.Convert.ToInt32(sqlSelect.Substring(2), 16);
+                            if (pulse >= this.nudConstant.Minimum && pulse <= this.nudConstant.Maximum) this.nudConstant.Value = pulse;
                             break;
                     }
                 }
