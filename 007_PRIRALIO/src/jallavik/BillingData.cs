@@ -24,7 +24,7 @@ namespace PRIRALIO.jallavik
 
         /// <summary>
         /// Both arrays are indexed by captured-object position, so at most 255 objects fit. An
-        /// object with no ProfileItems row leaves its slot unwritten.
+        /// object with no ProfileItems row gets an empty unit and a scaler of 0.
         /// </summary>
         string[] units = new string[255];
         int[] scales = new int[255];
@@ -102,7 +102,12 @@ namespace PRIRALIO.jallavik
                     units[i] = dt.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
-                else txt = obis;
+                else
+                {
+                    txt = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 dataGridView1.Rows.Add(1);
                 dataGridView1.Rows[i].Cells[0].Value = i + 1;
@@ -149,7 +154,12 @@ namespace PRIRALIO.jallavik
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
 
                 }
-                else txt = obis;
+                else
+                {
+                    txt = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 // The returned index is used to tag the new column with its OBIS.
                 index = dataGridView1.Columns.Add("Data" + i.ToString(), txt);
@@ -205,6 +215,7 @@ namespace PRIRALIO.jallavik
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                  ((Main_jallavik)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref ErrorString))
                 {
@@ -341,6 +352,7 @@ namespace PRIRALIO.jallavik
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
