@@ -301,54 +301,52 @@ namespace PRIRALIO.jallavik
                     }
                     ((Main_jallavik)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
-                    // Only the lower bound is clamped. Setting NumericUpDown.Value above Maximum
-                    // throws ArgumentOutOfRangeException, and that exception leaves the loop
-                    // through the finally. Cases 2, 3, 6, 7 and 8 convert again without any clamp,
-                    // so they throw below Minimum too.
+                    // Each value is clamped to its spin box's Minimum and Maximum before it is
+                    // shown.
                     decimal value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(nCmdID, ret, scaler, ""));
                     switch(i)
                     {
                         case 0:
-                            numLowVoltageValue1.Value = value < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : value;
+                            numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, value);
                             break;
                         case 1:
-                            numLowVoltageTime.Value = value < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : value;
+                            numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, value);
                             break;
                         case 2:
-                            numOverVoltageValue.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(nCmdID, ret, scaler, ""));
+                            numOverVoltageValue.Value = ClampToRange(numOverVoltageValue, value);
                             break;
                         case 3:
-                            numOverVoltageTime.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(nCmdID, ret, scaler, ""));
+                            numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, value);
                             break;
                         case 4:
-                            numCurrentFXDelay.Value = value < numCurrentFXDelay.Minimum ? numCurrentFXDelay.Minimum : value;
+                            numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, value);
                             break; 
                         case 5:
-                            numLostCurrentValue.Value = value < numLostCurrentValue.Minimum ? numLostCurrentValue.Minimum : value;
+                            numLostCurrentValue.Value = ClampToRange(numLostCurrentValue, value);
                             break;
                         case 6:
                             // This divisor pairs with the multiply by 10000 in the write loop, so
                             // the two must change together. For example, a decoded 50000 shows as
                             // 5.
-                            numOverLoadValue.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(nCmdID, ret, scaler, "")) / 10000.0m;
+                            numOverLoadValue.Value = ClampToRange(numOverLoadValue, value / 10000.0m);
                             break; 
                         case 7:
-                            numOverLoadTime.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(nCmdID, ret, scaler, ""));
+                            numOverLoadTime.Value = ClampToRange(numOverLoadTime, value);
                             break;
                         case 8:
-                            numOverLoadTime2.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(nCmdID, ret, scaler, ""));
+                            numOverLoadTime2.Value = ClampToRange(numOverLoadTime2, value);
                             break;
                         case 9:
-                            numOverCurrentValue.Value = value < numOverCurrentValue.Minimum ? numOverCurrentValue.Minimum : value;
+                            numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, value);
                             break;
                         case 10:
-                            nudOverCurrentDelay.Value = value < nudOverCurrentDelay.Minimum ? nudOverCurrentDelay.Minimum : value;
+                            nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, value);
                             break;
                         case 11:
-                            numCutPhaseDelay.Value = value < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : value;
+                            numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, value);
                             break;
                         case 12:
-                            nudMissNeutral.Value = value < nudMissNeutral.Minimum ? nudMissNeutral.Minimum : value;
+                            nudMissNeutral.Value = ClampToRange(nudMissNeutral, value);
                             break;
                     }
                 }
@@ -589,6 +587,11 @@ namespace PRIRALIO.jallavik
         private void NUDValueLeave(object sender, EventArgs e)
         {
             NumericUpDownUtils.NumericChanged(sender, e);
+        }
+
+        private static decimal ClampToRange(NumericUpDown nud, decimal v)
+        {
+            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
         }
  
 
