@@ -550,6 +550,7 @@ namespace PRIRALIO.BRADENOR
                     bn900001.WriteOrAction = 0x1;
                     bn900001.MeterCmd = "0001" + formatdata.OBISToString("0.0.96.1.3.255") + "0200";
                     bn900001.WriteData = formatdata.PackDlmsFormatData(formatdata.AscToStrHex(operator1), 0x09);
+                    bn900001.Write();
                     
                 }
             }

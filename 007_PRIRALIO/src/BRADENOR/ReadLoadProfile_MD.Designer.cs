@@ -86,7 +86,11 @@ namespace PRIRALIO.BRADENOR
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     str = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), str);
             }
