@@ -620,6 +620,7 @@ namespace PRIRALIO.CN8N503
 			try
 			{
 				this.Cursor = Cursors.WaitCursor;
+				btnReadMeter.Enabled = false;
 				(main as Main_CN8N503).WriteLogInRichedit(Color.Black,System.Environment.NewLine + lang.GetLanguage("ShakeHand") + "......");
 				
 				if (!protocol.ShakingHand(ref strRead))
@@ -871,6 +872,7 @@ namespace PRIRALIO.CN8N503
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
             

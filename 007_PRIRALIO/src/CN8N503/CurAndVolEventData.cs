@@ -118,6 +118,7 @@ namespace PRIRALIO.CN8N503
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure, nSuc is used as a language key for the error dialog.
                 if (!protocol.ShakingHand(ref nSuc))//握手失败
@@ -233,6 +234,7 @@ namespace PRIRALIO.CN8N503
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

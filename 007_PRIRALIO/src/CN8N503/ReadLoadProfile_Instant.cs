@@ -19,8 +19,8 @@ namespace PRIRALIO.CN8N503
         private bool stop = false;
         private DatabaseTool database = new DatabaseTool(DatabaseFunc.Kind);
         /// <summary>
-        /// Entries are filled per channel position. A channel with no ProfileItems row keeps the
-        /// previous entry; on a new control that is a null unit and scale 0.
+        /// Entries are filled per channel position. A channel with no ProfileItems row gets an
+        /// empty unit and scale 0.
         /// </summary>
         private string[] units = new string[50];
         private int[] scales = new int[50];
@@ -70,7 +70,11 @@ namespace PRIRALIO.CN8N503
                     scales[i] = Convert.ToInt16(dt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     sColumn = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), sColumn);
             }
             // Freezing the first channel column also freezes the Index column to its left, so both
@@ -108,6 +112,7 @@ namespace PRIRALIO.CN8N503
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errinfo))
                 {
@@ -216,6 +221,7 @@ namespace PRIRALIO.CN8N503
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         #endregion

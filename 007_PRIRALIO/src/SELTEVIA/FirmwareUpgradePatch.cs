@@ -172,17 +172,16 @@ namespace PRIRALIO.SELTEVIA
                 {
                     commIsDoingImport();
                     string line = sr.ReadLine();
-                    // Only lines of exactly 15 characters (address extension) or 43 characters (a
-                    // data record of 16 bytes) are used. Every other line is skipped, including
-                    // shorter data records and lines with trailing spaces, because the length is
-                    // tested before Trim.
-                    if (line.Length == 15)
+                    // Lines of exactly 15 characters (address extension, unless the type is 00)
+                    // and data records (43 characters, or any type 00 line) are used. Every other
+                    // line is skipped.
+                    if (line.Length == 15 && line.Substring(7, 2) != "00")
                     {
                         // The four hex digits at offset 9 become the upper 16 bits of all
                         // following addresses.
                         last_firmware = Convert.ToUInt32(line.Substring(9, 4), 16);
                     }
-                    if (line.Length == 43)
+                    else if (line.Length == 43 || (line.Length > 11 && line.Substring(7, 2) == "00"))
                     {
                         if (last_firmware == uint.MaxValue)
                         {
@@ -193,12 +192,11 @@ namespace PRIRALIO.SELTEVIA
                         // 0x08001230.
                         addr32 = (uint)last_firmware * 0x10000 + ((uint)add_firmware);
 
-                        // A nextaddr32 of zero means no row exists yet. The first row takes the
-                        // record address as it is; later rows step in whole 256-byte pages from
-                        // there.
-                        if (nextaddr32 == 0)
+                        // An empty grid means no row exists yet. The first row starts at the
+                        // record's 256-byte page; later rows step in whole pages from there.
+                        if (dgvImageData.Rows.Count == 0)
                         {
-                            addRow(addr32);
+                            addRow(addr32 / 256 * 256);
                             nextaddr32 = addr32 / 256;
                         }
                         else
@@ -263,15 +261,17 @@ namespace PRIRALIO.SELTEVIA
         {
             int tmprowCount = dgvImageData.Rows.Count;
 
-            // Offset 9 skips the colon, byte count, address and record type. The 32 digits taken
-            // are the 16 data bytes; the trailing checksum is not used.
-            str_data = str_data.Substring(9, 32);
+            // Offset 9 skips the colon, byte count, address and record type. The digits taken
+            // are the data bytes the count gives; the trailing checksum is not used.
+            int count = Convert.ToInt32(str_data.Substring(1, 2), 16);
+            int offset = Convert.ToInt32(str_data.Substring(5, 2), 16) % 16;
+            str_data = str_data.Substring(9, count * 2);
 
-            for (int j = 0; j < 0x10; j++)
+            for (int j = 0; j < count; j++)
             {
                 // The first three columns are No, Transferred and Address, so column index 3 is
                 // byte column "00".
-                dgvImageData.Rows[tmprowCount - 1].Cells[j + 3 + (rowCount - 1) * 16].Value = str_data.Substring(2 * j, 2);
+                dgvImageData.Rows[tmprowCount - 1].Cells[j + offset + 3 + (rowCount - 1) * 16].Value = str_data.Substring(2 * j, 2);
             }
         }
         void addrowtodgv()
@@ -1246,6 +1246,7 @@ namespace PRIRALIO.SELTEVIA
                 Application.DoEvents();
                 //读取MD5
                 main.WriteLogInRichedit(Color.Black, lang.GetLanguage("State_ReadingMD5"));
+                bool md5Checked = false;
                 for (int i = 0; i < reconnect_times; i++)
                 {
                     p.MeterCmd = "001200002C0001FF0700";
@@ -1266,8 +1267,14 @@ namespace PRIRALIO.SELTEVIA
                             main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                             return;
                         }
+                        md5Checked = true;
                         break;
                     }
+                }
+                if (!md5Checked)
+                {
+                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                    return;
                 }
                 main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 Application.DoEvents();
@@ -1649,7 +1656,7 @@ namespace PRIRALIO.SELTEVIA
                             {
                                 temp_byte += Convert.ToString(bytes_check[2 + kkk], 16).PadLeft(2, '0');
                             }
-                            item_begin = 4;
+                            item_begin = 2 + header_length;
                         }
                         total_count = Convert.ToInt32(temp_byte, 16);
                         if (total_count != image_blocks.Length)
@@ -1791,6 +1798,7 @@ namespace PRIRALIO.SELTEVIA
                 main.WriteLogInRichedit(Color.Black, lang.GetLanguage("State_ReadingMD5"));
 
                 // At most two reads are made, and the first non-empty reply is the one compared.
+                bool md5Checked = false;
                 for (int i = 0; i < 2; i++)
                 {
                     p.MeterCmd = "001200002C0000FF0700";
@@ -1808,8 +1816,14 @@ namespace PRIRALIO.SELTEVIA
                             main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                             return;
                         }
+                        md5Checked = true;
                         break;
                     }
+                }
+                if (!md5Checked)
+                {
+                    main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                    return;
                 }
                 main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 main.WriteLogInRichedit(Color.Black, lang.GetLanguage("State_ActiveFirmware"));

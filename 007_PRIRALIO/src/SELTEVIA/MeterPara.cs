@@ -166,6 +166,7 @@ namespace PRIRALIO.SELTEVIA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 //4. 执行该命令       
                 ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -386,6 +387,7 @@ namespace PRIRALIO.SELTEVIA
                 m_blThread.ResetMeter();
                 m_blThread.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }

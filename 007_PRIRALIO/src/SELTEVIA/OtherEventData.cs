@@ -196,6 +196,7 @@ namespace PRIRALIO.SELTEVIA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 (main as PRIRALIO_SELTEVIA).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!prot.ShakingHand(ref RevData))
@@ -294,6 +295,7 @@ namespace PRIRALIO.SELTEVIA
                 prot.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

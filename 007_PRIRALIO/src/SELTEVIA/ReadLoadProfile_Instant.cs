@@ -86,6 +86,8 @@ namespace PRIRALIO.SELTEVIA
                 else
                 {
                     head = obis;
+                    units[ii] = "";
+                    scales[ii] = 0;
                 }
 
                 dataGridView1.Columns.Add("Columns" + (ii + 1).ToString(), head);
@@ -129,6 +131,7 @@ namespace PRIRALIO.SELTEVIA
             {
                 this.Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref des))
                 {
@@ -248,6 +251,7 @@ namespace PRIRALIO.SELTEVIA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default; 
+                btnReadMeter.Enabled = true;
             }
         }
 
