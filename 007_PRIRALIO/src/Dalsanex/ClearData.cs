@@ -118,6 +118,7 @@ namespace PRIRALIO.Dalsanex
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 ((Main_Dalsanex) main).WriteLogInRichedit(Color.Black,
                                                  "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -257,6 +258,7 @@ namespace PRIRALIO.Dalsanex
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
 
         }

@@ -139,9 +139,9 @@ namespace PRIRALIO.Dalsanex {
                         case 0: this.cbDigiNums.SelectedValue = sql; break;
                         case 1: this.cmbDisplay.SelectedValue = sql; break;
                         // The reply is parsed as an integer and has to lie within the control's
-                        // range of 1 to 99.
-                        case 2: this.numLXTime.Value = Convert.ToInt32(sql); break;
-                        case 3: this.nudKeyPress.Value = Convert.ToInt32(sql); break;
+                        // range of 1 to 99; any other reply counts as failure for this item only.
+                        case 2: { int lx; if (!int.TryParse(sql, out lx) || lx < this.numLXTime.Minimum || lx > this.numLXTime.Maximum) { ((Main_Dalsanex)this.main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "\r"); continue; } this.numLXTime.Value = lx; } break;
+                        case 3: { int kp; if (!int.TryParse(sql, out kp) || kp < this.nudKeyPress.Minimum || kp > this.nudKeyPress.Maximum) { ((Main_Dalsanex)this.main).WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "\r"); continue; } this.nudKeyPress.Value = kp; } break;
                     }
 					((Main_Dalsanex)this.main).WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
 				}

@@ -491,7 +491,7 @@ namespace PRIRALIO.Dalsanex
         {
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
-            string MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
+            MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
         }
         private void menuSetCom_Click(object sender, EventArgs e)
         {
