@@ -174,12 +174,21 @@ namespace PRIRALIO.JALDERA {
                             // is 8 digits, and PT secondary is 4 digits in tenths. For example,
                             // "00000064" "0032" reads as CT 100 : 5.0. A field of zero is shown as
                             // 1, because numCT1 and numCT2 have a Minimum of 1 and a NumericUpDown
-                            // throws when Value is set outside Minimum..Maximum.
-                            string smRet = RetMsg.Substring(4);
-                            numCT1.Value = (Convert.ToInt32(smRet.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(smRet.Substring(0, 8), 16));
-                            numCT2.Value = (Convert.ToInt32(smRet.Substring(8, 4), 16) / 10d == 0 ? 1 : Convert.ToInt32(smRet.Substring(8, 4), 16) / 10m);
-                            numPT1.Value = (Convert.ToInt32(smRet.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(smRet.Substring(12, 8), 16));
-                            numPT2.Value = (Convert.ToInt32(smRet.Substring(20, 4), 16) / 10d == 0 ? 1 : Convert.ToInt32(smRet.Substring(20, 4), 16) / 10m);
+                            // throws when Value is set outside Minimum..Maximum; such a value or a
+                            // short reply is reported as a failure.
+                            try
+                            {
+                                string smRet = RetMsg.Substring(4);
+                                numCT1.Value = (Convert.ToInt32(smRet.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(smRet.Substring(0, 8), 16));
+                                numCT2.Value = (Convert.ToInt32(smRet.Substring(8, 4), 16) / 10d == 0 ? 1 : Convert.ToInt32(smRet.Substring(8, 4), 16) / 10m);
+                                numPT1.Value = (Convert.ToInt32(smRet.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(smRet.Substring(12, 8), 16));
+                                numPT2.Value = (Convert.ToInt32(smRet.Substring(20, 4), 16) / 10d == 0 ? 1 : Convert.ToInt32(smRet.Substring(20, 4), 16) / 10m);
+                            }
+                            catch (ArgumentOutOfRangeException ex)
+                            {
+                                ((Main_JALDERA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + ex.Message + ")\r");
+                                dlg.ErrorDlg(lang.GetLanguage("Failure") + "(" + ex.Message + ")");
+                            }
                             break;
                     }
                 }
@@ -309,6 +318,7 @@ namespace PRIRALIO.JALDERA {
 
         #region 导出配置文件
         private void btnExportCfg_Click(object sender, EventArgs e) {
+            stop = false;
             // Export applies the same ratio limits as the write, so a file can't hold values that
             // the write button would refuse.
             if (numPT1.Value / numPT2.Value > 10000) {

@@ -398,6 +398,7 @@ namespace PRIRALIO.JALDERA
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             FormatData data = new FormatData();
             try
             {
@@ -407,9 +408,8 @@ namespace PRIRALIO.JALDERA
                 string str2 = string.Empty;
                 string str3 = string.Empty;
                 wrData.Add("#" + this.Text);
-                // Only energy, events and clear-all are covered here. The tamper-flag option is
-                // not exported.
-                for (int i = 0; i < 3; i++)
+                // Energy, events, clear-all and tamper, in the same order as they are written.
+                for (int i = 0; i < 4; i++)
                 {
                     Application.DoEvents();
                     if (this.stop)
@@ -443,6 +443,15 @@ namespace PRIRALIO.JALDERA
                                 continue;
                             }
                             cmdId = 900015;
+                            str3 = "00";
+                            break;
+
+                        case 3:
+                            if (!this.cbClearTamp.Checked)
+                            {
+                                continue;
+                            }
+                            cmdId = 900029;
                             str3 = "00";
                             break;
                     }

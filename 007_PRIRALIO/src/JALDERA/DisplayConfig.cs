@@ -836,6 +836,7 @@ namespace PRIRALIO.JALDERA
         #region 导出配置文件
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             FormatData format = new FormatData();
             try
             {

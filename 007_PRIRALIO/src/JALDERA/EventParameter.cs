@@ -912,6 +912,7 @@ namespace PRIRALIO.JALDERA
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             FormatData format = new FormatData();
             try
             {

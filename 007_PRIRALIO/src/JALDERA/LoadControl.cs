@@ -570,6 +570,7 @@ namespace PRIRALIO.JALDERA
         /// </summary>
         private void btnExportCfg_Click(object sender, System.EventArgs e)
         {
+            stop = false;
             FormatData format = new FormatData();
             try
             {

@@ -347,6 +347,7 @@ namespace PRIRALIO.JALDERA
         //导出参数
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             int cycle = Convert.ToInt16(cbMDInterval.Text);
             int sliptime = (int)numSlipNumber.Value; ;
             // Same divisibility rule as on write, so an exported file holds only pairs the meter

@@ -666,6 +666,7 @@ namespace PRIRALIO.QuaviLin
         #region 巡显
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             FormatData format = new FormatData();
             try
             {

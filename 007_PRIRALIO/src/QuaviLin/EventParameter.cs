@@ -759,10 +759,11 @@ namespace PRIRALIO.QuaviLin
         /// <summary>
         /// Builds the same command strings and packed values as a write, but never opens the serial
         /// port or handshakes, and hands the lines to CfgFile.Save. The meter buttons are gated by
-        /// canread and canwrite, but this one is not, and it does not clear stop.
+        /// canread and canwrite, but this one is not. It clears stop first.
         /// </summary>
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
           
             FormatData format = new FormatData();
             try

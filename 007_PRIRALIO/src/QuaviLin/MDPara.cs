@@ -311,6 +311,7 @@ namespace PRIRALIO.QuaviLin
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             int interval = Convert.ToInt16(cbMDInterval.Text);
             int number = (int)numSlipNumber.Value;
             // Same divisibility rule as writing, so an exported file only holds values the meter

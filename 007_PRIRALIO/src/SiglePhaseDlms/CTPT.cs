@@ -148,18 +148,26 @@ namespace PRIRALIO.SiglePhaseDlms
                     {
                         case 0:
                             {
-                                string ct = strCMD.Substring(4); ;
                                 // The reply is hex text. The first four characters are skipped,
                                 // then CT primary (8 digits), CT secondary (4 digits, tenths), PT
                                 // primary (8 digits) and PT secondary (4 digits, tenths). For
                                 // example, "000003E8" gives 1000 and "0032" gives 5.0. A zero
                                 // field becomes 1, because numCT1 and numCT2 have a minimum of 1.
-                                // A value outside a control's range throws here, for example a CT
-                                // primary above 2000.
-                                numCT1.Value = Convert.ToInt32(ct.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(ct.Substring(0, 8), 16);
-                                numCT2.Value = (decimal)(Convert.ToInt32(ct.Substring(8, 4), 16) / 10.0) == 0 ? 1 : Convert.ToInt32(ct.Substring(8, 4), 16) / 10m;
-                                numPT1.Value = Convert.ToInt32(ct.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(ct.Substring(12, 8), 16);
-                                numPT2.Value = (decimal)(Convert.ToInt32(ct.Substring(20, 4), 16) / 10.0) == 0 ? 1 : Convert.ToInt32(ct.Substring(20, 4), 16) / 10m;
+                                // A value outside a control's range, for example a CT primary
+                                // above 2000, or a short reply is reported as a failure.
+                                try
+                                {
+                                    string ct = strCMD.Substring(4); ;
+                                    numCT1.Value = Convert.ToInt32(ct.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(ct.Substring(0, 8), 16);
+                                    numCT2.Value = (decimal)(Convert.ToInt32(ct.Substring(8, 4), 16) / 10.0) == 0 ? 1 : Convert.ToInt32(ct.Substring(8, 4), 16) / 10m;
+                                    numPT1.Value = Convert.ToInt32(ct.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(ct.Substring(12, 8), 16);
+                                    numPT2.Value = (decimal)(Convert.ToInt32(ct.Substring(20, 4), 16) / 10.0) == 0 ? 1 : Convert.ToInt32(ct.Substring(20, 4), 16) / 10m;
+                                }
+                                catch (ArgumentOutOfRangeException ex)
+                                {
+                                    ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + ex.Message + ")\r");
+                                    dlg.ErrorDlg(lang.GetLanguage("Failure") + "(" + ex.Message + ")");
+                                }
                             }
                             break;
                     }
@@ -291,6 +299,7 @@ namespace PRIRALIO.SiglePhaseDlms
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             // The same ratio limits as writing, so an export never holds values the write path
             // would refuse.
             if (numPT1.Value / numPT2.Value > 10000) { dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch")); return; }

@@ -752,6 +752,7 @@ namespace PRIRALIO.SiglePhaseDlms
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             FormatData fdata = new FormatData();
             try
             {

@@ -294,6 +294,7 @@ namespace PRIRALIO.SiglePhaseDlms
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
+            stop = false;
             // Uses the same check as the write, so an exported pair is always one the meter would
             // be sent.
             int mdinterval = Convert.ToInt16(cbMDInterval.Text);

@@ -57,6 +57,9 @@ namespace PRIRALIO.SiglePhaseDlms
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
+            Array.Clear(units, 0, units.Length);
+            Array.Clear(scales, 0, scales.Length);
             int j = arrary.Length;
 
             dataGridView1.Columns.Add("Index", "Index");//第1列
@@ -182,6 +185,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 #region Shake Hand
                 ((Main_SiglePhaseDlms)(object)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -303,6 +307,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 REG.ResetMeter();
                 REG.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
             #endregion
         }
