@@ -61,10 +61,10 @@ namespace PRIRALIO.SinglePhaseBasic
             try { float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menufontsize); }
             catch { menufontsize = 13f; }
             float surfacefontsize;
-            try { float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfacefontsize); }
+            try { if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfacefontsize)) surfacefontsize = 9f; }
             catch { surfacefontsize = 9f; }
             float dgvfontsize;
-            try { float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out dgvfontsize); }
+            try { if (!float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out dgvfontsize)) dgvfontsize = 9f; }
             catch { dgvfontsize = 9f; }
             foreach (Control ctr in this.Controls)
             {
@@ -265,6 +265,7 @@ namespace PRIRALIO.SinglePhaseBasic
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_SinglePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 // The handshake must succeed before any Read. On failure the return still passes
@@ -352,6 +353,7 @@ namespace PRIRALIO.SinglePhaseBasic
                 mProtocol.ResetMeter();
                 mProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

@@ -71,7 +71,11 @@ namespace PRIRALIO.ThreePhaseBasic
                     scales[i] = Convert.ToInt16(itemTb.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     itemname = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 dataGridView1.Rows.Add(1);
                 dataGridView1.Rows[i].Cells[0].Value = i + 1;

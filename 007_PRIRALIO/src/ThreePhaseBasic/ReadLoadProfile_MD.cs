@@ -41,6 +41,7 @@ namespace PRIRALIO.ThreePhaseBasic
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
+            colIndex = -1;
 
             int p = arrary.Length;
             dataGridView1.Columns.Add("Index", "Index");
@@ -86,6 +87,8 @@ namespace PRIRALIO.ThreePhaseBasic
                 else
                 {
                     col = obis;
+                    units[m] = "";
+                    scales[m] = 0;
                 }
                 dataGridView1.Columns.Add("Columns" + (m + 1).ToString(), col);
             }
@@ -192,6 +195,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 //set cursor as hourglass
@@ -346,6 +350,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 _protocol.ResetMeter();
                 _protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

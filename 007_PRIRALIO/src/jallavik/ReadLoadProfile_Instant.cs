@@ -61,14 +61,16 @@ namespace PRIRALIO.jallavik
                     else
                         columName = language + "(" + unit + ")";
 
-                    // These are written only for columns found in ProfileItems. Other entries keep
-                    // their earlier values, and a scale of 0 leaves the raw value unchanged.
+                    // Columns not found in ProfileItems get an empty unit and a scale of 0, which
+                    // leaves the raw value unchanged.
                     units[i] = table.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(table.Rows[0]["Scaler"].ToString());
                 }
                 else
                 {
                     columName = obis;
+                    units[i] = "";
+                    scales[i] = 0;
                 }                
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), columName);
             }
@@ -113,6 +115,7 @@ namespace PRIRALIO.jallavik
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_jallavik)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 
@@ -244,6 +247,7 @@ namespace PRIRALIO.jallavik
                 m.ResetMeter();
                 m.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         private void DisplayLoadProfile_New(string data,int index)

@@ -81,14 +81,18 @@ namespace PRIRALIO.jallavik
                         str = item;
                     else
                         str = item + "(" + u + ")";
-                    // Only matched entries write these slots, so an unmatched column reads
-                    // whatever the slot already held. Both arrays hold 50 entries.
+                    // An unmatched column gets an empty unit and a scale of 0. Both arrays hold
+                    // 50 entries.
                     units[i] = t.Rows[0]["Unit"].ToString();
                     scales[i] = Convert.ToInt16(t.Rows[0]["Scaler"].ToString());
 
                 }
                 else
+                {
                     str = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 dataGridView1.Columns.Add("Columns"+(i+1).ToString(), str);
             }
@@ -185,6 +189,7 @@ namespace PRIRALIO.jallavik
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_jallavik)(main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -318,6 +323,7 @@ namespace PRIRALIO.jallavik
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         private void DisplayLoadProfile_New(string data, int index)
