@@ -38,6 +38,18 @@ namespace Tests
         }
 
         [Fact]
+        public void The_window_opens_with_a_font_size_that_is_not_a_number()
+        {
+            Cfg().WriteStrValue("Config", "MenuFontSize", "large");
+            Ui.Run(() =>
+            {
+                Form main = Window("CN8N403");
+                Assert.Equal(13f, Find<TreeView>(main, "treeView1").Font.Size);
+                main.Close();
+            });
+        }
+
+        [Fact]
         public void The_administrator_gets_read_and_write_on_the_parameters()
         {
             Ui.Run(() =>

@@ -251,5 +251,26 @@ namespace Tests
             });
             System.IO.File.Delete(file);
         }
+
+        [Fact]
+        public void FirmwareUpgrade_opens_an_Intel_HEX_image_at_address_zero_in_blocks_of_256_bytes()
+        {
+            string file = System.IO.Path.GetTempFileName() + ".HEX";
+            System.IO.File.WriteAllLines(file, new[] { ":020000040000FA" }
+                .Concat(Enumerable.Range(0, 20).Select(i => ":10" + (i * 16).ToString("X4") + "00" + string.Concat(Enumerable.Repeat(i.ToString("X2"), 16)) + "00"))
+                .Concat(new[] { ":00000001FF" }));
+            Ui.Files.Enqueue(file);
+            Ui.Run(() =>
+            {
+                Form main = Window("CN8N503");
+                UserControl upgrade = Open(main, "FirmwareUpgrade");
+                Find<Button>(upgrade, "btnOpen").PerformClick();
+                DataGridView blocks = Find<DataGridView>(upgrade, "dgvImageData");
+                Assert.Equal(new[] { "00000000", "00000100" }, blocks.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Address"].Value));
+                Assert.Equal("0F", blocks.Rows[0].Cells["F0"].Value);
+                main.Close();
+            });
+            System.IO.File.Delete(file);
+        }
     }
 }

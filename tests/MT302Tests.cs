@@ -166,6 +166,29 @@ namespace Tests
             Assert.Equal("0000000000000007", MeterValue("99.82.1"));
         }
 
+        [Fact]
+        public void A_write_after_a_read_sends_the_mask_that_was_read_not_an_earlier_tick()
+        {
+            Meter("iec 99.82.1 0000000000000005");
+            Ui.Run(() =>
+            {
+                Main_SinglePhaseBasic main = (Main_SinglePhaseBasic)Window("MT302");
+                UserControl screen = Open(main, "ReadDailyProfileConfig");
+                Application.DoEvents();
+                Find<CheckBox>(screen, "ckLoadConfigSetting").Checked = true;
+                TreeView tree = Find<TreeView>(screen, "myTreeView1");
+                for (int i = 0; i < 100 && tree.Nodes.Count == 0; i++) { System.Threading.Thread.Sleep(20); Application.DoEvents(); }
+                TreeNode bit1 = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => (string)n.Tag == "D01F");
+                bit1.Checked = true;
+                typeof(TreeView).GetMethod("OnAfterCheck", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(tree, new object[] { new TreeViewEventArgs(bit1, TreeViewAction.ByMouse) });
+                Find<Button>(screen, "btnReadMeter").PerformClick();
+                Assert.Equal("0000000000000005", Find<Label>(screen, "label3").Text);
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                main.Close();
+            });
+            Assert.Equal("0000000000000005", MeterValue("99.82.1"));
+        }
+
         /// <summary>Opens a tab of the tariff screen: a button is clicked only where the user sees it.</summary>
         private static void Tab(UserControl tou, int index)
         {

@@ -208,6 +208,24 @@ namespace Tests
         }
 
         [Fact]
+        public void FirmwareUpgrade_loads_an_image_at_address_zero_in_blocks_of_256_bytes()
+        {
+            string file = Path.GetTempFileName();
+            File.WriteAllLines(file, new[] { ":020000040000FA" }
+                .Concat(Enumerable.Range(0, 17).Select(i => ":10" + (i * 16).ToString("X4") + "00" + string.Concat(Enumerable.Repeat(i.ToString("X2"), 16)) + "00"))
+                .Concat(new[] { ":00000001FF" }));
+            Screen("FirmwareUpgrade", (main, screen) =>
+            {
+                Ui.Files.Enqueue(file);
+                Find<Button>(screen, "btnOpen").PerformClick();
+                DataGridView blocks = Find<DataGridView>(screen, "dgvImageData");
+                Assert.Equal(new[] { "00000000", "00000100" }, blocks.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["Address"].Value));
+                Assert.Equal("0F", blocks.Rows[0].Cells["F0"].Value);
+            });
+            File.Delete(file);
+        }
+
+        [Fact]
         public void FirmwareUpgradePatch_takes_a_bin_image_and_refuses_one_that_starts_with_00003000()
         {
             string good = Path.Combine(Path.GetTempPath(), "patch_v2.bin"), bad = Path.Combine(Path.GetTempPath(), "patch_bad.bin");

@@ -196,6 +196,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ReadDemand_keeps_each_group_in_its_own_rows_when_a_time_read_fails()
+        {
+            string[] lines = File.ReadAllLines(Path.Combine(Root(), "stubs/meter/data/skat315e.txt"))
+                .Where(l => l.Trim() != "" && !l.StartsWith("#") && !l.StartsWith("obj 1 1.0.1.6.0.254")).ToArray();
+            using (StandInMeter.OnTcp("meter.txt", "00000000", "17", lines.Concat(new[] { "model SKAT 315E SIRP" }).ToArray()))
+                InWindow("VALRARA", m =>
+                {
+                    ReadDemand screen = (ReadDemand)Open((Main_VALRARA)m, "ReadDemand");
+                    Find<Button>(screen, "btnReadMeter").PerformClick();
+                    DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                    Assert.Equal(4, grid.Rows.Count);
+                    Assert.Null(grid.Rows[0].Cells["ReturnData"].Value);
+                    Assert.StartsWith("0.3 ", Cell(grid, 2, "ReturnData"));
+                });
+        }
+
+        [Fact]
         public void BillingData_reads_the_monthly_energies()
         {
             WithMeter("VALRARA", "SKAT 315E SIRP", m =>
@@ -272,6 +289,31 @@ namespace Tests
                 main.Close();
             });
             Directory.Delete(dir, true);
+        }
+
+        [Fact]
+        public void FirmwareUpgradePatch_finds_no_missing_block_after_sending_a_hex_image_of_130_blocks()
+        {
+            string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName() + ".hex");
+            Func<int, int, byte[], string> record = (address, type, data) =>
+            {
+                byte[] b = new[] { (byte)data.Length, (byte)(address >> 8), (byte)address, (byte)type }.Concat(data).ToArray();
+                return ":" + BitConverter.ToString(b.Concat(new[] { (byte)-b.Sum(x => x) }).ToArray()).Replace("-", "");
+            };
+            byte[] bytes = Enumerable.Range(1, 16).Select(i => (byte)i).ToArray();
+            File.WriteAllLines(file, new[] { record(0, 4, new byte[] { 0x08, 0x00 }) }
+                .Concat(Enumerable.Range(0, 130).Select(p => record(p * 0x100, 0, bytes))).Concat(new[] { record(0, 1, new byte[0]) }));
+            WithMeter("VALRARA", "SKAT 315E SIRP", m =>
+            {
+                FirmwareUpgradePatch screen = (FirmwareUpgradePatch)Open((Main_VALRARA)m, "FirmwareUpgradePatch");
+                Ui.Files.Enqueue(file);
+                Find<Button>(screen, "btnOpen").PerformClick();
+                Find<Button>(screen, "btnWriteMeter").PerformClick();
+                string log = Log(m);
+                Assert.DoesNotContain("missing blocks", log);
+                Assert.EndsWith("Finished\r", log);
+            });
+            File.Delete(file);
         }
 
         [Fact]

@@ -223,5 +223,23 @@ namespace Tests
             });
             Assert.Equal(new[] { "The image file cannot be loaded" }, Ui.Messages);
         }
+
+        [Fact]
+        public void FirmwareUpgradePatch_loads_a_HEX_data_record_shorter_than_16_bytes()
+        {
+            string hex = System.IO.Path.GetTempFileName() + ".hex";
+            System.IO.File.WriteAllLines(hex, new[] { ":020000040800F2", ":080000000102030405060708D4", ":00000001FF" });
+            InWindow("ZALDEREX", main =>
+            {
+                FirmwareUpgradePatch screen = (FirmwareUpgradePatch)Open(main, "FirmwareUpgradePatch");
+                Ui.Files.Enqueue(hex);
+                Find<Button>(screen, "btnOpen").PerformClick();
+                DataGridView grid = Find<DataGridView>(screen, "dgvImageData");
+                Assert.Equal(1, grid.Rows.Count);
+                Assert.Equal("08", grid.Rows[0].Cells["07"].Value);
+                Assert.Equal("FF", grid.Rows[0].Cells["08"].Value);
+            });
+            System.IO.File.Delete(hex);
+        }
     }
 }
