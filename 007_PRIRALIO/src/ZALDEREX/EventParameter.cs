@@ -300,66 +300,65 @@ namespace PRIRALIO.ZALDEREX
                         continue;
                     }
                     (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                    // Parsed once and reused by the cases that clamp; the other cases parse the
-                    // reply again. NumericUpDown.Value throws outside Minimum..Maximum. Only the
-                    // lower bound is guarded, so a reply above Maximum ends the loop through the
-                    // finally block.
+                    // Parsed once. Each value is clamped to its spin box's Minimum and Maximum
+                    // before it is shown, as NumericUpDown.Value throws outside them.
                     decimal deetaildata = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(dlmscmdid, sql, scaler, ""));
                     switch (i)
                     {
                         case 0:
                             // A reply below the control's Minimum is shown as the Minimum. For
                             // example, 0 from the meter appears as 1 in a box whose Minimum is 1.
-                            numLowVoltageValue1.Value = deetaildata < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : deetaildata;
+                            // A reply above its Maximum is shown as the Maximum.
+                            numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, deetaildata);
                             break;
                         case 1:
-                            numLowVoltageTime.Value = deetaildata < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : deetaildata;
+                            numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, deetaildata);
                             break;
                         case 2:
-                            numOverVoltageValue.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(dlmscmdid, sql, scaler, ""));
+                            numOverVoltageValue.Value = ClampToRange(numOverVoltageValue, deetaildata);
                             break;
                         case 3:
-                            numOverVoltageTime.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(dlmscmdid, sql, scaler, ""));
+                            numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, deetaildata);
                             break;
                         case 4:
-                            numCurrentFXDelay.Value = deetaildata < numCurrentFXDelay.Minimum ? numCurrentFXDelay.Minimum : deetaildata;
+                            numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, deetaildata);
                             break;
                         case 5:
-                            numLostCurrentValue.Value = deetaildata < numLostCurrentValue.Minimum ? numLostCurrentValue.Minimum : deetaildata;
+                            numLostCurrentValue.Value = ClampToRange(numLostCurrentValue, deetaildata);
                             break;
                         case 6:
                             // Undoes the ×10000 applied when writing: 69000 from the meter shows
                             // as 6.9 kW.
-                            numOverLoadValue.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(dlmscmdid, sql, scaler, "")) / 10000m;
+                            numOverLoadValue.Value = ClampToRange(numOverLoadValue, deetaildata / 10000m);
                             break;
                         case 7:
-                            numOverLoadTime.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(dlmscmdid, sql, scaler, ""));
+                            numOverLoadTime.Value = ClampToRange(numOverLoadTime, deetaildata);
                             break;
                         case 8:
-                            numOverLoadTime2.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(dlmscmdid, sql, scaler, ""));
+                            numOverLoadTime2.Value = ClampToRange(numOverLoadTime2, deetaildata);
                             break;
                         case 9:
-                            numOverCurrentValue.Value = deetaildata < numOverCurrentValue.Minimum ? numOverCurrentValue.Minimum : deetaildata;
+                            numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, deetaildata);
                             break;
                         case 10:
-                            nudOverCurrentDelay.Value = deetaildata < nudOverCurrentDelay.Minimum ? nudOverCurrentDelay.Minimum : deetaildata;
+                            nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, deetaildata);
                             break;
                         case 11:
-                            nudOverLoadOpen.Value = deetaildata < nudOverLoadOpen.Minimum ? nudOverLoadOpen.Minimum : deetaildata;
+                            nudOverLoadOpen.Value = ClampToRange(nudOverLoadOpen, deetaildata);
                             break;
                         case 12:
                             // nudMissNeutral sits in panel3 beside cbComOpen, which selects this
                             // item.
-                            nudMissNeutral.Value = deetaildata < nudMissNeutral.Minimum ? nudMissNeutral.Minimum : deetaildata;
+                            nudMissNeutral.Value = ClampToRange(nudMissNeutral, deetaildata);
                             break;
                         case 13:
-                            numCutPhaseDelay.Value = deetaildata < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : deetaildata;
+                            numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, deetaildata);
                             break;
                         case 14:
-                            numCutPhaseValue.Value = deetaildata < numCutPhaseValue.Minimum ? numCutPhaseValue.Minimum : deetaildata;
+                            numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, deetaildata);
                             break;
                         case 15:
-                            numRatio.Value = deetaildata < numRatio.Minimum ? numRatio.Minimum : deetaildata;
+                            numRatio.Value = ClampToRange(numRatio, deetaildata);
                             break;
                     }
                 }
@@ -602,6 +601,11 @@ namespace PRIRALIO.ZALDEREX
         private void NUDValueLeave(object sender, EventArgs e)
         {
             PRIRALIO.Utils.NumericUpDownUtils.NumericChanged(sender, e);
+        }
+
+        private static decimal ClampToRange(NumericUpDown nud, decimal v)
+        {
+            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
         }
 
     }
