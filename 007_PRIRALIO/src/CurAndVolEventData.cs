@@ -132,6 +132,7 @@ namespace PRIRALIO
                 try
                 {
                     Cursor = Cursors.WaitCursor;
+                    btnReadMeter.Enabled = false;
                     ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                     if (prot.ShakingHand(ref tmp) == false)
@@ -242,6 +243,7 @@ namespace PRIRALIO
                     prot.ResetMeter();
                     prot.CloseCom();
                     Cursor = Cursors.Default;
+                    btnReadMeter.Enabled = true;
                 }
             }
 
@@ -434,6 +436,7 @@ namespace PRIRALIO
                 try
                 {
                     Cursor = Cursors.WaitCursor;
+                    btnWriteMeter.Enabled = false;
                     ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                     if (prot.ShakingHand(ref tmp) == false)
@@ -492,6 +495,7 @@ namespace PRIRALIO
                     prot.ResetMeter();
                     prot.CloseCom();
                     Cursor = Cursors.Default;
+                    btnWriteMeter.Enabled = true;
                 }
             }
 

@@ -95,6 +95,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 (main as Main_BRADENOR).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // A failed handshake logs the reason, shows a dialog and stops before any item is
                 // read.
@@ -251,6 +252,7 @@ namespace PRIRALIO.BRADENOR
                 comm.ResetMeter();
                 comm.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
         

@@ -198,6 +198,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_BN90001)this.main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!dlms.ShakingHand(ref strRes))
                 {
@@ -341,6 +342,7 @@ namespace PRIRALIO.BRADENOR
                 dlms.ResetMeter();
                 dlms.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
             #endregion
         }

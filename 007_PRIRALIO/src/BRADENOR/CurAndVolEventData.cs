@@ -113,6 +113,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 base.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 Main_BN90001 drebn = (Main_BN90001) this.main;
                 drebn.WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errInfo))
@@ -217,6 +218,7 @@ namespace PRIRALIO.BRADENOR
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 base.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -257,6 +259,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 base.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 Main_BN90001 drebn = (Main_BN90001) this.main;
                 drebn.WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errInfo))
@@ -318,6 +321,7 @@ namespace PRIRALIO.BRADENOR
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 base.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

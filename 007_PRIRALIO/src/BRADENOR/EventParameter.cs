@@ -144,6 +144,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_BN90001)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure, the error is logged, a dialog shows the translated error
                 // word, and no parameter is sent.
@@ -362,6 +363,7 @@ namespace PRIRALIO.BRADENOR
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -401,6 +403,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_BN90001)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref ErrorWord))
                 {
@@ -552,6 +555,7 @@ namespace PRIRALIO.BRADENOR
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -375,7 +375,12 @@ namespace PRIRALIO.BRADENOR
                         strHead = item + "(" + units[i] + ")";
                 }
                 else
+                {
                     strHead = strLine;
+                    units[i] = "";
+                    scales[i] = 0;
+                    decimals[i] = 0;
+                }
                 dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), strHead);
             }
         }

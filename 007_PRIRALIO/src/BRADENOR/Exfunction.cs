@@ -123,6 +123,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 // 发送握手.
                 ((Main_BN90001)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -241,6 +242,7 @@ namespace PRIRALIO.BRADENOR
                 dlms.ResetMeter();
                 dlms.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -297,6 +299,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 // 发送握手.
                 ((Main_BN90001)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -423,6 +426,7 @@ namespace PRIRALIO.BRADENOR
                 dlms.ResetMeter();
                 dlms.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

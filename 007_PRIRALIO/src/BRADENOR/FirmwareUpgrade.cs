@@ -197,7 +197,7 @@ namespace PRIRALIO.BRADENOR
             uint ext_addr = UInt32.MaxValue;
             uint lw_addr = 0;
             uint addr = 0;
-            uint last_addr = 0;
+            uint last_addr = UInt32.MaxValue;
             progressBar1.Value = 0;
             progressBar1.Maximum = 500;
 
@@ -235,11 +235,11 @@ namespace PRIRALIO.BRADENOR
                             // For example, extended 0x0800 and offset 0x1230 give address
                             // 0x08001230.
                             addr = ext_addr * 0x10000 + lw_addr;
-                            // last_addr of 0 marks that no row exists yet. The first row takes the
-                            // data line's own address, without rounding it to 0x100.
-                            if (last_addr == 0)
+                            // last_addr of MaxValue marks that no row exists yet. The first row takes
+                            // the start of the data line's block, rounded down to 0x100.
+                            if (last_addr == UInt32.MaxValue)
                             {
-                                AddRow(addr);
+                                AddRow(addr / 0x100 * 0x100);
                                 last_addr = addr / 0x100; //与每行第一个数据地址第9～16位一致
                             }
                             else
@@ -317,11 +317,12 @@ namespace PRIRALIO.BRADENOR
             // This takes the data hex characters after ':', the byte count, the address and the
             // type. The byte count gives the number of data bytes, and the record checksum is not read.
             int byteCount = Convert.ToInt32(str_data.Substring(1, 2), 16);
+            int offset = Convert.ToInt32(str_data.Substring(5, 2), 16) % 0x10;
             str_data = str_data.Substring(9, byteCount * 2);
 
             for (int i = 0; i < byteCount; i++)
             {
-                dgvImageData.Rows[rowCountOut - 1].Cells[i + 3 + (rowCount - 1) * 0x10].Value = str_data.Substring(2 * i, 2);
+                dgvImageData.Rows[rowCountOut - 1].Cells[i + offset + 3 + (rowCount - 1) * 0x10].Value = str_data.Substring(2 * i, 2);
             }
         }
         private void addrowtodgv()
@@ -366,6 +367,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_BN90001)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref str_ret))
                 {
@@ -994,6 +996,7 @@ namespace PRIRALIO.BRADENOR
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

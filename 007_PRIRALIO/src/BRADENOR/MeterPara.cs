@@ -181,6 +181,7 @@ namespace PRIRALIO.BRADENOR
             {
                 
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 ((Main_BRADENOR)(main)).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref ret))
@@ -383,6 +384,7 @@ namespace PRIRALIO.BRADENOR
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
 
@@ -435,6 +437,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 ((Main_BRADENOR)(main)).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref ret))
@@ -575,6 +578,7 @@ namespace PRIRALIO.BRADENOR
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

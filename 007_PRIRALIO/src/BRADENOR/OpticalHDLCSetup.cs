@@ -112,6 +112,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 //抄表前先通讯预备
                 ((Main_BN90001)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");//写日志
@@ -283,6 +284,7 @@ namespace PRIRALIO.BRADENOR
                 iec1107.CloseCom();
 
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -350,6 +352,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 //抄表前先通讯预备
                 ((Main_BN90001)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");//写日志
@@ -459,6 +462,7 @@ namespace PRIRALIO.BRADENOR
                 iec1107.CloseCom();
 
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -139,6 +139,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 this.Cursor = Cursors.WaitCursor;
                 //握手
@@ -260,6 +261,7 @@ namespace PRIRALIO.BRADENOR
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
                 reading = false;
             }
         }

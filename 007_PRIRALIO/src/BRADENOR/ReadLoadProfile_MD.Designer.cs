@@ -184,6 +184,7 @@ namespace PRIRALIO.BRADENOR
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_BN90001)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (meteringCommunication.ShakingHand(ref ret) == false)
@@ -307,6 +308,7 @@ namespace PRIRALIO.BRADENOR
                 meteringCommunication.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

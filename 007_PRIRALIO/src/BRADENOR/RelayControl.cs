@@ -180,6 +180,7 @@ namespace PRIRALIO.BRADENOR
                 try
                 {
                     this.Cursor = Cursors.WaitCursor;
+                    btnReadMeter.Enabled = false;
                     (main as Main_BRADENOR).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                     // On handshake failure, flowControl is used as a language key for the error
@@ -419,10 +420,9 @@ namespace PRIRALIO.BRADENOR
                                 // Convert.ToDecimal can parse it in the current culture.
                                 tmpValue = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(CmdID, txtReturn, scaler, ""));
 
-                                // Values below Minimum are raised to it. The NumericUpDown setter
-                                // throws ArgumentOutOfRangeException above Maximum, which is 600
-                                // here and 255 for the two delays.
-                                numOverCurrentValue.Value = tmpValue < numOverCurrentValue.Minimum ? numOverCurrentValue.Minimum : tmpValue;
+                                // Values below Minimum are raised to it and values above Maximum,
+                                // which is 600 here and 255 for the two delays, lowered to it.
+                                numOverCurrentValue.Value = Math.Min(numOverCurrentValue.Maximum, Math.Max(numOverCurrentValue.Minimum, tmpValue));
 
                                 break;
 
@@ -430,7 +430,7 @@ namespace PRIRALIO.BRADENOR
 
                                 tmpValue = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(CmdID, txtReturn, scaler, ""));
 
-                                nudOverCurrentDelay.Value = tmpValue < nudOverCurrentDelay.Minimum ? nudOverCurrentDelay.Minimum : tmpValue;
+                                nudOverCurrentDelay.Value = Math.Min(nudOverCurrentDelay.Maximum, Math.Max(nudOverCurrentDelay.Minimum, tmpValue));
 
                                 break;
 
@@ -438,7 +438,7 @@ namespace PRIRALIO.BRADENOR
 
                                 tmpValue = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(CmdID, txtReturn, scaler, ""));
 
-                                numCutPhaseDelay.Value = tmpValue < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : tmpValue;
+                                numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, tmpValue));
 
                                 break;
                         }
@@ -453,6 +453,7 @@ namespace PRIRALIO.BRADENOR
                     p.CloseCom();
 
                     this.Cursor = Cursors.Default;
+                    btnReadMeter.Enabled = true;
                 }
             }
 
@@ -494,6 +495,7 @@ namespace PRIRALIO.BRADENOR
                 try
                 {
                     this.Cursor = Cursors.WaitCursor;
+                    btnWriteMeter.Enabled = false;
                     (main as Main_BRADENOR).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                     if (!p.ShakingHand(ref flowControl))
@@ -651,6 +653,7 @@ namespace PRIRALIO.BRADENOR
                     p.CloseCom();
 
                     this.Cursor = Cursors.Default;
+                    btnWriteMeter.Enabled = true;
                 }
             }
 

@@ -207,6 +207,7 @@ namespace PRIRALIO.CN8N403
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 ((Main_CN8N403)main).WriteLogInRichedit(Color.Black,"\r" + lang.GetLanguage("ShakeHand") + "......");
                 //读取前先握手一次
@@ -354,6 +355,7 @@ namespace PRIRALIO.CN8N403
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

@@ -123,6 +123,7 @@ namespace PRIRALIO.CN8N403
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_CN8N403)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 //1、握手
                 if (!myProtocol.ShakingHand(ref retStr))
@@ -218,6 +219,7 @@ namespace PRIRALIO.CN8N403
                 myProtocol.ResetMeter();
                 myProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
     }

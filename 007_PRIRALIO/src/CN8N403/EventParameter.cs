@@ -205,6 +205,7 @@ namespace PRIRALIO.CN8N403
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
 
                 ((Main_CN8N403)main).WriteLogInRichedit(Color.Black, "\r"+lang.GetLanguage("ShakeHand") + "......");
@@ -442,6 +443,7 @@ namespace PRIRALIO.CN8N403
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }
@@ -475,6 +477,7 @@ namespace PRIRALIO.CN8N403
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
 
                 ((Main_CN8N403)main).WriteLogInRichedit(Color.Black, "\r"+lang.GetLanguage("ShakeHand") + "......");
@@ -642,6 +645,7 @@ namespace PRIRALIO.CN8N403
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

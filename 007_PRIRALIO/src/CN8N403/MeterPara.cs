@@ -586,6 +586,7 @@ namespace PRIRALIO.CN8N403
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 (main as Main_CN8N403).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref result))
                 {
@@ -782,6 +783,7 @@ namespace PRIRALIO.CN8N403
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -826,6 +828,7 @@ namespace PRIRALIO.CN8N403
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 (main as Main_CN8N403).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref result))
                 {
@@ -940,6 +943,7 @@ namespace PRIRALIO.CN8N403
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

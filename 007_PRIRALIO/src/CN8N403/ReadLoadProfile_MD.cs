@@ -242,6 +242,7 @@ namespace PRIRALIO.CN8N403
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 //1、握手
                 //1.1--2进入编程模式
                 ((Main_CN8N403)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -440,6 +441,7 @@ namespace PRIRALIO.CN8N403
                 p.ResetMeter();
                 p.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }
