@@ -405,7 +405,7 @@ namespace PRIRALIO.CN8N503
             {
                 // && binds tighter than ||, so each radio button is tested only against its own
                 // inputs. Example from the list: 33000 % 110 = 0, so "33kV/110V" passes.
-                if (rbtnVT2.Checked && numPT1.Value % numPT2.Value != 0 || rbtnVT1.Checked && intVT1 % intVT2 != 0)
+                if (rbtnVT2.Checked && (numPT2.Value == 0 || numPT1.Value % numPT2.Value != 0) || rbtnVT1.Checked && intVT1 % intVT2 != 0)
                 {
                     dlg.ErrorDlg(lang.GetLanguage("VTRatioShouldBeInteger"));
                     return;
@@ -453,6 +453,7 @@ namespace PRIRALIO.CN8N503
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 (main as Main_CN8N503).WriteLogInRichedit(Color.Black, System.Environment.NewLine + lang.GetLanguage("ShakeHand") + "......");
 
                 // On failure, strRead is used as a language key for the dialog. The finally block
@@ -582,6 +583,7 @@ namespace PRIRALIO.CN8N503
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 
@@ -775,7 +777,7 @@ namespace PRIRALIO.CN8N503
                             else
                             {
                                 // Example: 1000 and 100 give "10".
-                                strVT = (numPT1.Value / numPT2.Value).ToString();
+                                strVT = numPT2.Value == 0 ? "" : (numPT1.Value / numPT2.Value).ToString();
                             }
                             // Without this line, 1 and 1 would render as "0.001kV/1V" and never
                             // match "1/1".

@@ -462,6 +462,7 @@ namespace PRIRALIO.CN8N503
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref nSuc))//握手失败
                 {
@@ -522,6 +523,7 @@ namespace PRIRALIO.CN8N503
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
 
         }

@@ -308,63 +308,61 @@ namespace PRIRALIO.CN8N503
                         ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                         // f is the value with the scaler applied. Setting a NumericUpDown Value
-                        // outside Minimum..Maximum throws ArgumentOutOfRangeException, so most
-                        // cases lift f to Minimum first. Nothing here lowers f toward Maximum.
+                        // outside Minimum..Maximum throws ArgumentOutOfRangeException, so each
+                        // case raises f to Minimum and lowers it to Maximum first.
                         decimal f =Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(cmdid1, mstrRDCmd, scaler, ""));
                         switch (j)
                         {
                             case 0:
-                                this.numLowVoltageValue1.Value = f < this.numLowVoltageValue1.Minimum ? this.numLowVoltageValue1.Minimum : f;                               
+                                this.numLowVoltageValue1.Value = Math.Min(this.numLowVoltageValue1.Maximum, Math.Max(this.numLowVoltageValue1.Minimum, f));
                                 break;
                             case 1:
-                                this.numLowVoltageTime.Value = f < this.numLowVoltageTime.Minimum ? this.numLowVoltageTime.Minimum : f;           
+                                this.numLowVoltageTime.Value = Math.Min(this.numLowVoltageTime.Maximum, Math.Max(this.numLowVoltageTime.Minimum, f));
                                 break;
                             case 2:
-                                // This case and cases 3, 6, 7 and 8 assign the converted value
-                                // without the Minimum check.
-                                this.numOverVoltageValue.Value =Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(cmdid1, mstrRDCmd, scaler, "")); ;
+                                this.numOverVoltageValue.Value = Math.Min(this.numOverVoltageValue.Maximum, Math.Max(this.numOverVoltageValue.Minimum, f));
                                 break;
                             case 3:
-                                this.numOverVoltageTime.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(cmdid1, mstrRDCmd, scaler, ""));
+                                this.numOverVoltageTime.Value = Math.Min(this.numOverVoltageTime.Maximum, Math.Max(this.numOverVoltageTime.Minimum, f));
                                 break;
                             case 4:
-                                this.numCurrentFXDelay.Value = f < this.numCurrentFXDelay.Minimum ? this.numCurrentFXDelay.Minimum : f;  
+                                this.numCurrentFXDelay.Value = Math.Min(this.numCurrentFXDelay.Maximum, Math.Max(this.numCurrentFXDelay.Minimum, f));
                                 break;
                             case 5:
-                                this.numLostCurrentValue.Value = f < this.numLostCurrentValue.Minimum ? this.numLostCurrentValue.Minimum : f;  
+                                this.numLostCurrentValue.Value = Math.Min(this.numLostCurrentValue.Maximum, Math.Max(this.numLostCurrentValue.Minimum, f));
                                 break;
                             case 6:
                                 // The meter value is divided by 10000 to match the ×10000 applied
                                 // when writing. For example, 690000 becomes 69.
-                                this.numOverLoadValue.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(cmdid1, mstrRDCmd, scaler, ""))/10000.0M;  
+                                this.numOverLoadValue.Value = Math.Min(this.numOverLoadValue.Maximum, Math.Max(this.numOverLoadValue.Minimum, f / 10000.0M));
                                 break;
                             case 7:
-                                this.numOverLoadTime.Value =Convert.ToDecimal( format.GetDetailDataWithScalerAndUnit(cmdid1, mstrRDCmd, scaler, ""));
+                                this.numOverLoadTime.Value = Math.Min(this.numOverLoadTime.Maximum, Math.Max(this.numOverLoadTime.Minimum, f));
                                 break;
                             case 8:
-                                this.numOverLoadTime2.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(cmdid1, mstrRDCmd, scaler, ""));
+                                this.numOverLoadTime2.Value = Math.Min(this.numOverLoadTime2.Maximum, Math.Max(this.numOverLoadTime2.Minimum, f));
                                 break;
                             case 9:
-                                this.numOverCurrentValue.Value = f < this.numOverCurrentValue.Minimum ? this.numOverCurrentValue.Minimum : f;  
+                                this.numOverCurrentValue.Value = Math.Min(this.numOverCurrentValue.Maximum, Math.Max(this.numOverCurrentValue.Minimum, f));
                                 break;
                             case 10:
-                                this.nudOverCurrentDelay.Value = f < this.nudOverCurrentDelay.Minimum ? this.nudOverCurrentDelay.Minimum : f;  
+                                this.nudOverCurrentDelay.Value = Math.Min(this.nudOverCurrentDelay.Maximum, Math.Max(this.nudOverCurrentDelay.Minimum, f));
                                 break;
                             case 11:
-                                this.nudOverLoadOpen.Value =f < this.nudOverLoadOpen.Minimum ? this.nudOverLoadOpen.Minimum : f;  
+                                this.nudOverLoadOpen.Value = Math.Min(this.nudOverLoadOpen.Maximum, Math.Max(this.nudOverLoadOpen.Minimum, f));
                                 break;
                             case 12:
                                 // The value for the cbComOpen item is shown in nudMissNeutral.
-                                this.nudMissNeutral.Value = f < this.nudMissNeutral.Minimum ? this.nudMissNeutral.Minimum : f;  
+                                this.nudMissNeutral.Value = Math.Min(this.nudMissNeutral.Maximum, Math.Max(this.nudMissNeutral.Minimum, f));
                                 break;
                             case 13:
-                                this.numCutPhaseDelay.Value = f < this.numCutPhaseDelay.Minimum ? this.numCutPhaseDelay.Minimum : f;  
+                                this.numCutPhaseDelay.Value = Math.Min(this.numCutPhaseDelay.Maximum, Math.Max(this.numCutPhaseDelay.Minimum, f));
                                 break;
                             case 14:
-                                this.numCutPhaseValue.Value =f < this.numCutPhaseValue.Minimum ? this.numCutPhaseValue.Minimum : f;
+                                this.numCutPhaseValue.Value = Math.Min(this.numCutPhaseValue.Maximum, Math.Max(this.numCutPhaseValue.Minimum, f));
                                 break;
                             case 15:
-                                this.numRatio.Value =f < this.numRatio.Minimum ? this.numRatio.Minimum : f;  
+                                this.numRatio.Value = Math.Min(this.numRatio.Maximum, Math.Max(this.numRatio.Minimum, f));
                                 break;
                         }
                     }
@@ -417,6 +415,7 @@ namespace PRIRALIO.CN8N503
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 //握手
                 string errorinfo = "";
@@ -587,6 +586,7 @@ namespace PRIRALIO.CN8N503
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
 
         }

@@ -331,6 +331,7 @@ namespace PRIRALIO.CN8N503
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref ReadLog))
                 {
@@ -861,6 +862,7 @@ namespace PRIRALIO.CN8N503
                 protocol.CloseCom();
                 btnOpen.Enabled = true;
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

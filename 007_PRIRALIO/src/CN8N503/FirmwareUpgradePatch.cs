@@ -2493,7 +2493,7 @@ namespace PRIRALIO.CN8N503
                             {
                                 totalCount += Convert.ToString(buffer[2 + z], 16).PadLeft(2, '0');
                             }
-                            startIndex = 4;
+                            startIndex = 2 + remainin8;
                         }
                         sendCount = Convert.ToInt32(totalCount, 16);
                         if (sendCount != sendmsg.Length)

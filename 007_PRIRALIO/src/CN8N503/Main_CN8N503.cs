@@ -32,8 +32,8 @@ namespace PRIRALIO.CN8N503
             string surfacefontname = file.ReadStrValue("Config", "SurfaceFont", "Arial");
             float menufontsize;
             float surfacefontsize;
-            float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menufontsize);
-            float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfacefontsize);
+            if (!float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menufontsize)) menufontsize = 13f;
+            if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfacefontsize)) surfacefontsize = 9f;
             this.Font = new Font(surfacefontname, surfacefontsize);
             treeView1.Font = new Font(menufontname, menufontsize);
             splitContainer3.SplitterDistance = btnClear.Height*2;
@@ -248,7 +248,9 @@ namespace PRIRALIO.CN8N503
 
         private void Main_CN8N503_SizeChanged(object sender, EventArgs e)
         {
-            splitContainer2.SplitterDistance -=1;
+            int distance = splitContainer2.SplitterDistance;
+            splitContainer2.SplitterDistance = distance - 1;
+            splitContainer2.SplitterDistance = distance;
         }
 
         private void btnClear_Click(object sender, EventArgs e)

@@ -172,10 +172,10 @@ namespace PRIRALIO.CN8N503
 
         private void myTreeView1_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            // Only mouse clicks are handled. The Checked assignments made here, in SetChecked and
-            // in SetCheckboxFalse raise AfterCheck again with a non-mouse action. This return
+            // Only mouse clicks and keyboard ticks are handled. The Checked assignments made here, in
+            // SetChecked and in SetCheckboxFalse raise AfterCheck again with another action. This return
             // keeps those events from changing the masks a second time.
-            if (e.Action != TreeViewAction.ByMouse)
+            if (e.Action != TreeViewAction.ByMouse && e.Action != TreeViewAction.ByKeyboard)
                 return;
             string tag = "";
             int bit;
@@ -714,6 +714,7 @@ namespace PRIRALIO.CN8N503
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 mainForm.WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errorKey))
                 {
@@ -798,6 +799,7 @@ namespace PRIRALIO.CN8N503
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -375,6 +375,7 @@ namespace PRIRALIO.SELTEVIA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 #region 握手
                 ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -945,6 +946,7 @@ namespace PRIRALIO.SELTEVIA
                 ptl.ResetMeter();
                 ptl.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -434,6 +434,7 @@ namespace PRIRALIO.SELTEVIA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 //4. 执行该命令       
                 ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -578,6 +579,7 @@ namespace PRIRALIO.SELTEVIA
                 m_blThread.ResetMeter();
                 m_blThread.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

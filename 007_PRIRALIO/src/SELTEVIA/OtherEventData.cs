@@ -459,6 +459,7 @@ namespace PRIRALIO.SELTEVIA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 (main as PRIRALIO_SELTEVIA).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!prot.ShakingHand(ref RevData))
@@ -513,6 +514,7 @@ namespace PRIRALIO.SELTEVIA
                 prot.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

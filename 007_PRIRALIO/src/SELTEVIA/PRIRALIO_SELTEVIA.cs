@@ -35,8 +35,8 @@ namespace PRIRALIO.SELTEVIA
             float surfacefontsize;
             try
             {
-                float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menufontsize);
-                float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfacefontsize);
+                menufontsize = float.Parse(file.ReadStrValue("Config", "MenuFontSize", "12.75"));
+                surfacefontsize = float.Parse(file.ReadStrValue("Config", "SurfaceFontSize", "9"));
             }
             catch
             {
@@ -211,7 +211,9 @@ namespace PRIRALIO.SELTEVIA
 
         private void PRIRALIO_SELTEVIA_SizeChanged(object sender, EventArgs e)
         {
-            splitContainer2.SplitterDistance -= 1;
+            int distance = splitContainer2.SplitterDistance;
+            splitContainer2.SplitterDistance = distance - 1;
+            splitContainer2.SplitterDistance = distance;
         }
 
         private void btnClear_Click(object sender, EventArgs e)
