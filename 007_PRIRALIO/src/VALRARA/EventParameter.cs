@@ -211,6 +211,7 @@ namespace PRIRALIO.VALRARA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 //握手
                 ((Main_VALRARA)(main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure, s holds a key that is translated for the error dialog.
@@ -413,54 +414,55 @@ namespace PRIRALIO.VALRARA
                                 // Readings below the control's Minimum are raised to it. For
                                 // example, 0 shows as 1 where Minimum is 1. For this control
                                 // Minimum is 0, so nothing is raised.
-                                numLowVoltageValue1.Value = decValue < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : decValue;
+                                // Readings above its Maximum are shown as the Maximum.
+                                numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, decValue);
                                 break;
                             case 1:
-                                numLowVoltageTime.Value = decValue < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : decValue;
+                                numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, decValue);
                                 break;
                             case 2:
-                                numOverVoltageValue.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(id, strSQL, scaler, ""));
+                                numOverVoltageValue.Value = ClampToRange(numOverVoltageValue, decValue);
                                 break;
                             case 3:
-                                numOverVoltageTime.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(id, strSQL, scaler, ""));
+                                numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, decValue);
                                 break;
                             case 4:
-                                numCurrentFXDelay.Value = decValue < numCurrentFXDelay.Minimum ? numCurrentFXDelay.Minimum : decValue;
+                                numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, decValue);
                                 break;
                             case 5:
-                                numLostCurrentValue.Value = decValue < numLostCurrentValue.Minimum ? numLostCurrentValue.Minimum : decValue;
+                                numLostCurrentValue.Value = ClampToRange(numLostCurrentValue, decValue);
                                 break;
                             case 6:
                                 // Reverses the ×10000 applied on write. A raw 690000 shows as
                                 // 69.000 kW.
-                                numOverLoadValue.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(id, strSQL, scaler, "")) / 10000.0m;
+                                numOverLoadValue.Value = ClampToRange(numOverLoadValue, decValue / 10000.0m);
                                 break;
                             case 7:
-                                numOverLoadTime.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(id, strSQL, scaler, ""));
+                                numOverLoadTime.Value = ClampToRange(numOverLoadTime, decValue);
                                 break;
                             case 8:
-                                numOverLoadTime2.Value = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(id, strSQL, scaler, ""));
+                                numOverLoadTime2.Value = ClampToRange(numOverLoadTime2, decValue);
                                 break;
                             case 9:
-                                numOverCurrentValue.Value = decValue < numOverCurrentValue.Minimum ? numOverCurrentValue.Minimum : decValue;
+                                numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, decValue);
                                 break;
                             case 10:
-                                nudOverCurrentDelay.Value = decValue < nudOverCurrentDelay.Minimum ? nudOverCurrentDelay.Minimum : decValue;
+                                nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, decValue);
                                 break;
                             case 11:
-                                nudOverLoadOpen.Value = decValue < nudOverLoadOpen.Minimum ? nudOverLoadOpen.Minimum : decValue;
+                                nudOverLoadOpen.Value = ClampToRange(nudOverLoadOpen, decValue);
                                 break;
                             case 12:
-                                nudMissNeutral.Value = decValue < nudMissNeutral.Minimum ? nudMissNeutral.Minimum : decValue;
+                                nudMissNeutral.Value = ClampToRange(nudMissNeutral, decValue);
                                 break;
                             case 13:
-                                numCutPhaseDelay.Value = decValue < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : decValue;
+                                numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, decValue);
                                 break;
                             case 14:
-                                numCutPhaseValue.Value = decValue < numCutPhaseValue.Minimum ? numCutPhaseValue.Minimum : decValue;
+                                numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, decValue);
                                 break;
                             case 15:
-                                numRatio.Value = decValue < numRatio.Minimum ? numRatio.Minimum : decValue;
+                                numRatio.Value = ClampToRange(numRatio, decValue);
                                 break;
                         }
 
@@ -474,6 +476,7 @@ namespace PRIRALIO.VALRARA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -509,6 +512,7 @@ namespace PRIRALIO.VALRARA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 //握手
                 ((Main_VALRARA)(main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref s))
@@ -709,6 +713,7 @@ namespace PRIRALIO.VALRARA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 
@@ -746,6 +751,11 @@ namespace PRIRALIO.VALRARA
         private void NUDValueLeave(object sender, EventArgs e)
         {
             PRIRALIO.Utils.NumericUpDownUtils.NumericChanged(sender, e);
+        }
+
+        private static decimal ClampToRange(NumericUpDown nud, decimal v)
+        {
+            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
         }
 
         #region 组件设计器生成的代码

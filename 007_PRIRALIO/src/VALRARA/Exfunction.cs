@@ -119,6 +119,7 @@ namespace PRIRALIO.VALRARA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!m_func.ShakingHand(ref errCode))
                 {
@@ -228,6 +229,7 @@ namespace PRIRALIO.VALRARA
                 m_func.ResetMeter();
                 m_func.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -265,6 +267,7 @@ namespace PRIRALIO.VALRARA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!m_func.ShakingHand(ref errCode))
                 {
@@ -375,6 +378,7 @@ namespace PRIRALIO.VALRARA
                 m_func.ResetMeter();
                 m_func.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

@@ -1656,10 +1656,12 @@ namespace PRIRALIO.VALRARA
         {
             try
             {
-                // Moving the splitter by one pixel makes splitContainer2 lay out again after a
+                // Moving the splitter by one pixel and back makes splitContainer2 lay out again after a
                 // resize. The catch absorbs the out-of-range exception SplitterDistance throws
                 // when the new distance does not fit, for example while the window is very small.
-                this.splitContainer2.SplitterDistance -= 1;
+                int distance = this.splitContainer2.SplitterDistance;
+                this.splitContainer2.SplitterDistance = distance - 1;
+                this.splitContainer2.SplitterDistance = distance;
             }
             catch (Exception) { }
         }

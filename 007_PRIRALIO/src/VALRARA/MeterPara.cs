@@ -173,10 +173,10 @@ namespace PRIRALIO.VALRARA
         /// </summary>
         private void myTreeView1_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            // Only clicks by the user are handled. Checked changes made from code arrive with
-            // another action and return here, so they neither recurse nor touch the masks. This
-            // includes the ones made inside this handler.
-            if (e.Action != TreeViewAction.ByMouse)
+            // Only ticks by the user (mouse or keyboard) are handled. Checked changes made from code
+            // arrive with another action and return here, so they neither recurse nor touch the masks.
+            // This includes the ones made inside this handler.
+            if (e.Action != TreeViewAction.ByMouse && e.Action != TreeViewAction.ByKeyboard)
                 return;
 
             string flag = "";
@@ -384,7 +384,7 @@ namespace PRIRALIO.VALRARA
         }
         /// <summary>
         /// Unchecks every node, turns T tags back to F and zeroes both masks. These changes are not
-        /// made by mouse, so myTreeView1_AfterCheck ignores them.
+        /// made by mouse or keyboard, so myTreeView1_AfterCheck ignores them.
         /// </summary>
         private void SetCheckboxFalse()
         {
@@ -561,6 +561,7 @@ namespace PRIRALIO.VALRARA
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage( "ShakeHand") + "......");
                 if (!pro.ShakingHand(ref strMsg))
                 {
@@ -788,6 +789,7 @@ namespace PRIRALIO.VALRARA
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         #endregion
@@ -841,6 +843,7 @@ namespace PRIRALIO.VALRARA
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage( "ShakeHand") + "......");
                 if (!pro.ShakingHand(ref strMsg))
                 {
@@ -964,6 +967,7 @@ namespace PRIRALIO.VALRARA
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         #endregion

@@ -496,23 +496,23 @@ namespace PRIRALIO.VALRARA
                         case "current,phase c":
                             ocDraw.IC = (float)Convert.ToDouble(Result);
                             break;
-                        case "81.7.4":
+                        case "81.7.40":
                         case "ua-ia":
                             ocDraw.AUia = (float)Convert.ToDouble(Result);
                             break;
-                        case "81.7.15":
+                        case "81.7.51":
                         case "ub-ib":
                             ocDraw.AUib = (float)Convert.ToDouble(Result);
                             break;
-                        case "81.7.26":
+                        case "81.7.62":
                         case "uc-ic":
                             ocDraw.AUic = (float)Convert.ToDouble(Result);
                             break;
-                        case "81.7.1":
+                        case "81.7.10":
                         case "ua-ub":
                             ocDraw.AUba = (float)Convert.ToDouble(Result);
                             break;
-                        case "81.7.2":
+                        case "81.7.20":
                         case "ua-uc":
                             ocDraw.AUca = (float)Convert.ToDouble(Result);
                             break; 

@@ -119,6 +119,7 @@ namespace PRIRALIO.ZALDEREX
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // If the handshake fails, key is used as the language key for the error dialog.
                 if (!p.ShakingHand(ref key))   //握手
@@ -219,6 +220,7 @@ namespace PRIRALIO.ZALDEREX
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -416,6 +418,7 @@ namespace PRIRALIO.ZALDEREX
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref key))   //握手
                 {
@@ -471,6 +474,7 @@ namespace PRIRALIO.ZALDEREX
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
         

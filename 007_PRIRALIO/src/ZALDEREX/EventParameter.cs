@@ -133,6 +133,7 @@ namespace PRIRALIO.ZALDEREX
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On a failed handshake, the reason from log is shown in a dialog and nothing is
                 // read. The finally block still resets the meter and closes the port.
@@ -371,6 +372,7 @@ namespace PRIRALIO.ZALDEREX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -407,6 +409,7 @@ namespace PRIRALIO.ZALDEREX
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref log))//连接表计
                 {
@@ -569,6 +572,7 @@ namespace PRIRALIO.ZALDEREX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

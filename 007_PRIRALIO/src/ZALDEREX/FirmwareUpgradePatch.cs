@@ -202,7 +202,7 @@ namespace PRIRALIO.ZALDEREX
             uint baseaddr = 0;
             uint addr = 0;
 
-            uint addrdel = 0;
+            uint addrdel = UInt32.MaxValue;
             progressBar1.Value = 0;
             progressBar1.Maximum = 500;
             int lines = 1;
@@ -230,12 +230,12 @@ namespace PRIRALIO.ZALDEREX
                             // The full address is the upper half times 65536 plus the record
                             // offset. Upper 0800 with offset 1030 gives 0x08001030.
                             addr = upperaddr * 65536 + baseaddr;
-                            if (addrdel == 0)
+                            if (addrdel == UInt32.MaxValue)
                             {
-                                AddRow(addr);
+                                AddRow(addr / 256 * 256);
                                 // addrdel holds the 256-byte page number of the newest grid row,
-                                // and 0 stands for no row yet. Each grid row holds one page, and
-                                // its Address cell is the page start.
+                                // and UInt32.MaxValue stands for no row yet. Each grid row holds
+                                // one page, and its Address cell is the page start.
                                 addrdel = addr / 256;
                             }
                             else
@@ -2233,7 +2233,6 @@ namespace PRIRALIO.ZALDEREX
                 }
                 bSendImage = false;
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                // The bitmap reading that follows uses a fixed offset of 4 for the long form.
                 Thread.Sleep(500);
                 Application.DoEvents();
                 //完整性检查
@@ -2301,7 +2300,7 @@ namespace PRIRALIO.ZALDEREX
                             {
                                 strBag += Convert.ToString(bitstr[2 + k], 16).PadLeft(2, '0');
                             }
-                            offset = 4;
+                            offset = 2 + errorLen;
                         }
                         totalBag = Convert.ToInt32(strBag, 16);
                         if (totalBag != bytes.Length)

@@ -251,10 +251,10 @@ namespace PRIRALIO.ZALDEREX
         int iReverseExportSum = 0xf0;
         private void myTreeView1_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            // Setting Checked from code raises AfterCheck again with an action other than ByMouse.
-            // This return is what keeps the handler from recursing when it sets children or roots
-            // below.
-            if (e.Action != TreeViewAction.ByMouse)
+            // Setting Checked from code raises AfterCheck again with an action other than ByMouse or
+            // ByKeyboard. This return is what keeps the handler from recursing when it sets children
+            // or roots below.
+            if (e.Action != TreeViewAction.ByMouse && e.Action != TreeViewAction.ByKeyboard)
                 return;
 
             string tag = "";
@@ -385,7 +385,7 @@ namespace PRIRALIO.ZALDEREX
                 }
 
                 // Each root mirrors its side: it is checked only when every bit is set. These
-                // Checked assignments come from code, so the ByMouse guard ignores them.
+                // Checked assignments come from code, so the Action guard ignores them.
                 if (iReverseImport == iReverseImportSum)
                 {
                     foreach (TreeNode m in myTreeView1.Nodes)
@@ -633,6 +633,7 @@ namespace PRIRALIO.ZALDEREX
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!comu.ShakingHand(ref strErrMsg))
                 {
@@ -863,6 +864,7 @@ namespace PRIRALIO.ZALDEREX
                 comu.ResetMeter();
                 comu.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
        
@@ -907,6 +909,7 @@ namespace PRIRALIO.ZALDEREX
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!comu.ShakingHand(ref strErrMsg))
                 {
@@ -1042,6 +1045,7 @@ namespace PRIRALIO.ZALDEREX
                 comu.ResetMeter();
                 comu.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

@@ -147,6 +147,7 @@ namespace PRIRALIO.ZALDEREX
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
 
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
@@ -275,6 +276,7 @@ namespace PRIRALIO.ZALDEREX
                 Protocol.ResetMeter();
                 Protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -417,6 +419,7 @@ namespace PRIRALIO.ZALDEREX
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
 
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
@@ -493,6 +496,7 @@ namespace PRIRALIO.ZALDEREX
                 Protocol.ResetMeter();
                 Protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 
