@@ -446,7 +446,7 @@ namespace PRIRALIO.SinglePhaseBasic
                                 else
                                 {
                                     row.Cells[j + 1].Style.BackColor = Color.White;
-                                    row.Cells[j + 1].Value = result.Remove(result.IndexOf('*'));
+                                    row.Cells[j + 1].Value = result.IndexOf('*') >= 0 ? result.Remove(result.IndexOf('*')) : result;
                                 }
                             }
                         }

@@ -415,9 +415,15 @@ namespace PRIRALIO.SinglePhaseBasic
             string priaddr = file.ReadStrValue("Config", "PriAddr", "17");
             string Meteraddr = file.ReadStrValue("Config", "MeterAddr", "");
             // The password setting must hold at least 8 characters. Substring(2, 6) drops the
-            // first byte (two characters) and keeps the next six. A shorter value throws before
-            // the port is opened.
-            string pwd = file.ReadStrValue("Config", "Password", "").Substring(2,6);//除了第一个字节
+            // first byte (two characters) and keeps the next six. A shorter value logs a failure
+            // and nothing is written.
+            string pwd = file.ReadStrValue("Config", "Password", "");
+            if (pwd.Length < 8)
+            {
+                ((Main_SinglePhaseBasic)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
+                return;
+            }
+            pwd = pwd.Substring(2,6);//除了第一个字节
             protocolobj.Password_IEC62056 = file.ReadStrValue("Config", "Password_IEC62056", "");
             //初始化界面变量
             protocolobj.SetCom(strCOM, BaudRate);                                 //设置串口号,取得串口句柄
@@ -554,13 +560,13 @@ namespace PRIRALIO.SinglePhaseBasic
         #region 选择树形列表中的checkbox
 
         /// <summary>
-        /// Only mouse clicks update the mask. Setting node.Checked from code, here or in SetChecked
-        /// and SetCheckboxFalse, raises AfterCheck again with an Unknown action, so this guard
-        /// keeps those changes from adding or removing a bit twice.
+        /// Only mouse clicks and keyboard ticks update the mask. Setting node.Checked from code,
+        /// here or in SetChecked and SetCheckboxFalse, raises AfterCheck again with an Unknown
+        /// action, so this guard keeps those changes from adding or removing a bit twice.
         /// </summary>
         private void myTreeView1_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            if (e.Action == TreeViewAction.ByMouse)
+            if (e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard)
             {
                 int iLen = 0;
                 double d = 0;

@@ -54,6 +54,7 @@ namespace PRIRALIO.SinglePhaseBasic
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWrite.Enabled = false;
                 ((Main_SinglePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Nothing is written without a successful handshake. The return still passes
                 // through the finally block.
@@ -162,6 +163,7 @@ namespace PRIRALIO.SinglePhaseBasic
                 m.ResetMeter();
                 m.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWrite.Enabled = true;
             }
         }
         /// <summary>

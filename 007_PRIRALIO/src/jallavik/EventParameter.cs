@@ -134,6 +134,7 @@ namespace PRIRALIO.jallavik
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
  
                 ((Main_jallavik)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure, the error text is logged and also shown as a dialog. ret
@@ -358,6 +359,7 @@ namespace PRIRALIO.jallavik
                 p.ResetMeter();
                 p.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }
@@ -396,6 +398,7 @@ namespace PRIRALIO.jallavik
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
  
                 ((Main_jallavik)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref ret))
@@ -557,6 +560,7 @@ namespace PRIRALIO.jallavik
                 p.ResetMeter();
                 p.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -28,8 +28,8 @@ namespace PRIRALIO.jallavik
             float surfaceFontSize;
             try
             {
-                float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menuFontSize);
-                float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfaceFontSize); 
+                if (!float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menuFontSize)) menuFontSize = 13f;
+                if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfaceFontSize)) surfaceFontSize = 9f; 
             }
             catch
             {
@@ -798,7 +798,9 @@ namespace PRIRALIO.jallavik
 
         private void Main_jallavik_SizeChanged(object sender, EventArgs e)
         {
-            splitContainer2.SplitterDistance -= 1;
+            int distance = splitContainer2.SplitterDistance;
+            splitContainer2.SplitterDistance = distance - 1;
+            splitContainer2.SplitterDistance = distance;
         }
 
         private void btnClear_Click(object sender, EventArgs e)

@@ -206,12 +206,13 @@ namespace PRIRALIO.jallavik
 
         #region TreeView Section
         /// <summary>
-        /// Cascading runs only for mouse clicks. Checks set from code raise this event with another
-        /// action, so they do not cascade again, but each one still resyncs the grid.
+        /// Cascading runs only for mouse clicks and keyboard ticks. Checks set from code raise
+        /// this event with another action, so they do not cascade again, but each one still
+        /// resyncs the grid.
         /// </summary>
         private void treeAllProfileItems_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            if (e.Action == TreeViewAction.ByMouse)
+            if (e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard)
             {
                 if (e.Node.Checked)
                 {
@@ -500,6 +501,7 @@ namespace PRIRALIO.jallavik
                 try
                 {
                     this.Cursor = Cursors.WaitCursor;
+                    btnRead.Enabled = false;
                     (main as Main_jallavik).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                     if (pt.ShakingHand(ref errString)==false)
                     {
@@ -611,6 +613,7 @@ namespace PRIRALIO.jallavik
                     pt.ResetMeter();
                     pt.CloseCom();
                     this.Cursor = Cursors.Default;                    
+                    btnRead.Enabled = true;
                 }
                 
             
@@ -650,6 +653,7 @@ namespace PRIRALIO.jallavik
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWrite.Enabled = false;
                 (main as Main_jallavik).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (pt.ShakingHand(ref errString) == false)
                 {
@@ -718,6 +722,7 @@ namespace PRIRALIO.jallavik
                 pt.ResetMeter();
                 pt.CloseCom();
                 this.Cursor = Cursors.Default;                
+                btnWrite.Enabled = true;
             }
         }
         #endregion
