@@ -184,6 +184,7 @@ namespace PRIRALIO.ALTALIO
             {
                 Cursor = Cursors.WaitCursor;
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!mt.ShakingHand(ref error))
@@ -350,6 +351,7 @@ namespace PRIRALIO.ALTALIO
                 mt.ResetMeter();
                 mt.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

@@ -103,6 +103,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 (main as Main_ALTALIO).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref strError))
@@ -201,16 +202,25 @@ namespace PRIRALIO.ALTALIO
                                 // read as CT primary (8 hex digits), CT secondary in tenths (4),
                                 // PT primary (8) and PT secondary in tenths (4), the same 24-digit
                                 // layout that the write and the export build.
-                                dataStr = SqlString.Substring(4);
                                 // NumericUpDown.Value throws outside Minimum..Maximum, and numCT1
                                 // and numCT2 have a Minimum of 1, so a zero from the meter is
-                                // shown as 1. For example, "000004B0" gives 1200.
-                                this.numCT1.Value = Convert.ToInt32(dataStr.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(dataStr.Substring(0, 8), 16);
-                                // The secondary is stored in tenths, so "0032" is 50 and is shown
-                                // as 5.0.
-                                this.numCT2.Value = Convert.ToInt32(dataStr.Substring(8, 4), 16) / 10m == 0 ? 1 : Convert.ToInt32(dataStr.Substring(8, 4), 16) / 10m;
-                                this.numPT1.Value = Convert.ToInt32(dataStr.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(dataStr.Substring(12, 8), 16);
-                                this.numPT2.Value = Convert.ToInt32(dataStr.Substring(20, 4), 16) / 10m == 0 ? 1 : Convert.ToInt32(dataStr.Substring(20, 4), 16) / 10m;
+                                // shown as 1. For example, "000004B0" gives 1200. A value above
+                                // a box's Maximum or a short reply is reported as a failure.
+                                try
+                                {
+                                    dataStr = SqlString.Substring(4);
+                                    this.numCT1.Value = Convert.ToInt32(dataStr.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(dataStr.Substring(0, 8), 16);
+                                    // The secondary is stored in tenths, so "0032" is 50 and is shown
+                                    // as 5.0.
+                                    this.numCT2.Value = Convert.ToInt32(dataStr.Substring(8, 4), 16) / 10m == 0 ? 1 : Convert.ToInt32(dataStr.Substring(8, 4), 16) / 10m;
+                                    this.numPT1.Value = Convert.ToInt32(dataStr.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(dataStr.Substring(12, 8), 16);
+                                    this.numPT2.Value = Convert.ToInt32(dataStr.Substring(20, 4), 16) / 10m == 0 ? 1 : Convert.ToInt32(dataStr.Substring(20, 4), 16) / 10m;
+                                }
+                                catch (ArgumentOutOfRangeException ex)
+                                {
+                                    (main as Main_ALTALIO).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + ex.Message + ")\r");
+                                    dlg.ErrorDlg(lang.GetLanguage("Failure") + "(" + ex.Message + ")");
+                                }
                             }
                             break;
                     }
@@ -223,6 +233,7 @@ namespace PRIRALIO.ALTALIO
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -267,6 +278,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref strError))
@@ -360,6 +372,7 @@ namespace PRIRALIO.ALTALIO
                 pro.ResetMeter();
                 pro.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

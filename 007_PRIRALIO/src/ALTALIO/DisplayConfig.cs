@@ -248,6 +248,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 #region ***初始化***
 
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -403,9 +404,8 @@ namespace PRIRALIO.ALTALIO
                             case 1:
                                 // NumericUpDown throws when the value lies outside
                                 // Minimum..Maximum (2-99 here, 10-254 for the backlight and key
-                                // times). The catch logs the message and the remaining items are
-                                // not read.
-                                this.numLXTime.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, ""));
+                                // times), so the value is held within that range.
+                                this.numLXTime.Value = Math.Min(this.numLXTime.Maximum, Math.Max(this.numLXTime.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, ""))));
                                 break;
                             case 2:
                                 // Byte at offsets 2-3 of the reply is parsed as a decimal index
@@ -423,7 +423,7 @@ namespace PRIRALIO.ALTALIO
                                 this.cmbTest.SelectedIndex = int.Parse(strsql.Substring(2, 2));
                                 break;
                             case 6:
-                                this.NudBackLight.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, ""));
+                                this.NudBackLight.Value = Math.Min(this.NudBackLight.Maximum, Math.Max(this.NudBackLight.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, ""))));
                                 break;
                             case 7:
                                 // Only the hour and minute come from the meter, parsed as decimal
@@ -433,7 +433,7 @@ namespace PRIRALIO.ALTALIO
                                 this.dtTimeTo.Value = new DateTime(2017, 3, 10, int.Parse(strsql.Substring(08, 2)), int.Parse(strsql.Substring(10, 2)), 0);
                                 break;
                             case 8:
-                                this.nudKeyPress.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, ""));
+                                this.nudKeyPress.Value = Math.Min(this.nudKeyPress.Maximum, Math.Max(this.nudKeyPress.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, ""))));
                                 break;
                         }
                     }
@@ -453,6 +453,7 @@ namespace PRIRALIO.ALTALIO
                 m_protocol.ResetMeter();
                 m_protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -599,6 +600,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 #region ***初始化***
 
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -665,7 +667,7 @@ namespace PRIRALIO.ALTALIO
                             if (!cbTest.Checked) continue;
                             CmdID = 500021;
                             ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, cbTest.Text + "......");
-                            strData = this.cmbTest.Text.PadLeft(2, '0');
+                            strData = this.cmbTest.SelectedIndex.ToString().PadLeft(2, '0');
                             break;
                         case 6:
                             if (!cbBackLight.Checked) continue;
@@ -731,6 +733,7 @@ namespace PRIRALIO.ALTALIO
                 m_protocol.ResetMeter();
                 m_protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

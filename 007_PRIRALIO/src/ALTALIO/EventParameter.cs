@@ -207,6 +207,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 (main as Main_ALTALIO).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure the dialog shows the localized text for the key left in
                 // tmpstr. The return still passes through finally, so the port is reset and
@@ -408,81 +409,79 @@ namespace PRIRALIO.ALTALIO
                     switch (index)
                     {
                         case 0:
-                            // Only the lower bound is clamped. A reading below Minimum shows as
-                            // Minimum, so 0 on a box with Minimum 1 shows 1. A reading above
-                            // Maximum makes the NumericUpDown.Value setter throw
-                            // ArgumentOutOfRangeException. That ends the whole read after the
-                            // finally block runs.
-                            numLowVoltageValue1.Value = tmp < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : tmp;
+                            // A reading below Minimum shows as Minimum, so 0 on a box with
+                            // Minimum 1 shows 1, and a reading above Maximum shows as Maximum, as
+                            // the NumericUpDown.Value setter throws outside Minimum..Maximum.
+                            numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, tmp));
                             break;
                         case 1:
-                            numLowVoltageValue2.Value = tmp < numLowVoltageValue2.Minimum ? numLowVoltageValue2.Minimum : tmp;
+                            numLowVoltageValue2.Value = Math.Min(numLowVoltageValue2.Maximum, Math.Max(numLowVoltageValue2.Minimum, tmp));
                             break;
                         case 2:
-                            numLowVoltageTime.Value = tmp < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : tmp;
+                            numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, tmp));
                             break;
                         case 3:
-                            numOverVoltageValue1.Value = tmp < numOverVoltageValue1.Minimum ? numOverVoltageValue1.Minimum : tmp;
+                            numOverVoltageValue1.Value = Math.Min(numOverVoltageValue1.Maximum, Math.Max(numOverVoltageValue1.Minimum, tmp));
                             break;
                         case 4:
-                            numOverVoltageValue2.Value = tmp < numOverVoltageValue2.Minimum ? numOverVoltageValue2.Minimum : tmp;
+                            numOverVoltageValue2.Value = Math.Min(numOverVoltageValue2.Maximum, Math.Max(numOverVoltageValue2.Minimum, tmp));
                             break;
                         case 5:
-                            numOverVoltageTime.Value = tmp < numOverVoltageTime.Minimum ? numOverVoltageTime.Minimum : tmp;
+                            numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, tmp));
                             break;
                         case 6:
-                            numCutPhaseDelay.Value = tmp < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : tmp;
+                            numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, tmp));
                             break;
                         case 7:
-                            numCutPhaseValue.Value = tmp < numCutPhaseValue.Minimum ? numCutPhaseValue.Minimum : tmp;
+                            numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, tmp));
                             break;
                         case 8:
-                            numNXXDelay.Value = tmp < numNXXDelay.Minimum ? numNXXDelay.Minimum : tmp;
+                            numNXXDelay.Value = Math.Min(numNXXDelay.Maximum, Math.Max(numNXXDelay.Minimum, tmp));
                             break;
                         case 9:
-                            numCurrentFXDelay.Value = tmp < numCurrentFXDelay.Minimum ? numCurrentFXDelay.Minimum : tmp;
+                            numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, tmp));
                             break;
                         case 10:
-                            numCurrentBPHDelay.Value = tmp < numCurrentBPHDelay.Minimum ? numCurrentBPHDelay.Minimum : tmp;
+                            numCurrentBPHDelay.Value = Math.Min(numCurrentBPHDelay.Maximum, Math.Max(numCurrentBPHDelay.Minimum, tmp));
                             break;
                         case 11:
-                            numVoltageBPHDelay.Value = tmp < numVoltageBPHDelay.Minimum ? numVoltageBPHDelay.Minimum : tmp;
+                            numVoltageBPHDelay.Value = Math.Min(numVoltageBPHDelay.Maximum, Math.Max(numVoltageBPHDelay.Minimum, tmp));
                             break;
                         case 12:
-                            numOverCurrentValue.Value = tmp < numOverCurrentValue.Minimum ? numOverCurrentValue.Minimum : tmp;
+                            numOverCurrentValue.Value = Math.Min(numOverCurrentValue.Maximum, Math.Max(numOverCurrentValue.Minimum, tmp));
                             break;
                         case 13:
-                            numFJXTime.Value = tmp < numFJXTime.Minimum ? numFJXTime.Minimum : tmp;
+                            numFJXTime.Value = Math.Min(numFJXTime.Maximum, Math.Max(numFJXTime.Minimum, tmp));
                             break;
                         case 14:
                             cmd = format.GetDetailDataWithScalerAndUnit(dataType, cmd, scaler, "");
                             // The meter's integer is in ten-thousandths, so 15000 reads back as
                             // 1.5. A reply of "0" is shown as 1.000, which is also the box's
                             // Minimum, so zero never reaches the Value setter.
-                            numOverLoadValue.Value = (Convert.ToDecimal((cmd == "0" ? "10000" : cmd))) / (decimal)10000.0;
+                            numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, (Convert.ToDecimal((cmd == "0" ? "10000" : cmd))) / (decimal)10000.0));
                             break;
                         case 15:
                             cmd = format.GetDetailDataWithScalerAndUnit(dataType, cmd, scaler, "");
-                            numOverLoadValue2.Value = (Convert.ToDecimal((cmd == "0" ? "10000" : cmd))) / (decimal)10000.0;
+                            numOverLoadValue2.Value = Math.Min(numOverLoadValue2.Maximum, Math.Max(numOverLoadValue2.Minimum, (Convert.ToDecimal((cmd == "0" ? "10000" : cmd))) / (decimal)10000.0));
                             break;
                         case 16:
-                            nudOpenCurrent.Value = tmp < nudOpenCurrent.Minimum ? nudOpenCurrent.Minimum : tmp;
+                            nudOpenCurrent.Value = Math.Min(nudOpenCurrent.Maximum, Math.Max(nudOpenCurrent.Minimum, tmp));
                             break;
                         case 17:
-                            nudMissNeutral.Value = tmp < nudMissNeutral.Minimum ? nudMissNeutral.Minimum : tmp;
+                            nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, tmp));
                             break;
                         case 18:
-                            nudOverCurrentDelay.Value = tmp < nudOverCurrentDelay.Minimum ? nudOverCurrentDelay.Minimum : tmp;
+                            nudOverCurrentDelay.Value = Math.Min(nudOverCurrentDelay.Maximum, Math.Max(nudOverCurrentDelay.Minimum, tmp));
                             break;
                         case 19:
-                            nudBypass.Value = (tmp < nudBypass.Minimum) ? nudBypass.Minimum : tmp;
+                            nudBypass.Value = Math.Min(nudBypass.Maximum, Math.Max(nudBypass.Minimum, tmp));
                             break;
                         case 20:
                             // The first two characters of the raw reply are dropped and the rest
                             // is parsed as hex thousandths. A remainder of "03B6" is 950, shown as
                             // 0.950. The box allows 0.000 to 1.000, so a remainder above "03E8"
-                            // does not fit.
-                            nudPowerFactor.Value = Convert.ToInt32(cmd.Substring(2), 16) / (decimal)1000.0;
+                            // shows as 1.000.
+                            nudPowerFactor.Value = Math.Min(nudPowerFactor.Maximum, Math.Max(nudPowerFactor.Minimum, Convert.ToInt32(cmd.Substring(2), 16) / (decimal)1000.0));
                             break;
                     }
                 }//end for
@@ -494,6 +493,7 @@ namespace PRIRALIO.ALTALIO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -534,6 +534,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 (main as Main_ALTALIO).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref tmpstr))
                 {
@@ -736,6 +737,7 @@ namespace PRIRALIO.ALTALIO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
             #endregion
         }

@@ -150,6 +150,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_ALTALIO)this.main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref strRet))
                 {
@@ -362,8 +363,8 @@ namespace PRIRALIO.ALTALIO
 
                                         // numPort.Minimum is 1, and NumericUpDown.Value throws
                                         // below Minimum, so a port reported as 0 is shown as 1. A
-                                        // value above the Maximum of 99999 still throws.
-                                        numPort.Value = (Convert.ToUInt32(pack.GetDetailDataWithScalerAndUnit(element, where, scaler, unit)) == 0U) ? 1U : Convert.ToUInt32(pack.GetDetailDataWithScalerAndUnit(element, where, scaler, unit));
+                                        // value above the Maximum of 99999 is shown as 99999.
+                                        numPort.Value = Math.Min(numPort.Maximum, (Convert.ToUInt32(pack.GetDetailDataWithScalerAndUnit(element, where, scaler, unit)) == 0U) ? 1U : Convert.ToUInt32(pack.GetDetailDataWithScalerAndUnit(element, where, scaler, unit)));
                                         break;
 
                                     case 3:
@@ -371,7 +372,7 @@ namespace PRIRALIO.ALTALIO
                                         break;
 
                                     case 4:
-                                        numPort2.Value = Convert.ToUInt32(pack.GetDetailDataWithScalerAndUnit(element, where, scaler, unit));
+                                        numPort2.Value = Math.Min(numPort2.Maximum, Math.Max(numPort2.Minimum, Convert.ToUInt32(pack.GetDetailDataWithScalerAndUnit(element, where, scaler, unit))));
                                         break;
 
                                     case 5:
@@ -421,6 +422,7 @@ namespace PRIRALIO.ALTALIO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -494,6 +496,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_ALTALIO)this.main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref strRet))
                 {
@@ -727,6 +730,7 @@ namespace PRIRALIO.ALTALIO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

@@ -133,6 +133,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 (this.main as Main_ALTALIO).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errorinfo))
                 {
@@ -275,21 +276,21 @@ namespace PRIRALIO.ALTALIO
                             break;
                         case 1:
                             // The meter value is in 1/1000 of the displayed unit, so 1500 becomes
-                            // 1.5. The result must lie within the control's range, 0.5 up to the
-                            // default maximum of 100, or setting Value throws.
+                            // 1.5. The result is held within the control's range, 0.5 up to the
+                            // default maximum of 100, as setting Value outside it throws.
                             int val = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""));
-                            this.numNomalValue.Value = val / (decimal)1000;
+                            this.numNomalValue.Value = Math.Min(this.numNomalValue.Maximum, Math.Max(this.numNomalValue.Minimum, val / (decimal)1000));
                             break;
                         case 2:
-                            // The control accepts 2 to 60, so a value outside that range throws
-                            // when assigned.
-                            this.numNomalTime.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""));
+                            // The control accepts 2 to 60, so a value outside that range is held
+                            // within it.
+                            this.numNomalTime.Value = Math.Min(this.numNomalTime.Maximum, Math.Max(this.numNomalTime.Minimum, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""))));
                             break;
                         // numNomalCutTimes_Remain is the editable n1 box paired with
                         // ckNomalCutTimes, with a range of 0 to 3. The remaining count goes to
                         // txtNomalCutTimes_Remain in step 4.
                         case 3:
-                            this.numNomalCutTimes_Remain.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""));
+                            this.numNomalCutTimes_Remain.Value = Math.Min(this.numNomalCutTimes_Remain.Maximum, Math.Max(this.numNomalCutTimes_Remain.Minimum, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""))));
                             break;
                         case 4:
                             this.txtNomalCutTimes_Remain.Text = format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, "");
@@ -299,13 +300,13 @@ namespace PRIRALIO.ALTALIO
                             break;
                         case 6:
                             int val1 = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""));
-                            this.numEmergencyLimitValue.Value = val1 / (decimal)1000;
+                            this.numEmergencyLimitValue.Value = Math.Min(this.numEmergencyLimitValue.Maximum, Math.Max(this.numEmergencyLimitValue.Minimum, val1 / (decimal)1000));
                             break;
                         case 7:
-                            this.numEmergencyTime.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""));
+                            this.numEmergencyTime.Value = Math.Min(this.numEmergencyTime.Maximum, Math.Max(this.numEmergencyTime.Minimum, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""))));
                             break;
                         case 8:
-                            this.numEmergencyCutTimes.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""));
+                            this.numEmergencyCutTimes.Value = Math.Min(this.numEmergencyCutTimes.Maximum, Math.Max(this.numEmergencyCutTimes.Minimum, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""))));
                             break;
                         case 9:
                             this.txtEmergencyCutTimes_Remain.Text = format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, "");
@@ -321,6 +322,7 @@ namespace PRIRALIO.ALTALIO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -356,6 +358,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 (this.main as Main_ALTALIO).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errorinfo))
                 {
@@ -483,6 +486,7 @@ namespace PRIRALIO.ALTALIO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

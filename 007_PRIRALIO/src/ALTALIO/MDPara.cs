@@ -125,6 +125,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure, msg holds a language key that is translated for the dialog.
                 if (!p.ShakingHand(ref msg))
@@ -212,9 +213,9 @@ namespace PRIRALIO.ALTALIO
                             // as text against the combo items, so it must be one of 1, 5, 10, 15,
                             // 30 or 60. The interval is set first so that its handler refills
                             // cmbSlide with that interval's divisors before the step is chosen.
-                            numSlipNumber.Value = Convert.ToInt16(sql.Substring(6, 2), 16);
+                            numSlipNumber.Value = Math.Min(numSlipNumber.Maximum, Math.Max(numSlipNumber.Minimum, Convert.ToInt16(sql.Substring(6, 2), 16)));
                         // A slide count of 1 means block mode; any other count means sliding mode.
-                        // The count must fall within the control's 1 to 60 range.
+                        // The count is held within the control's 1 to 60 range.
                         if (numSlipNumber.Value != 1.0m)
                             cmbMode.SelectedIndex = 1;
                         else
@@ -238,6 +239,7 @@ namespace PRIRALIO.ALTALIO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -281,6 +283,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref msg))
                 {
@@ -360,6 +363,7 @@ namespace PRIRALIO.ALTALIO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

@@ -86,6 +86,8 @@ namespace PRIRALIO.ALTALIO
 
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay0"));
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay1"));
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay2"));
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay3"));
             cbCountWay_WG.SelectedIndex = 0;
 
             cbDigiNums.SelectedIndex = 0;
@@ -171,6 +173,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On a failed handshake the reply text is used as a language key for the dialog,
                 // and no item is read.
@@ -319,7 +322,7 @@ namespace PRIRALIO.ALTALIO
                                     // Everything after the first two characters of the reply is
                                     // parsed as hex and divided by 1000. For example, a tail of
                                     // "3B6" gives 950, which shows as 0.950.
-                                    nudPowerFactor.Value =Convert.ToInt32(ret.Substring(2), 16)/1000M;
+                                    nudPowerFactor.Value =Math.Min(nudPowerFactor.Maximum, Math.Max(nudPowerFactor.Minimum, Convert.ToInt32(ret.Substring(2), 16)/1000M));
                                     break;
 
 
@@ -340,6 +343,7 @@ namespace PRIRALIO.ALTALIO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -388,6 +392,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref ret))
                 {
@@ -517,6 +522,7 @@ namespace PRIRALIO.ALTALIO
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
 
         }

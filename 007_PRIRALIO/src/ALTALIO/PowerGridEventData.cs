@@ -96,6 +96,7 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
 
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!stTool.ShakingHand(ref factory))
@@ -215,6 +216,7 @@ namespace PRIRALIO.ALTALIO
                 stTool.ResetMeter();
                 stTool.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
         /// <summary>

@@ -124,6 +124,7 @@ namespace PRIRALIO.ALTALIO
 
                 this.Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pc.ShakingHand(ref value))
                 {
@@ -255,6 +256,7 @@ namespace PRIRALIO.ALTALIO
                 pc.ResetMeter();
                 pc.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
 
         }

@@ -203,6 +203,7 @@ namespace PRIRALIO.ALTALIO
                 //check meter presence
                 this.Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 if (!protocol.ShakingHand(ref failreason))
@@ -345,6 +346,7 @@ namespace PRIRALIO.ALTALIO
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 

@@ -148,6 +148,7 @@ namespace PRIRALIO.BELNEMEX
                 // failure, a stop and a conversion exception. That resets the meter, closes the
                 // port and restores the cursor.
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
 
                 ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!m_Protocol.ShakingHand(ref RevStr))
@@ -260,6 +261,7 @@ namespace PRIRALIO.BELNEMEX
                 m_Protocol.ResetMeter();
                 m_Protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -296,6 +298,7 @@ namespace PRIRALIO.BELNEMEX
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
 
                 ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "...");
                 if (!m_Protocol.ShakingHand(ref RevStr))
@@ -377,6 +380,7 @@ namespace PRIRALIO.BELNEMEX
                 m_Protocol.ResetMeter();
                 m_Protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

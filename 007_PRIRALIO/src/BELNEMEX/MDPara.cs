@@ -243,6 +243,7 @@ namespace PRIRALIO.BELNEMEX
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 //通讯握手
                 (main as Main_BELNEMEX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure, the logged reason comes from ReturnErrorInfo and the dialog text
@@ -372,6 +373,7 @@ namespace PRIRALIO.BELNEMEX
                 meter.ResetMeter();
                 meter.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -409,6 +411,7 @@ namespace PRIRALIO.BELNEMEX
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 //通讯握手
                 (main as Main_BELNEMEX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!meter.ShakingHand(ref return_string))
@@ -486,6 +489,7 @@ namespace PRIRALIO.BELNEMEX
                 meter.ResetMeter();
                 meter.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -168,6 +168,7 @@ namespace PRIRALIO.BELNEMEX
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Every item needs a successful handshake first; on failure the error is logged,
                 // shown in a dialog, and nothing is read.
@@ -258,6 +259,7 @@ namespace PRIRALIO.BELNEMEX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -293,6 +295,7 @@ namespace PRIRALIO.BELNEMEX
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref strMeterCmd))
                 {
@@ -370,6 +373,7 @@ namespace PRIRALIO.BELNEMEX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

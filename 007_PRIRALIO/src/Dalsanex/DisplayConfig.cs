@@ -69,6 +69,7 @@ namespace PRIRALIO.Dalsanex {
             FormatData format = new FormatData();
             try {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 //显示握手信息
                 ((Main_Dalsanex)this.main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref ret)) {
@@ -152,6 +153,7 @@ namespace PRIRALIO.Dalsanex {
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
         private void btnWriteMeter_Click(object sender, EventArgs e) {
@@ -184,6 +186,7 @@ namespace PRIRALIO.Dalsanex {
             FormatData format = new FormatData();
             try {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 //显示握手信息
                 ((Main_Dalsanex)this.main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "...");
                 if (!p.ShakingHand(ref ret)) {
@@ -256,6 +259,7 @@ namespace PRIRALIO.Dalsanex {
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
         private void DisplayConfig_Load(object sender, EventArgs e) {

@@ -125,6 +125,7 @@ namespace PRIRALIO.Dalsanex
                 // The wait cursor stays on for the whole exchange. It is restored in the finally
                 // block below.
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_Dalsanex)(main)).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Every command depends on a successful handshake. On failure the error is both
                 // logged and shown in a dialog before leaving.
@@ -260,6 +261,7 @@ namespace PRIRALIO.Dalsanex
                 p.ResetMeter();
                 p.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

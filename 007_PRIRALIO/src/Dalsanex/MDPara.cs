@@ -206,6 +206,7 @@ namespace PRIRALIO.Dalsanex
                 try
                 {
                     this.Cursor = Cursors.WaitCursor;
+                    this.btnReadMeter.Enabled = false;
                     ((Main_Dalsanex)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                     // After a failed handshake nothing is read, but the finally block still resets
                     // the meter and closes the port.
@@ -313,6 +314,7 @@ namespace PRIRALIO.Dalsanex
                     protocol.ResetMeter();
                     protocol.CloseCom();
                     this.Cursor = Cursors.Default;
+                    this.btnReadMeter.Enabled = true;
                 }
             }
         }
@@ -351,6 +353,7 @@ namespace PRIRALIO.Dalsanex
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_Dalsanex)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // The return leaves through the finally block, so the port is still reset and
                 // closed.
@@ -418,6 +421,7 @@ namespace PRIRALIO.Dalsanex
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

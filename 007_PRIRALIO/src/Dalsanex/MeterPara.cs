@@ -164,6 +164,7 @@ namespace PRIRALIO.Dalsanex
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 //握手
                 ((Main_Dalsanex)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!ProtocolDll.ShakingHand(ref tmp))
@@ -258,6 +259,7 @@ namespace PRIRALIO.Dalsanex
                 ProtocolDll.ResetMeter();
                 ProtocolDll.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -290,6 +292,7 @@ namespace PRIRALIO.Dalsanex
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 //握手
                 ((Main_Dalsanex)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!ProtocolDll.ShakingHand(ref tmp))
@@ -383,6 +386,7 @@ namespace PRIRALIO.Dalsanex
                 ProtocolDll.ResetMeter();
                 ProtocolDll.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

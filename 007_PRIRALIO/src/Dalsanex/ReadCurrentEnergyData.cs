@@ -229,6 +229,7 @@ namespace PRIRALIO.Dalsanex
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_Dalsanex)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 //握手
                 if (!mmtp.ShakingHand(ref errorCode))
@@ -307,6 +308,7 @@ namespace PRIRALIO.Dalsanex
                 mmtp.ResetMeter();
                 mmtp.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

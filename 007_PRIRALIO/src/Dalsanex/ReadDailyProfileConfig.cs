@@ -131,6 +131,7 @@ namespace PRIRALIO.Dalsanex
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_Dalsanex)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref str))
                 {
@@ -218,6 +219,7 @@ namespace PRIRALIO.Dalsanex
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -438,7 +440,7 @@ namespace PRIRALIO.Dalsanex
         {
             // Setting Checked in code raises AfterCheck with TreeViewAction.Unknown. This guard
             // ignores those calls, so the loops below that check nodes do not re-enter this logic.
-            if (e.Action == TreeViewAction.ByMouse)
+            if (e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard)
             {
                 int i;
                 double f = 0;

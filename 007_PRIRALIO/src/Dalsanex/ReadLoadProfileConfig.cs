@@ -434,7 +434,7 @@ namespace PRIRALIO.Dalsanex
             // Only mouse clicks are handled. Checked changes made in code raise AfterCheck with
             // another action and are ignored here, so each such change must also set the node Tag
             // by hand.
-            if (e.Action == TreeViewAction.ByMouse)
+            if (e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard)
             {
                 int i = 0;
                 double iCurrentValue = 0;
