@@ -174,6 +174,7 @@ namespace PRIRALIO.Dutch
 
             try
             {
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
 
                 this.Cursor = Cursors.WaitCursor;
@@ -362,6 +363,7 @@ namespace PRIRALIO.Dutch
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

@@ -181,6 +181,7 @@ namespace PRIRALIO.Dutch
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // A failed handshake returns at once, but the finally block still resets the meter
@@ -328,9 +329,8 @@ namespace PRIRALIO.Dutch
                                 break;
                             case 1:
                                 // A NumericUpDown rejects values outside its range (2-99 here), so
-                                // an out-of-range meter value throws and stops the remaining
-                                // reads.
-                                numLXTime.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid, ReadCommand, scale, ""));
+                                // the meter value is clamped to that range before it is shown.
+                                numLXTime.Value = ClampToRange(numLXTime, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid, ReadCommand, scale, "")));
                                 break;
                             case 2:
                                 // Characters 2-3 of the reply are parsed as a decimal list index.
@@ -349,7 +349,7 @@ namespace PRIRALIO.Dutch
                                 break;
                             case 6:
                                 // Same range rule as above, here 10-254.
-                                NudBackLight.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid, ReadCommand, scale, ""));
+                                NudBackLight.Value = ClampToRange(NudBackLight, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid, ReadCommand, scale, "")));
                                 break;
                             case 7:
                                 // The reply carries two-digit hour and minute pairs: from-time at
@@ -360,7 +360,7 @@ namespace PRIRALIO.Dutch
                                 dtTimeTo.Value = new DateTime(2017, 3, 10, int.Parse(ReadCommand.Substring(8, 2)), int.Parse(ReadCommand.Substring(10, 2)), 0);
                                 break;
                             case 8:
-                                nudKeyPress.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid, ReadCommand, scale, ""));
+                                nudKeyPress.Value = ClampToRange(nudKeyPress, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid, ReadCommand, scale, "")));
                                 break;
                         }
                     }
@@ -378,6 +378,7 @@ namespace PRIRALIO.Dutch
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         private void ShowDislpayItems(string data, TreeView treeAllDisplayItems, DataGridView gridDisplayItems)
@@ -472,6 +473,12 @@ namespace PRIRALIO.Dutch
             return datastring;
 
         }
+
+        private static decimal ClampToRange(NumericUpDown nud, decimal v)
+        {
+            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
+        }
+
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
@@ -501,6 +508,7 @@ namespace PRIRALIO.Dutch
             // closes the port. Items not yet written are not attempted.
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref str_return))
@@ -624,6 +632,7 @@ namespace PRIRALIO.Dutch
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         /// <summary>

@@ -220,6 +220,7 @@ namespace PRIRALIO.Dutch
 
             try
             {
+                btnReadMeter.Enabled = false;
                 // The wait cursor is set inside the try so that the finally block always restores
                 // it.
                 this.Cursor = Cursors.WaitCursor;
@@ -435,52 +436,52 @@ namespace PRIRALIO.Dutch
                         {
                             case 0:
                                 // Readings below a control's Minimum are raised to it, so a meter
-                                // value of 0 shows as 1 wherever the Minimum is 1. Nothing lowers
-                                // a value above Maximum, and the NumericUpDown setter throws for
-                                // such a value, which stops the rest of the read.
-                                numLowVoltageValue1.Value = value < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : value;
+                                // value of 0 shows as 1 wherever the Minimum is 1, and readings
+                                // above its Maximum are lowered to it, as the NumericUpDown setter
+                                // throws outside Minimum..Maximum.
+                                numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, value);
                                 break;
                             case 1:
-                                numLowVoltageValue2.Value = value < numLowVoltageValue2.Minimum ? numLowVoltageValue2.Minimum : value;
+                                numLowVoltageValue2.Value = ClampToRange(numLowVoltageValue2, value);
                                 break;
                             case 2:
-                                numLowVoltageTime.Value = value < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : value;
+                                numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, value);
                                 break;
                             case 3:
-                                numOverVoltageValue1.Value = value < numOverVoltageValue1.Minimum ? numOverVoltageValue1.Minimum : value;
+                                numOverVoltageValue1.Value = ClampToRange(numOverVoltageValue1, value);
                                 break;
                             case 4:
-                                numOverVoltageValue2.Value = value < numOverVoltageValue2.Minimum ? numOverVoltageValue2.Minimum : value;
+                                numOverVoltageValue2.Value = ClampToRange(numOverVoltageValue2, value);
                                 break;
                             case 5:
-                                numOverVoltageTime.Value = value < numOverVoltageTime.Minimum ? numOverVoltageTime.Minimum : value;
+                                numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, value);
                                 break;
                             case 6:
                                 // Item 500095 belongs to cbOverLoadOpen but is shown in
                                 // numCutPhaseDelay. The write and export loops take their value
                                 // for this id from the same control.
-                                numCutPhaseDelay.Value = value < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : value;
+                                numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, value);
                                 break;
                             case 7:
-                                numCutPhaseValue.Value = value < numCutPhaseValue.Minimum ? numCutPhaseValue.Minimum : value;
+                                numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, value);
                                 break;
                             case 8:
-                                numNXXDelay.Value = value < numNXXDelay.Minimum ? numNXXDelay.Minimum : value;
+                                numNXXDelay.Value = ClampToRange(numNXXDelay, value);
                                 break;
                             case 9:
-                                numCurrentFXDelay.Value = value < numCurrentFXDelay.Minimum ? numCurrentFXDelay.Minimum : value;
+                                numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, value);
                                 break;
                             case 10:
-                                numCurrentBPHDelay.Value = value < numCurrentBPHDelay.Minimum ? numCurrentBPHDelay.Minimum : value;
+                                numCurrentBPHDelay.Value = ClampToRange(numCurrentBPHDelay, value);
                                 break;
                             case 11:
-                                numVoltageBPHDelay.Value = value < numVoltageBPHDelay.Minimum ? numVoltageBPHDelay.Minimum : value;
+                                numVoltageBPHDelay.Value = ClampToRange(numVoltageBPHDelay, value);
                                 break;
                             case 12:
-                                numOverCurrentValue.Value = value < numOverCurrentValue.Minimum ? numOverCurrentValue.Minimum : value;
+                                numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, value);
                                 break;
                             case 13:
-                                numFJXTime.Value = value < numFJXTime.Minimum ? numFJXTime.Minimum : value;
+                                numFJXTime.Value = ClampToRange(numFJXTime, value);
                                 break;
                             case 14:
                                 // The formatted text is taken again, rather than reusing value, so
@@ -488,29 +489,27 @@ namespace PRIRALIO.Dutch
                                 string tmpValue = format.GetDetailDataWithScalerAndUnit(cmdId, sql, scaler, units);
                                 // The two overload thresholds are held on the meter in
                                 // ten-thousandths of the shown value, so a raw 12340 shows as
-                                // 1.234. A raw "0" is shown as 1.000, the control's Minimum. These
-                                // cases do not clamp, so any other raw value below 10000 falls
-                                // under the Minimum of 1, and the NumericUpDown setter rejects it
-                                // with an exception.
-                                numOverLoadValue.Value = Convert.ToDecimal(tmpValue == "0" ? "10000" : tmpValue) / 10000.0m;
+                                // 1.234. A raw "0" is shown as 1.000, the control's Minimum. Like
+                                // the other cases, the value is clamped to Minimum..Maximum.
+                                numOverLoadValue.Value = ClampToRange(numOverLoadValue, Convert.ToDecimal(tmpValue == "0" ? "10000" : tmpValue) / 10000.0m);
                                 break;
                             case 15:
                                 tmpValue = format.GetDetailDataWithScalerAndUnit(cmdId, sql, scaler, units);
-                                numOverLoadValue2.Value = Convert.ToDecimal(tmpValue == "0" ? "10000" : tmpValue) / 10000.0m;
+                                numOverLoadValue2.Value = ClampToRange(numOverLoadValue2, Convert.ToDecimal(tmpValue == "0" ? "10000" : tmpValue) / 10000.0m);
                                 break;
                             case 16:
-                                nudOpenCurrent.Value = value < nudOpenCurrent.Minimum ? nudOpenCurrent.Minimum : value;
+                                nudOpenCurrent.Value = ClampToRange(nudOpenCurrent, value);
                                 break;
                             case 17:
                                 // In the same way, 500096 (cbComOpen) is held in nudMissNeutral,
                                 // and 501026 (cbOpenCurrent) in nudOpenCurrent.
-                                nudMissNeutral.Value = value < nudMissNeutral.Minimum ? nudMissNeutral.Minimum : value;
+                                nudMissNeutral.Value = ClampToRange(nudMissNeutral, value);
                                 break;
                             case 18:
-                                nudOverCurrentDelay.Value = value < nudOverCurrentDelay.Minimum ? nudOverCurrentDelay.Minimum : value;
+                                nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, value);
                                 break;
                             case 19:
-                                nudBypass.Value = value < nudBypass.Minimum ? nudBypass.Minimum : value;
+                                nudBypass.Value = ClampToRange(nudBypass, value);
                                 break;
                         }
                         #endregion
@@ -524,6 +523,7 @@ namespace PRIRALIO.Dutch
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -569,6 +569,7 @@ namespace PRIRALIO.Dutch
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -775,6 +776,7 @@ namespace PRIRALIO.Dutch
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 
@@ -792,6 +794,11 @@ namespace PRIRALIO.Dutch
         private void btnStop_Click(object sender, EventArgs e)
         {
             MessageBox.Show(numFJXTime.Value.ToString());
+        }
+
+        private static decimal ClampToRange(NumericUpDown nud, decimal v)
+        {
+            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
         }
 
         /// <summary>

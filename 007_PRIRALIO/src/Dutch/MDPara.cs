@@ -92,6 +92,7 @@ namespace PRIRALIO.Dutch
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -219,6 +220,7 @@ namespace PRIRALIO.Dutch
                 protocol1.ResetMeter();
                 protocol1.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -264,6 +266,7 @@ namespace PRIRALIO.Dutch
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -348,6 +351,7 @@ namespace PRIRALIO.Dutch
                 protocol1.ResetMeter();
                 protocol1.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -198,6 +198,7 @@ namespace PRIRALIO.Dutch
 
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
@@ -344,6 +345,7 @@ namespace PRIRALIO.Dutch
                 mpro.ResetMeter();
                 mpro.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -393,6 +395,7 @@ namespace PRIRALIO.Dutch
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
@@ -522,6 +525,7 @@ namespace PRIRALIO.Dutch
                 mpro.ResetMeter();
                 mpro.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -125,6 +125,7 @@ namespace PRIRALIO.Dutch
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Nothing is read or written until the handshake succeeds. TxData is then used as
@@ -251,6 +252,7 @@ namespace PRIRALIO.Dutch
                 api.ResetMeter();       //主要复位
                 api.CloseCom();     //关闭串口
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }//END 函数
@@ -299,6 +301,7 @@ namespace PRIRALIO.Dutch
             
             try
             {
+                btnWriteMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!api.ShakingHand(ref TxData))
@@ -385,6 +388,7 @@ namespace PRIRALIO.Dutch
                 api.ResetMeter();       //主要复位
                 api.CloseCom();     //关闭串口
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
             
         }//END 函数

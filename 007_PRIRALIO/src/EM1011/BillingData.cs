@@ -156,6 +156,7 @@ namespace PRIRALIO.EM1011
 
             try
             {
+                btnReadMeter.Enabled = false;
 
                 this.Cursor = Cursors.WaitCursor;
 
@@ -340,6 +341,7 @@ namespace PRIRALIO.EM1011
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

@@ -119,6 +119,7 @@ namespace PRIRALIO.EM1011
             FormatData DataTrans = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // A failed handshake returns before any item is read. The error key from
@@ -315,73 +316,72 @@ namespace PRIRALIO.EM1011
                     switch (m)
                     {
                         case 0:
-                            // Only the lower bound is clamped. A value above the control's Maximum
-                            // (600, 900 or 3600 depending on the field) makes the Value setter
-                            // throw ArgumentOutOfRangeException. That ends the read at this item,
-                            // and finally still resets the meter and closes the port.
-                            numLowVoltageValue1.Value = (v < numLowVoltageValue1.Minimum) ? numLowVoltageValue1.Minimum : v;
+                            // Each value is clamped to its control's Minimum and Maximum (600,
+                            // 900 or 3600 depending on the field) before it is shown, as the
+                            // Value setter throws ArgumentOutOfRangeException outside them.
+                            numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, v);
                             break;
                         case 1:
-                            numLowVoltageValue2.Value = (v < numLowVoltageValue2.Minimum) ? numLowVoltageValue2.Minimum : v;
+                            numLowVoltageValue2.Value = ClampToRange(numLowVoltageValue2, v);
                             break;
                         case 2:
-                            numLowVoltageTime.Value = (v < numLowVoltageTime.Minimum) ? numLowVoltageTime.Minimum : v;
+                            numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, v);
                             break;
                         case 3:
-                            numOverVoltageValue1.Value = (v < numOverVoltageValue1.Minimum) ? numOverVoltageValue1.Minimum : v;
+                            numOverVoltageValue1.Value = ClampToRange(numOverVoltageValue1, v);
                             break;
                         case 4:
-                            numOverVoltageValue2.Value = (v < numOverVoltageValue2.Minimum) ? numOverVoltageValue2.Minimum : v;
+                            numOverVoltageValue2.Value = ClampToRange(numOverVoltageValue2, v);
                             break;
                         case 5:
-                            numOverVoltageTime.Value = (v < numOverVoltageTime.Minimum) ? numOverVoltageTime.Minimum : v;
+                            numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, v);
                             break;
                         case 6:
-                            numCutPhaseDelay.Value = (v < numCutPhaseDelay.Minimum) ? numCutPhaseDelay.Minimum : v;
+                            numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, v);
                             break;
                         case 7:
-                            numCutPhaseValue.Value = (v < numCutPhaseValue.Minimum) ? numCutPhaseValue.Minimum : v;
+                            numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, v);
                             break;
                         case 8:
-                            numNXXDelay.Value = (v < numNXXDelay.Minimum) ? numNXXDelay.Minimum : v;
+                            numNXXDelay.Value = ClampToRange(numNXXDelay, v);
                             break;
                         case 9:
-                            numCurrentFXDelay.Value = (v < numCurrentFXDelay.Minimum) ? numCurrentFXDelay.Minimum : v;
+                            numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, v);
                             break;
                         case 10:
-                            numNeutralDelaySart.Value = (v < numNeutralDelaySart.Minimum) ? numNeutralDelaySart.Minimum : v;
+                            numNeutralDelaySart.Value = ClampToRange(numNeutralDelaySart, v);
                             break;
                         case 11:
-                            numNeutralDelayEnd.Value = (v < numNeutralDelayEnd.Minimum) ? numNeutralDelayEnd.Minimum : v;
+                            numNeutralDelayEnd.Value = ClampToRange(numNeutralDelayEnd, v);
                             break;
                         case 12:
-                            numLostCurrentValue.Value = (v < numLostCurrentValue.Minimum) ? numLostCurrentValue.Minimum : v;
+                            numLostCurrentValue.Value = ClampToRange(numLostCurrentValue, v);
                             break;
                         case 13:
-                            numFJXTime.Value = (v < numFJXTime.Minimum) ? numFJXTime.Minimum : v;
+                            numFJXTime.Value = ClampToRange(numFJXTime, v);
                             break;
                         case 14:
                             strSql = DataTrans.GetDetailDataWithScalerAndUnit(dataID, strSql, scaler, "");
                             // The meter holds overload thresholds as the value times 10000, so
                             // "12500" shows as 1.250. A meter value of "0" shows as 1.000 instead,
                             // which is also the control's Minimum.
-                            numOverLoadValue.Value = Convert.ToDecimal(strSql == "0" ? "10000" : strSql) / 10000.0M;
+                            numOverLoadValue.Value = ClampToRange(numOverLoadValue, Convert.ToDecimal(strSql == "0" ? "10000" : strSql) / 10000.0M);
                             break;
                         case 15:
                             strSql = DataTrans.GetDetailDataWithScalerAndUnit(dataID, strSql, scaler, "");
-                            numOverLoadValue2.Value = Convert.ToDecimal(strSql == "0" ? "10000" : strSql) / 10000.0M;
+                            numOverLoadValue2.Value = ClampToRange(numOverLoadValue2, Convert.ToDecimal(strSql == "0" ? "10000" : strSql) / 10000.0M);
                             break;
                         case 16:
-                            nudOpenCurrent.Value = (v < nudOpenCurrent.Minimum) ? nudOpenCurrent.Minimum : v;
+                            nudOpenCurrent.Value = ClampToRange(nudOpenCurrent, v);
                             break;
                         case 17:
-                            nudMissNeutral.Value = (v < nudMissNeutral.Minimum) ? nudMissNeutral.Minimum : v;
+                            nudMissNeutral.Value = ClampToRange(nudMissNeutral, v);
                             break;
                         case 18:
-                            nudPowerOutage.Value = (v < nudPowerOutage.Minimum) ? nudPowerOutage.Minimum : v;
+                            nudPowerOutage.Value = ClampToRange(nudPowerOutage, v);
                             break;
                         case 19:
-                            nudBypass.Value = (v < nudBypass.Minimum) ? nudBypass.Minimum : v;
+                            nudBypass.Value = ClampToRange(nudBypass, v);
                             break;
                     }
                 }
@@ -394,6 +394,7 @@ namespace PRIRALIO.EM1011
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -427,6 +428,7 @@ namespace PRIRALIO.EM1011
             FormatData DataTrans = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errorMsg))
@@ -634,6 +636,7 @@ namespace PRIRALIO.EM1011
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 
@@ -799,6 +802,11 @@ namespace PRIRALIO.EM1011
             {
                 this.Cursor = Cursors.Default;
             }
+        }
+
+        private static decimal ClampToRange(NumericUpDown nud, decimal v)
+        {
+            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
         }
     }
 }

@@ -95,6 +95,7 @@ namespace PRIRALIO.EM1011
 
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -201,6 +202,7 @@ namespace PRIRALIO.EM1011
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -266,6 +268,7 @@ namespace PRIRALIO.EM1011
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -435,6 +438,7 @@ namespace PRIRALIO.EM1011
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

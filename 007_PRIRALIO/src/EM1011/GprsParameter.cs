@@ -130,6 +130,7 @@ namespace PRIRALIO.EM1011
 
             try
             {
+                this.btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -308,7 +309,7 @@ namespace PRIRALIO.EM1011
                             this.txtIPAddress2.Text = FormatObj.GetDetailDataWithScalerAndUnit(cmdId, ret, scaler, str);
                             break;
                         case 4:
-                            this.numPort2.Value = Convert.ToUInt32(FormatObj.GetDetailDataWithScalerAndUnit(cmdId, ret, scaler, str));
+                            this.numPort2.Value = Convert.ToUInt32(FormatObj.GetDetailDataWithScalerAndUnit(cmdId, ret, scaler, str)) == 0 ? 1 : Convert.ToUInt32(FormatObj.GetDetailDataWithScalerAndUnit(cmdId, ret, scaler, str));
                             break;
 
 
@@ -351,6 +352,7 @@ namespace PRIRALIO.EM1011
                 MeterObj.ResetMeter();
                 MeterObj.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -423,6 +425,7 @@ namespace PRIRALIO.EM1011
 
             try
             {
+                this.btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -598,6 +601,7 @@ namespace PRIRALIO.EM1011
                 MeterObj.ResetMeter();
                 MeterObj.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

@@ -193,6 +193,7 @@ namespace PRIRALIO.EM1011
 
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 #region 握手
@@ -346,22 +347,22 @@ namespace PRIRALIO.EM1011
                         case 1:
                             // The meter value is 1000 times the kW figure shown, so 1500 is shown
                             // as 1.500. The formatted text must be a whole number for
-                            // Convert.ToInt32. The result must also lie between the control's
-                            // Minimum of 0.5 and its default Maximum of 100, or setting Value
+                            // Convert.ToInt32. The result is clamped to the control's Minimum of
+                            // 0.5 and its default Maximum of 100, as setting Value outside them
                             // throws.
                             int v_int = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(CmdID, sret, scaler, ""));
-                            numNomalValue.Value = v_int / 1000.000M;
+                            numNomalValue.Value = ClampToRange(numNomalValue, v_int / 1000.000M);
                             break;
                         case 2:
-                            // Must fall within 2 to 60 minutes, the control's range, or setting
-                            // Value throws.
-                            numNomalTime.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(CmdID, sret, scaler, ""));
+                            // Clamped to 2 to 60 minutes, the control's range, as setting Value
+                            // outside it throws.
+                            numNomalTime.Value = ClampToRange(numNomalTime, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(CmdID, sret, scaler, "")));
                             break;
                         case 3:
                             // numNomalCutTimes_Remain is the editable n1 field for 511003, with a
                             // range of 0 to 3. The read-only remaining count goes to
                             // txtNomalCutTimes_Remain below.
-                            numNomalCutTimes_Remain.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(CmdID, sret, scaler, ""));
+                            numNomalCutTimes_Remain.Value = ClampToRange(numNomalCutTimes_Remain, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(CmdID, sret, scaler, "")));
                             break;
                         case 4:
                             // Shown as text, so no range applies.
@@ -373,13 +374,13 @@ namespace PRIRALIO.EM1011
                         case 6:
                             v_int = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(CmdID, sret, scaler, ""));
                             // Same scaling as the normal limit: 2500 is shown as 2.500 kW.
-                            numEmergencyLimitValue.Value = v_int / 1000.000M;
+                            numEmergencyLimitValue.Value = ClampToRange(numEmergencyLimitValue, v_int / 1000.000M);
                             break;
                         case 7:
-                            numEmergencyTime.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(CmdID, sret, scaler, ""));
+                            numEmergencyTime.Value = ClampToRange(numEmergencyTime, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(CmdID, sret, scaler, "")));
                             break;
                         case 8:
-                            numEmergencyCutTimes.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(CmdID, sret, scaler, ""));
+                            numEmergencyCutTimes.Value = ClampToRange(numEmergencyCutTimes, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(CmdID, sret, scaler, "")));
                             break;
                         case 9:
                             txtEmergencyCutTimes_Remain.Text = format.GetDetailDataWithScalerAndUnit(CmdID, sret, scaler, "");
@@ -394,11 +395,17 @@ namespace PRIRALIO.EM1011
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         #endregion
 
         #region 编程事件
+        private static decimal ClampToRange(NumericUpDown nud, decimal v)
+        {
+            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
+        }
+
         /// <summary>
         /// Writes each ticked item, then writes the operator name. There are only eight indexes
         /// because the remaining counts are never written.
@@ -436,6 +443,7 @@ namespace PRIRALIO.EM1011
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 #region 握手
@@ -574,6 +582,7 @@ namespace PRIRALIO.EM1011
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
 
         }

@@ -93,6 +93,7 @@ namespace PRIRALIO.EM1011
 
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 //执行握手协议
@@ -223,6 +224,7 @@ namespace PRIRALIO.EM1011
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -267,6 +269,7 @@ namespace PRIRALIO.EM1011
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 //执行握手协议
@@ -353,6 +356,7 @@ namespace PRIRALIO.EM1011
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         //输出cfg配置文件

@@ -120,6 +120,7 @@ namespace PRIRALIO.EM1011
             FormatData fData = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref sControl))
@@ -204,6 +205,7 @@ namespace PRIRALIO.EM1011
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

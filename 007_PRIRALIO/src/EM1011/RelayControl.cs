@@ -133,6 +133,7 @@ namespace PRIRALIO.EM1011
             // exit. That includes the early return after a failed handshake and any exception.
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -296,6 +297,7 @@ namespace PRIRALIO.EM1011
                 proto.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }
@@ -332,6 +334,7 @@ namespace PRIRALIO.EM1011
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -446,6 +449,7 @@ namespace PRIRALIO.EM1011
                 proto.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -130,6 +130,7 @@ namespace PRIRALIO.FM1S
 
             try
             {
+                btnReadMeter.Enabled = false;
                 // Both log lines below are appended to the main form's log, so main must be a
                 // Main_FM1S, which the constructor's parameter type ensures.
                 this.Cursor = Cursors.WaitCursor;
@@ -222,15 +223,15 @@ namespace PRIRALIO.FM1S
                                         this.cmbDisplay.SelectedValue = strValue; ;
                                         break;
                                     case 2:
-                                        // Convert.ToInt32 throws on non-numeric text, and Value
-                                        // throws outside 3..99. Either exception leaves the
-                                        // handler, but the finally block still resets the meter
-                                        // and closes the port.
-                                        this.numLXTime.Value = Convert.ToInt32(strValue);
+                                        // Convert.ToInt32 throws on non-numeric text, which
+                                        // leaves the handler, but the finally block still resets
+                                        // the meter and closes the port. The value is clamped to
+                                        // 3..99, as Value throws outside it.
+                                        this.numLXTime.Value = ClampToRange(this.numLXTime, Convert.ToInt32(strValue));
                                         break;
                                     case 3:
                                         // The allowed range here is 1..99.
-                                        this.nudKeyPress.Value = Convert.ToInt32(strValue);
+                                        this.nudKeyPress.Value = ClampToRange(this.nudKeyPress, Convert.ToInt32(strValue));
                                         break;
                                 }
                                 ((Main_FM1S)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -248,6 +249,7 @@ namespace PRIRALIO.FM1S
                 rear.ResetMeter();
                 rear.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }
@@ -255,6 +257,11 @@ namespace PRIRALIO.FM1S
         #endregion
 
         #region 编程
+        private static decimal ClampToRange(NumericUpDown nud, decimal v)
+        {
+            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
+        }
+
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
 
@@ -290,6 +297,7 @@ namespace PRIRALIO.FM1S
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_FM1S)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "...");
 
@@ -382,6 +390,7 @@ namespace PRIRALIO.FM1S
                 rear.ResetMeter();
                 rear.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
 
         }

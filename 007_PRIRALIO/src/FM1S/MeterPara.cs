@@ -206,6 +206,7 @@ namespace PRIRALIO.FM1S
 			//==================================================
 			try
 			{
+			btnReadMeter.Enabled = false;
  
 			this.Cursor=Cursors.WaitCursor;
  
@@ -330,6 +331,7 @@ namespace PRIRALIO.FM1S
 				ptc.ResetMeter();
 				ptc.CloseCom();
 				this.Cursor=Cursors.Default;
+				btnReadMeter.Enabled = true;
 			}
 		}
 		#region WriteProcessing
@@ -422,6 +424,7 @@ namespace PRIRALIO.FM1S
 			//==================================================
 			try
 			{
+			btnWriteMeter.Enabled = false;
 			this.Cursor=Cursors.WaitCursor;
  
 			((Main_FM1S)main).WriteLogInRichedit(Color.Black,"\r"+lang.GetLanguage("ShakeHand")+"......");
@@ -514,6 +517,7 @@ namespace PRIRALIO.FM1S
 				ptc.ResetMeter();
 				ptc.CloseCom();
 				this.Cursor=Cursors.Default;
+				btnWriteMeter.Enabled = true;
 			}
 
 		}

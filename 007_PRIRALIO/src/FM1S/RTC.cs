@@ -157,6 +157,7 @@ namespace PRIRALIO.FM1S
             // port is always reset and closed.
             try
             {
+                btnReadMeter.Enabled = false;
                 //握手
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_FM1S)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -278,6 +279,7 @@ namespace PRIRALIO.FM1S
                 protocol.ResetMeter();//保持与红外通讯的连接
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -366,6 +368,7 @@ namespace PRIRALIO.FM1S
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 //握手
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_FM1S)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -527,6 +530,7 @@ namespace PRIRALIO.FM1S
                 protocol.ResetMeter();//保持与红外通讯的连接
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
 
         }
