@@ -72,7 +72,11 @@ namespace PRIRALIO.JALDERA
                     scales[i] = Convert.ToInt16(table.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     strItem = strObis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
                 // One row per capture item, with a 1-based index in the first column.
                 dataGridView1.Rows.Add(1);
                 dataGridView1.Rows[i].Cells[0].Value = i + 1;
@@ -140,6 +144,7 @@ namespace PRIRALIO.JALDERA
             {
                 Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 //ShakingHand
                 if (!proColumn.ShakingHand(ref returnString))
@@ -294,6 +299,7 @@ namespace PRIRALIO.JALDERA
                 proColumn.ResetMeter();
                 proColumn.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

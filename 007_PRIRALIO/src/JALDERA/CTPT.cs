@@ -88,6 +88,7 @@ namespace PRIRALIO.JALDERA {
 
             try {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 //--------------握手-----------------------------------
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......"); //设置字符颜色
                 if (!(protocol.ShakingHand(ref errMsg))) {
@@ -199,13 +200,14 @@ namespace PRIRALIO.JALDERA {
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         #endregion
         private void btnWriteMeter_Click(object sender, EventArgs e) {
             // The ratio limits are primary/secondary at most 10000 for PT and 2000 for CT. Both
             // checks come before any port is opened, so a rejected value never reaches the meter.
-            if (numPT1.Value / numPT2.Value > 10000) {
+            if (numPT2.Value == 0 || numPT1.Value / numPT2.Value > 10000) {
                 dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch"));
                 return;
             } 
@@ -243,6 +245,7 @@ namespace PRIRALIO.JALDERA {
 
             try {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 //--------------握手-----------------------------------
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......"); //设置字符颜色
                 if (!(protocol.ShakingHand(ref errMsg))) {
@@ -309,6 +312,7 @@ namespace PRIRALIO.JALDERA {
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 
@@ -321,7 +325,7 @@ namespace PRIRALIO.JALDERA {
             stop = false;
             // Export applies the same ratio limits as the write, so a file can't hold values that
             // the write button would refuse.
-            if (numPT1.Value / numPT2.Value > 10000) {
+            if (numPT2.Value == 0 || numPT1.Value / numPT2.Value > 10000) {
                 dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch"));
                 return;
             }

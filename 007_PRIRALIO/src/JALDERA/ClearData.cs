@@ -268,6 +268,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_JALDERA) this.main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 // On failure nothing is written. The dialog text is the translation of whatever
                 // key the handshake returned in info.
@@ -388,6 +389,7 @@ namespace PRIRALIO.JALDERA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

@@ -244,6 +244,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 //握手
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref ret))
@@ -478,6 +479,7 @@ namespace PRIRALIO.JALDERA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -623,6 +625,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 //握手
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref ret))
@@ -706,7 +709,7 @@ namespace PRIRALIO.JALDERA
                                     continue;
                                 CmdID = 500021;
                                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, cbTest.Text + "......");
-                                wc = cmbTest.Text.PadLeft(2, '0');
+                                wc = cmbTest.SelectedIndex.ToString().PadLeft(2, '0');
                             }
                             break;
                         case 6:
@@ -789,6 +792,7 @@ namespace PRIRALIO.JALDERA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
 
 

@@ -230,6 +230,7 @@ namespace PRIRALIO.JALDERA
             {
                 //开始执行命令
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // strError comes back as a language key, and the dialog shows its translation.
                 // Returning here passes through the finally block.
@@ -480,53 +481,51 @@ namespace PRIRALIO.JALDERA
                     {
                         case 0:
 
-                            // A reading below the control's Minimum is raised to Minimum so the
-                            // assignment does not throw. There is no upper clamp, and
-                            // NumericUpDown throws ArgumentOutOfRangeException above Maximum; the
-                            // finally block still resets and closes the link. For example, 0 read
-                            // for a 1..900 s delay shows as 1.
-                            numLowVoltageValue1.Value = dValue < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : dValue;
+                            // A reading below the control's Minimum is raised to Minimum and one
+                            // above its Maximum is lowered to Maximum, so the assignment does not
+                            // throw. For example, 0 read for a 1..900 s delay shows as 1.
+                            numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, dValue));
                             break;
                         case 1:
-                            numLowVoltageValue2.Value = dValue < numLowVoltageValue2.Minimum ? numLowVoltageValue2.Minimum : dValue;
+                            numLowVoltageValue2.Value = Math.Min(numLowVoltageValue2.Maximum, Math.Max(numLowVoltageValue2.Minimum, dValue));
                             break;
                         case 2:
-                            numLowVoltageTime.Value = dValue < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : dValue;
+                            numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, dValue));
                             break;
 
                         case 3:
-                            numOverVoltageValue1.Value = dValue < numOverVoltageValue1.Minimum ? numOverVoltageValue1.Minimum : dValue;
+                            numOverVoltageValue1.Value = Math.Min(numOverVoltageValue1.Maximum, Math.Max(numOverVoltageValue1.Minimum, dValue));
                             break;
                         case 4:
-                            numOverVoltageValue2.Value = dValue < numOverVoltageValue2.Minimum ? numOverVoltageValue2.Minimum : dValue;
+                            numOverVoltageValue2.Value = Math.Min(numOverVoltageValue2.Maximum, Math.Max(numOverVoltageValue2.Minimum, dValue));
                             break;
                         case 5:
-                            numOverVoltageTime.Value = dValue < numOverVoltageTime.Minimum ? numOverVoltageTime.Minimum : dValue;
+                            numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, dValue));
                             break;
 
                         case 6:
-                            numCutPhaseDelay.Value = dValue < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : dValue;
+                            numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, dValue));
                             break;
                         case 7:
-                            numCutPhaseValue.Value = dValue < numCutPhaseValue.Minimum ? numCutPhaseValue.Minimum : dValue;
+                            numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, dValue));
                             break;
                         case 8:
-                            numNXXDelay.Value = dValue < numNXXDelay.Minimum ? numNXXDelay.Minimum : dValue;
+                            numNXXDelay.Value = Math.Min(numNXXDelay.Maximum, Math.Max(numNXXDelay.Minimum, dValue));
                             break;
                         case 9:
-                            numCurrentFXDelay.Value = dValue < numCurrentFXDelay.Minimum ? numCurrentFXDelay.Minimum : dValue;
+                            numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, dValue));
                             break;
                         case 10:
-                            numCurrentBPHDelay.Value = dValue < numCurrentBPHDelay.Minimum ? numCurrentBPHDelay.Minimum : dValue;
+                            numCurrentBPHDelay.Value = Math.Min(numCurrentBPHDelay.Maximum, Math.Max(numCurrentBPHDelay.Minimum, dValue));
                             break;
                         case 11:
-                            numVoltageBPHDelay.Value = dValue < numVoltageBPHDelay.Minimum ? numVoltageBPHDelay.Minimum : dValue;
+                            numVoltageBPHDelay.Value = Math.Min(numVoltageBPHDelay.Maximum, Math.Max(numVoltageBPHDelay.Minimum, dValue));
                             break;
                         case 12:
-                            numLostCurrentValue.Value = dValue < numLostCurrentValue.Minimum ? numLostCurrentValue.Minimum : dValue;
+                            numLostCurrentValue.Value = Math.Min(numLostCurrentValue.Maximum, Math.Max(numLostCurrentValue.Minimum, dValue));
                             break;
                         case 13:
-                            numFJXTime.Value = dValue < numFJXTime.Minimum ? numFJXTime.Minimum : dValue;
+                            numFJXTime.Value = Math.Min(numFJXTime.Maximum, Math.Max(numFJXTime.Minimum, dValue));
                             break;
                         case 14:
                             // The string form is taken again here, because the "0" check below
@@ -539,27 +538,27 @@ namespace PRIRALIO.JALDERA
                             // "123450" shows as 12.345. A reply of "0" is replaced by "10000",
                             // which gives 1.000, the control's Minimum, because assigning 0 would
                             // throw.
-                            numOverLoadValue.Value = Convert.ToDecimal(strValue=="0"?"10000":strValue) / 10000;
+                            numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, Convert.ToDecimal(strValue=="0"?"10000":strValue) / 10000));
                             break;
                         case 15:
                             strValue = format.GetDetailDataWithScalerAndUnit(iCmdID,
                                                                              strSql, intscaler,
                                                                              "");
 
-                            numOverLoadValue2.Value = Convert.ToDecimal(strValue == "0" ? "10000" : strValue) / 10000;
+                            numOverLoadValue2.Value = Math.Min(numOverLoadValue2.Maximum, Math.Max(numOverLoadValue2.Minimum, Convert.ToDecimal(strValue == "0" ? "10000" : strValue) / 10000));
                             break;
 
                         case 16:
-                            nudOpenCurrent.Value = dValue < nudOpenCurrent.Minimum ? nudOpenCurrent.Minimum : dValue;
+                            nudOpenCurrent.Value = Math.Min(nudOpenCurrent.Maximum, Math.Max(nudOpenCurrent.Minimum, dValue));
                             break;
                         case 17:
-                            nudMissNeutral.Value = dValue < nudMissNeutral.Minimum ? nudMissNeutral.Minimum : dValue;
+                            nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, dValue));
                             break;
                         case 18:
-                            nudPowerOutage.Value = dValue < nudPowerOutage.Minimum ? nudPowerOutage.Minimum : dValue;
+                            nudPowerOutage.Value = Math.Min(nudPowerOutage.Maximum, Math.Max(nudPowerOutage.Minimum, dValue));
                             break;
                         case 19:
-                            nudBypass.Value = dValue < nudBypass.Minimum ? nudBypass.Minimum : dValue;
+                            nudBypass.Value = Math.Min(nudBypass.Maximum, Math.Max(nudBypass.Minimum, dValue));
                             break;
                     }
                 }
@@ -571,6 +570,7 @@ namespace PRIRALIO.JALDERA
                 meter.ResetMeter();
                 meter.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -618,6 +618,7 @@ namespace PRIRALIO.JALDERA
             {
                 //开始执行命令
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!meter.ShakingHand(ref strError))
                 {
@@ -884,6 +885,7 @@ namespace PRIRALIO.JALDERA
                 meter.ResetMeter();
                 meter.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         #endregion

@@ -114,6 +114,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");               
                 if (!protocol.ShakingHand(ref ret))
                 {
@@ -297,6 +298,7 @@ namespace PRIRALIO.JALDERA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -375,6 +377,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref ret))
                 {
@@ -528,6 +531,7 @@ namespace PRIRALIO.JALDERA
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -178,6 +178,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure the error is logged in red and ret is shown as a translated
@@ -391,6 +392,7 @@ namespace PRIRALIO.JALDERA
                 objProtocol.ResetMeter();
                 objProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
 
             }
         }
@@ -432,6 +434,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!objProtocol.ShakingHand(ref ret))
@@ -560,6 +563,7 @@ namespace PRIRALIO.JALDERA
                 objProtocol.ResetMeter();
                 objProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
 
             }
         }

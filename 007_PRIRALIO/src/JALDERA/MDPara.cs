@@ -98,6 +98,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 (main as Main_JALDERA).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!P_Protocol.ShakingHand(ref res))
                 {
@@ -219,6 +220,7 @@ namespace PRIRALIO.JALDERA
                 P_Protocol.ResetMeter();
                 P_Protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -264,6 +266,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 (main as Main_JALDERA).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!P_Protocol.ShakingHand(ref res))
                 {
@@ -341,6 +344,7 @@ namespace PRIRALIO.JALDERA
                 P_Protocol.ResetMeter();
                 P_Protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -83,6 +83,8 @@ namespace PRIRALIO.JALDERA
 
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay0"));
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay1"));
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay2"));
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay3"));
             cbCountWay_WG.SelectedIndex = 0;
 
             cbDigiNums.SelectedIndex = 0;
@@ -158,6 +160,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 (main as Main_JALDERA).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // If the handshake fails, no item is read. The red log line carries the protocol's
                 // error text, and the dialog shows the localized result key.
@@ -338,6 +341,7 @@ namespace PRIRALIO.JALDERA
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -384,6 +388,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 (main as Main_JALDERA).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref result))
                 {
@@ -557,6 +562,7 @@ namespace PRIRALIO.JALDERA
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

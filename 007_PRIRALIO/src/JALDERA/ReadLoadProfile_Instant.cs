@@ -326,15 +326,15 @@ namespace PRIRALIO.JALDERA
                 return " ";
 
             if ((status & 0x08) == 0x08)
-                s += lang.GetLanguage("DSTEnabled");
+                s += lang.GetLanguage("DSTEnabled") + ",";
             if ((status & 0x10) == 0x10)
-                s += lang.GetLanguage("MagneticInfluence");
+                s += lang.GetLanguage("MagneticInfluence") + ",";
             if ((status & 0x20) == 0x20)
-                s += lang.GetLanguage("TerminalConverOpened");
+                s += lang.GetLanguage("TerminalConverOpened") + ",";
             if ((status & 0x40) == 0x40)
-                s += lang.GetLanguage("MeterCoverOpened");
+                s += lang.GetLanguage("MeterCoverOpened") + ",";
             if ((status & 0x80) == 0x80)
-                s += lang.GetLanguage("PowerFailure");
+                s += lang.GetLanguage("PowerFailure") + ",";
 
             return s;
         }

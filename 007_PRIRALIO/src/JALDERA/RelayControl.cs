@@ -129,6 +129,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
 
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure, meterType is used as the language key for the error dialog.
@@ -252,6 +253,7 @@ namespace PRIRALIO.JALDERA
                 IEC.ResetMeter();
                 IEC.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -286,6 +288,7 @@ namespace PRIRALIO.JALDERA
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
 
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!IEC.ShakingHand(ref meterType))
@@ -376,6 +379,7 @@ namespace PRIRALIO.JALDERA
                 IEC.ResetMeter();
                 IEC.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

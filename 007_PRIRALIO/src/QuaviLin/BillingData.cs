@@ -90,7 +90,7 @@ namespace PRIRALIO.QuaviLin
                     units[i] = t.Rows[0]["Unit"].ToString();
                     scales[i] = System.Convert.ToInt16(t.Rows[0]["Scaler"].ToString());
                 }
-                else item = obis;
+                else { item = obis; units[i] = ""; scales[i] = 0; }
                 dataGridView1.Rows.Add(1);
                 dataGridView1.Rows[i].Cells[0].Value = i + 1;
                 dataGridView1.Rows[i].Cells[1].Value = item;
@@ -150,6 +150,7 @@ namespace PRIRALIO.QuaviLin
             {                
                 this.Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 //握手
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref result))
@@ -309,6 +310,7 @@ namespace PRIRALIO.QuaviLin
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }

@@ -69,6 +69,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (proto.ShakingHand(ref info) == false)
                 {
@@ -176,6 +177,7 @@ namespace PRIRALIO.QuaviLin
                 proto.ResetMeter();
                 proto.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -184,7 +186,7 @@ namespace PRIRALIO.QuaviLin
             // These limits keep the ratios within range. PT 1000000 : 100 = 10000 passes, and CT
             // 2000 : 1 = 2000 passes. Export repeats the same checks so that a saved file holds no
             // value the write would refuse.
-            if (numPT1.Value / numPT2.Value > 10000)
+            if (numPT2.Value == 0 || numPT1.Value / numPT2.Value > 10000)
             {
                 dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch"));
                 return;
@@ -221,6 +223,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (proto.ShakingHand(ref info) == false)
                 {
@@ -289,6 +292,7 @@ namespace PRIRALIO.QuaviLin
                 proto.ResetMeter();
                 proto.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 
@@ -301,7 +305,7 @@ namespace PRIRALIO.QuaviLin
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
             stop = false;
-            if (numPT1.Value / numPT2.Value > 10000)
+            if (numPT2.Value == 0 || numPT1.Value / numPT2.Value > 10000)
             {
                 dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch"));
                 return;

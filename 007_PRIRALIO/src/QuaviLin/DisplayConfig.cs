@@ -193,6 +193,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 #region 两次握手（从站模式不用握手）
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!dlms.ShakingHand(ref pErrorCode))
@@ -387,6 +388,7 @@ namespace PRIRALIO.QuaviLin
                 dlms.ResetMeter();          // 电表复位
                 dlms.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -513,6 +515,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 #region 两次握手（从站模式不用握手）
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!dlms.ShakingHand(ref ErrorCode))
@@ -573,7 +576,7 @@ namespace PRIRALIO.QuaviLin
                             if (cbTest.Checked == false) continue;
                             icmdid = 500021;
                             ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, cbTest.Text + "......");
-                            sWrite_temp = cmbTest.Text.PadLeft(2, '0');
+                            sWrite_temp = cmbTest.SelectedIndex.ToString().PadLeft(2, '0');
                             break;
                         case 6:
                             if (cbBackLight.Checked == false) continue;
@@ -633,6 +636,7 @@ namespace PRIRALIO.QuaviLin
                 dlms.ResetMeter();          // 电表复位
                 dlms.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

@@ -218,6 +218,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // A failed handshake returns before any parameter is read. errstr is used as a
                 // language key for the dialog, and the finally block still resets the meter and
@@ -424,50 +425,48 @@ namespace PRIRALIO.QuaviLin
                         {
                             case 0://失压判断阀值
                                 // A value below the control's Minimum is raised to it, so a zero
-                                // from the meter shows as 1 on a 1 to 900 control. Nothing lowers
-                                // a value above Maximum. In that case NumericUpDown.Value throws
-                                // ArgumentOutOfRangeException, and with no catch the rest of the
-                                // list is abandoned once the finally block has run.
-                                numLowVoltageValue1.Value = tmpvalue < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : tmpvalue;
+                                // from the meter shows as 1 on a 1 to 900 control, and a value
+                                // above Maximum is lowered to Maximum.
+                                numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, tmpvalue));
                                 break;
                             case 1: //失压判断阀值2
-                                numLowVoltageValue2.Value = tmpvalue < numLowVoltageValue2.Minimum ? numLowVoltageValue2.Minimum : tmpvalue;
+                                numLowVoltageValue2.Value = Math.Min(numLowVoltageValue2.Maximum, Math.Max(numLowVoltageValue2.Minimum, tmpvalue));
                                 break;
                             case 2://失压判断延迟
-                                numLowVoltageTime.Value = tmpvalue < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : tmpvalue;
+                                numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, tmpvalue));
                                 break;
                             case 3://过压判断阀值
-                                numOverVoltageValue1.Value = tmpvalue < numOverVoltageValue1.Minimum ? numOverVoltageValue1.Minimum : tmpvalue;
+                                numOverVoltageValue1.Value = Math.Min(numOverVoltageValue1.Maximum, Math.Max(numOverVoltageValue1.Minimum, tmpvalue));
                                 break;
                             case 4://过压判断阀值2
-                                numOverVoltageValue2.Value = tmpvalue < numOverVoltageValue2.Minimum ? numOverVoltageValue2.Minimum : tmpvalue;
+                                numOverVoltageValue2.Value = Math.Min(numOverVoltageValue2.Maximum, Math.Max(numOverVoltageValue2.Minimum, tmpvalue));
                                 break;
                             case 5://过压判断延迟
-                                numOverVoltageTime.Value = tmpvalue < numOverVoltageTime.Minimum ? numOverVoltageTime.Minimum : tmpvalue;
+                                numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, tmpvalue));
                                 break;
                             case 6: //超负荷拉闸持续时间
-                                numCutPhaseDelay.Value = tmpvalue < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : tmpvalue;
+                                numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, tmpvalue));
                                 break;
                             case 7: //断相判断阀值
-                                numCutPhaseValue.Value = tmpvalue < numCutPhaseValue.Minimum ? numCutPhaseValue.Minimum : tmpvalue;
+                                numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, tmpvalue));
                                 break;
                             case 8: //逆相序判断时间
-                                numNXXDelay.Value = tmpvalue < numNXXDelay.Minimum ? numNXXDelay.Minimum : tmpvalue;
+                                numNXXDelay.Value = Math.Min(numNXXDelay.Maximum, Math.Max(numNXXDelay.Minimum, tmpvalue));
                                 break;
                             case 9: //电流反向判断时间
-                                numCurrentFXDelay.Value = tmpvalue < numCurrentFXDelay.Minimum ? numCurrentFXDelay.Minimum : tmpvalue;
+                                numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, tmpvalue));
                                 break;
                             case 10: //电流不平衡判断时间
-                                numCurrentBPHDelay.Value = tmpvalue < numCurrentBPHDelay.Minimum ? numCurrentBPHDelay.Minimum : tmpvalue;
+                                numCurrentBPHDelay.Value = Math.Min(numCurrentBPHDelay.Maximum, Math.Max(numCurrentBPHDelay.Minimum, tmpvalue));
                                 break;
                             case 11: //电压不平衡判断时间
-                                numVoltageBPHDelay.Value = tmpvalue < numVoltageBPHDelay.Minimum ? numVoltageBPHDelay.Minimum : tmpvalue;
+                                numVoltageBPHDelay.Value = Math.Min(numVoltageBPHDelay.Maximum, Math.Max(numVoltageBPHDelay.Minimum, tmpvalue));
                                 break;
                             case 12: //电流超限判断阀值
-                                numOverCurrentValue.Value = tmpvalue < numOverCurrentValue.Minimum ? numOverCurrentValue.Minimum : tmpvalue;
+                                numOverCurrentValue.Value = Math.Min(numOverCurrentValue.Maximum, Math.Max(numOverCurrentValue.Minimum, tmpvalue));
                                 break;
                             case 13: //反极性判断时间
-                                numFJXTime.Value = tmpvalue < numFJXTime.Minimum ? numFJXTime.Minimum : tmpvalue;
+                                numFJXTime.Value = Math.Min(numFJXTime.Maximum, Math.Max(numFJXTime.Minimum, tmpvalue));
                                 break;
                             case 14://过载判断阀值1
                                 // The same reply is converted again as text, because the "0" test
@@ -477,23 +476,23 @@ namespace PRIRALIO.QuaviLin
                                 // as 0.5 and 828000 as 82.8, the control's maximum. A reply of
                                 // exactly "0" is shown as 1 (10000 / 10000), which is the
                                 // control's minimum.
-                                numOverLoadValue.Value = Convert.ToDecimal(tmpstr == "0" ? "10000" : tmpstr) / (decimal)10000.0;
+                                numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, Convert.ToDecimal(tmpstr == "0" ? "10000" : tmpstr) / (decimal)10000.0));
                                 break;
                             case 15://过载判断阀值2
                                 tmpstr = fd.GetDetailDataWithScalerAndUnit(CmdID, strsql, scaler, "");
-                                numOverLoadValue2.Value = Convert.ToDecimal(tmpstr == "0" ? "10000" : tmpstr) / (decimal)10000.0;
+                                numOverLoadValue2.Value = Math.Min(numOverLoadValue2.Maximum, Math.Max(numOverLoadValue2.Minimum, Convert.ToDecimal(tmpstr == "0" ? "10000" : tmpstr) / (decimal)10000.0));
                                 break;
                             case 16://失流判断
-                                nudOpenCurrent.Value = tmpvalue < nudOpenCurrent.Minimum ? nudOpenCurrent.Minimum : tmpvalue;
+                                nudOpenCurrent.Value = Math.Min(nudOpenCurrent.Maximum, Math.Max(nudOpenCurrent.Minimum, tmpvalue));
                                 break;
                             case 17://缺零线判断
-                                nudMissNeutral.Value = tmpvalue < nudMissNeutral.Minimum ? nudMissNeutral.Minimum : tmpvalue;
+                                nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, tmpvalue));
                                 break;
                             case 18://电流超限判断时间
-                                nudOverCurrentDelay.Value = tmpvalue < nudOverCurrentDelay.Minimum ? nudOverCurrentDelay.Minimum : tmpvalue;
+                                nudOverCurrentDelay.Value = Math.Min(nudOverCurrentDelay.Maximum, Math.Max(nudOverCurrentDelay.Minimum, tmpvalue));
                                 break;
                             case 19://旁路时间
-                                nudBypass.Value = tmpvalue < nudBypass.Minimum ? nudBypass.Minimum : tmpvalue;
+                                nudBypass.Value = Math.Min(nudBypass.Maximum, Math.Max(nudBypass.Minimum, tmpvalue));
                                 break;
                         }                  
                     }                      
@@ -506,6 +505,7 @@ namespace PRIRALIO.QuaviLin
                 protocol.ResetMeter();               
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -542,6 +542,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errstr))
                 {
@@ -743,6 +744,7 @@ namespace PRIRALIO.QuaviLin
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -96,6 +96,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!proc.ShakingHand(ref sRst))
                 {
@@ -196,6 +197,7 @@ namespace PRIRALIO.QuaviLin
                 proc.ResetMeter();
                 proc.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -251,6 +253,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!proc.ShakingHand(ref sRst))
                 {
@@ -424,6 +427,7 @@ namespace PRIRALIO.QuaviLin
                 proc.ResetMeter();
                 proc.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -93,6 +93,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure rtn is used as the language key for the error dialog; the finally
                 // block still resets the meter and closes the port.
@@ -199,6 +200,7 @@ namespace PRIRALIO.QuaviLin
                 prot.ResetMeter();
                 prot.CloseCom(); 
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }
@@ -239,6 +241,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!prot.ShakingHand(ref rtn))
                 {
@@ -306,6 +309,7 @@ namespace PRIRALIO.QuaviLin
                 prot.ResetMeter();
                 prot.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -84,6 +84,8 @@ namespace PRIRALIO.QuaviLin
             // to indexes 2 and 3.
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay0"));
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay1"));
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay2"));
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay3"));
 
             cbCountWay_WG.SelectedIndex = 0;
 
@@ -159,6 +161,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 (main as PRIRALIO.QuaviLin.Main_QuaviLin).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // No command is sent unless the handshake succeeds. On failure, CheckResult is
                 // shown as a language key.
@@ -305,6 +308,7 @@ namespace PRIRALIO.QuaviLin
                 oProtocol.ResetMeter();
                 oProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -350,6 +354,7 @@ namespace PRIRALIO.QuaviLin
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 (main as PRIRALIO.QuaviLin.Main_QuaviLin).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!oProtocol.ShakingHand(ref CheckResult))
                 {
@@ -478,6 +483,7 @@ namespace PRIRALIO.QuaviLin
                 oProtocol.ResetMeter();
                 oProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

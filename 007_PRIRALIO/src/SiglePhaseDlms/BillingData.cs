@@ -96,7 +96,11 @@ namespace PRIRALIO.SiglePhaseDlms
                     scales[i] = Convert.ToInt16(profileDt.Rows[0]["Scaler"].ToString());
                 }
                 else
+                {
                     item = obis;
+                    units[i] = "";
+                    scales[i] = 0;
+                }
 
                 this.dataGridView1.Rows.Add(1);
                 this.dataGridView1.Rows[i].Cells[0].Value = i + 1;
@@ -158,6 +162,7 @@ namespace PRIRALIO.SiglePhaseDlms
             {
                 Cursor = Cursors.WaitCursor;
                 Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
 
                 //发起呼叫报文
                 ((Main_SiglePhaseDlms)this.main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -327,6 +332,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 DLMS.ResetMeter();
                 DLMS.CloseCom();
                 this.Cursor = Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 

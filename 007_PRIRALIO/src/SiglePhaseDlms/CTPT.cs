@@ -64,6 +64,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // The handshake must succeed before any read. On failure, the meter class it
@@ -181,6 +182,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 comp.ResetMeter();
                 comp.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         private void btnWriteMeter_Click(object sender, EventArgs e)
@@ -188,7 +190,7 @@ namespace PRIRALIO.SiglePhaseDlms
             // Ratio limits are primary over secondary: PT at most 10000, CT at most 2000. For
             // example, CT 2000/1 passes and 2000/0.5 = 4000 is refused. The checks run before the
             // port is opened, so nothing is sent when a limit is exceeded.
-            if (numPT1.Value / numPT2.Value > 10000) { dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch")); return; }
+            if (numPT2.Value == 0 || numPT1.Value / numPT2.Value > 10000) { dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch")); return; }
             if (numCT1.Value / numCT2.Value > 2000) { dlg.ErrorDlg(lang.GetLanguage("CTValueToMuch")); return; }
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
@@ -218,6 +220,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (comp.ShakingHand(ref MeterClass) == false)
@@ -287,6 +290,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 comp.ResetMeter();
                 comp.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 
@@ -302,7 +306,7 @@ namespace PRIRALIO.SiglePhaseDlms
             stop = false;
             // The same ratio limits as writing, so an export never holds values the write path
             // would refuse.
-            if (numPT1.Value / numPT2.Value > 10000) { dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch")); return; }
+            if (numPT2.Value == 0 || numPT1.Value / numPT2.Value > 10000) { dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch")); return; }
             if (numCT1.Value / numCT2.Value > 2000) { dlg.ErrorDlg(lang.GetLanguage("CTValueToMuch")); return; }
             FormatData format = new FormatData();
             try

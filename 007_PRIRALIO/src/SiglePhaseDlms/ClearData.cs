@@ -130,6 +130,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 (main as Main_SiglePhaseDlms).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // Returning here still goes through finally, so the meter is reset and the port
                 // closed.
@@ -237,6 +238,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

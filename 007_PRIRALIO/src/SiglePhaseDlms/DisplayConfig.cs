@@ -257,6 +257,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure, rec holds a language key that is shown in the error
                 // dialog.
@@ -458,6 +459,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -591,6 +593,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref rec))
@@ -654,7 +657,7 @@ namespace PRIRALIO.SiglePhaseDlms
                             if (!cbTest.Checked) continue;
                             CmdID = 500021;  //测试显示项
                             ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, cbTest.Text + "......");
-                            data = cmbTest.Text.PadLeft(2, '0');
+                            data = cmbTest.SelectedIndex.ToString().PadLeft(2, '0');
                             break;
                         case 6:
                             if (!cbBackLight.Checked) continue;
@@ -717,6 +720,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         

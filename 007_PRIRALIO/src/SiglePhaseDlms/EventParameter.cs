@@ -236,6 +236,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 #region//握手
 
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -465,77 +466,75 @@ namespace PRIRALIO.SiglePhaseDlms
                         switch (i)
                         {
                             case 0:
-                                // Only the lower bound is clamped. A meter value above the
-                                // control's Maximum makes the NumericUpDown.Value setter throw
-                                // ArgumentOutOfRangeException, which leaves the read loop; the
-                                // finally block still resets the meter and closes the port.
-                                numLowVoltageValue1.Value = xx < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : xx;
+                                // A meter value is clamped to the control's Minimum..Maximum,
+                                // since the NumericUpDown.Value setter throws outside it.
+                                numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, xx));
                                 break;
                             case 1:
-                                numLowVoltageValue2.Value = xx < numLowVoltageValue2.Minimum ? numLowVoltageValue2.Minimum : xx;
+                                numLowVoltageValue2.Value = Math.Min(numLowVoltageValue2.Maximum, Math.Max(numLowVoltageValue2.Minimum, xx));
                                 break;
                             case 2:
-                                numLowVoltageTime.Value = xx < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : xx;
+                                numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, xx));
                                 break;
                             case 3:
-                                numOverVoltageValue1.Value = xx < numOverVoltageValue1.Minimum ? numOverVoltageValue1.Minimum : xx;
+                                numOverVoltageValue1.Value = Math.Min(numOverVoltageValue1.Maximum, Math.Max(numOverVoltageValue1.Minimum, xx));
                                 break;
                             case 4:
-                                numOverVoltageValue2.Value = xx < numOverVoltageValue2.Minimum ? numOverVoltageValue2.Minimum : xx;
+                                numOverVoltageValue2.Value = Math.Min(numOverVoltageValue2.Maximum, Math.Max(numOverVoltageValue2.Minimum, xx));
                                 break;
                             case 5:
-                                numOverVoltageTime.Value = xx < numOverVoltageTime.Minimum ? numOverVoltageTime.Minimum : xx;
+                                numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, xx));
                                 break;
                             case 6:
-                                numCutPhaseDelay.Value = xx < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : xx;
+                                numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, xx));
                                 break;
                             case 7:
-                                numCutPhaseValue.Value = xx < numCutPhaseValue.Minimum ? numCutPhaseValue.Minimum : xx;
+                                numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, xx));
                                 break;
                             case 8:
-                                numNXXDelay.Value = xx < numNXXDelay.Minimum ? numNXXDelay.Minimum : xx;
+                                numNXXDelay.Value = Math.Min(numNXXDelay.Maximum, Math.Max(numNXXDelay.Minimum, xx));
                                 break;
                             case 9:
-                                numCurrentFXDelay.Value = xx < numCurrentFXDelay.Minimum ? numCurrentFXDelay.Minimum : xx;
+                                numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, xx));
                                 break;
                             case 10:
-                                numNeutralDelaySart.Value = xx < numNeutralDelaySart.Minimum ? numNeutralDelaySart.Minimum : xx;
+                                numNeutralDelaySart.Value = Math.Min(numNeutralDelaySart.Maximum, Math.Max(numNeutralDelaySart.Minimum, xx));
                                 break;
                             case 11:
-                                numNeutralDelayEnd.Value = xx < numNeutralDelayEnd.Minimum ? numNeutralDelayEnd.Minimum : xx;
+                                numNeutralDelayEnd.Value = Math.Min(numNeutralDelayEnd.Maximum, Math.Max(numNeutralDelayEnd.Minimum, xx));
                                 break;
                             case 12:
                                 // Item 501044 is kept in numericUpDown1 in the read, write
                                 // and export loops alike.
-                                numericUpDown1.Value = xx < numericUpDown1.Minimum ? numericUpDown1.Minimum : xx;
+                                numericUpDown1.Value = Math.Min(numericUpDown1.Maximum, Math.Max(numericUpDown1.Minimum, xx));
                                 break;
                             case 13:
-                                numFJXTime.Value = xx < numFJXTime.Minimum ? numFJXTime.Minimum : xx;
+                                numFJXTime.Value = Math.Min(numFJXTime.Maximum, Math.Max(numFJXTime.Minimum, xx));
                                 break;
                            
                             case 14:
                                 string xzx1 = format.GetDetailDataWithScalerAndUnit(commandId, sql, scaler, "");
                                 // The overload threshold is held scaled by 10000. Null, empty or
                                 // "0" is taken as 10000, so the control shows 1, its Minimum.
-                                // "25000" shows 2.5; a reply under 10000 or above 828000 falls
-                                // outside the 1 to 82.8 range, and the setter throws.
-                                numOverLoadValue.Value = Convert.ToDecimal(xzx1==null||xzx1 ==""||xzx1=="0" ? "10000" : xzx1)/10000;
+                                // "25000" shows 2.5; a reply outside the 1 to 82.8 range is
+                                // clamped to it.
+                                numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, Convert.ToDecimal(xzx1==null||xzx1 ==""||xzx1=="0" ? "10000" : xzx1)/10000));
                                 break;
                             case 15:
                                 string xzx= format.GetDetailDataWithScalerAndUnit(commandId, sql, scaler, "");
-                                numOverLoadValue2.Value = Convert.ToDecimal(xzx==null||xzx ==""||xzx=="0" ? "10000" : xzx)/10000;
+                                numOverLoadValue2.Value = Math.Min(numOverLoadValue2.Maximum, Math.Max(numOverLoadValue2.Minimum, Convert.ToDecimal(xzx==null||xzx ==""||xzx=="0" ? "10000" : xzx)/10000));
                                 break;
                             case 16:
-                                nudOpenCurrent.Value = xx < nudOpenCurrent.Minimum ? nudOpenCurrent.Minimum : xx;
+                                nudOpenCurrent.Value = Math.Min(nudOpenCurrent.Maximum, Math.Max(nudOpenCurrent.Minimum, xx));
                                 break;
                             case 17:
-                                nudMissNeutral.Value = xx < nudMissNeutral.Minimum ? nudMissNeutral.Minimum : xx;
+                                nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, xx));
                                 break;
                             case 18:
-                                nudPowerOutage.Value = xx < nudPowerOutage.Minimum ? nudPowerOutage.Minimum : xx;
+                                nudPowerOutage.Value = Math.Min(nudPowerOutage.Maximum, Math.Max(nudPowerOutage.Minimum, xx));
                                 break;
                             case 19:
-                                nudBypass.Value = xx < nudBypass.Minimum ? nudBypass.Minimum : xx;
+                                nudBypass.Value = Math.Min(nudBypass.Maximum, Math.Max(nudBypass.Minimum, xx));
                                 break;
                         }
                     }
@@ -549,6 +548,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 protocol.CloseCom();
 
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
 
             }
         }
@@ -588,6 +588,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
 
                 #region//握手
 
@@ -819,6 +820,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 protocol.CloseCom();
 
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
 
             }
         }

@@ -120,6 +120,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure nothing is read. errInfo is used as a language key for the
                 // dialog.
@@ -344,6 +345,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -416,6 +418,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 Cursor = Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errInfo))
                 {
@@ -595,6 +598,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -137,6 +137,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                this.btnReadMeter.Enabled = false;
                 ((Main_SiglePhaseDlms)this.main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 // On failure, HandMsg is used as a language key for the error dialog.
                 if (!com_Protocol_Interface.ShakingHand(ref HandMsg))
@@ -337,6 +338,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 com_Protocol_Interface.ResetMeter();
                 com_Protocol_Interface.CloseCom();
                 this.Cursor = Cursors.Default; 
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -370,6 +372,7 @@ namespace PRIRALIO.SiglePhaseDlms
                
                     
                 this.Cursor = Cursors.WaitCursor;
+                this.btnWriteMeter.Enabled = false;
                 ((Main_SiglePhaseDlms)this.main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!com_Protocol_Interface.ShakingHand(ref HandMsg))
                 {
@@ -513,6 +516,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 com_Protocol_Interface.ResetMeter();
                 com_Protocol_Interface.CloseCom();
                 this.Cursor = Cursors.Default; 
+                this.btnWriteMeter.Enabled = true;
             }
         }
 

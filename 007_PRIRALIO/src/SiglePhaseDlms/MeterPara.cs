@@ -72,6 +72,8 @@ namespace PRIRALIO.SiglePhaseDlms
             cbCountWay_DL.SelectedIndex = 0;
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay0"));//一象限
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay1"));//四象限
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay2"));
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay3"));
             cbCountWay_WG.SelectedIndex = 0;
             cbDigiNums.SelectedIndex = 0;
             lbIRE.Text = lang.GetLanguage("IRE");
@@ -142,6 +144,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure, needRemove holds a language key for the error dialog, and no item is
                 // attempted.
@@ -283,6 +286,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -329,6 +333,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
+                btnWriteMeter.Enabled = false;
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pro.ShakingHand(ref needRemove))
                 {
@@ -427,6 +432,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -88,6 +88,7 @@ namespace PRIRALIO.SiglePhaseDlms
             try
             {
                 this.Cursor = Cursors.WaitCursor;
+                btnReadMeter.Enabled = false;
 
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // The early return on failure still passes through the finally block, so the meter
@@ -202,6 +203,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         public string GetValueWithScalerAndUnit(string data, int scaler, string unit)

@@ -257,18 +257,18 @@ namespace PRIRALIO.SiglePhaseDlms {
 
         /// <summary>
         /// v is a decimal byte string, and values above 255 throw. Zero returns a single space.
-        /// Bits 3 to 7 each append one label, and bits 0 to 2 add nothing.
+        /// Bits 3 to 7 each append one label and a comma, and bits 0 to 2 add nothing.
         /// </summary>
         private string GetMeterStatus(string v)
         {
             byte b = System.Convert.ToByte(v);
             string status = "";
             if (b == 0) return " ";
-            if ((b & 0x08) == 0x08) status += lang.GetLanguage("DSTEnabled");
-            if ((b & 0x10) == 0x10) status += lang.GetLanguage("MagneticInfluence");
-            if ((b & 0x20) == 0x20) status += lang.GetLanguage("TerminalConverOpened");
-            if ((b & 0x40) == 0x40) status += lang.GetLanguage("MeterCoverOpened");
-            if ((b & 0x80) == 0x80) status += lang.GetLanguage("PowerFailure");
+            if ((b & 0x08) == 0x08) status += lang.GetLanguage("DSTEnabled") + ",";
+            if ((b & 0x10) == 0x10) status += lang.GetLanguage("MagneticInfluence") + ",";
+            if ((b & 0x20) == 0x20) status += lang.GetLanguage("TerminalConverOpened") + ",";
+            if ((b & 0x40) == 0x40) status += lang.GetLanguage("MeterCoverOpened") + ",";
+            if ((b & 0x80) == 0x80) status += lang.GetLanguage("PowerFailure") + ",";
 
             return status;
         }

@@ -315,7 +315,7 @@ namespace PRIRALIO.SiglePhaseDlms
         private string GetMeterStatus(string v)
         {
             // v is decimal text of one byte; a value above 255 throws. The result is the 8-bit
-            // binary form, a comma, then the names of the set flags with no separator. For
+            // binary form, a comma, then the names of the set flags, each followed by a comma. For
             // example, 72 gives "01001000," followed by DSTEnabled and MeterCoverOpened. Bits 0 to
             // 2 are not named.
             byte stateByte = Convert.ToByte(v);
@@ -324,15 +324,15 @@ namespace PRIRALIO.SiglePhaseDlms
                 return "00000000,";
             s = s + Convert.ToString(stateByte, 2).PadLeft(8, '0') + ",";
             if ((stateByte & 8) == 8)
-                s = s + lang.GetLanguage("DSTEnabled");
+                s = s + lang.GetLanguage("DSTEnabled") + ",";
             if ((stateByte & 16) == 16)
-                s = s + lang.GetLanguage("MagneticInfluence");
+                s = s + lang.GetLanguage("MagneticInfluence") + ",";
             if ((stateByte & 32) == 32)
-                s = s + lang.GetLanguage("TerminalConverOpened");
+                s = s + lang.GetLanguage("TerminalConverOpened") + ",";
             if ((stateByte & 64) == 64)
-                s = s + lang.GetLanguage("MeterCoverOpened");
+                s = s + lang.GetLanguage("MeterCoverOpened") + ",";
             if ((stateByte & 128) == 128)
-                s = s + lang.GetLanguage("PowerFailure");
+                s = s + lang.GetLanguage("PowerFailure") + ",";
             return s;
         }
 
