@@ -141,6 +141,7 @@ namespace PRIRALIO.ThreePhaseBasic
             dataGridView1.Columns.Clear();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 this.Cursor = Cursors.WaitCursor;
 
@@ -308,6 +309,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 prot.ResetMeter();
                 prot.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
 
         }

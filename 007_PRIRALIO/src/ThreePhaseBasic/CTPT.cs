@@ -92,6 +92,7 @@ namespace PRIRALIO.ThreePhaseBasic
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -203,16 +204,24 @@ namespace PRIRALIO.ThreePhaseBasic
                             // The reply is hex text. The first 4 characters are skipped, then four
                             // fields follow: CT primary (8 chars), CT secondary in tenths (4), PT
                             // primary (8) and PT secondary in tenths (4). A raw zero is shown as
-                            // 1. Setting NumericUpDown.Value outside its Minimum or Maximum
-                            // throws.
-                            data = Obis.Substring(4);
-                            numCT1.Value = Convert.ToInt32(data.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(data.Substring(0, 8), 16);
-                            // The secondary is stored in tenths, so raw "0032" = 50 shows as 5.0
-                            // A.
-                            numCT2.Value = Convert.ToInt32(data.Substring(8, 4), 16) / (decimal)10 == 0 ? 1 : Convert.ToInt32(data.Substring(8, 4), 16) / (decimal)10;
+                            // 1. A value outside a control's Minimum or Maximum, or a short reply,
+                            // is reported as a failure.
+                            try
+                            {
+                                data = Obis.Substring(4);
+                                numCT1.Value = Convert.ToInt32(data.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(data.Substring(0, 8), 16);
+                                // The secondary is stored in tenths, so raw "0032" = 50 shows as 5.0
+                                // A.
+                                numCT2.Value = Convert.ToInt32(data.Substring(8, 4), 16) / (decimal)10 == 0 ? 1 : Convert.ToInt32(data.Substring(8, 4), 16) / (decimal)10;
 
-                            numPT1.Value = Convert.ToInt32(data.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(data.Substring(12, 8), 16);
-                            numPT2.Value = Convert.ToInt32(data.Substring(20, 4), 16) / (decimal)10 == 0 ? 1 : Convert.ToInt32(data.Substring(20, 4), 16) / (decimal)10;
+                                numPT1.Value = Convert.ToInt32(data.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(data.Substring(12, 8), 16);
+                                numPT2.Value = Convert.ToInt32(data.Substring(20, 4), 16) / (decimal)10 == 0 ? 1 : Convert.ToInt32(data.Substring(20, 4), 16) / (decimal)10;
+                            }
+                            catch (ArgumentOutOfRangeException ex)
+                            {
+                                ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + ex.Message + ")\r");
+                                dlg.ErrorDlg(lang.GetLanguage("Failure") + "(" + ex.Message + ")");
+                            }
                             break;
                         default:
                             break;
@@ -228,6 +237,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
 
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         //写参数
@@ -235,7 +245,7 @@ namespace PRIRALIO.ThreePhaseBasic
         {
             // The primary/secondary ratio is capped at 10000 for PT and 2000 for CT. For example,
             // 10000/100 = 100 passes. The same checks guard the export.
-            if (numPT1.Value / numPT2.Value > 10000)
+            if (numPT2.Value == 0 || numPT1.Value / numPT2.Value > 10000)
             {
                 dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch"));
                 return;
@@ -277,6 +287,7 @@ namespace PRIRALIO.ThreePhaseBasic
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -370,6 +381,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         //窗体成载入时发生
@@ -380,7 +392,7 @@ namespace PRIRALIO.ThreePhaseBasic
         //导出
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            if (numPT1.Value / numPT2.Value > 10000)
+            if (numPT2.Value == 0 || numPT1.Value / numPT2.Value > 10000)
             {
                 dlg.ErrorDlg(lang.GetLanguage("PTValueToMuch"));
                 return;

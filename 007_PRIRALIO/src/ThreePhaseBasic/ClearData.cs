@@ -133,6 +133,7 @@ namespace PRIRALIO.ThreePhaseBasic
 			FormatData formatDate = new FormatData();
 			try
 			{
+				btnWriteMeter.Enabled = false;
 				this.Cursor = Cursors.WaitCursor;
 
 				((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -256,6 +257,7 @@ namespace PRIRALIO.ThreePhaseBasic
 				protocol.ResetMeter();
 				protocol.CloseCom();
 				this.Cursor = Cursors.Default;
+				btnWriteMeter.Enabled = true;
 			}
 		}
 

@@ -248,6 +248,7 @@ namespace PRIRALIO.ThreePhaseBasic
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 //1握手  
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -399,10 +400,10 @@ namespace PRIRALIO.ThreePhaseBasic
                             cbDigiNums.SelectedIndex = cbDigiNums.Items.IndexOf(selectName) == -1 ? 0 : cbDigiNums.Items.IndexOf(selectName);
                             break;
                         case 1:
-                            // The value must lie within the control's Minimum and Maximum (2 to 99
-                            // here, 10 to 254 for the backlight and key times). Otherwise the
-                            // assignment throws, and the remaining items are not read.
-                            numLXTime.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, ""));
+                            // The value is held to the control's Minimum and Maximum (2 to 99
+                            // here, 10 to 254 for the backlight and key times), as the
+                            // assignment throws outside them.
+                            numLXTime.Value = Math.Min(numLXTime.Maximum, Math.Max(numLXTime.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, ""))));
                             break;
                         case 2:
                             // Characters 2-3 of the reply are parsed as a decimal and used
@@ -421,7 +422,7 @@ namespace PRIRALIO.ThreePhaseBasic
                             cmbTest.SelectedIndex = int.Parse(ReceivedDate.Substring(2, 2));
                             break;
                         case 6:
-                            NudBackLight.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, ""));
+                            NudBackLight.Value = Math.Min(NudBackLight.Maximum, Math.Max(NudBackLight.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, ""))));
                             break;
                         case 7:
                             // Only the hour and minute come from the reply, at characters 4-5,
@@ -433,7 +434,7 @@ namespace PRIRALIO.ThreePhaseBasic
                                 int.Parse(ReceivedDate.Substring(10, 2)), 0);
                             break;
                         case 8:
-                            nudKeyPress.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, ""));
+                            nudKeyPress.Value = Math.Min(nudKeyPress.Maximum, Math.Max(nudKeyPress.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, ""))));
                             break;
                     }
                 }
@@ -447,6 +448,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 MeterCom.ResetMeter();
                 MeterCom.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -594,6 +596,7 @@ namespace PRIRALIO.ThreePhaseBasic
             // resets the meter and closes the port first.
             try
             {
+                btnWriteMeter.Enabled = false;
                 //1握手  
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -661,7 +664,7 @@ namespace PRIRALIO.ThreePhaseBasic
                                 continue;
                             CmdID = 500021;
                             ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, cbTest.Text + "......");
-                            WrData = cmbTest.Text.PadLeft(2, '0');
+                            WrData = cmbTest.SelectedIndex.ToString().PadLeft(2, '0');
                             break;
                         case 6:
                             if (!cbBackLight.Checked)
@@ -728,6 +731,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 MeterCom.ResetMeter();
                 MeterCom.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

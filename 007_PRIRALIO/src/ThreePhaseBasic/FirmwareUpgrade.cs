@@ -294,6 +294,7 @@ namespace PRIRALIO.ThreePhaseBasic
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!pProtocol.ShakingHand(ref warnInfo))
@@ -620,6 +621,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 pProtocol.CloseCom();
                 this.Cursor = Cursors.Default;
                 btnOpen.Enabled = true;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -115,6 +115,7 @@ namespace PRIRALIO.ThreePhaseBasic
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure, com holds a language key for the error dialog. The return still runs
@@ -247,6 +248,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 ProtocolExd.ResetMeter();
                 ProtocolExd.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -290,6 +292,7 @@ namespace PRIRALIO.ThreePhaseBasic
             FormatData fo = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!ProtocolExd.ShakingHand(ref com))
@@ -366,6 +369,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 ProtocolExd.ResetMeter();
                 ProtocolExd.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

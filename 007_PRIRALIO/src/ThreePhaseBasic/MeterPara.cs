@@ -76,6 +76,8 @@ namespace PRIRALIO.ThreePhaseBasic
 
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay0"));
             cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay1"));
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay2"));
+            cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay3"));
             cbCountWay_WG.SelectedIndex = 0;
 
             cbDigiNums.SelectedIndex = 0;
@@ -148,6 +150,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             try
             {
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref strCmd))
@@ -303,6 +306,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -349,6 +353,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref strCmd))
@@ -463,6 +468,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -101,6 +101,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 //shake hand
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(
@@ -218,6 +219,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 pro.ResetMeter();
                 pro.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

@@ -83,6 +83,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             try
             {
+                btnReadMeter.Enabled = false;
                 //修改指针类型
                 this.Cursor = Cursors.WaitCursor;
 
@@ -186,6 +187,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
                 //修改指针类型
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

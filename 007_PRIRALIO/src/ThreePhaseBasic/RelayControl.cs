@@ -165,6 +165,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 #region Shake Hand
@@ -289,13 +290,12 @@ namespace PRIRALIO.ThreePhaseBasic
                                 case (2):
                                     // Only the text after the first three characters of the reply
                                     // is parsed, and it must fit a byte (0–255) or Convert throws.
-                                    // Any non-zero mode selects index 1, so a read never selects
-                                    // indexes 2–6.
+                                    // The mode read selects the item with the same index.
                                     byte mode = Convert.ToByte(strCommand.Substring(3));
                                     if (mode == 0)
                                         cbRelayMode.SelectedIndex = 0;
                                     else
-                                        cbRelayMode.SelectedIndex = 1;
+                                        cbRelayMode.SelectedIndex = mode;
                                     break;
                             }
                         }
@@ -310,6 +310,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -352,6 +353,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 #region Shake Hand
@@ -388,13 +390,12 @@ namespace PRIRALIO.ThreePhaseBasic
                             if (!ckRelayMode.Checked) continue;
                             cmdid = 500077;
                             main.WriteLogInRichedit(Color.Black, ckRelayMode.Text + "......");
-                            // Index 0 writes mode 0 and every other index writes 4. Read and write
-                            // agree only on indexes 0 and 1, so a read after writing from index 3
-                            // shows index 1.
+                            // Each index writes its own number as the mode, the same mapping the
+                            // read uses.
                             if (cbRelayMode.SelectedIndex == 0)
                                 strData = "0";
                             else
-                                strData = "4";
+                                strData = cbRelayMode.SelectedIndex.ToString();
                             break;
                         case (1):
                             if (!ckRelayAction.Checked) continue;
@@ -464,6 +465,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 
@@ -507,7 +509,7 @@ namespace PRIRALIO.ThreePhaseBasic
                             if (cbRelayMode.SelectedIndex == 0)
                                 strData = "0";
                             else
-                                strData = "4";
+                                strData = cbRelayMode.SelectedIndex.ToString();
                             break;
                         case (1):
                             if (!ckRelayAction.Checked) continue;

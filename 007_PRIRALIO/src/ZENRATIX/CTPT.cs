@@ -124,6 +124,7 @@ namespace PRIRALIO.ZENRATIX
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 //鼠标光标
                 this.Cursor = Cursors.WaitCursor;
 
@@ -216,17 +217,25 @@ namespace PRIRALIO.ZENRATIX
                     switch (m)
                     {
                         case 0:
-                            string str = strRead.Substring(4);
                             // The reply is hex text; the first 4 characters are skipped, then come
                             // 8 digits of CT primary, 4 of CT secondary ×10, 8 of PT primary and 4
                             // of PT secondary ×10. For example,
                             // "000003E8"+"0032"+"00002710"+"03E8" gives CT 1000:5.0 and PT
                             // 10000:100.0. A zero field is shown as 1. A value outside a control's
-                            // Minimum/Maximum makes the Value setter throw.
-                            numCT1.Value = Convert.ToInt32(str.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(str.Substring(0, 8), 16);
-                            numCT2.Value = (decimal)Convert.ToInt32(str.Substring(8, 4), 16) / 10 == 0 ? 1 : (decimal)Convert.ToInt32(str.Substring(8, 4), 16) / 10;
-                            numPT1.Value = Convert.ToInt32(str.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(str.Substring(12, 8), 16);
-                            numPT2.Value = (decimal)Convert.ToInt32(str.Substring(20, 4), 16) / 10 == 0 ? 1 : (decimal)Convert.ToInt32(str.Substring(20, 4), 16) / 10;
+                            // Minimum/Maximum, or a short reply, is reported as a failure.
+                            try
+                            {
+                                string str = strRead.Substring(4);
+                                numCT1.Value = Convert.ToInt32(str.Substring(0, 8), 16) == 0 ? 1 : Convert.ToInt32(str.Substring(0, 8), 16);
+                                numCT2.Value = (decimal)Convert.ToInt32(str.Substring(8, 4), 16) / 10 == 0 ? 1 : (decimal)Convert.ToInt32(str.Substring(8, 4), 16) / 10;
+                                numPT1.Value = Convert.ToInt32(str.Substring(12, 8), 16) == 0 ? 1 : Convert.ToInt32(str.Substring(12, 8), 16);
+                                numPT2.Value = (decimal)Convert.ToInt32(str.Substring(20, 4), 16) / 10 == 0 ? 1 : (decimal)Convert.ToInt32(str.Substring(20, 4), 16) / 10;
+                            }
+                            catch (ArgumentOutOfRangeException ex)
+                            {
+                                ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + ex.Message + ")\r");
+                                dlg.ErrorDlg(lang.GetLanguage("Failure") + "(" + ex.Message + ")");
+                            }
                             break;
                         default:
                             break;
@@ -240,6 +249,7 @@ namespace PRIRALIO.ZENRATIX
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -299,6 +309,7 @@ namespace PRIRALIO.ZENRATIX
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 //鼠标光标
                 this.Cursor = Cursors.WaitCursor;
 
@@ -395,6 +406,7 @@ namespace PRIRALIO.ZENRATIX
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         /// <summary>

@@ -136,6 +136,7 @@ namespace PRIRALIO.ZENRATIX
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
 
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + @"......");
@@ -243,6 +244,7 @@ namespace PRIRALIO.ZENRATIX
                 Protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

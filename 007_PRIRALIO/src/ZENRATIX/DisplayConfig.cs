@@ -215,10 +215,11 @@ namespace PRIRALIO.ZENRATIX
             string result = "";
             FormatData format = new FormatData();
             // The catch sits outside the item loop, so one exception stops every remaining item.
-            // An example is a value outside a NumericUpDown's range. The finally block still
+            // An example is a list index that the reply does not match. The finally block still
             // resets the meter and closes the port.
             try
             {
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
 
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -363,9 +364,9 @@ namespace PRIRALIO.ZENRATIX
                             cbDigiNums.SelectedIndex = cbDigiNums.Items.IndexOf(s) == -1 ? 0 : cbDigiNums.Items.IndexOf(s);
                             break;
                         case 1://轮显项数
-                            // A value outside the control's 2–99 range throws and ends the whole
-                            // read.
-                            numLXTime.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, ""));
+                            // A value outside the control's 2–99 range is held to it, as the
+                            // assignment throws outside it.
+                            numLXTime.Value = Math.Min(numLXTime.Maximum, Math.Max(numLXTime.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, ""))));
                             break;
                         case 2://电压小数位
                             // Skips the first two characters of the reply and parses the next two
@@ -382,7 +383,7 @@ namespace PRIRALIO.ZENRATIX
                             cmbTest.SelectedIndex = int.Parse(exec.Substring(2, 2));
                             break;
                         case 6://背光时间
-                            NudBackLight.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, ""));
+                            NudBackLight.Value = Math.Min(NudBackLight.Maximum, Math.Max(NudBackLight.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, ""))));
                             break;
                         case 7://背光时间段
                             // Uses the same layout that is written: four leading characters, then
@@ -393,7 +394,7 @@ namespace PRIRALIO.ZENRATIX
                             dtTimeTo.Value = new DateTime(2017, 3, 10, int.Parse(exec.Substring(8, 2)), int.Parse(exec.Substring(10, 2)), 0);
                             break;
                         case 8://键显时间
-                            nudKeyPress.Value = Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, ""));
+                            nudKeyPress.Value = Math.Min(nudKeyPress.Maximum, Math.Max(nudKeyPress.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, ""))));
                             break;
                         case 9://backlight brightness 背光亮度
                             try
@@ -421,6 +422,7 @@ namespace PRIRALIO.ZENRATIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         #region  显示电表对象数据
@@ -545,6 +547,7 @@ namespace PRIRALIO.ZENRATIX
             // propagates after finally has reset the meter and closed the port.
             try
             {
+                btnWriteMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
 
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -606,7 +609,7 @@ namespace PRIRALIO.ZENRATIX
                             if (!cbTest.Checked) continue;
                             id = 500021;
                             ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, cbTest.Text + "......");
-                            writedata = cmbTest.Text.PadLeft(2, '0');
+                            writedata = cmbTest.SelectedIndex.ToString().PadLeft(2, '0');
                             break;
                         case 6://背光时间
                             if (!cbBackLight.Checked) continue;
@@ -673,6 +676,7 @@ namespace PRIRALIO.ZENRATIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -136,6 +136,7 @@ namespace PRIRALIO.ZENRATIX
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand")+"......");
                 //设置握手
@@ -331,49 +332,49 @@ namespace PRIRALIO.ZENRATIX
                     switch(i)
                     {
                         case 0:
-                            // Values below the control's Minimum are raised to it. Assigning a
-                            // NumericUpDown.Value below Minimum throws
+                            // Values are held to the control's Minimum..Maximum. Assigning a
+                            // NumericUpDown.Value outside it throws
                             // ArgumentOutOfRangeException, which would end the whole read.
-                            numLowVoltageValue1.Value = ret < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : ret;
+                            numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, ret));
                             break;
                         case 1:
-                            numLowVoltageValue2.Value = ret < numLowVoltageValue2.Minimum ? numLowVoltageValue2.Minimum : ret;
+                            numLowVoltageValue2.Value = Math.Min(numLowVoltageValue2.Maximum, Math.Max(numLowVoltageValue2.Minimum, ret));
                             break;
                         case 2:
-                            numLowVoltageTime.Value = ret < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : ret;
+                            numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, ret));
                             break;
                         case 3:
-                            numOverVoltageValue1.Value = ret < numOverVoltageValue1.Minimum ? numOverVoltageValue1.Minimum : ret;
+                            numOverVoltageValue1.Value = Math.Min(numOverVoltageValue1.Maximum, Math.Max(numOverVoltageValue1.Minimum, ret));
                             break;
                         case 4:
-                            numOverVoltageValue2.Value = ret < numOverVoltageValue2.Minimum ? numOverVoltageValue2.Minimum : ret;
+                            numOverVoltageValue2.Value = Math.Min(numOverVoltageValue2.Maximum, Math.Max(numOverVoltageValue2.Minimum, ret));
                             break;
                         case 5:
-                            numOverVoltageTime.Value = ret < numOverVoltageTime.Minimum ? numOverVoltageTime.Minimum : ret;
+                            numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, ret));
                             break;
                         case 6:
-                            numCutPhaseDelay.Value = ret < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : ret;
+                            numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, ret));
                             break;
                         case 7:
-                            numCutPhaseValue.Value = ret < numCutPhaseValue.Minimum ? numCutPhaseValue.Minimum : ret;
+                            numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, ret));
                             break;
                         case 8:
-                            numNXXDelay.Value = ret < numNXXDelay.Minimum ? numNXXDelay.Minimum : ret;
+                            numNXXDelay.Value = Math.Min(numNXXDelay.Maximum, Math.Max(numNXXDelay.Minimum, ret));
                             break;
                         case 9:
-                            numCurrentFXDelay.Value = ret < numCurrentFXDelay.Minimum ? numCurrentFXDelay.Minimum : ret;
+                            numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, ret));
                             break;
                         case 10:
-                            numCurrentBPHDelay.Value = ret < numCurrentBPHDelay.Minimum ? numCurrentBPHDelay.Minimum : ret;
+                            numCurrentBPHDelay.Value = Math.Min(numCurrentBPHDelay.Maximum, Math.Max(numCurrentBPHDelay.Minimum, ret));
                             break;
                         case 11:
-                            numVoltageBPHDelay.Value = ret < numVoltageBPHDelay.Minimum ? numVoltageBPHDelay.Minimum : ret;
+                            numVoltageBPHDelay.Value = Math.Min(numVoltageBPHDelay.Maximum, Math.Max(numVoltageBPHDelay.Minimum, ret));
                             break;
                         case 12:
-                            numOverCurrentValue.Value = ret < numOverCurrentValue.Minimum ? numOverCurrentValue.Minimum : ret;
+                            numOverCurrentValue.Value = Math.Min(numOverCurrentValue.Maximum, Math.Max(numOverCurrentValue.Minimum, ret));
                             break;
                         case 13:
-                            numFJXTime.Value = ret < numFJXTime.Minimum ? numFJXTime.Minimum : ret;
+                            numFJXTime.Value = Math.Min(numFJXTime.Maximum, Math.Max(numFJXTime.Minimum, ret));
                             break;
                         case 14:
                             string str = format.GetDetailDataWithScalerAndUnit(meterCmdID, cmd, scaler, "");
@@ -383,26 +384,26 @@ namespace PRIRALIO.ZENRATIX
                             // control's Minimum. The text is fetched again here because the zero
                             // test works on the string, not on ret.
                             decimal ol = Convert.ToDecimal(str == "0" ? "10000" : str) / new decimal(100000, 0, 0, false, 1);
-                            numOverLoadValue.Value = ol < numOverLoadValue.Minimum ? numOverLoadValue.Minimum : ol;
+                            numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, ol));
                             break;
                         case 15:
                             string str1 = format.GetDetailDataWithScalerAndUnit(meterCmdID, cmd, scaler, "");
                             // Same mapping as the first overload threshold: a raw "0" becomes 1,
                             // and any other value is shown as raw / 10000.
                             decimal ol2 = Convert.ToDecimal(str1 == "0" ? "10000" : str1) /  new decimal(100000, 0, 0, false, 1);
-                            numOverLoadValue2.Value = ol2 < numOverLoadValue2.Minimum ? numOverLoadValue2.Minimum : ol2;
+                            numOverLoadValue2.Value = Math.Min(numOverLoadValue2.Maximum, Math.Max(numOverLoadValue2.Minimum, ol2));
                             break;
                         case 16:
-                            nudOpenCurrent.Value = ret < nudOpenCurrent.Minimum ? nudOpenCurrent.Minimum : ret;
+                            nudOpenCurrent.Value = Math.Min(nudOpenCurrent.Maximum, Math.Max(nudOpenCurrent.Minimum, ret));
                             break;
                         case 17:
-                            nudMissNeutral.Value = ret < nudMissNeutral.Minimum ? nudMissNeutral.Minimum : ret;
+                            nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, ret));
                             break;
                         case 18:
-                            nudOverCurrentDelay.Value = ret < nudOverCurrentDelay.Minimum ? nudOverCurrentDelay.Minimum : ret;
+                            nudOverCurrentDelay.Value = Math.Min(nudOverCurrentDelay.Maximum, Math.Max(nudOverCurrentDelay.Minimum, ret));
                             break;
                         case 19:
-                            nudBypass.Value = ret < nudBypass.Minimum ? nudBypass.Minimum : ret;
+                            nudBypass.Value = Math.Min(nudBypass.Maximum, Math.Max(nudBypass.Minimum, ret));
                             break;
                     }
                 }
@@ -414,6 +415,7 @@ namespace PRIRALIO.ZENRATIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -452,6 +454,7 @@ namespace PRIRALIO.ZENRATIX
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 //设置握手
@@ -655,6 +658,7 @@ namespace PRIRALIO.ZENRATIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         #endregion

@@ -140,6 +140,7 @@ namespace PRIRALIO.ZENRATIX
             // handshake failure and on Stop, so the meter is reset and the port closed.
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -386,7 +387,7 @@ namespace PRIRALIO.ZENRATIX
                             } break;
                         case 4:
                             {
-                                numPort2.Value = Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet));
+                                numPort2.Value = Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet))==0?1:Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet));
                             } break;
                         case 5:
                             {
@@ -434,6 +435,7 @@ namespace PRIRALIO.ZENRATIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -518,6 +520,7 @@ namespace PRIRALIO.ZENRATIX
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -752,6 +755,7 @@ namespace PRIRALIO.ZENRATIX
 
                 protocol.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

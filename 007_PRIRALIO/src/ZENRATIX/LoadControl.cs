@@ -170,6 +170,7 @@ namespace PRIRALIO.ZENRATIX
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 (main as Main_ZENRATIX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (p.ShakingHand(ref errmsg) == false)
@@ -350,9 +351,9 @@ namespace PRIRALIO.ZENRATIX
                         case 1:
                             // The raw reading must be an integer string. It is divided by 10 once
                             // per decimal place taken from CumulationKey. For example, 12500 with
-                            // 3 places gives 12.5, and with 0 places it stays 12500. Assigning
-                            // Value throws if the result lies outside the control's 0.5 to 100
-                            // range, since Maximum is left at its default.
+                            // 3 places gives 12.5, and with 0 places it stays 12500. A result
+                            // outside the control's 0.5 to 100 range (Maximum is left at its
+                            // default) is held to it, as assigning Value outside it throws.
                             decimal nums = Convert.ToInt32(r.Value);
                             int DecimalVale1 = format.GetDecimalValue(r.CumulationKey);//小数位数
                             for (int j = 0; j < DecimalVale1; j++)
@@ -361,18 +362,18 @@ namespace PRIRALIO.ZENRATIX
                                 deciNum = nums;
                                 
                             }
-                            numNomalValue.Value = nums;
+                            numNomalValue.Value = Math.Min(numNomalValue.Maximum, Math.Max(numNomalValue.Minimum, nums));
                             break;
                         case 2:
                             // The control limits the time to 2 to 60 minutes, so a meter value
-                            // outside that range makes the assignment throw.
-                            numNomalTime.Value = Convert.ToDecimal(r.Value);
+                            // outside that range is held to it.
+                            numNomalTime.Value = Math.Min(numNomalTime.Maximum, Math.Max(numNomalTime.Minimum, Convert.ToDecimal(r.Value)));
                             break;
                         case 3:
                             // The n1 count read lands in numNomalCutTimes_Remain, the same control
                             // that the write and export take n1 from. The remaining count goes to
                             // the text box in case 4. The control allows 0 to 3.
-                            numNomalCutTimes_Remain.Value = Convert.ToDecimal(r.Value);
+                            numNomalCutTimes_Remain.Value = Math.Min(numNomalCutTimes_Remain.Maximum, Math.Max(numNomalCutTimes_Remain.Minimum, Convert.ToDecimal(r.Value)));
                             break;
                         case 4:
                             txtNomalCutTimes_Remain.Text = r.Value;
@@ -388,13 +389,13 @@ namespace PRIRALIO.ZENRATIX
                                 num /= 10;
                                 deciNum = num;
                             }
-                            numEmergencyLimitValue.Value = num;
+                            numEmergencyLimitValue.Value = Math.Min(numEmergencyLimitValue.Maximum, Math.Max(numEmergencyLimitValue.Minimum, num));
                             break;
                         case 7:
-                            numEmergencyTime.Value = Convert.ToDecimal(r.Value);
+                            numEmergencyTime.Value = Math.Min(numEmergencyTime.Maximum, Math.Max(numEmergencyTime.Minimum, Convert.ToDecimal(r.Value)));
                             break;
                         case 8:
-                            numEmergencyCutTimes.Value = Convert.ToDecimal(r.Value);
+                            numEmergencyCutTimes.Value = Math.Min(numEmergencyCutTimes.Maximum, Math.Max(numEmergencyCutTimes.Minimum, Convert.ToDecimal(r.Value)));
                             break;
                         case 9:
                             txtEmergencyCutTimes_Remain.Text = r.Value;
@@ -411,6 +412,7 @@ namespace PRIRALIO.ZENRATIX
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
         private void btnWriteMeter_Click(object sender, EventArgs e)
@@ -439,6 +441,7 @@ namespace PRIRALIO.ZENRATIX
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
                 (main as Main_ZENRATIX).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (p.ShakingHand(ref errmsg) == false)
@@ -591,6 +594,7 @@ namespace PRIRALIO.ZENRATIX
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
 
         }

@@ -103,6 +103,7 @@ namespace PRIRALIO.ZENRATIX
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure it returns early. The finally block still resets the meter
@@ -218,6 +219,7 @@ namespace PRIRALIO.ZENRATIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -263,6 +265,7 @@ namespace PRIRALIO.ZENRATIX
             FormatData format = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref info))
@@ -340,6 +343,7 @@ namespace PRIRALIO.ZENRATIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -106,6 +106,7 @@ namespace PRIRALIO.ZENRATIX
             FormatData format = new FormatData();
             try
             {
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ZENRATIX)this.main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref FrameFun))
@@ -204,6 +205,7 @@ namespace PRIRALIO.ZENRATIX
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 base.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 

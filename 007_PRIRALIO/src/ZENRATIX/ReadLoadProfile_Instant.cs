@@ -319,10 +319,9 @@ namespace PRIRALIO.ZENRATIX
                             if (colIndex != -1 && j == (colIndex + 1))
                             {
                                 row[j] = GetMeterStatus(row[j]);
-                                // Drops the final character of the joined text. A raw 0 gives " ",
+                                // Drops a trailing comma of the joined text. A raw 0 gives " ",
                                 // which ends up empty.
-                                if (row[j].Length > 0)
-                                    row[j] = row[j].Substring(0, row[j].Length - 1);
+                                row[j] = row[j].Trim().TrimEnd(',');
                             }
                         }
                         else

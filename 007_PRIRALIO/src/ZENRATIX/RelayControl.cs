@@ -107,6 +107,7 @@ namespace PRIRALIO.ZENRATIX
       FormatData format = new FormatData();
       try
       {
+        btnReadMeter.Enabled = false;
         this.Cursor = Cursors.WaitCursor;
 
         //握手
@@ -247,6 +248,7 @@ namespace PRIRALIO.ZENRATIX
         mtp.ResetMeter();
         mtp.CloseCom();
         this.Cursor = Cursors.Default;
+        btnReadMeter.Enabled = true;
       }
     }
 
@@ -282,6 +284,7 @@ namespace PRIRALIO.ZENRATIX
       FormatData format = new FormatData();
       try
       {
+        btnWriteMeter.Enabled = false;
         this.Cursor = Cursors.WaitCursor;
         //握手
         ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -386,6 +389,7 @@ namespace PRIRALIO.ZENRATIX
         mtp.ResetMeter();
         mtp.CloseCom();
         this.Cursor = Cursors.Default;
+        btnWriteMeter.Enabled = true;
       }
     }
 

@@ -52,9 +52,9 @@ namespace PRIRALIO.ZENREVIK
                 string str2 = string.Empty;
                 string str3 = string.Empty;
                 list.Add("#" + this.Text);
-                // Only energy, event and clear-all have cases here. The tamper box is not part of
-                // the export.
-                for (int num = 0; num < 3; num++)
+                // Energy, event, clear-all and tamper flags have cases here, in the same order as
+                // the write.
+                for (int num = 0; num < 4; num++)
                 {
                     Application.DoEvents();
                     if (this.stop)
@@ -88,6 +88,15 @@ namespace PRIRALIO.ZENREVIK
                                 continue;
                             }
                             cmdID = 900015;
+                            str3 = "00";
+                            break;
+
+                        case 3:
+                            if (!this.cbClearTamp.Checked)
+                            {
+                                continue;
+                            }
+                            cmdID = 900029;
                             str3 = "00";
                             break;
                     }
@@ -150,6 +159,7 @@ namespace PRIRALIO.ZENREVIK
             FormatData data = new FormatData();
             try
             {
+                btnWriteMeter.Enabled = false;
                 base.Cursor = Cursors.WaitCursor;
                 ((Main_ZENREVIK)this.main).WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure nothing is written, but the finally block still runs.
@@ -263,6 +273,7 @@ namespace PRIRALIO.ZENREVIK
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 base.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

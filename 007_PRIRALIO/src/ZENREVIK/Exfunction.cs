@@ -110,6 +110,7 @@ namespace PRIRALIO.ZENREVIK
 
             try
             {
+                btnReadMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ZENREVIK)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -230,6 +231,7 @@ namespace PRIRALIO.ZENREVIK
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -289,6 +291,7 @@ namespace PRIRALIO.ZENREVIK
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 this.Cursor = Cursors.WaitCursor;
 
                 ((Main_ZENREVIK)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
@@ -463,6 +466,7 @@ namespace PRIRALIO.ZENREVIK
                 protocol.CloseCom();
 
                 this.Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
         #endregion

@@ -100,6 +100,7 @@ namespace PRIRALIO.ZENREVIK
 
             try
             {
+                btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ZENREVIK)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                
@@ -229,6 +230,7 @@ namespace PRIRALIO.ZENREVIK
                 meter.ResetMeter();
                 meter.CloseCom();
                 Cursor = Cursors.Default;
+                btnReadMeter.Enabled = true;
             }
         }
 
@@ -283,6 +285,7 @@ namespace PRIRALIO.ZENREVIK
 
             try
             {
+                btnWriteMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ZENREVIK)main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
@@ -362,6 +365,7 @@ namespace PRIRALIO.ZENREVIK
                 meter.ResetMeter();
                 meter.CloseCom();
                 Cursor = Cursors.Default;
+                btnWriteMeter.Enabled = true;
             }
         }
 

@@ -81,6 +81,8 @@ namespace PRIRALIO.ZENREVIK {
             this.cbCountWay_DL.SelectedIndex = 0;
             this.cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay0"));
             this.cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay1"));
+            this.cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay2"));
+            this.cbCountWay_WG.Items.Add(lang.GetLanguage("WugongWay3"));
             this.cbCountWay_WG.SelectedIndex = 0;
             this.cbDigiNums.SelectedIndex = 0;
             this.lbIRE.Text = lang.GetLanguage("IRE");
@@ -131,6 +133,7 @@ namespace PRIRALIO.ZENREVIK {
             string errorInfo = "";
             FormatData formatdata = new FormatData();
             try {
+                this.btnReadMeter.Enabled = false;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 (main as Main_ZENREVIK).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref errorInfo)) {
@@ -235,6 +238,7 @@ namespace PRIRALIO.ZENREVIK {
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                this.btnReadMeter.Enabled = true;
             }
         }
 
@@ -269,6 +273,7 @@ namespace PRIRALIO.ZENREVIK {
             string errorInfo = "";
             FormatData formatdata = new FormatData();
             try {
+                this.btnWriteMeter.Enabled = false;
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 (main as Main_ZENREVIK).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!p.ShakingHand(ref errorInfo)) {
@@ -363,6 +368,7 @@ namespace PRIRALIO.ZENREVIK {
                 p.ResetMeter();
                 p.CloseCom();
                 this.Cursor = System.Windows.Forms.Cursors.Default;
+                this.btnWriteMeter.Enabled = true;
             }
         }
 
