@@ -88,7 +88,7 @@ namespace PRIRALIO.SinglePhaseBasic
             float SurFontSize;
             try
             {
-                if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out SurFontSize)) SurFontSize = 9;
+                SurFontSize = float.Parse(file.ReadStrValue("Config", "SurfaceFontSize", "9"));
             }
             catch
             {
@@ -97,7 +97,7 @@ namespace PRIRALIO.SinglePhaseBasic
             float dgvFontSize;
             try
             {
-                if (!float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out dgvFontSize)) dgvFontSize = 9;
+                dgvFontSize = float.Parse(file.ReadStrValue("Config", "DgvSize", "9"));
 
             }
             catch

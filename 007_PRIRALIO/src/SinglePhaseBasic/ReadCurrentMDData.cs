@@ -61,10 +61,10 @@ namespace PRIRALIO.SinglePhaseBasic
             try { float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out menufontsize); }
             catch { menufontsize = 13f; }
             float surfacefontsize;
-            try { if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfacefontsize)) surfacefontsize = 9f; }
+            try { surfacefontsize = float.Parse(file.ReadStrValue("Config", "SurfaceFontSize", "9")); }
             catch { surfacefontsize = 9f; }
             float dgvfontsize;
-            try { if (!float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out dgvfontsize)) dgvfontsize = 9f; }
+            try { dgvfontsize = float.Parse(file.ReadStrValue("Config", "DgvSize", "9")); }
             catch { dgvfontsize = 9f; }
             foreach (Control ctr in this.Controls)
             {

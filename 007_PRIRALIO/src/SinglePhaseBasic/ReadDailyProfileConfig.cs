@@ -101,7 +101,7 @@ namespace PRIRALIO.SinglePhaseBasic
             }
             try
             {
-                if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out surfaceFontSize)) surfaceFontSize = 9F;
+                surfaceFontSize = float.Parse(file.ReadStrValue("Config", "SurfaceFontSize", "9"));
             }
             catch
             {
@@ -109,7 +109,7 @@ namespace PRIRALIO.SinglePhaseBasic
             }
             try
             {
-                if (!float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out dgvSize)) dgvSize = 9F;
+                dgvSize = float.Parse(file.ReadStrValue("Config", "DgvSize", "9"));
             }
             catch
             {

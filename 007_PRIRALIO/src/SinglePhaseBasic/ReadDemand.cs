@@ -67,14 +67,14 @@ namespace PRIRALIO.SinglePhaseBasic
             float SurfaceFontSize;
             try
             {
-                if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out SurfaceFontSize)) SurfaceFontSize = 9;
+                SurfaceFontSize = float.Parse(file.ReadStrValue("Config", "SurfaceFontSize", "9"));
             }
             catch { SurfaceFontSize = 9; }
 
             float DgvFontSize;
             try
             {
-                if (!float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out DgvFontSize)) DgvFontSize = 9;
+                DgvFontSize = float.Parse(file.ReadStrValue("Config", "DgvSize", "9"));
             }
             catch { DgvFontSize = 9; }
 

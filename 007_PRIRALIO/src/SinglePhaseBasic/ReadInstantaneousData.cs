@@ -86,7 +86,7 @@ namespace PRIRALIO.SinglePhaseBasic
 			float MenuFontSize;
 			try
 			{
-				if (!float.TryParse(file.ReadStrValue("Config", "MenuFontSize", "12.75"), out MenuFontSize)) MenuFontSize = 13;
+				MenuFontSize = float.Parse(file.ReadStrValue("Config", "MenuFontSize", "12.75"));
 			}
 			catch
 			{
@@ -95,7 +95,7 @@ namespace PRIRALIO.SinglePhaseBasic
 			float SurfaceFontSize;
 			try
 			{
-				if (!float.TryParse(file.ReadStrValue("Config", "SurfaceFontSize", "9"), out SurfaceFontSize)) SurfaceFontSize = 9;
+				SurfaceFontSize = float.Parse(file.ReadStrValue("Config", "SurfaceFontSize", "9"));
 			}
 			catch
 			{
@@ -104,7 +104,7 @@ namespace PRIRALIO.SinglePhaseBasic
 			float DgvFontSize;
 			try
 			{
-				if (!float.TryParse(file.ReadStrValue("Config", "DgvSize", "9"), out DgvFontSize)) DgvFontSize = 9;
+				DgvFontSize = float.Parse(file.ReadStrValue("Config", "DgvSize", "9"));
 			}
 			catch
 			{
