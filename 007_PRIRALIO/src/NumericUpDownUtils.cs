@@ -17,5 +17,14 @@ namespace PRIRALIO.Utils
                 nud.Value = nud.Minimum;
             }
         }
+
+        /// <summary>
+        /// A value read from the meter, held within the box's Minimum..Maximum: the Value setter
+        /// throws outside them.
+        /// </summary>
+        public static decimal ClampToRange(NumericUpDown nud, decimal value)
+        {
+            return value < nud.Minimum ? nud.Minimum : value > nud.Maximum ? nud.Maximum : value;
+        }
     }
 }

@@ -405,7 +405,7 @@ namespace PRIRALIO.ALTALIO
                                 // NumericUpDown throws when the value lies outside
                                 // Minimum..Maximum (2-99 here, 10-254 for the backlight and key
                                 // times), so the value is held within that range.
-                                this.numLXTime.Value = Math.Min(this.numLXTime.Maximum, Math.Max(this.numLXTime.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, ""))));
+                                this.numLXTime.Value = ClampToRange(this.numLXTime, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, "")));
                                 break;
                             case 2:
                                 // Byte at offsets 2-3 of the reply is parsed as a decimal index
@@ -423,7 +423,7 @@ namespace PRIRALIO.ALTALIO
                                 this.cmbTest.SelectedIndex = int.Parse(strsql.Substring(2, 2));
                                 break;
                             case 6:
-                                this.NudBackLight.Value = Math.Min(this.NudBackLight.Maximum, Math.Max(this.NudBackLight.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, ""))));
+                                this.NudBackLight.Value = ClampToRange(this.NudBackLight, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, "")));
                                 break;
                             case 7:
                                 // Only the hour and minute come from the meter, parsed as decimal
@@ -433,7 +433,7 @@ namespace PRIRALIO.ALTALIO
                                 this.dtTimeTo.Value = new DateTime(2017, 3, 10, int.Parse(strsql.Substring(08, 2)), int.Parse(strsql.Substring(10, 2)), 0);
                                 break;
                             case 8:
-                                this.nudKeyPress.Value = Math.Min(this.nudKeyPress.Maximum, Math.Max(this.nudKeyPress.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, ""))));
+                                this.nudKeyPress.Value = ClampToRange(this.nudKeyPress, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(id, strsql, scaler, "")));
                                 break;
                         }
                     }

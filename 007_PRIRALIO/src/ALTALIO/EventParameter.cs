@@ -412,76 +412,76 @@ namespace PRIRALIO.ALTALIO
                             // A reading below Minimum shows as Minimum, so 0 on a box with
                             // Minimum 1 shows 1, and a reading above Maximum shows as Maximum, as
                             // the NumericUpDown.Value setter throws outside Minimum..Maximum.
-                            numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, tmp));
+                            numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, tmp);
                             break;
                         case 1:
-                            numLowVoltageValue2.Value = Math.Min(numLowVoltageValue2.Maximum, Math.Max(numLowVoltageValue2.Minimum, tmp));
+                            numLowVoltageValue2.Value = ClampToRange(numLowVoltageValue2, tmp);
                             break;
                         case 2:
-                            numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, tmp));
+                            numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, tmp);
                             break;
                         case 3:
-                            numOverVoltageValue1.Value = Math.Min(numOverVoltageValue1.Maximum, Math.Max(numOverVoltageValue1.Minimum, tmp));
+                            numOverVoltageValue1.Value = ClampToRange(numOverVoltageValue1, tmp);
                             break;
                         case 4:
-                            numOverVoltageValue2.Value = Math.Min(numOverVoltageValue2.Maximum, Math.Max(numOverVoltageValue2.Minimum, tmp));
+                            numOverVoltageValue2.Value = ClampToRange(numOverVoltageValue2, tmp);
                             break;
                         case 5:
-                            numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, tmp));
+                            numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, tmp);
                             break;
                         case 6:
-                            numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, tmp));
+                            numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, tmp);
                             break;
                         case 7:
-                            numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, tmp));
+                            numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, tmp);
                             break;
                         case 8:
-                            numNXXDelay.Value = Math.Min(numNXXDelay.Maximum, Math.Max(numNXXDelay.Minimum, tmp));
+                            numNXXDelay.Value = ClampToRange(numNXXDelay, tmp);
                             break;
                         case 9:
-                            numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, tmp));
+                            numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, tmp);
                             break;
                         case 10:
-                            numCurrentBPHDelay.Value = Math.Min(numCurrentBPHDelay.Maximum, Math.Max(numCurrentBPHDelay.Minimum, tmp));
+                            numCurrentBPHDelay.Value = ClampToRange(numCurrentBPHDelay, tmp);
                             break;
                         case 11:
-                            numVoltageBPHDelay.Value = Math.Min(numVoltageBPHDelay.Maximum, Math.Max(numVoltageBPHDelay.Minimum, tmp));
+                            numVoltageBPHDelay.Value = ClampToRange(numVoltageBPHDelay, tmp);
                             break;
                         case 12:
-                            numOverCurrentValue.Value = Math.Min(numOverCurrentValue.Maximum, Math.Max(numOverCurrentValue.Minimum, tmp));
+                            numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, tmp);
                             break;
                         case 13:
-                            numFJXTime.Value = Math.Min(numFJXTime.Maximum, Math.Max(numFJXTime.Minimum, tmp));
+                            numFJXTime.Value = ClampToRange(numFJXTime, tmp);
                             break;
                         case 14:
                             cmd = format.GetDetailDataWithScalerAndUnit(dataType, cmd, scaler, "");
                             // The meter's integer is in ten-thousandths, so 15000 reads back as
                             // 1.5. A reply of "0" is shown as 1.000, which is also the box's
                             // Minimum, so zero never reaches the Value setter.
-                            numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, (Convert.ToDecimal((cmd == "0" ? "10000" : cmd))) / (decimal)10000.0));
+                            numOverLoadValue.Value = ClampToRange(numOverLoadValue, (Convert.ToDecimal((cmd == "0" ? "10000" : cmd))) / (decimal)10000.0);
                             break;
                         case 15:
                             cmd = format.GetDetailDataWithScalerAndUnit(dataType, cmd, scaler, "");
-                            numOverLoadValue2.Value = Math.Min(numOverLoadValue2.Maximum, Math.Max(numOverLoadValue2.Minimum, (Convert.ToDecimal((cmd == "0" ? "10000" : cmd))) / (decimal)10000.0));
+                            numOverLoadValue2.Value = ClampToRange(numOverLoadValue2, (Convert.ToDecimal((cmd == "0" ? "10000" : cmd))) / (decimal)10000.0);
                             break;
                         case 16:
-                            nudOpenCurrent.Value = Math.Min(nudOpenCurrent.Maximum, Math.Max(nudOpenCurrent.Minimum, tmp));
+                            nudOpenCurrent.Value = ClampToRange(nudOpenCurrent, tmp);
                             break;
                         case 17:
-                            nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, tmp));
+                            nudMissNeutral.Value = ClampToRange(nudMissNeutral, tmp);
                             break;
                         case 18:
-                            nudOverCurrentDelay.Value = Math.Min(nudOverCurrentDelay.Maximum, Math.Max(nudOverCurrentDelay.Minimum, tmp));
+                            nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, tmp);
                             break;
                         case 19:
-                            nudBypass.Value = Math.Min(nudBypass.Maximum, Math.Max(nudBypass.Minimum, tmp));
+                            nudBypass.Value = ClampToRange(nudBypass, tmp);
                             break;
                         case 20:
                             // The first two characters of the raw reply are dropped and the rest
                             // is parsed as hex thousandths. A remainder of "03B6" is 950, shown as
                             // 0.950. The box allows 0.000 to 1.000, so a remainder above "03E8"
                             // shows as 1.000.
-                            nudPowerFactor.Value = Math.Min(nudPowerFactor.Maximum, Math.Max(nudPowerFactor.Minimum, Convert.ToInt32(cmd.Substring(2), 16) / (decimal)1000.0));
+                            nudPowerFactor.Value = ClampToRange(nudPowerFactor, Convert.ToInt32(cmd.Substring(2), 16) / (decimal)1000.0);
                             break;
                     }
                 }//end for

@@ -372,7 +372,7 @@ namespace PRIRALIO.ALTALIO
                                         break;
 
                                     case 4:
-                                        numPort2.Value = Math.Min(numPort2.Maximum, Math.Max(numPort2.Minimum, Convert.ToUInt32(pack.GetDetailDataWithScalerAndUnit(element, where, scaler, unit))));
+                                        numPort2.Value = ClampToRange(numPort2, Convert.ToUInt32(pack.GetDetailDataWithScalerAndUnit(element, where, scaler, unit)));
                                         break;
 
                                     case 5:

@@ -279,18 +279,18 @@ namespace PRIRALIO.ALTALIO
                             // 1.5. The result is held within the control's range, 0.5 up to the
                             // default maximum of 100, as setting Value outside it throws.
                             int val = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""));
-                            this.numNomalValue.Value = Math.Min(this.numNomalValue.Maximum, Math.Max(this.numNomalValue.Minimum, val / (decimal)1000));
+                            this.numNomalValue.Value = ClampToRange(this.numNomalValue, val / (decimal)1000);
                             break;
                         case 2:
                             // The control accepts 2 to 60, so a value outside that range is held
                             // within it.
-                            this.numNomalTime.Value = Math.Min(this.numNomalTime.Maximum, Math.Max(this.numNomalTime.Minimum, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""))));
+                            this.numNomalTime.Value = ClampToRange(this.numNomalTime, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, "")));
                             break;
                         // numNomalCutTimes_Remain is the editable n1 box paired with
                         // ckNomalCutTimes, with a range of 0 to 3. The remaining count goes to
                         // txtNomalCutTimes_Remain in step 4.
                         case 3:
-                            this.numNomalCutTimes_Remain.Value = Math.Min(this.numNomalCutTimes_Remain.Maximum, Math.Max(this.numNomalCutTimes_Remain.Minimum, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""))));
+                            this.numNomalCutTimes_Remain.Value = ClampToRange(this.numNomalCutTimes_Remain, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, "")));
                             break;
                         case 4:
                             this.txtNomalCutTimes_Remain.Text = format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, "");
@@ -300,13 +300,13 @@ namespace PRIRALIO.ALTALIO
                             break;
                         case 6:
                             int val1 = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""));
-                            this.numEmergencyLimitValue.Value = Math.Min(this.numEmergencyLimitValue.Maximum, Math.Max(this.numEmergencyLimitValue.Minimum, val1 / (decimal)1000));
+                            this.numEmergencyLimitValue.Value = ClampToRange(this.numEmergencyLimitValue, val1 / (decimal)1000);
                             break;
                         case 7:
-                            this.numEmergencyTime.Value = Math.Min(this.numEmergencyTime.Maximum, Math.Max(this.numEmergencyTime.Minimum, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""))));
+                            this.numEmergencyTime.Value = ClampToRange(this.numEmergencyTime, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, "")));
                             break;
                         case 8:
-                            this.numEmergencyCutTimes.Value = Math.Min(this.numEmergencyCutTimes.Maximum, Math.Max(this.numEmergencyCutTimes.Minimum, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, ""))));
+                            this.numEmergencyCutTimes.Value = ClampToRange(this.numEmergencyCutTimes, Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, "")));
                             break;
                         case 9:
                             this.txtEmergencyCutTimes_Remain.Text = format.GetDetailDataWithScalerAndUnit(commandid, obis, scaler, "");

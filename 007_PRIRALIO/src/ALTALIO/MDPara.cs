@@ -213,7 +213,7 @@ namespace PRIRALIO.ALTALIO
                             // as text against the combo items, so it must be one of 1, 5, 10, 15,
                             // 30 or 60. The interval is set first so that its handler refills
                             // cmbSlide with that interval's divisors before the step is chosen.
-                            numSlipNumber.Value = Math.Min(numSlipNumber.Maximum, Math.Max(numSlipNumber.Minimum, Convert.ToInt16(sql.Substring(6, 2), 16)));
+                            numSlipNumber.Value = ClampToRange(numSlipNumber, Convert.ToInt16(sql.Substring(6, 2), 16));
                         // A slide count of 1 means block mode; any other count means sliding mode.
                         // The count is held within the control's 1 to 60 range.
                         if (numSlipNumber.Value != 1.0m)

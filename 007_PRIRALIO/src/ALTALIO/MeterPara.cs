@@ -322,7 +322,7 @@ namespace PRIRALIO.ALTALIO
                                     // Everything after the first two characters of the reply is
                                     // parsed as hex and divided by 1000. For example, a tail of
                                     // "3B6" gives 950, which shows as 0.950.
-                                    nudPowerFactor.Value =Math.Min(nudPowerFactor.Maximum, Math.Max(nudPowerFactor.Minimum, Convert.ToInt32(ret.Substring(2), 16)/1000M));
+                                    nudPowerFactor.Value =ClampToRange(nudPowerFactor, Convert.ToInt32(ret.Substring(2), 16)/1000M);
                                     break;
 
 

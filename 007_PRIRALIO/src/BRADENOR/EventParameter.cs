@@ -311,47 +311,47 @@ namespace PRIRALIO.BRADENOR
                         case 0://低压门限
                             // Readings below the control's Minimum are raised to it, and
                             // readings above its Maximum are lowered to it.
-                            numLowVoltageValue1.Value = dec < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : dec > numLowVoltageValue1.Maximum ? numLowVoltageValue1.Maximum : dec;
+                            numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, dec);
                             break;
                         case 1://判定延时
-                            numLowVoltageTime.Value = dec < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : dec > numLowVoltageTime.Maximum ? numLowVoltageTime.Maximum : dec;
+                            numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, dec);
                             break;
                         case 2://过压门限
-                            numOverVoltageValue.Value = dec < numOverVoltageValue.Minimum ? numOverVoltageValue.Minimum : dec > numOverVoltageValue.Maximum ? numOverVoltageValue.Maximum : dec;
+                            numOverVoltageValue.Value = ClampToRange(numOverVoltageValue, dec);
                             break;
                         case 3://过压判定时间
-                            numOverVoltageTime.Value = dec < numOverVoltageTime.Minimum ? numOverVoltageTime.Minimum : dec > numOverVoltageTime.Maximum ? numOverVoltageTime.Maximum : dec;
+                            numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, dec);
                             break;
                         case 4://电流反相判定时间
-                            numCurrentFXDelay.Value = dec < numCurrentFXDelay.Minimum ? numCurrentFXDelay.Minimum : dec > numCurrentFXDelay.Maximum ? numCurrentFXDelay.Maximum : dec;
+                            numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, dec);
                             break;
                         case 5://过载门限
                             // Reverses the ×10000 applied on write. For example, a reply of 690000
                             // shows as 69 kVA. The control keeps 3 decimals, so 0.001 kVA
                             // corresponds to 10 meter units.
                             decimal overLoad = dec / 10000m;
-                            numOverLoadValue.Value = overLoad < numOverLoadValue.Minimum ? numOverLoadValue.Minimum : overLoad > numOverLoadValue.Maximum ? numOverLoadValue.Maximum : overLoad;
+                            numOverLoadValue.Value = ClampToRange(numOverLoadValue, overLoad);
                             break;
                         case 6://过载判定时间
-                            numOverLoadTime.Value = dec < numOverLoadTime.Minimum ? numOverLoadTime.Minimum : dec > numOverLoadTime.Maximum ? numOverLoadTime.Maximum : dec;
+                            numOverLoadTime.Value = ClampToRange(numOverLoadTime, dec);
                             break;
                         case 7://过载判定恢复时间
-                            numOverLoadTime2.Value = dec < numOverLoadTime2.Minimum ? numOverLoadTime2.Minimum : dec > numOverLoadTime2.Maximum ? numOverLoadTime2.Maximum : dec;
+                            numOverLoadTime2.Value = ClampToRange(numOverLoadTime2, dec);
                             break;
                         case 8://旁路状态判定时间
-                            nudBypass.Value = dec < nudBypass.Minimum ? nudBypass.Minimum : dec > nudBypass.Maximum ? nudBypass.Maximum : dec;
+                            nudBypass.Value = ClampToRange(nudBypass, dec);
                             break;
                         case 9://有功比例阙值
-                            numRatio.Value = dec < numRatio.Minimum ? numRatio.Minimum : dec > numRatio.Maximum ? numRatio.Maximum : dec;
+                            numRatio.Value = ClampToRange(numRatio, dec);
                             break;
                         case 10://电流超限门限值
-                            numOverCurrentValue.Value = dec < numOverCurrentValue.Minimum ? numOverCurrentValue.Minimum : dec > numOverCurrentValue.Maximum ? numOverCurrentValue.Maximum : dec;
+                            numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, dec);
                             break;
                         case 11://电流超限判定时间
-                            nudOverCurrentDelay.Value = dec < nudOverCurrentDelay.Minimum ? nudOverCurrentDelay.Minimum : dec > nudOverCurrentDelay.Maximum ? nudOverCurrentDelay.Maximum : dec;
+                            nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, dec);
                             break;
                         case 12://超负荷拉闸持续时间
-                            numCutPhaseDelay.Value = dec < numCutPhaseDelay.Minimum ? numCutPhaseDelay.Minimum : dec > numCutPhaseDelay.Maximum ? numCutPhaseDelay.Maximum : dec;
+                            numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, dec);
                             break;
                     }
                 }

@@ -422,7 +422,7 @@ namespace PRIRALIO.BRADENOR
 
                                 // Values below Minimum are raised to it and values above Maximum,
                                 // which is 600 here and 255 for the two delays, lowered to it.
-                                numOverCurrentValue.Value = Math.Min(numOverCurrentValue.Maximum, Math.Max(numOverCurrentValue.Minimum, tmpValue));
+                                numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, tmpValue);
 
                                 break;
 
@@ -430,7 +430,7 @@ namespace PRIRALIO.BRADENOR
 
                                 tmpValue = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(CmdID, txtReturn, scaler, ""));
 
-                                nudOverCurrentDelay.Value = Math.Min(nudOverCurrentDelay.Maximum, Math.Max(nudOverCurrentDelay.Minimum, tmpValue));
+                                nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, tmpValue);
 
                                 break;
 
@@ -438,7 +438,7 @@ namespace PRIRALIO.BRADENOR
 
                                 tmpValue = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(CmdID, txtReturn, scaler, ""));
 
-                                numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, tmpValue));
+                                numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, tmpValue);
 
                                 break;
                         }

@@ -386,51 +386,51 @@ namespace PRIRALIO.CN8N403
                     switch (i)
                     {
                         case 0:
-                            numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, len));
+                            numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, len);
                             break;
                         case 1:
-                            numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, len));
+                            numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, len);
                             break;
                         case 2:
-                            numOverVoltageValue.Value = Math.Min(numOverVoltageValue.Maximum, Math.Max(numOverVoltageValue.Minimum, len));
+                            numOverVoltageValue.Value = ClampToRange(numOverVoltageValue, len);
                             break;
                         case 3:
-                            numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, len));
+                            numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, len);
                             break;
                         case 4:
-                            numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, len));
+                            numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, len);
                             break;
                         case 5:
-                            numLostCurrentValue.Value = Math.Min(numLostCurrentValue.Maximum, Math.Max(numLostCurrentValue.Minimum, len));
+                            numLostCurrentValue.Value = ClampToRange(numLostCurrentValue, len);
                             break;
                         case 6://过载
                             // Only the overload limit is divided on read. It is the counterpart of
                             // the ×10000 on write, e.g. a raw 690000 shows as 69.000.
-                            numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, len / 10000.0M));
+                            numOverLoadValue.Value = ClampToRange(numOverLoadValue, len / 10000.0M);
                             break;
                         case 7:
-                            numOverLoadTime.Value = Math.Min(numOverLoadTime.Maximum, Math.Max(numOverLoadTime.Minimum, len));
+                            numOverLoadTime.Value = ClampToRange(numOverLoadTime, len);
                             break;
                         case 8:
-                            numOverLoadTime2.Value = Math.Min(numOverLoadTime2.Maximum, Math.Max(numOverLoadTime2.Minimum, len));
+                            numOverLoadTime2.Value = ClampToRange(numOverLoadTime2, len);
                             break;
                         case 9:
-                            numOverCurrentValue.Value = Math.Min(numOverCurrentValue.Maximum, Math.Max(numOverCurrentValue.Minimum, len));
+                            numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, len);
                             break;
                         case 10:
-                            nudOverCurrentDelay.Value = Math.Min(nudOverCurrentDelay.Maximum, Math.Max(nudOverCurrentDelay.Minimum, len));
+                            nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, len);
                             break;
                         case 11:
-                            numOverLoadOpen.Value = Math.Min(numOverLoadOpen.Maximum, Math.Max(numOverLoadOpen.Minimum, len));
+                            numOverLoadOpen.Value = ClampToRange(numOverLoadOpen, len);
                             break;
                         case 12:
-                            nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, len));
+                            nudMissNeutral.Value = ClampToRange(nudMissNeutral, len);
                             break;
                         case 13:
-                            numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, len));
+                            numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, len);
                             break;
                         case 14:
-                            numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, len));
+                            numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, len);
                             break;
                     }
                 }

@@ -314,55 +314,55 @@ namespace PRIRALIO.CN8N503
                         switch (j)
                         {
                             case 0:
-                                this.numLowVoltageValue1.Value = Math.Min(this.numLowVoltageValue1.Maximum, Math.Max(this.numLowVoltageValue1.Minimum, f));
+                                this.numLowVoltageValue1.Value = ClampToRange(this.numLowVoltageValue1, f);
                                 break;
                             case 1:
-                                this.numLowVoltageTime.Value = Math.Min(this.numLowVoltageTime.Maximum, Math.Max(this.numLowVoltageTime.Minimum, f));
+                                this.numLowVoltageTime.Value = ClampToRange(this.numLowVoltageTime, f);
                                 break;
                             case 2:
-                                this.numOverVoltageValue.Value = Math.Min(this.numOverVoltageValue.Maximum, Math.Max(this.numOverVoltageValue.Minimum, f));
+                                this.numOverVoltageValue.Value = ClampToRange(this.numOverVoltageValue, f);
                                 break;
                             case 3:
-                                this.numOverVoltageTime.Value = Math.Min(this.numOverVoltageTime.Maximum, Math.Max(this.numOverVoltageTime.Minimum, f));
+                                this.numOverVoltageTime.Value = ClampToRange(this.numOverVoltageTime, f);
                                 break;
                             case 4:
-                                this.numCurrentFXDelay.Value = Math.Min(this.numCurrentFXDelay.Maximum, Math.Max(this.numCurrentFXDelay.Minimum, f));
+                                this.numCurrentFXDelay.Value = ClampToRange(this.numCurrentFXDelay, f);
                                 break;
                             case 5:
-                                this.numLostCurrentValue.Value = Math.Min(this.numLostCurrentValue.Maximum, Math.Max(this.numLostCurrentValue.Minimum, f));
+                                this.numLostCurrentValue.Value = ClampToRange(this.numLostCurrentValue, f);
                                 break;
                             case 6:
                                 // The meter value is divided by 10000 to match the ×10000 applied
                                 // when writing. For example, 690000 becomes 69.
-                                this.numOverLoadValue.Value = Math.Min(this.numOverLoadValue.Maximum, Math.Max(this.numOverLoadValue.Minimum, f / 10000.0M));
+                                this.numOverLoadValue.Value = ClampToRange(this.numOverLoadValue, f / 10000.0M);
                                 break;
                             case 7:
-                                this.numOverLoadTime.Value = Math.Min(this.numOverLoadTime.Maximum, Math.Max(this.numOverLoadTime.Minimum, f));
+                                this.numOverLoadTime.Value = ClampToRange(this.numOverLoadTime, f);
                                 break;
                             case 8:
-                                this.numOverLoadTime2.Value = Math.Min(this.numOverLoadTime2.Maximum, Math.Max(this.numOverLoadTime2.Minimum, f));
+                                this.numOverLoadTime2.Value = ClampToRange(this.numOverLoadTime2, f);
                                 break;
                             case 9:
-                                this.numOverCurrentValue.Value = Math.Min(this.numOverCurrentValue.Maximum, Math.Max(this.numOverCurrentValue.Minimum, f));
+                                this.numOverCurrentValue.Value = ClampToRange(this.numOverCurrentValue, f);
                                 break;
                             case 10:
-                                this.nudOverCurrentDelay.Value = Math.Min(this.nudOverCurrentDelay.Maximum, Math.Max(this.nudOverCurrentDelay.Minimum, f));
+                                this.nudOverCurrentDelay.Value = ClampToRange(this.nudOverCurrentDelay, f);
                                 break;
                             case 11:
-                                this.nudOverLoadOpen.Value = Math.Min(this.nudOverLoadOpen.Maximum, Math.Max(this.nudOverLoadOpen.Minimum, f));
+                                this.nudOverLoadOpen.Value = ClampToRange(this.nudOverLoadOpen, f);
                                 break;
                             case 12:
                                 // The value for the cbComOpen item is shown in nudMissNeutral.
-                                this.nudMissNeutral.Value = Math.Min(this.nudMissNeutral.Maximum, Math.Max(this.nudMissNeutral.Minimum, f));
+                                this.nudMissNeutral.Value = ClampToRange(this.nudMissNeutral, f);
                                 break;
                             case 13:
-                                this.numCutPhaseDelay.Value = Math.Min(this.numCutPhaseDelay.Maximum, Math.Max(this.numCutPhaseDelay.Minimum, f));
+                                this.numCutPhaseDelay.Value = ClampToRange(this.numCutPhaseDelay, f);
                                 break;
                             case 14:
-                                this.numCutPhaseValue.Value = Math.Min(this.numCutPhaseValue.Maximum, Math.Max(this.numCutPhaseValue.Minimum, f));
+                                this.numCutPhaseValue.Value = ClampToRange(this.numCutPhaseValue, f);
                                 break;
                             case 15:
-                                this.numRatio.Value = Math.Min(this.numRatio.Maximum, Math.Max(this.numRatio.Minimum, f));
+                                this.numRatio.Value = ClampToRange(this.numRatio, f);
                                 break;
                         }
                     }

@@ -474,11 +474,6 @@ namespace PRIRALIO.Dutch
 
         }
 
-        private static decimal ClampToRange(NumericUpDown nud, decimal v)
-        {
-            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
-        }
-
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
             IniFiles.IniFiles ini = new IniFiles.IniFiles();

@@ -796,11 +796,6 @@ namespace PRIRALIO.Dutch
             MessageBox.Show(numFJXTime.Value.ToString());
         }
 
-        private static decimal ClampToRange(NumericUpDown nud, decimal v)
-        {
-            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
-        }
-
         /// <summary>
         /// 导出跳线CFG
         /// </summary>

@@ -803,10 +803,5 @@ namespace PRIRALIO.EM1011
                 this.Cursor = Cursors.Default;
             }
         }
-
-        private static decimal ClampToRange(NumericUpDown nud, decimal v)
-        {
-            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
-        }
     }
 }

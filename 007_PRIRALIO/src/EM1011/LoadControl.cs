@@ -401,11 +401,6 @@ namespace PRIRALIO.EM1011
         #endregion
 
         #region 编程事件
-        private static decimal ClampToRange(NumericUpDown nud, decimal v)
-        {
-            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
-        }
-
         /// <summary>
         /// Writes each ticked item, then writes the operator name. There are only eight indexes
         /// because the remaining counts are never written.

@@ -257,11 +257,6 @@ namespace PRIRALIO.FM1S
         #endregion
 
         #region 编程
-        private static decimal ClampToRange(NumericUpDown nud, decimal v)
-        {
-            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
-        }
-
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
 

@@ -484,48 +484,48 @@ namespace PRIRALIO.JALDERA
                             // A reading below the control's Minimum is raised to Minimum and one
                             // above its Maximum is lowered to Maximum, so the assignment does not
                             // throw. For example, 0 read for a 1..900 s delay shows as 1.
-                            numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, dValue));
+                            numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, dValue);
                             break;
                         case 1:
-                            numLowVoltageValue2.Value = Math.Min(numLowVoltageValue2.Maximum, Math.Max(numLowVoltageValue2.Minimum, dValue));
+                            numLowVoltageValue2.Value = ClampToRange(numLowVoltageValue2, dValue);
                             break;
                         case 2:
-                            numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, dValue));
+                            numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, dValue);
                             break;
 
                         case 3:
-                            numOverVoltageValue1.Value = Math.Min(numOverVoltageValue1.Maximum, Math.Max(numOverVoltageValue1.Minimum, dValue));
+                            numOverVoltageValue1.Value = ClampToRange(numOverVoltageValue1, dValue);
                             break;
                         case 4:
-                            numOverVoltageValue2.Value = Math.Min(numOverVoltageValue2.Maximum, Math.Max(numOverVoltageValue2.Minimum, dValue));
+                            numOverVoltageValue2.Value = ClampToRange(numOverVoltageValue2, dValue);
                             break;
                         case 5:
-                            numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, dValue));
+                            numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, dValue);
                             break;
 
                         case 6:
-                            numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, dValue));
+                            numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, dValue);
                             break;
                         case 7:
-                            numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, dValue));
+                            numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, dValue);
                             break;
                         case 8:
-                            numNXXDelay.Value = Math.Min(numNXXDelay.Maximum, Math.Max(numNXXDelay.Minimum, dValue));
+                            numNXXDelay.Value = ClampToRange(numNXXDelay, dValue);
                             break;
                         case 9:
-                            numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, dValue));
+                            numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, dValue);
                             break;
                         case 10:
-                            numCurrentBPHDelay.Value = Math.Min(numCurrentBPHDelay.Maximum, Math.Max(numCurrentBPHDelay.Minimum, dValue));
+                            numCurrentBPHDelay.Value = ClampToRange(numCurrentBPHDelay, dValue);
                             break;
                         case 11:
-                            numVoltageBPHDelay.Value = Math.Min(numVoltageBPHDelay.Maximum, Math.Max(numVoltageBPHDelay.Minimum, dValue));
+                            numVoltageBPHDelay.Value = ClampToRange(numVoltageBPHDelay, dValue);
                             break;
                         case 12:
-                            numLostCurrentValue.Value = Math.Min(numLostCurrentValue.Maximum, Math.Max(numLostCurrentValue.Minimum, dValue));
+                            numLostCurrentValue.Value = ClampToRange(numLostCurrentValue, dValue);
                             break;
                         case 13:
-                            numFJXTime.Value = Math.Min(numFJXTime.Maximum, Math.Max(numFJXTime.Minimum, dValue));
+                            numFJXTime.Value = ClampToRange(numFJXTime, dValue);
                             break;
                         case 14:
                             // The string form is taken again here, because the "0" check below
@@ -538,27 +538,27 @@ namespace PRIRALIO.JALDERA
                             // "123450" shows as 12.345. A reply of "0" is replaced by "10000",
                             // which gives 1.000, the control's Minimum, because assigning 0 would
                             // throw.
-                            numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, Convert.ToDecimal(strValue=="0"?"10000":strValue) / 10000));
+                            numOverLoadValue.Value = ClampToRange(numOverLoadValue, Convert.ToDecimal(strValue=="0"?"10000":strValue) / 10000);
                             break;
                         case 15:
                             strValue = format.GetDetailDataWithScalerAndUnit(iCmdID,
                                                                              strSql, intscaler,
                                                                              "");
 
-                            numOverLoadValue2.Value = Math.Min(numOverLoadValue2.Maximum, Math.Max(numOverLoadValue2.Minimum, Convert.ToDecimal(strValue == "0" ? "10000" : strValue) / 10000));
+                            numOverLoadValue2.Value = ClampToRange(numOverLoadValue2, Convert.ToDecimal(strValue == "0" ? "10000" : strValue) / 10000);
                             break;
 
                         case 16:
-                            nudOpenCurrent.Value = Math.Min(nudOpenCurrent.Maximum, Math.Max(nudOpenCurrent.Minimum, dValue));
+                            nudOpenCurrent.Value = ClampToRange(nudOpenCurrent, dValue);
                             break;
                         case 17:
-                            nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, dValue));
+                            nudMissNeutral.Value = ClampToRange(nudMissNeutral, dValue);
                             break;
                         case 18:
-                            nudPowerOutage.Value = Math.Min(nudPowerOutage.Maximum, Math.Max(nudPowerOutage.Minimum, dValue));
+                            nudPowerOutage.Value = ClampToRange(nudPowerOutage, dValue);
                             break;
                         case 19:
-                            nudBypass.Value = Math.Min(nudBypass.Maximum, Math.Max(nudBypass.Minimum, dValue));
+                            nudBypass.Value = ClampToRange(nudBypass, dValue);
                             break;
                     }
                 }

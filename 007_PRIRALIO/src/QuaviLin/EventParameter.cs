@@ -427,46 +427,46 @@ namespace PRIRALIO.QuaviLin
                                 // A value below the control's Minimum is raised to it, so a zero
                                 // from the meter shows as 1 on a 1 to 900 control, and a value
                                 // above Maximum is lowered to Maximum.
-                                numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, tmpvalue));
+                                numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, tmpvalue);
                                 break;
                             case 1: //失压判断阀值2
-                                numLowVoltageValue2.Value = Math.Min(numLowVoltageValue2.Maximum, Math.Max(numLowVoltageValue2.Minimum, tmpvalue));
+                                numLowVoltageValue2.Value = ClampToRange(numLowVoltageValue2, tmpvalue);
                                 break;
                             case 2://失压判断延迟
-                                numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, tmpvalue));
+                                numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, tmpvalue);
                                 break;
                             case 3://过压判断阀值
-                                numOverVoltageValue1.Value = Math.Min(numOverVoltageValue1.Maximum, Math.Max(numOverVoltageValue1.Minimum, tmpvalue));
+                                numOverVoltageValue1.Value = ClampToRange(numOverVoltageValue1, tmpvalue);
                                 break;
                             case 4://过压判断阀值2
-                                numOverVoltageValue2.Value = Math.Min(numOverVoltageValue2.Maximum, Math.Max(numOverVoltageValue2.Minimum, tmpvalue));
+                                numOverVoltageValue2.Value = ClampToRange(numOverVoltageValue2, tmpvalue);
                                 break;
                             case 5://过压判断延迟
-                                numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, tmpvalue));
+                                numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, tmpvalue);
                                 break;
                             case 6: //超负荷拉闸持续时间
-                                numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, tmpvalue));
+                                numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, tmpvalue);
                                 break;
                             case 7: //断相判断阀值
-                                numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, tmpvalue));
+                                numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, tmpvalue);
                                 break;
                             case 8: //逆相序判断时间
-                                numNXXDelay.Value = Math.Min(numNXXDelay.Maximum, Math.Max(numNXXDelay.Minimum, tmpvalue));
+                                numNXXDelay.Value = ClampToRange(numNXXDelay, tmpvalue);
                                 break;
                             case 9: //电流反向判断时间
-                                numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, tmpvalue));
+                                numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, tmpvalue);
                                 break;
                             case 10: //电流不平衡判断时间
-                                numCurrentBPHDelay.Value = Math.Min(numCurrentBPHDelay.Maximum, Math.Max(numCurrentBPHDelay.Minimum, tmpvalue));
+                                numCurrentBPHDelay.Value = ClampToRange(numCurrentBPHDelay, tmpvalue);
                                 break;
                             case 11: //电压不平衡判断时间
-                                numVoltageBPHDelay.Value = Math.Min(numVoltageBPHDelay.Maximum, Math.Max(numVoltageBPHDelay.Minimum, tmpvalue));
+                                numVoltageBPHDelay.Value = ClampToRange(numVoltageBPHDelay, tmpvalue);
                                 break;
                             case 12: //电流超限判断阀值
-                                numOverCurrentValue.Value = Math.Min(numOverCurrentValue.Maximum, Math.Max(numOverCurrentValue.Minimum, tmpvalue));
+                                numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, tmpvalue);
                                 break;
                             case 13: //反极性判断时间
-                                numFJXTime.Value = Math.Min(numFJXTime.Maximum, Math.Max(numFJXTime.Minimum, tmpvalue));
+                                numFJXTime.Value = ClampToRange(numFJXTime, tmpvalue);
                                 break;
                             case 14://过载判断阀值1
                                 // The same reply is converted again as text, because the "0" test
@@ -476,23 +476,23 @@ namespace PRIRALIO.QuaviLin
                                 // as 0.5 and 828000 as 82.8, the control's maximum. A reply of
                                 // exactly "0" is shown as 1 (10000 / 10000), which is the
                                 // control's minimum.
-                                numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, Convert.ToDecimal(tmpstr == "0" ? "10000" : tmpstr) / (decimal)10000.0));
+                                numOverLoadValue.Value = ClampToRange(numOverLoadValue, Convert.ToDecimal(tmpstr == "0" ? "10000" : tmpstr) / (decimal)10000.0);
                                 break;
                             case 15://过载判断阀值2
                                 tmpstr = fd.GetDetailDataWithScalerAndUnit(CmdID, strsql, scaler, "");
-                                numOverLoadValue2.Value = Math.Min(numOverLoadValue2.Maximum, Math.Max(numOverLoadValue2.Minimum, Convert.ToDecimal(tmpstr == "0" ? "10000" : tmpstr) / (decimal)10000.0));
+                                numOverLoadValue2.Value = ClampToRange(numOverLoadValue2, Convert.ToDecimal(tmpstr == "0" ? "10000" : tmpstr) / (decimal)10000.0);
                                 break;
                             case 16://失流判断
-                                nudOpenCurrent.Value = Math.Min(nudOpenCurrent.Maximum, Math.Max(nudOpenCurrent.Minimum, tmpvalue));
+                                nudOpenCurrent.Value = ClampToRange(nudOpenCurrent, tmpvalue);
                                 break;
                             case 17://缺零线判断
-                                nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, tmpvalue));
+                                nudMissNeutral.Value = ClampToRange(nudMissNeutral, tmpvalue);
                                 break;
                             case 18://电流超限判断时间
-                                nudOverCurrentDelay.Value = Math.Min(nudOverCurrentDelay.Maximum, Math.Max(nudOverCurrentDelay.Minimum, tmpvalue));
+                                nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, tmpvalue);
                                 break;
                             case 19://旁路时间
-                                nudBypass.Value = Math.Min(nudBypass.Maximum, Math.Max(nudBypass.Minimum, tmpvalue));
+                                nudBypass.Value = ClampToRange(nudBypass, tmpvalue);
                                 break;
                         }                  
                     }                      

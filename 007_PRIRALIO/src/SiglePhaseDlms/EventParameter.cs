@@ -468,48 +468,48 @@ namespace PRIRALIO.SiglePhaseDlms
                             case 0:
                                 // A meter value is clamped to the control's Minimum..Maximum,
                                 // since the NumericUpDown.Value setter throws outside it.
-                                numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, xx));
+                                numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, xx);
                                 break;
                             case 1:
-                                numLowVoltageValue2.Value = Math.Min(numLowVoltageValue2.Maximum, Math.Max(numLowVoltageValue2.Minimum, xx));
+                                numLowVoltageValue2.Value = ClampToRange(numLowVoltageValue2, xx);
                                 break;
                             case 2:
-                                numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, xx));
+                                numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, xx);
                                 break;
                             case 3:
-                                numOverVoltageValue1.Value = Math.Min(numOverVoltageValue1.Maximum, Math.Max(numOverVoltageValue1.Minimum, xx));
+                                numOverVoltageValue1.Value = ClampToRange(numOverVoltageValue1, xx);
                                 break;
                             case 4:
-                                numOverVoltageValue2.Value = Math.Min(numOverVoltageValue2.Maximum, Math.Max(numOverVoltageValue2.Minimum, xx));
+                                numOverVoltageValue2.Value = ClampToRange(numOverVoltageValue2, xx);
                                 break;
                             case 5:
-                                numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, xx));
+                                numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, xx);
                                 break;
                             case 6:
-                                numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, xx));
+                                numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, xx);
                                 break;
                             case 7:
-                                numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, xx));
+                                numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, xx);
                                 break;
                             case 8:
-                                numNXXDelay.Value = Math.Min(numNXXDelay.Maximum, Math.Max(numNXXDelay.Minimum, xx));
+                                numNXXDelay.Value = ClampToRange(numNXXDelay, xx);
                                 break;
                             case 9:
-                                numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, xx));
+                                numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, xx);
                                 break;
                             case 10:
-                                numNeutralDelaySart.Value = Math.Min(numNeutralDelaySart.Maximum, Math.Max(numNeutralDelaySart.Minimum, xx));
+                                numNeutralDelaySart.Value = ClampToRange(numNeutralDelaySart, xx);
                                 break;
                             case 11:
-                                numNeutralDelayEnd.Value = Math.Min(numNeutralDelayEnd.Maximum, Math.Max(numNeutralDelayEnd.Minimum, xx));
+                                numNeutralDelayEnd.Value = ClampToRange(numNeutralDelayEnd, xx);
                                 break;
                             case 12:
                                 // Item 501044 is kept in numericUpDown1 in the read, write
                                 // and export loops alike.
-                                numericUpDown1.Value = Math.Min(numericUpDown1.Maximum, Math.Max(numericUpDown1.Minimum, xx));
+                                numericUpDown1.Value = ClampToRange(numericUpDown1, xx);
                                 break;
                             case 13:
-                                numFJXTime.Value = Math.Min(numFJXTime.Maximum, Math.Max(numFJXTime.Minimum, xx));
+                                numFJXTime.Value = ClampToRange(numFJXTime, xx);
                                 break;
                            
                             case 14:
@@ -518,23 +518,23 @@ namespace PRIRALIO.SiglePhaseDlms
                                 // "0" is taken as 10000, so the control shows 1, its Minimum.
                                 // "25000" shows 2.5; a reply outside the 1 to 82.8 range is
                                 // clamped to it.
-                                numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, Convert.ToDecimal(xzx1==null||xzx1 ==""||xzx1=="0" ? "10000" : xzx1)/10000));
+                                numOverLoadValue.Value = ClampToRange(numOverLoadValue, Convert.ToDecimal(xzx1==null||xzx1 ==""||xzx1=="0" ? "10000" : xzx1)/10000);
                                 break;
                             case 15:
                                 string xzx= format.GetDetailDataWithScalerAndUnit(commandId, sql, scaler, "");
-                                numOverLoadValue2.Value = Math.Min(numOverLoadValue2.Maximum, Math.Max(numOverLoadValue2.Minimum, Convert.ToDecimal(xzx==null||xzx ==""||xzx=="0" ? "10000" : xzx)/10000));
+                                numOverLoadValue2.Value = ClampToRange(numOverLoadValue2, Convert.ToDecimal(xzx==null||xzx ==""||xzx=="0" ? "10000" : xzx)/10000);
                                 break;
                             case 16:
-                                nudOpenCurrent.Value = Math.Min(nudOpenCurrent.Maximum, Math.Max(nudOpenCurrent.Minimum, xx));
+                                nudOpenCurrent.Value = ClampToRange(nudOpenCurrent, xx);
                                 break;
                             case 17:
-                                nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, xx));
+                                nudMissNeutral.Value = ClampToRange(nudMissNeutral, xx);
                                 break;
                             case 18:
-                                nudPowerOutage.Value = Math.Min(nudPowerOutage.Maximum, Math.Max(nudPowerOutage.Minimum, xx));
+                                nudPowerOutage.Value = ClampToRange(nudPowerOutage, xx);
                                 break;
                             case 19:
-                                nudBypass.Value = Math.Min(nudBypass.Maximum, Math.Max(nudBypass.Minimum, xx));
+                                nudBypass.Value = ClampToRange(nudBypass, xx);
                                 break;
                         }
                     }

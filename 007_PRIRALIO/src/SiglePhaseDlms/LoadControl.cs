@@ -295,7 +295,7 @@ namespace PRIRALIO.SiglePhaseDlms
                                 // reply of 5500 shows as 5.5. The result is held between the
                                 // box's Minimum of 0.5 and its default Maximum of 100, so a
                                 // reply outside that range shows as the nearest bound.
-                                this.numNomalValue.Value = Math.Max(this.numNomalValue.Minimum, Math.Min(this.numNomalValue.Maximum, d1 / 1000.000M));
+                                this.numNomalValue.Value = ClampToRange(this.numNomalValue, d1 / 1000.000M);
                                 break;
                             case 2:
                                 // The penalty time box only accepts 2 to 60 minutes, and the relay

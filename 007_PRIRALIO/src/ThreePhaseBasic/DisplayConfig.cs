@@ -403,7 +403,7 @@ namespace PRIRALIO.ThreePhaseBasic
                             // The value is held to the control's Minimum and Maximum (2 to 99
                             // here, 10 to 254 for the backlight and key times), as the
                             // assignment throws outside them.
-                            numLXTime.Value = Math.Min(numLXTime.Maximum, Math.Max(numLXTime.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, ""))));
+                            numLXTime.Value = ClampToRange(numLXTime, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, "")));
                             break;
                         case 2:
                             // Characters 2-3 of the reply are parsed as a decimal and used
@@ -422,7 +422,7 @@ namespace PRIRALIO.ThreePhaseBasic
                             cmbTest.SelectedIndex = int.Parse(ReceivedDate.Substring(2, 2));
                             break;
                         case 6:
-                            NudBackLight.Value = Math.Min(NudBackLight.Maximum, Math.Max(NudBackLight.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, ""))));
+                            NudBackLight.Value = ClampToRange(NudBackLight, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, "")));
                             break;
                         case 7:
                             // Only the hour and minute come from the reply, at characters 4-5,
@@ -434,7 +434,7 @@ namespace PRIRALIO.ThreePhaseBasic
                                 int.Parse(ReceivedDate.Substring(10, 2)), 0);
                             break;
                         case 8:
-                            nudKeyPress.Value = Math.Min(nudKeyPress.Maximum, Math.Max(nudKeyPress.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, ""))));
+                            nudKeyPress.Value = ClampToRange(nudKeyPress, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(CmdIDTeg, ReceivedDate, scaler, "")));
                             break;
                     }
                 }

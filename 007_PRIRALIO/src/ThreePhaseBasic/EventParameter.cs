@@ -312,72 +312,72 @@ namespace PRIRALIO.ThreePhaseBasic
                             // Values below the box's Minimum are raised to it and values above its
                             // Maximum are lowered to it. A meter reply of 0 shows as 1 s in a delay
                             // box, while boxes whose Minimum is 0 take 0 as it is.
-                            numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, nValue));
+                            numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, nValue);
                             break;
                         case 1://失压判断阀值2
-                            numLowVoltageValue2.Value = Math.Min(numLowVoltageValue2.Maximum, Math.Max(numLowVoltageValue2.Minimum, nValue));
+                            numLowVoltageValue2.Value = ClampToRange(numLowVoltageValue2, nValue);
                             break;
                         case 2://失压判断延时
-                            numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, nValue));
+                            numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, nValue);
                             break;
                         case 3://过压判断阀值1
-                            numOverVoltageValue1.Value = Math.Min(numOverVoltageValue1.Maximum, Math.Max(numOverVoltageValue1.Minimum, nValue));
+                            numOverVoltageValue1.Value = ClampToRange(numOverVoltageValue1, nValue);
                             break;
                         case 4://过压判断阀值2
-                            numOverVoltageValue2.Value = Math.Min(numOverVoltageValue2.Maximum, Math.Max(numOverVoltageValue2.Minimum, nValue));
+                            numOverVoltageValue2.Value = ClampToRange(numOverVoltageValue2, nValue);
                             break;
                         case 5://过压判断延时
-                            numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, nValue));
+                            numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, nValue);
                             break;
                         case 6://断相判断延时时间
-                            numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, nValue));
+                            numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, nValue);
                             break;
                         case 7://断相判断阀值
-                            numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, nValue));
+                            numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, nValue);
                             break;
                         case 8://逆相序判断延时时间
-                            numNXXDelay.Value = Math.Min(numNXXDelay.Maximum, Math.Max(numNXXDelay.Minimum, nValue));
+                            numNXXDelay.Value = ClampToRange(numNXXDelay, nValue);
                             break;
                         case 9://电流反向判断延时时间
-                            numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, nValue));
+                            numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, nValue);
                             break;
                         case 10://零线干扰开始判断延时
-                            numNeutralDelaySart.Value = Math.Min(numNeutralDelaySart.Maximum, Math.Max(numNeutralDelaySart.Minimum, nValue));
+                            numNeutralDelaySart.Value = ClampToRange(numNeutralDelaySart, nValue);
                             break;
                         case 11://零线干扰结束判断延时
-                            numNeutralDelayEnd.Value = Math.Min(numNeutralDelayEnd.Maximum, Math.Max(numNeutralDelayEnd.Minimum, nValue));
+                            numNeutralDelayEnd.Value = ClampToRange(numNeutralDelayEnd, nValue);
                             break;
                         case 12://电流反向判断阀值
-                            numericUpDown1.Value = Math.Min(numericUpDown1.Maximum, Math.Max(numericUpDown1.Minimum, nValue));
+                            numericUpDown1.Value = ClampToRange(numericUpDown1, nValue);
                             break;
                         case 13://反极性判断延时时间
-                            numFJXTime.Value = Math.Min(numFJXTime.Maximum, Math.Max(numFJXTime.Minimum, nValue));
+                            numFJXTime.Value = ClampToRange(numFJXTime, nValue);
                             break;
                         case 14://过载判断阀值1
                             strSql = format.GetDetailDataWithScalerAndUnit(id, strSql, nScaler,"");
                             // Overload thresholds are held on the meter in ten-thousandths, so
                             // 25000 shows as 2.500. A reply of exactly "0" is shown as 1.000, the
                             // box's Minimum, instead of 0.
-                            numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, Convert.ToDecimal(strSql == "0" ? "10000" : strSql) / 10000m));
+                            numOverLoadValue.Value = ClampToRange(numOverLoadValue, Convert.ToDecimal(strSql == "0" ? "10000" : strSql) / 10000m);
                             break;
                         case 15://过载判断阀值2
                             strSql = format.GetDetailDataWithScalerAndUnit(id, strSql, nScaler, "");
                             // This uses the same conversion as threshold 1. The box's Maximum is
                             // 82.8 (828 with scale 1), which corresponds to a meter value of
                             // 828000.
-                            numOverLoadValue2.Value = Math.Min(numOverLoadValue2.Maximum, Math.Max(numOverLoadValue2.Minimum, Convert.ToDecimal(strSql == "0" ? "10000" : strSql) / 10000m));
+                            numOverLoadValue2.Value = ClampToRange(numOverLoadValue2, Convert.ToDecimal(strSql == "0" ? "10000" : strSql) / 10000m);
                             break;
                         case 16://失流判断
-                            nudOpenCurrent.Value = Math.Min(nudOpenCurrent.Maximum, Math.Max(nudOpenCurrent.Minimum, nValue));
+                            nudOpenCurrent.Value = ClampToRange(nudOpenCurrent, nValue);
                             break;
                         case 17://缺零线判断
-                            nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, nValue));
+                            nudMissNeutral.Value = ClampToRange(nudMissNeutral, nValue);
                             break;
                         case 18://掉电时间
-                            nudPowerOutage.Value = Math.Min(nudPowerOutage.Maximum, Math.Max(nudPowerOutage.Minimum, nValue));
+                            nudPowerOutage.Value = ClampToRange(nudPowerOutage, nValue);
                             break;
                         case 19://旁路时间
-                            nudBypass.Value = Math.Min(nudBypass.Maximum, Math.Max(nudBypass.Minimum, nValue));
+                            nudBypass.Value = ClampToRange(nudBypass, nValue);
                             break;
                     }
                 }

@@ -272,19 +272,19 @@ namespace PRIRALIO.ThreePhaseBasic
                             // kW, so 1500 shows as 1.5. Minimum is 0.5 and Maximum is left at the
                             // NumericUpDown default of 100. A value outside that range is held to
                             // it, as the Value setter throws outside it.
-                            numNomalValue.Value = Math.Min(numNomalValue.Maximum, Math.Max(numNomalValue.Minimum, (decimal)temp / 1000M));
+                            numNomalValue.Value = ClampToRange(numNomalValue, (decimal)temp / 1000M);
                             break;
                         case 2://惩罚时间
                             // numNomalTime accepts 2 to 60 minutes; a meter value outside that
                             // range is held to it.
-                            numNomalTime.Value = Math.Min(numNomalTime.Maximum, Math.Max(numNomalTime.Minimum, (decimal)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(dataType, rStr, sc, ""))));
+                            numNomalTime.Value = ClampToRange(numNomalTime, (decimal)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(dataType, rStr, sc, "")));
                             break;
                         case 3://超阀值控制次数
                             // n1 is shown in numNomalCutTimes_Remain, the editable up-down limited
                             // to 0 to 3. The read-only remaining count goes to
                             // txtNomalCutTimes_Remain in case 4. The write takes n1 back from this
                             // same up-down.
-                            numNomalCutTimes_Remain.Value = Math.Min(numNomalCutTimes_Remain.Maximum, Math.Max(numNomalCutTimes_Remain.Minimum, (decimal)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(dataType, rStr, sc, ""))));
+                            numNomalCutTimes_Remain.Value = ClampToRange(numNomalCutTimes_Remain, (decimal)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(dataType, rStr, sc, "")));
                             break;
                         case 4://超阀值控制次数（剩余）
                             txtNomalCutTimes_Remain.Text = format.GetDetailDataWithScalerAndUnit(dataType, rStr, sc, "");
@@ -294,13 +294,13 @@ namespace PRIRALIO.ThreePhaseBasic
                             break;
                         case 6://紧急容量控阀值
                             temp = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(dataType, rStr, sc, ""));
-                            numEmergencyLimitValue.Value = Math.Min(numEmergencyLimitValue.Maximum, Math.Max(numEmergencyLimitValue.Minimum, (decimal)temp / 1000M));
+                            numEmergencyLimitValue.Value = ClampToRange(numEmergencyLimitValue, (decimal)temp / 1000M);
                             break;
                         case 7://紧急容量惩罚时间
-                            numEmergencyTime.Value = Math.Min(numEmergencyTime.Maximum, Math.Max(numEmergencyTime.Minimum, (decimal)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(dataType, rStr, sc, ""))));
+                            numEmergencyTime.Value = ClampToRange(numEmergencyTime, (decimal)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(dataType, rStr, sc, "")));
                             break;
                         case 8://紧急容量超阀值控制次数
-                            numEmergencyCutTimes.Value = Math.Min(numEmergencyCutTimes.Maximum, Math.Max(numEmergencyCutTimes.Minimum, (decimal)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(dataType, rStr, sc, ""))));
+                            numEmergencyCutTimes.Value = ClampToRange(numEmergencyCutTimes, (decimal)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(dataType, rStr, sc, "")));
                             break;
                         case 9://紧急容量超阀值控制次数（剩余）
                             txtEmergencyCutTimes_Remain.Text = format.GetDetailDataWithScalerAndUnit(dataType, rStr, sc, "");

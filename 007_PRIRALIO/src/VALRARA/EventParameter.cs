@@ -753,11 +753,6 @@ namespace PRIRALIO.VALRARA
             PRIRALIO.Utils.NumericUpDownUtils.NumericChanged(sender, e);
         }
 
-        private static decimal ClampToRange(NumericUpDown nud, decimal v)
-        {
-            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
-        }
-
         #region 组件设计器生成的代码
         /// <summary> 
         /// 清理所有正在使用的资源。

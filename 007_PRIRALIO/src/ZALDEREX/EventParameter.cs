@@ -607,10 +607,5 @@ namespace PRIRALIO.ZALDEREX
             PRIRALIO.Utils.NumericUpDownUtils.NumericChanged(sender, e);
         }
 
-        private static decimal ClampToRange(NumericUpDown nud, decimal v)
-        {
-            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
-        }
-
     }
 }

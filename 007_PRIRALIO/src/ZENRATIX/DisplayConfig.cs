@@ -366,7 +366,7 @@ namespace PRIRALIO.ZENRATIX
                         case 1://轮显项数
                             // A value outside the control's 2–99 range is held to it, as the
                             // assignment throws outside it.
-                            numLXTime.Value = Math.Min(numLXTime.Maximum, Math.Max(numLXTime.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, ""))));
+                            numLXTime.Value = ClampToRange(numLXTime, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, "")));
                             break;
                         case 2://电压小数位
                             // Skips the first two characters of the reply and parses the next two
@@ -383,7 +383,7 @@ namespace PRIRALIO.ZENRATIX
                             cmbTest.SelectedIndex = int.Parse(exec.Substring(2, 2));
                             break;
                         case 6://背光时间
-                            NudBackLight.Value = Math.Min(NudBackLight.Maximum, Math.Max(NudBackLight.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, ""))));
+                            NudBackLight.Value = ClampToRange(NudBackLight, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, "")));
                             break;
                         case 7://背光时间段
                             // Uses the same layout that is written: four leading characters, then
@@ -394,7 +394,7 @@ namespace PRIRALIO.ZENRATIX
                             dtTimeTo.Value = new DateTime(2017, 3, 10, int.Parse(exec.Substring(8, 2)), int.Parse(exec.Substring(10, 2)), 0);
                             break;
                         case 8://键显时间
-                            nudKeyPress.Value = Math.Min(nudKeyPress.Maximum, Math.Max(nudKeyPress.Minimum, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, ""))));
+                            nudKeyPress.Value = ClampToRange(nudKeyPress, Convert.ToInt16(format.GetDetailDataWithScalerAndUnit(cmdid1, exec, scaler, "")));
                             break;
                         case 9://backlight brightness 背光亮度
                             try

@@ -335,46 +335,46 @@ namespace PRIRALIO.ZENRATIX
                             // Values are held to the control's Minimum..Maximum. Assigning a
                             // NumericUpDown.Value outside it throws
                             // ArgumentOutOfRangeException, which would end the whole read.
-                            numLowVoltageValue1.Value = Math.Min(numLowVoltageValue1.Maximum, Math.Max(numLowVoltageValue1.Minimum, ret));
+                            numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, ret);
                             break;
                         case 1:
-                            numLowVoltageValue2.Value = Math.Min(numLowVoltageValue2.Maximum, Math.Max(numLowVoltageValue2.Minimum, ret));
+                            numLowVoltageValue2.Value = ClampToRange(numLowVoltageValue2, ret);
                             break;
                         case 2:
-                            numLowVoltageTime.Value = Math.Min(numLowVoltageTime.Maximum, Math.Max(numLowVoltageTime.Minimum, ret));
+                            numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, ret);
                             break;
                         case 3:
-                            numOverVoltageValue1.Value = Math.Min(numOverVoltageValue1.Maximum, Math.Max(numOverVoltageValue1.Minimum, ret));
+                            numOverVoltageValue1.Value = ClampToRange(numOverVoltageValue1, ret);
                             break;
                         case 4:
-                            numOverVoltageValue2.Value = Math.Min(numOverVoltageValue2.Maximum, Math.Max(numOverVoltageValue2.Minimum, ret));
+                            numOverVoltageValue2.Value = ClampToRange(numOverVoltageValue2, ret);
                             break;
                         case 5:
-                            numOverVoltageTime.Value = Math.Min(numOverVoltageTime.Maximum, Math.Max(numOverVoltageTime.Minimum, ret));
+                            numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, ret);
                             break;
                         case 6:
-                            numCutPhaseDelay.Value = Math.Min(numCutPhaseDelay.Maximum, Math.Max(numCutPhaseDelay.Minimum, ret));
+                            numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, ret);
                             break;
                         case 7:
-                            numCutPhaseValue.Value = Math.Min(numCutPhaseValue.Maximum, Math.Max(numCutPhaseValue.Minimum, ret));
+                            numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, ret);
                             break;
                         case 8:
-                            numNXXDelay.Value = Math.Min(numNXXDelay.Maximum, Math.Max(numNXXDelay.Minimum, ret));
+                            numNXXDelay.Value = ClampToRange(numNXXDelay, ret);
                             break;
                         case 9:
-                            numCurrentFXDelay.Value = Math.Min(numCurrentFXDelay.Maximum, Math.Max(numCurrentFXDelay.Minimum, ret));
+                            numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, ret);
                             break;
                         case 10:
-                            numCurrentBPHDelay.Value = Math.Min(numCurrentBPHDelay.Maximum, Math.Max(numCurrentBPHDelay.Minimum, ret));
+                            numCurrentBPHDelay.Value = ClampToRange(numCurrentBPHDelay, ret);
                             break;
                         case 11:
-                            numVoltageBPHDelay.Value = Math.Min(numVoltageBPHDelay.Maximum, Math.Max(numVoltageBPHDelay.Minimum, ret));
+                            numVoltageBPHDelay.Value = ClampToRange(numVoltageBPHDelay, ret);
                             break;
                         case 12:
-                            numOverCurrentValue.Value = Math.Min(numOverCurrentValue.Maximum, Math.Max(numOverCurrentValue.Minimum, ret));
+                            numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, ret);
                             break;
                         case 13:
-                            numFJXTime.Value = Math.Min(numFJXTime.Maximum, Math.Max(numFJXTime.Minimum, ret));
+                            numFJXTime.Value = ClampToRange(numFJXTime, ret);
                             break;
                         case 14:
                             string str = format.GetDetailDataWithScalerAndUnit(meterCmdID, cmd, scaler, "");
@@ -384,26 +384,26 @@ namespace PRIRALIO.ZENRATIX
                             // control's Minimum. The text is fetched again here because the zero
                             // test works on the string, not on ret.
                             decimal ol = Convert.ToDecimal(str == "0" ? "10000" : str) / new decimal(100000, 0, 0, false, 1);
-                            numOverLoadValue.Value = Math.Min(numOverLoadValue.Maximum, Math.Max(numOverLoadValue.Minimum, ol));
+                            numOverLoadValue.Value = ClampToRange(numOverLoadValue, ol);
                             break;
                         case 15:
                             string str1 = format.GetDetailDataWithScalerAndUnit(meterCmdID, cmd, scaler, "");
                             // Same mapping as the first overload threshold: a raw "0" becomes 1,
                             // and any other value is shown as raw / 10000.
                             decimal ol2 = Convert.ToDecimal(str1 == "0" ? "10000" : str1) /  new decimal(100000, 0, 0, false, 1);
-                            numOverLoadValue2.Value = Math.Min(numOverLoadValue2.Maximum, Math.Max(numOverLoadValue2.Minimum, ol2));
+                            numOverLoadValue2.Value = ClampToRange(numOverLoadValue2, ol2);
                             break;
                         case 16:
-                            nudOpenCurrent.Value = Math.Min(nudOpenCurrent.Maximum, Math.Max(nudOpenCurrent.Minimum, ret));
+                            nudOpenCurrent.Value = ClampToRange(nudOpenCurrent, ret);
                             break;
                         case 17:
-                            nudMissNeutral.Value = Math.Min(nudMissNeutral.Maximum, Math.Max(nudMissNeutral.Minimum, ret));
+                            nudMissNeutral.Value = ClampToRange(nudMissNeutral, ret);
                             break;
                         case 18:
-                            nudOverCurrentDelay.Value = Math.Min(nudOverCurrentDelay.Maximum, Math.Max(nudOverCurrentDelay.Minimum, ret));
+                            nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, ret);
                             break;
                         case 19:
-                            nudBypass.Value = Math.Min(nudBypass.Maximum, Math.Max(nudBypass.Minimum, ret));
+                            nudBypass.Value = ClampToRange(nudBypass, ret);
                             break;
                     }
                 }

@@ -362,18 +362,18 @@ namespace PRIRALIO.ZENRATIX
                                 deciNum = nums;
                                 
                             }
-                            numNomalValue.Value = Math.Min(numNomalValue.Maximum, Math.Max(numNomalValue.Minimum, nums));
+                            numNomalValue.Value = ClampToRange(numNomalValue, nums);
                             break;
                         case 2:
                             // The control limits the time to 2 to 60 minutes, so a meter value
                             // outside that range is held to it.
-                            numNomalTime.Value = Math.Min(numNomalTime.Maximum, Math.Max(numNomalTime.Minimum, Convert.ToDecimal(r.Value)));
+                            numNomalTime.Value = ClampToRange(numNomalTime, Convert.ToDecimal(r.Value));
                             break;
                         case 3:
                             // The n1 count read lands in numNomalCutTimes_Remain, the same control
                             // that the write and export take n1 from. The remaining count goes to
                             // the text box in case 4. The control allows 0 to 3.
-                            numNomalCutTimes_Remain.Value = Math.Min(numNomalCutTimes_Remain.Maximum, Math.Max(numNomalCutTimes_Remain.Minimum, Convert.ToDecimal(r.Value)));
+                            numNomalCutTimes_Remain.Value = ClampToRange(numNomalCutTimes_Remain, Convert.ToDecimal(r.Value));
                             break;
                         case 4:
                             txtNomalCutTimes_Remain.Text = r.Value;
@@ -389,13 +389,13 @@ namespace PRIRALIO.ZENRATIX
                                 num /= 10;
                                 deciNum = num;
                             }
-                            numEmergencyLimitValue.Value = Math.Min(numEmergencyLimitValue.Maximum, Math.Max(numEmergencyLimitValue.Minimum, num));
+                            numEmergencyLimitValue.Value = ClampToRange(numEmergencyLimitValue, num);
                             break;
                         case 7:
-                            numEmergencyTime.Value = Math.Min(numEmergencyTime.Maximum, Math.Max(numEmergencyTime.Minimum, Convert.ToDecimal(r.Value)));
+                            numEmergencyTime.Value = ClampToRange(numEmergencyTime, Convert.ToDecimal(r.Value));
                             break;
                         case 8:
-                            numEmergencyCutTimes.Value = Math.Min(numEmergencyCutTimes.Maximum, Math.Max(numEmergencyCutTimes.Minimum, Convert.ToDecimal(r.Value)));
+                            numEmergencyCutTimes.Value = ClampToRange(numEmergencyCutTimes, Convert.ToDecimal(r.Value));
                             break;
                         case 9:
                             txtEmergencyCutTimes_Remain.Text = r.Value;

@@ -593,11 +593,6 @@ namespace PRIRALIO.jallavik
             NumericUpDownUtils.NumericChanged(sender, e);
         }
 
-        private static decimal ClampToRange(NumericUpDown nud, decimal v)
-        {
-            return v < nud.Minimum ? nud.Minimum : (v > nud.Maximum ? nud.Maximum : v);
-        }
- 
 
     }
 }
