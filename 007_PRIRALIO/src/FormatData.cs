@@ -674,8 +674,8 @@ namespace PRIRALIO
                     break;
                 case 1:
                     // Array: the elements are given already encoded and separated by "&". The
-                    // count byte is the number of elements.
-                    strTmp=data.Split('&');
+                    // count byte is the number of elements (0100 for an empty text).
+                    strTmp=data.Split(new char[] { '&' }, StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < strTmp.Length; i++)
                     {
                         strData += strTmp[i];

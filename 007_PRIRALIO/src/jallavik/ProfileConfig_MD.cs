@@ -198,7 +198,8 @@ namespace PRIRALIO.jallavik
             // trimmed next.
             for (int j = 0; j < data.Length / 36; j++)
                 ret_data += data.Substring(j * 36, 36) + "&";            
-            ret_data = ret_data.Substring(0, ret_data.Length - 1);
+            if (ret_data.Length > 0)
+                ret_data = ret_data.Substring(0, ret_data.Length - 1);
             return ret_data;
         }
         #endregion
