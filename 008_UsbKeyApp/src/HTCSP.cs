@@ -96,10 +96,10 @@ namespace UsbKeyApp
         }
         //写文件
         [DllImport("HTCSPApi.dll", EntryPoint = "HSWriteFile")]
-        public static extern int HSWriteFile_(IntPtr hCard, int dwFileIndex, int dwOffset, ref byte[] pbData, int dwDataLen);
+        public static extern int HSWriteFile_(IntPtr hCard, int dwFileIndex, int dwOffset, byte[] pbData, int dwDataLen);
         //读文件
         [DllImport("HTCSPApi.dll", EntryPoint = "HSReadFile")]
-        public static extern int HSReadFile_(IntPtr hCard, int dwFileIndex, int dwOffset, ref byte[] pbData, ref int pdwReadLen);
+        public static extern int HSReadFile_(IntPtr hCard, int dwFileIndex, int dwOffset, [In, Out] byte[] pbData, ref int pdwReadLen);
         //删除文件
         [DllImport("HTCSPApi.dll", EntryPoint = "HSDeleteFile")]
         public static extern int HSDeleteFile_(IntPtr hCard, int dwFileIndex);
@@ -327,7 +327,7 @@ namespace UsbKeyApp
             int dwFileSize = pbData.Length;
 
             //写文件
-            RET = HSWriteFile_(hCard, dwFileIndex, 0, ref pbData, dwFileSize);
+            RET = HSWriteFile_(hCard, dwFileIndex, dwOffset, pbData, dwFileSize);
             if (RET != 0)
             {
                 string strErr = string.Format("HSWriteFile() fails. error code:  0x{0:X2}", RET);
@@ -344,7 +344,7 @@ namespace UsbKeyApp
             //读文件
             int dwFileSize = pbData.Length;
 
-            flag = HSReadFile_(hCard, dwFileIndex, 0, ref pbData, ref dwFileSize);
+            flag = HSReadFile_(hCard, dwFileIndex, dwOffset, pbData, ref dwFileSize);
             if (flag != 0)
             {
                 string strErr = string.Format("HSReadFile() fails. error code:  0x{0:X2}", flag);
@@ -462,7 +462,9 @@ namespace UsbKeyApp
                 ByteDesKey[i] = Convert.ToByte(key.Substring(2 * i, 2), constData.HGS_STATE_EMPTY/*16进制数*/);
             }
 
-            HTCSP.HSDESEcb_(ByteDesKey/*Key*/, 8/*KeyLen*/, 1/*加密*/, ByteOrginalData/*要加密数据*/, iDesDataLen/*加密数据大小*/, ByteOrginalEncryptedData);
+            int desRet = HTCSP.HSDESEcb_(ByteDesKey/*Key*/, 8/*KeyLen*/, 1/*加密*/, ByteOrginalData/*要加密数据*/, iDesDataLen/*加密数据大小*/, ByteOrginalEncryptedData);
+            if (desRet != 0)
+                throw new Exception(string.Format("HSDESEcb(Encrypt) fails. error code:  0x{0:X2}", desRet));
 
             string strR = "";
             for (int i = 0; i < iDesDataLen; i++)
@@ -497,7 +499,9 @@ namespace UsbKeyApp
             {
                 ByteDesKey[i] = Convert.ToByte(key.Substring(2 * i, 2)/*16进制数*/, constData.HGS_STATE_EMPTY);
             }
-            HTCSP.HSDESEcb_(ByteDesKey/*Key*/, 8/*KeyLen*/, 2/*解密*/, ByteOrginalData/*要解密数据*/, iDesDataLen/*解密数据大小*/, ByteOrginalEncryptedData);
+            int desRet = HTCSP.HSDESEcb_(ByteDesKey/*Key*/, 8/*KeyLen*/, 2/*解密*/, ByteOrginalData/*要解密数据*/, iDesDataLen/*解密数据大小*/, ByteOrginalEncryptedData);
+            if (desRet != 0)
+                throw new Exception(string.Format("HSDESEcb(Decrypt) fails. error code:  0x{0:X2}", desRet));
             string strR = "";
             for (int i = 0; i < iDesDataLen; i++)
             {
