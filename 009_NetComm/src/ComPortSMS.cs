@@ -86,6 +86,7 @@ namespace NetComm
         private char c = (char)(0x1a);
         public int ReadIndex=0;
         public object oLock = new object();
+        private readonly object readLock = new object();
 
         // 接收到的消息
         private string strMsgRcv = "";
@@ -151,6 +152,8 @@ namespace NetComm
         public void DataEvent(object send, SerialDataReceivedEventArgs e)
         {
             int n;
+            lock (readLock)
+            {
             // 指示是在接收数据
             while (Port.BytesToRead > 0 && ReadIndex < ReadBuff.Length)
             {
@@ -238,10 +241,13 @@ namespace NetComm
 
                     SMSList.Add (sms);
 
-                    // Deletes storage location 1 after each decoded line, whatever index was read.
-                    Send ("AT+CMGD=1\r");
+                    // Deletes the storage location named in the echoed AT+CMGR command, or location 1 if there is none.
+                    if (!strRtn[0].StartsWith("AT+CMGR=") || !Int32.TryParse(strRtn[0].Substring(8), out nTempLocation))
+                        nTempLocation = 1;
+                    Send ("AT+CMGD=" + nTempLocation.ToString() + "\r");
 
                 }
+            }
             }
            
 
