@@ -57,19 +57,19 @@ namespace NetComm {
         /// </summary>
         public static void WriteLog(string msg)
         {
-            try
+            lock (oLock)
             {
-                if (!IsOpen) Open();
-
-                lock (oLock)
+                try
                 {
+                    if (!IsOpen) Open();
+
                     LogWrite.WriteLine(msg);
                 }
+                catch (Exception )
+                {
+                }
+                Close();
             }
-            catch (Exception )
-            {
-            }
-            Close();
         }
 
         /// <summary>
@@ -79,11 +79,11 @@ namespace NetComm {
         {
             try
             {
-                LogWrite = File.AppendText(FileName);
+                System.IO.StreamWriter sqlWrite = File.AppendText(FileName);
 
-                LogWrite.WriteLine(SQL);
+                sqlWrite.WriteLine(SQL);
 
-                LogWrite.Close();
+                sqlWrite.Close();
             }
             catch (Exception )
             {
