@@ -39,12 +39,21 @@ namespace NetComm {
         }
 
 		/// <summary>
-		/// Opens, writes one line and closes on each call, so it works without Open; errors are
+		/// Writes one line through the writer from Open when one is held, else opens, writes and
+		/// closes on each call, so it works without Open; errors are
 		/// dropped.
 		/// </summary>
 		public static void WriteLog(string msg) {
+            lock (oLock)
             try
             {
+                if (IsOpen)
+                {
+                    LogWrite.WriteLine(msg);
+                    LogWrite.Flush();
+                    return;
+                }
+
                 LogWrite = File.AppendText(LogFileName);
 
                 LogWrite.WriteLine(msg);
@@ -58,11 +67,11 @@ namespace NetComm {
         {
             try
             {
-                LogWrite = File.AppendText(FileName);
+                System.IO.StreamWriter sqlWrite = File.AppendText(FileName);
 
-                LogWrite.WriteLine(SQL);
+                sqlWrite.WriteLine(SQL);
 
-                LogWrite.Close();
+                sqlWrite.Close();
             }
             catch (Exception ) { }
         }
