@@ -21,9 +21,8 @@ namespace NetComm
             string purposephone = smsInfo.EndTel;
             string msg = smsInfo.Message;
 
-            // Slot 0 receives "false" when a text is too long, but this method never reads it
-            // back, so an over-long text still produces a header with an empty user data length
-            // and no data.
+            // Slot 0 receives "false" when a text is too long, and the text is then rejected
+            // before any PDU is built.
             string[] total = new string[2];
 
             phone = EncodeSMSCentrolPhone(phone);
@@ -46,6 +45,8 @@ namespace NetComm
             {
                 total = EncodeUnicode(msg, ref strMsg, ref number, ref total);
             }
+            if (total[0] == "false")
+                throw new ArgumentException("Message text is too long for the selected encoding.");
             // The user data length must be two hex digits; 7-bit and Unicode lengths come back
             // unpadded, for example 5 becomes "5" and is widened to "05" here.
             if (number.Length == 1)
