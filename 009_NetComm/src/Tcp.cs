@@ -88,13 +88,13 @@ namespace NetComm
             Socket remote = (Socket)iar.AsyncState;
             try
             {
-                // A zero-byte read means an orderly shutdown by the peer; no ClientClose is raised
-                // on that path and receiving stops.
+                // A zero-byte read means an orderly shutdown by the peer; the socket is closed,
+                // ClientClose is raised and receiving stops.
                 int recv = remote.EndReceive(iar);
 
                 if (recv == 0)//对方已断开
                 {
-                    IsConnect = false;
+                    Close();
                     return;
                 }
 
@@ -108,7 +108,14 @@ namespace NetComm
                     // ByteData is overwritten on every receive, and the copy is only made when a
                     // handler is attached.
                     tcpChannel.ByteData = baddata;
-                    ClientRecvData(this, new ListenEventArgs(tcpChannel));//触发响应程序
+                    try
+                    {
+                        ClientRecvData(this, new ListenEventArgs(tcpChannel));//触发响应程序
+                    }
+                    catch (Exception ex) when (!(ex is SocketException || ex is ObjectDisposedException))
+                    {
+                        LogExp.WriteLog(ex.ToString());
+                    }
                 }
 
                 tcpSocket.BeginReceive(recvDataBuffer, 0, DefaultBufferSize, SocketFlags.None, new AsyncCallback(RecvData), tcpSocket);//继续开始异步接收同端口数据
