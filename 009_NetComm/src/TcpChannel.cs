@@ -97,6 +97,7 @@ namespace NetComm
                 // The socket comes from AsyncState, the instance made in Connect. Any exception in
                 // these steps raises ClinetConnectFail instead.
                 socket = (Socket)iar.AsyncState;
+                socket.EndConnect(iar);
                 channelID = "Tcp" + socket.Handle.ToString();
                 comeSource = socket.RemoteEndPoint.ToString();
                 this.IsConnect = true;
@@ -122,11 +123,11 @@ namespace NetComm
             {
                 int recv = 0;
                 recv = remote.EndReceive(iar);
-                // A zero-byte read means the peer closed. Only the flag is cleared, no ClientClose
-                // is raised and no further receive is posted.
+                // A zero-byte read means the peer closed. The channel is closed, which raises
+                // ClientClose, and no further receive is posted.
                 if (recv == 0)
                 {
-                    this.IsConnect = false;
+                    Close();
                     return;
                 }
                 // The chunk is copied out because the next BeginReceive reuses recvDataBuffer. A
@@ -144,7 +145,16 @@ namespace NetComm
                     objTmp.SvrNo = SvrNo;
                     objTmp.ByteData = recvData;
                     if (RecvData != null)
-                        RecvData(this, new ListenEventArgs(objTmp));
+                    {
+                        try
+                        {
+                            RecvData(this, new ListenEventArgs(objTmp));
+                        }
+                        catch (Exception ex) when (!(ex is SocketException || ex is ObjectDisposedException))
+                        {
+                            LogExp.WriteLog(ex.ToString());
+                        }
+                    }
 
                 }
 
