@@ -86,8 +86,8 @@ namespace NetComm
 
 			// Each completed accept re-arms the next BeginAccept in AcceptConn, so this first call
 			// starts a chain that runs until IsRun is false.
-			svrSock.BeginAccept(new AsyncCallback(AcceptConn),svrSock);
 			IsRun=true;
+			svrSock.BeginAccept(new AsyncCallback(AcceptConn),svrSock);
 
 
 		}
@@ -179,7 +179,14 @@ namespace NetComm
 						// ByteData holds only the latest chunk, and the next receive starts only
 						// after the handlers return.
 						ch.ByteData=originalBytes;
-						recvDataEvent(this,new ListenEventArgs(ch));
+						try
+						{
+							recvDataEvent(this,new ListenEventArgs(ch));
+						}
+						catch(Exception hex)
+						{
+							LogExp.WriteLog(hex.ToString());
+						}
 					}
 				}
 
@@ -190,12 +197,13 @@ namespace NetComm
 			}
             catch (SocketException ex)
 			{
-				// 10054 is a connection reset by the peer; other socket errors end the receive
-				// chain without removing the session.
-				if(10054==ex.ErrorCode)
+				// 10054 is a connection reset by the peer; other socket errors are logged and
+				// also remove the session.
+				if(10054!=ex.ErrorCode)
 				{
-					CloseClient((TcpChannel)TcpClientsTable["Tcp"+sock.Handle]);
+					LogExp.WriteLog(ex.ToString());
 				}
+				CloseClient((TcpChannel)TcpClientsTable["Tcp"+sock.Handle]);
 			}
 			catch(System.ObjectDisposedException ex)
 			{
