@@ -76,8 +76,8 @@ namespace NetComm
 			svrSock.Bind(iep);
 			svrSock.Listen(50);
 
-			svrSock.BeginAccept(new AsyncCallback(AcceptConn),svrSock);
 			IsRun=true;
+			svrSock.BeginAccept(new AsyncCallback(AcceptConn),svrSock);
 
 
 		}
@@ -93,8 +93,7 @@ namespace NetComm
 			if(!IsRun)return;
 			try
 			{
-				// This version takes no lock while adding to the table, unlike CloseClient and
-				// GetTcpConnect.
+				// The table is updated under RecvLock, as in CloseClient and GetTcpConnect.
 				Socket sock=(Socket)iar.AsyncState;
 
                 Socket clientSocket = sock.EndAccept(iar);
@@ -103,10 +102,13 @@ namespace NetComm
 				newchannel.SvrNo=SvrNo;//记录服务程序编号
                 newchannel.SendTime = DateTime.Now.Date;
                 //保存到连接字典
+                lock (RecvLock)
+                {
                 if (TcpClientsTable[newchannel.ChannelID] == null)
                     TcpClientsTable.Add(newchannel.ChannelID, newchannel);
                 else
                     TcpClientsTable[newchannel.ChannelID]=newchannel;
+                }
 
 				// Per-connection reads use their own 5120-byte AsyncState buffer, not
 				// recvDataBuffer, so DefaultBufferSize does not limit a single read.
@@ -169,7 +171,14 @@ namespace NetComm
                         TcpChannel chClone = (TcpChannel)((ICloneable)ch).Clone();
                         chClone.SvrNo = SvrNo;
                         chClone.ByteData = originalBytes;
-                        recvDataEvent(this, new ListenEventArgs(chClone));
+                        try
+                        {
+                            recvDataEvent(this, new ListenEventArgs(chClone));
+                        }
+                        catch (Exception ex)
+                        {
+                            LogExp.WriteLog(ex.ToString());
+                        }
                   
                     }
 				}
@@ -181,12 +190,13 @@ namespace NetComm
 			}
 			catch(SocketException ex)
 			{
-				// 10054 is a connection reset by the peer; other socket errors end the receive
-				// chain without removing the session.
-				if(10054==ex.ErrorCode)
+				// 10054 is a connection reset by the peer; any socket error ends the receive
+				// chain and removes the session.
+				if(10054!=ex.ErrorCode)
 				{
-					CloseClient(new TcpChannel(sock));
+					LogExp.WriteLog(ex.ToString());
 				}
+				CloseClient(new TcpChannel(sock));
 			}
 			catch(System.ObjectDisposedException ex)
 			{
