@@ -221,8 +221,8 @@ namespace NetComm
 					Stream mSourceStream = mTlsClientProtocol.Stream;
 					StreamReader mStreamReader = new StreamReader(mSourceStream);
 					int numRead;
-					// Only an exception leads to Close and ClientClose; a read of zero just ends
-					// the loop and the thread.
+					// An exception or a read of zero leads to Close and ClientClose, and the
+					// thread ends.
 					while ((numRead = mTlsClientProtocol.Stream.Read(bs, 0, bs.Length)) > 0)
 					{
                         // ByteData is a new array for each chunk, so handlers running on this
@@ -233,6 +233,7 @@ namespace NetComm
 							clientRecvData(this, new ListenEventArgs(this));
 
 					}
+					Close();
 				}
 				catch(Exception)
 				{
@@ -261,6 +262,7 @@ namespace NetComm
 			
 			if(null!=mTlsClientProtocol)
 			{
+				IsConnect=true;
 				if(clientConnectEvent!=null)
 					clientConnectEvent(this,new ListenEventArgs(this));
 
