@@ -78,8 +78,15 @@ namespace NetComm
                 ByteData = new byte[readIndex];
                 Array.Copy(ReadBuff, ByteData, readIndex);
                 readIndex = 0;
-                if (RecvData != null)
-                    RecvData(this, new ListenEventArgs(this));
+                try
+                {
+                    if (RecvData != null)
+                        RecvData(this, new ListenEventArgs(this));
+                }
+                catch (Exception ex)
+                {
+                    LogExp.WriteLog(ex.ToString());
+                }
             }
         }
 
