@@ -146,6 +146,24 @@ namespace Tests
         }
 
         [Fact]
+        public void ProfileConfig_MD_writes_an_empty_channel_list_when_the_grid_holds_no_rows()
+        {
+            using (StandInMeter.OnTcp("skat115sird.txt"))
+                Ui.Run(() =>
+                {
+                    Form main = Window("BH10005");
+                    Control screen = Open(main, "ProfileConfig_MD");
+                    DataGridView grid = Find<DataGridView>(screen, "gridProfileItems");
+                    // As after a read that matched no item.
+                    grid.Rows.Clear();
+                    Find<Button>(screen, "btnWrite").PerformClick();
+                    Find<Button>(screen, "btnRead").PerformClick();
+                    Assert.Equal(0, grid.Rows.Count);
+                    main.Close();
+                });
+        }
+
+        [Fact]
         public void EventParameter_reads_the_under_voltage_threshold_and_writes_a_new_one()
         {
             using (StandInMeter.OnTcp("skat115sird.txt"))

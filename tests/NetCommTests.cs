@@ -45,6 +45,11 @@ namespace Tests
                 client.Send(Encoding.ASCII.GetBytes("ping"));
                 Assert.True(got.WaitOne(5000));
                 Assert.Equal("echo ping", reply);
+                // The server closing the connection ends the client's session.
+                ManualResetEvent closed = new ManualResetEvent(false);
+                client.ClientClose += (s, e) => closed.Set();
+                server.Stop();
+                Assert.True(closed.WaitOne(5000));
             }
             finally
             {
@@ -80,6 +85,7 @@ namespace Tests
                     if (!connected) Thread.Sleep(250);
                 }
                 Assert.True(connected);
+                Assert.True(client.IsConnect);
                 client.Send(Encoding.ASCII.GetBytes("ping"));
                 Assert.True(got.WaitOne(5000));
                 Assert.Equal("echo ping", reply);
