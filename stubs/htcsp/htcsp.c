@@ -1,4 +1,4 @@
-/* Stands in for HTCSPApi.dll, the USB key's library that 008_UsbKeyApp/src/HTCSP.cs P/Invokes
+/* Stands in for HTCSPApi.dll, the USB key's library that UsbKeyApp/src/HTCSP.cs P/Invokes
  * (Mono loads libHTCSPApi.so): no key is ever present. No reader is listed, a device's state is
  * empty, and every call that needs a device fails. */
 #define HS_NO_DEVICE 0x88000001 /* the failure code every device call returns */

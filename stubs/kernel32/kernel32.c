@@ -1,4 +1,4 @@
-/* Stands in for kernel32's private-profile functions, which 004_IniFiles calls through
+/* Stands in for kernel32's private-profile functions, which IniFiles calls through
  * [DllImport("kernel32")] (Mono loads libkernel32.so from the program's folder):
  * GetPrivateProfileString (ANSI: Mono passes UTF-8), GetPrivateProfileStringW (CharSet.Unicode:
  * UTF-16) and WritePrivateProfileString. The files are UTF-8 text; '\' in a path is read as '/'.

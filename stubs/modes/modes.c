@@ -1,4 +1,4 @@
-/* Stand-in for modes.dll, the AES-GCM library that 002_Encrpty's Encrpty class calls
+/* Stand-in for modes.dll, the AES-GCM library that Encrpty's Encrpty class calls
  * (gcm_encrypt_message, gcm_decrypt_message). Mono loads it as libmodes.so
  * from the program's folder. It hands the work on to OpenSSL's libcrypto: AES-GCM over msg in
  * place with hdr as additional authenticated data; encrypt writes tag_len bytes of the tag,

@@ -1,5 +1,5 @@
 // Stands in for the Jet OLE DB provider (System.Data.OleDb, which Mono does not implement): the
-// members 006_Database/src/DatabaseTool.cs calls, compiled into the Database assembly and handing
+// members Database/src/DatabaseTool.cs calls, compiled into the Database assembly and handing
 // on to SQLite through Mono.Data.Sqlite. The file named by the connection string's Data Source is
 // built from the .sql text of the same name beside it when it does not exist yet or the .sql is
 // newer (so that a changed ConfigData.sql takes effect in a built program's folder); the password
