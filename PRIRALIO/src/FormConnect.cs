@@ -589,14 +589,14 @@ namespace PRIRALIO
                     SetComSPODE.Protocol = 3;
                     // With Login.flag equal to 3, choosing protocol 3 or 5 overwrites PriAddr with
                     // 17 or 48. 17 matches the default used when connecting.
-                    if (Login.flag == 3)
+                    if (Login.flag == Login.UserLevel.admin)
                     {
                         f.WriteStrValue("Config", "PriAddr", "17");
                     }
                     break;
                 case "5":
                     SetComSPODE.Protocol =5 ;
-                    if (Login.flag == 3)
+                    if (Login.flag == Login.UserLevel.admin)
                         f.WriteStrValue("Config", "PriAddr", "48");
                     break;
             }

@@ -278,7 +278,7 @@ namespace PRIRALIO.ALTALIO
             // check.
             if (Login.bVerifyByKey)
             {
-                if (Login.flag != 3)
+                if (Login.flag != Login.UserLevel.admin)
                 {
                     System.Windows.Forms.MessageBox.Show("Only administrator can modify password!");
                     return;

@@ -47,7 +47,7 @@ namespace PRIRALIO.ALTALIO
             bool canread = false;
             bool canwrite = false;
             // Levels above 3 get full read and write rights without the database lookup.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 canread = true;
                 canwrite = true;

@@ -71,7 +71,7 @@ namespace PRIRALIO.BELNEMEX
             bool read = false;
             bool write = false;
             //如果是后台登录 给予最大权限
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 read = true;
                 write = true;

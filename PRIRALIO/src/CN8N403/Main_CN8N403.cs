@@ -115,7 +115,7 @@ namespace PRIRALIO.CN8N403
             // Everyone else gets only what the first matching ArtRightList row grants, and no row
             // means both rights stay false. The form is still opened in that case, with both
             // rights false.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 CanRead=true;
                 CanWrite=true;

@@ -54,7 +54,7 @@ namespace PRIRALIO.CN8N503
         {
             bool CanRead = false;
             bool CanWrite = false;
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 CanRead=true;
                 CanWrite=true;

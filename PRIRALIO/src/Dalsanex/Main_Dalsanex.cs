@@ -83,7 +83,7 @@ namespace PRIRALIO.Dalsanex
             // Levels above 3 get read and write on every page without a database lookup. Lower
             // levels default to no rights and keep them when no row matches, yet the page still
             // opens.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 bRead = bWrite = true;
             }

@@ -67,7 +67,7 @@ namespace PRIRALIO.Dutch
             bool canread = false;
             bool canwrite = false;
             // Roles above 3 get full read and write access without consulting the database.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 canread = true;
                 canwrite = true;

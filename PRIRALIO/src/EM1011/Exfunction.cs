@@ -227,7 +227,7 @@ namespace PRIRALIO.EM1011
             // With key verification, only flag 3 may write. Without it, anyone can write.
             if (Login.bVerifyByKey)
             {
-                if (Login.flag != 3)
+                if (Login.flag != Login.UserLevel.admin)
                 {
                     MessageBox.Show("Only administrator can modify password!");
                     return;

@@ -50,7 +50,7 @@ namespace PRIRALIO.EM1011
             bool bRead = false;
             bool bWrite = false;
             // Levels above 3 get full rights without looking up the rights table.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 bRead = true;
                 bWrite = true;

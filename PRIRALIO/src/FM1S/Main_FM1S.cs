@@ -72,7 +72,7 @@ namespace PRIRALIO.FM1S
             bool canWrite = false;
             // Levels above 3 get full read and write rights without a table lookup. Level 3 and
             // below depend on ArtRightList.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 canRead = true;
                 canWrite = true;

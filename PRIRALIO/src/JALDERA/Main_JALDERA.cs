@@ -68,7 +68,7 @@ namespace PRIRALIO.JALDERA
             CanRead = false;
             CanWrite = false;
             // Levels above 3 get full read and write rights without a database lookup.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 CanRead = true;
                 CanWrite = true;

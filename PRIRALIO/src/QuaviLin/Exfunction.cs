@@ -221,7 +221,7 @@ namespace PRIRALIO.QuaviLin
             if (Login.bVerifyByKey)
             {
                 // With key-verification login, only Login.flag 3 may write anything on this panel.
-                if (Login.flag != 3)
+                if (Login.flag != Login.UserLevel.admin)
                 {
                     MessageBox.Show("Only administrator can modify password!");
                     return;

@@ -59,7 +59,7 @@ namespace PRIRALIO.QuaviLin
             bool canWrite = false;
 
             // Levels above 3 get full read and write rights without any database lookup.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 canRead = true;
                 canWrite = true;

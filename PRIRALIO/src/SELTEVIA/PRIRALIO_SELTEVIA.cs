@@ -63,7 +63,7 @@ namespace PRIRALIO.SELTEVIA
         {
             bool CanRead = false;
             bool CanWrite = false;
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 CanRead = true;
                 CanWrite = true;

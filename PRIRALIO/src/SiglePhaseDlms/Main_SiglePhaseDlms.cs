@@ -103,7 +103,7 @@ namespace PRIRALIO.SiglePhaseDlms
             bool bWrite = false;
             // Login.flag above 3 gets read and write on every page without a database lookup.
             // Lower levels depend on an ArtRightList row matching level, page name and meter kind.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 bRead = true; bWrite = true;
             }

@@ -205,7 +205,7 @@ namespace PRIRALIO.SinglePhaseBasic
         {
             bool canRead=false;
             bool canWrite=false;
-            if (Login.flag > 3)//supper admin and admin
+            if (Login.flag > Login.UserLevel.admin)//supper admin and admin
             {
                 canRead = true;
                 canWrite = true;

@@ -60,7 +60,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             // Roles above 3 get read and write access without a database lookup. Lower roles get
             // only what their ArtRightList row grants for this menu and meter type.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 flagRead = true;
                 flagWrite = true;

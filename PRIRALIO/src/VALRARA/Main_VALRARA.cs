@@ -182,7 +182,7 @@ namespace PRIRALIO.VALRARA
         {
             bool r = false;
             bool w = false;
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 r = true;
                 w = true;

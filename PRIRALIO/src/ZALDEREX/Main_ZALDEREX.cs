@@ -57,7 +57,7 @@ namespace PRIRALIO.ZALDEREX
         {
             bool CanRead = false;
             bool CanWrite = false;
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 CanRead = true;
                 CanWrite = true;

@@ -103,7 +103,7 @@ namespace PRIRALIO.ZENRATIX
 
             // Levels above 3 get full read and write without a table lookup. Every lower level
             // depends on a matching ArtRightList row.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 flag_read = true;
                 flag_write = true;

@@ -69,7 +69,7 @@ namespace PRIRALIO.jallavik
             bool canWrite = false;
 
             // Levels above 3 get read and write on every page without a database lookup.
-            if (Login.flag > 3)
+            if (Login.flag > Login.UserLevel.admin)
             {
                 canRead = true;
                 canWrite = true;
