@@ -527,7 +527,7 @@ namespace communication
             return new byte[] { (byte)(v >> 24), (byte)(v >> 16), (byte)(v >> 8), (byte)v };
         }
 
-        /// <summary>AES-GCM through 002's Encrpty: msg ciphered with AAD = SC || AK || aad; returns cipher + 12-byte tag.</summary>
+        /// <summary>AES-GCM through Encrpty: msg ciphered with AAD = SC || AK || aad; returns cipher + 12-byte tag.</summary>
         private byte[] Gcm(byte[] title, byte[] fcb, byte[] aad, byte[] msg)
         {
             string r = new Encrpty.Encrpty().Encrpty_AES128(Hex(msg), Hex(akey) + Hex(aad), Hex(ekey), Hex(title) + Hex(fcb), sc.ToString("X2"));
