@@ -133,7 +133,7 @@ namespace Protocol
                 case 1: //iec62056 
                     {
                         iec.FrameCountAdd += new communication.ChangedEventHandler(dlms_FrameCountAdd);
-                        iec.Setcom(comName, (Int32)baudRate, 7, 1);
+                        iec.Setcom(comName, baudRate, 7, 1);
                         break;
                     }
                 case 5: //spodes
