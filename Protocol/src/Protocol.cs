@@ -124,19 +124,19 @@ namespace Protocol
 
             switch (MeterProtocol)
             {
-                case 3: //dlms
+                case (int)ProtocolList.DLMS:
                     {
                         dlms.FrameCountAdd += new communication.ChangedEventHandler(dlms_FrameCountAdd);
                         dlms.Setcom(comName, 1, 8, 1, baudRate, !RS485);
                         break;
                     }
-                case 1: //iec62056 
+                case (int)ProtocolList.IEC62056_21L:
                     {
                         iec.FrameCountAdd += new communication.ChangedEventHandler(dlms_FrameCountAdd);
                         iec.Setcom(comName, baudRate, 7, 1);
                         break;
                     }
-                case 5: //spodes
+                case (int)ProtocolList.SPODES:
                     {
                         spodes.FrameCountAdd += new communication.ChangedEventHandler(dlms_FrameCountAdd);
                         spodes.Setcom(comName, 1, 8, 1, baudRate, !RS485);
@@ -149,7 +149,7 @@ namespace Protocol
         {
             switch (MeterProtocol)
             {
-                case 3: //dlms
+                case (int)ProtocolList.DLMS:
                     {
                         if (meterAddr == "00")
                             meterAddr = "01";
@@ -162,7 +162,7 @@ namespace Protocol
                         dlms.strMeterComNumber = meterNo;
                         break;
                     }
-                case 5: //spodes
+                case (int)ProtocolList.SPODES:
                     {
                         if (meterAddr == "00")
                             meterAddr = "01";
@@ -184,17 +184,17 @@ namespace Protocol
                 return;
             switch (MeterProtocol)
             {
-                case 3://dlms
+                case (int)ProtocolList.DLMS:
                     {
                         dlms.Close_port();
                         break;
                     }
-                case 1://iec
+                case (int)ProtocolList.IEC62056_21L:
                     {
                         iec.Close_port();
                         break;
                     }
-                case 5://spodes
+                case (int)ProtocolList.SPODES:
                     {
                         spodes.Close_port();
                         break;
@@ -220,7 +220,7 @@ namespace Protocol
             string[] SerialErr;
             switch (MeterProtocol)
             {
-                case 3://dlms
+                case (int)ProtocolList.DLMS:
 
                     priAddr = myIni.ReadStrValue("Config", "PriAddr", "17");
                     aMIServerIP = myIni.ReadStrValue("Config", "AMIServerIP", "127.0.0.1");
@@ -287,7 +287,7 @@ namespace Protocol
                         this.ReturnErrorInfo = this.ErrFlag;
                     }
                     break;
-                case 1://iec
+                case (int)ProtocolList.IEC62056_21L:
                     SerialErr = new string[] { "", "", "" };
                     int j = 0;
                     while (j < 3)
@@ -306,7 +306,7 @@ namespace Protocol
                         this.ReturnErrorInfo = this.iec.MessageEr(this.ErrFlag);
                     }
                     break;
-                case 5: //spodes, same with dlms but add old and new gcms
+                case (int)ProtocolList.SPODES: //spodes, same with dlms but add old and new gcms
                     {
 
                         priAddr = myIni.ReadStrValue("Config", "PriAddr", "32");
@@ -361,7 +361,7 @@ namespace Protocol
             bool bReturn = false;
             switch (MeterProtocol)
             {
-                case 3://dlms
+                case (int)ProtocolList.DLMS:
                     {
                         bReturn = dlms.ActionUpgrade(this.Password, EK, this.MeterCmd, bFirstFrame, this.WriteData, ref this.ErrFlag, ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
                         bFirstFrame = false;
@@ -369,7 +369,7 @@ namespace Protocol
                         break;
                     }
 
-                case 5://spodes
+                case (int)ProtocolList.SPODES:
                     {
                         bReturn = spodes.ActionUpgrade(this.Password, EK, this.MeterCmd, bFirstFrame, this.WriteData, ref this.ErrFlag, ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
                         bFirstFrame = false;
@@ -385,13 +385,13 @@ namespace Protocol
             string strReturn = "";
             switch (MeterProtocol)
             {
-                case 3://dlms
+                case (int)ProtocolList.DLMS:
                     {
                         strReturn = dlms.Action_STS(this.Password, this.HLSkey, this.MeterCmd, false, this.WriteData, ref this.ErrFlag, ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
                         this.ReturnErrorInfo = this.ErrFlag;
                         break;
                     }
-                case 5://spodes
+                case (int)ProtocolList.SPODES:
                     {
                         strReturn = spodes.Action_STS(this.Password, this.HLSkey, this.MeterCmd, false, this.WriteData, ref this.ErrFlag, ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
                         this.ReturnErrorInfo = this.ErrFlag;
@@ -406,7 +406,7 @@ namespace Protocol
             bool bReturn = false;
             switch (MeterProtocol)
             {
-                case 3://dlms
+                case (int)ProtocolList.DLMS:
                     {
                         if (this.WriteOrAction == 1)
                         {
@@ -427,7 +427,7 @@ namespace Protocol
                         this.ReturnErrorInfo = this.ErrFlag;
                         break;
                     }
-                case 1://iec
+                case (int)ProtocolList.IEC62056_21L:
                     int wr = 0;
                     while (true)
                     {
@@ -443,7 +443,7 @@ namespace Protocol
                     }
                     this.ReturnErrorInfo = iec.MessageEr(this.ErrFlag);
                     break;
-                case 5://spodes
+                case (int)ProtocolList.SPODES:
                     {
                         if (this.WriteOrAction == 1)
                         {
@@ -472,7 +472,7 @@ namespace Protocol
             bool bReturn = false;
             switch (MeterProtocol)
             {
-                case 3://dlms
+                case (int)ProtocolList.DLMS:
                     {
                         if (this.WriteOrAction == 1)
                         {
@@ -491,7 +491,7 @@ namespace Protocol
                         }
                         break;
                     }
-                case 5://spodes
+                case (int)ProtocolList.SPODES:
                     {
                         if (this.WriteOrAction == 1)
                         {
@@ -511,7 +511,7 @@ namespace Protocol
                         break;
                     }
 
-                case 1://iec
+                case (int)ProtocolList.IEC62056_21L:
                     if (this.WriteOrAction == 1)
                     {
                         bReturn = iec.WriteToMeter(this.Password_IEC62056, this.MeterCmd, this.MeterAddr, this.WriteData, bFirstFrame, ref this.ErrFlag, ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
@@ -533,7 +533,7 @@ namespace Protocol
             string strReturn = "";
             switch (MeterProtocol)
             {
-                case 3://dlms
+                case (int)ProtocolList.DLMS:
                     {
                         byte[] datas = dlms.Read(this.Password, EK, this.MeterCmd, bFirstFrame, ref this.ErrFlag, ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
                         bFirstFrame = false;
@@ -544,7 +544,7 @@ namespace Protocol
                             strReturn += datas[i].ToString("X2");
                         break;
                     }
-                case 5://spodes
+                case (int)ProtocolList.SPODES:
                     {
                         byte[] datas = spodes.Read(this.Password, EK, this.MeterCmd, bFirstFrame, ref this.ErrFlag, ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
                         bFirstFrame = false;
@@ -555,7 +555,7 @@ namespace Protocol
                             strReturn += datas[i].ToString("X2");
                         break;
                     }
-                case 1://iec
+                case (int)ProtocolList.IEC62056_21L:
                     string[] SerialErr = new string[] { "", "", "" };
                     bFirstFrame = false;
                     string temp = "";
@@ -607,7 +607,7 @@ namespace Protocol
             string strReturn = "";
             switch (MeterProtocol)
             {
-                case 3://dlms
+                case (int)ProtocolList.DLMS:
                     {
 
                         byte[] datas = dlms.ReadByObject(this.Password, EK, this.MeterCmd, strObjects, bFirstFrame, ref this.ErrFlag, ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
@@ -619,7 +619,7 @@ namespace Protocol
                             strReturn += datas[i].ToString("X2");
                         break;
                     }
-                case 5://spodes
+                case (int)ProtocolList.SPODES:
                     {
 
                         byte[] datas = spodes.ReadByObject(this.Password, EK, this.MeterCmd, strObjects, bFirstFrame, ref this.ErrFlag, ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
@@ -640,7 +640,7 @@ namespace Protocol
             string strReturn = "";
             switch (MeterProtocol)
             {
-                case 3://dlms
+                case (int)ProtocolList.DLMS:
                     {
 
                         byte[] datas = dlms.ReadProfileData(this.Password, EK, this.MeterCmd, ref this.ErrFlag, ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime, ref bHaveBlock, bReadBlock);
@@ -651,7 +651,7 @@ namespace Protocol
                             strReturn += datas[i].ToString("X2");
                         break;
                     }
-                case 5://spodes
+                case (int)ProtocolList.SPODES:
                     {
 
                         byte[] datas = spodes.ReadProfileData(this.Password, EK, this.MeterCmd, ref this.ErrFlag, ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime, ref bHaveBlock, bReadBlock);
@@ -671,7 +671,7 @@ namespace Protocol
             string strReturn = "";
             switch (MeterProtocol)
             {
-                case 1://iec
+                case (int)ProtocolList.IEC62056_21L:
                     strReturn = iec.ReadOut(ref this.ErrFlag, "", ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
                     this.ReturnErrorInfo = this.ErrFlag;
                     break;
@@ -706,15 +706,15 @@ namespace Protocol
                 {
                     switch (MeterProtocol)
                     {
-                        case 3://dlms
+                        case (int)ProtocolList.DLMS:
                             {
                                 dlms.DISC(ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
                                 break;
                             }
-                        case 1://iec
+                        case (int)ProtocolList.IEC62056_21L:
                             iec.EndFrame(ref this.FrameData, ref this.SendNrec);
                             break;
-                        case 5://spodes
+                        case (int)ProtocolList.SPODES:
                             {
                                 spodes.DISC(ref this.FrameData, ref this.SendNrec, this.SleeppingTime, this.WaittingTime);
                                 break;
