@@ -808,7 +808,7 @@ namespace myControl
 					float	mtPQ = yPQ - arPQ;
 					RectangleF	rPQ = new RectangleF(mlPQ, mtPQ, 2 * arPQ, 2 * arPQ);
 					Font		text1FontPQ;
-					text1FontPQ = new Font(base.Font.Name.ToString(), 10.5F, FontStyle.Bold, GraphicsUnit.Point, System.Convert.ToByte(134));
+					text1FontPQ = new Font(base.Font.Name, 10.5F, FontStyle.Bold, GraphicsUnit.Point, System.Convert.ToByte(134));
 					formGraphics.DrawEllipse(new Pen(this.umaxColor), rPQ);
 
 					//Draw the coordinates
@@ -905,7 +905,7 @@ namespace myControl
 				float	mt = y1 - ar;
 				RectangleF	r = new RectangleF(ml, mt, 2 * ar, 2 * ar);
 				Font		text1Font;
-				text1Font = new Font(base.Font.Name.ToString(), 10.5F, FontStyle.Bold, GraphicsUnit.Point, System.Convert.ToByte(134));
+				text1Font = new Font(base.Font.Name, 10.5F, FontStyle.Bold, GraphicsUnit.Point, System.Convert.ToByte(134));
 				g.DrawEllipse(new Pen(this.umaxColor), r);
 
 				float	axUImax = 0;
@@ -917,7 +917,7 @@ namespace myControl
 					float	mLeft = x1 - axUImax;
 					float	mTop = y1 - axUImax;
 
-					text1Font = new Font(base.Font.Name.ToString(), 8F, FontStyle.Bold, GraphicsUnit.Point, System.Convert.ToByte(134));
+					text1Font = new Font(base.Font.Name, 8F, FontStyle.Bold, GraphicsUnit.Point, System.Convert.ToByte(134));
 				}
 				else
 				{
