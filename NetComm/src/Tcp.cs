@@ -38,13 +38,13 @@ namespace NetComm
             }
             Socket tcpsocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);  //创建Tcp Socket
             // Only a literal IPv4 address is accepted; a host name makes IPAddress.Parse throw.
-            IPEndPoint localEP = new IPEndPoint(IPAddress.Parse(ip), port);  //服务端地址和端口
+            IPEndPoint remoteEP = new IPEndPoint(IPAddress.Parse(ip), port);  //服务端地址和端口
 
             // The channel is created before connecting, so a connect failure can still pass it to
             // ClinetConnectFail.
             tcpChannel = new TcpChannel(tcpsocket);  
             tcpChannel.ChannelID = "Tcp" + tcpsocket.Handle.ToString();                           //信道
-            tcpsocket.BeginConnect(localEP, new AsyncCallback(Connected), tcpsocket);//异步连接
+            tcpsocket.BeginConnect(remoteEP, new AsyncCallback(Connected), tcpsocket);//异步连接
         }
 
         //异步连接操作
