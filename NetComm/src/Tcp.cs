@@ -98,16 +98,16 @@ namespace NetComm
                     return;
                 }
 
-                byte[] baddata = new byte[recv];
+                byte[] received = new byte[recv];
                 for (int i = 0; i < recv; i++)
-                    baddata[i] = recvDataBuffer[i];
+                    received[i] = recvDataBuffer[i];
 
 
                 if (ClientRecvData != null)
                 {
                     // ByteData is overwritten on every receive, and the copy is only made when a
                     // handler is attached.
-                    tcpChannel.ByteData = baddata;
+                    tcpChannel.ByteData = received;
                     try
                     {
                         ClientRecvData(this, new ListenEventArgs(tcpChannel));//触发响应程序
