@@ -183,9 +183,9 @@ namespace NetComm
 						{
 							recvDataEvent(this,new ListenEventArgs(ch));
 						}
-						catch(Exception hex)
+						catch(Exception ex)
 						{
-							LogExp.WriteLog(hex.ToString());
+							LogExp.WriteLog(ex.ToString());
 						}
 					}
 				}
