@@ -663,11 +663,11 @@ namespace NetComm
             bMsg[itmp++] = Convert.ToByte(smgwid.Substring(4, 2), 16);
             // Characters 6–13 are read as a decimal number that must fit in Int32. It is written
             // as 4 big-endian bytes, e.g. 12345678 becomes 00 BC 61 4E.
-            string tmepSttr = Convert.ToInt32(smgwid.Substring(6 ,8)).ToString("x").PadLeft(8, '0');//转16进制
-            bMsg[itmp++] = Convert.ToByte(tmepSttr.Substring(0, 2), 16);
-            bMsg[itmp++] = Convert.ToByte(tmepSttr.Substring(2, 2), 16);
-            bMsg[itmp++] = Convert.ToByte(tmepSttr.Substring(4, 2), 16);
-            bMsg[itmp++] = Convert.ToByte(tmepSttr.Substring(6, 2), 16);
+            string idHex = Convert.ToInt32(smgwid.Substring(6 ,8)).ToString("x").PadLeft(8, '0');//转16进制
+            bMsg[itmp++] = Convert.ToByte(idHex.Substring(0, 2), 16);
+            bMsg[itmp++] = Convert.ToByte(idHex.Substring(2, 2), 16);
+            bMsg[itmp++] = Convert.ToByte(idHex.Substring(4, 2), 16);
+            bMsg[itmp++] = Convert.ToByte(idHex.Substring(6, 2), 16);
             //编写发送的数据
             byte[] bUTC = new byte[8];
             // Placed at offsets 11–18, little-endian seconds.
