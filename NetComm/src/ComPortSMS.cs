@@ -100,7 +100,7 @@ namespace NetComm
         private int svrNo = 0;
         private int rtuID = -1;
 
-        private PDUSMS pudSms=new PDUSMS();
+        private PDUSMS pduSms=new PDUSMS();
 
         // 事件定义
         private event ListenEvent eventClientConn = null;	// 有客户端连接
@@ -237,7 +237,7 @@ namespace NetComm
                     sms=new SMSInfo ();
                     sms.MessageResult =strRtn [i];
 
-                    pudSms.ConvertToMsg (sms);
+                    pduSms.ConvertToMsg (sms);
 
                     SMSList.Add (sms);
 
@@ -311,7 +311,7 @@ namespace NetComm
         public void Send(SMSInfo smsInfo)
         {
             // Must run first because MessageResult and nLength are read from smsInfo after it.
-            pudSms.ConvertToPDU(smsInfo);
+            pduSms.ConvertToPDU(smsInfo);
 
             bool blSend = false;
 
@@ -425,7 +425,7 @@ namespace NetComm
                 {
                     sms.MessageResult = strArr[3];
 
-                    pudSms.ConvertToMsg(sms);
+                    pduSms.ConvertToMsg(sms);
                     Console.WriteLine(sms.Message);
                 }
                 
