@@ -299,7 +299,7 @@ namespace Encrpty
 
             if (pass.Length == 0) { return string.Empty; }
             if (pass.Length < 8) { return string.Empty; }
-            using (SHA1 md5 = new SHA1CryptoServiceProvider())
+            using (SHA1 sha1 = new SHA1CryptoServiceProvider())
             {
                 int i = 0;
                 int j = 0;
@@ -331,7 +331,7 @@ namespace Encrpty
 
                 // Hash the expanded password and store the 
                 // results into Password_Hash 
-                byte[] Password_Hash = md5.ComputeHash(Expanded_Passwd);
+                byte[] Password_Hash = sha1.ComputeHash(Expanded_Passwd);
 
                 // Create Localized key     
                 using (MemoryStream Loci = new MemoryStream())
@@ -340,7 +340,7 @@ namespace Encrpty
                     Loci.Write(enginID, 0, enginID.Length);
                     Loci.Write(Password_Hash, 0, Password_Hash.Length);
                     // Keyed 
-                    byte[] key = md5.ComputeHash(Loci.ToArray());
+                    byte[] key = sha1.ComputeHash(Loci.ToArray());
                     return  BitConverter.ToString(key).Replace("-", "");
                 }
             }
