@@ -52,7 +52,7 @@ namespace Database
                 database = myIni.ReadStrValue("Database", "DataBaseName", "");
                 uid = myIni.ReadStrValue("Database", "UserName", "");
                 pwd = myIni.ReadStrValue("Database", "Password", "");
-                string coon = "server=" + ip + ";uid=" + uid + ";pwd=" + pwd + ";database=" + database + ";";
+                string conn = "server=" + ip + ";uid=" + uid + ";pwd=" + pwd + ";database=" + database + ";";
                 try
                 {
                     // The connection string is only assigned while the connection is not open,
@@ -60,7 +60,7 @@ namespace Database
                     // take effect on the next open after a Close.
                     if (SqlConn.State != ConnectionState.Open)
                     {
-                        SqlConn.ConnectionString = coon;
+                        SqlConn.ConnectionString = conn;
                         SqlConn.Open();
                     }
                     return true;
