@@ -91,7 +91,7 @@ namespace Dial
         //------------------------------------------------------------------------------
         public bool ATE0(int overtime)
         {
-            bool rose = false;
+            bool ok = false;
             myPort.Write("ATE0" + "\r");//ate0
             // This sleep is the only timeout. Whatever has arrived by then is all that is checked.
             System.Threading.Thread.Sleep(overtime);
@@ -104,9 +104,9 @@ namespace Dial
             string rec_str = CharToString(rec, len);
             // Only the reply to ATE0 decides success. The replies to the commands below are never
             // read, so they stay in the receive buffer until the next read.
-            if (rec_str.IndexOf(@"OK") > -1) rose = true;
-            else rose = false ;
-            if (rose == false) return false;
+            if (rec_str.IndexOf(@"OK") > -1) ok = true;
+            else ok = false ;
+            if (ok == false) return false;
 
        
             myPort.Write("AT&D0" + "\r");//at&d0
@@ -120,7 +120,7 @@ namespace Dial
             myPort.Write("AT&W" + "\r");//AT&W,
             System.Threading.Thread.Sleep(overtime);
 
-            return rose;
+            return ok;
 
         }
         ///
@@ -130,7 +130,7 @@ namespace Dial
         /// X1
         public bool ATX1(int overtime)
         {
-            bool rose = false;
+            bool ok = false;
             myPort.Write("ATX1" + "\r");//atx1
             System.Threading.Thread.Sleep(overtime);
 
@@ -140,10 +140,10 @@ namespace Dial
             if (len > rec.Length) rec = new char[len];
             myPort.Read(rec, 0, len);
             string rec_str = CharToString(rec, len);
-            if (rec_str.IndexOf(@"OK") > -1) rose = true;
-            else rose = false;
+            if (rec_str.IndexOf(@"OK") > -1) ok = true;
+            else ok = false;
 
-            return rose;
+            return ok;
         }
         ///
         /// 拨号
@@ -153,7 +153,7 @@ namespace Dial
         /// true成功false失败
         public bool DialUp(int overtime, string PhoneNumber)
         {
-            bool rose = false;
+            bool ok = false;
             // Carriage returns and line feeds are stripped so the number cannot end the ATDT
             // command early and start another command.
             string safeNumber = PhoneNumber == null ? null : PhoneNumber.Replace("\r", "").Replace("\n", "");
@@ -167,10 +167,10 @@ namespace Dial
             myPort.Read(rec, 0, len);
             string rec_str = CharToString(rec, len);
             // The call succeeds only if CONNECT arrives within overtime milliseconds.
-            if (rec_str.IndexOf(@"CONNECT") > -1) rose = true;
-            else rose = false;
+            if (rec_str.IndexOf(@"CONNECT") > -1) ok = true;
+            else ok = false;
 
-            return rose;
+            return ok;
         }
 
         ///
@@ -179,7 +179,7 @@ namespace Dial
         /// 设置超时
         public bool HangUp(int overtime)
         {
-            bool rose = false;
+            bool ok = false;
 
             // The sleep afterwards gives the modem the guard time it needs to switch from data
             // mode to command mode.
@@ -192,8 +192,8 @@ namespace Dial
             if (len > rec.Length) rec = new char[len];
             myPort.Read(rec, 0, len);
             string rec_str = CharToString(rec, len);
-            if (rec_str.IndexOf(@"OK") > -1) rose = true;
-            else rose = false;
+            if (rec_str.IndexOf(@"OK") > -1) ok = true;
+            else ok = false;
 
             myPort.Write("ATH" + "\r");//ath
             System.Threading.Thread.Sleep(overtime);
@@ -204,10 +204,10 @@ namespace Dial
             rec_str = CharToString(rec, len);
             // The result reflects only the reply to ATH, because the result of the "+++" check is
             // overwritten here.
-            if (rec_str.IndexOf(@"OK") > -1) rose = true;
-            else rose = false;
+            if (rec_str.IndexOf(@"OK") > -1) ok = true;
+            else ok = false;
 
-            return rose;
+            return ok;
         }
 
         private string CharToString(char[] buf, int len)
