@@ -447,8 +447,7 @@ namespace NetComm
             // the signer uses exactly these bytes.
             byte[] randomBytes = random.GenerateSeed(32);
             //转为16进制
-            string sstr16 = BitConverter.ToString(randomBytes).Replace("-", "");
-            string pSecureRandom = sstr16;
+            string pSecureRandom = BitConverter.ToString(randomBytes).Replace("-", "");
 
             //产生签名
             k = ECDSAP256(pPrivateKey, pSecureRandom, pMessageHash);
@@ -467,8 +466,7 @@ namespace NetComm
             byte[] bMessag = Hex.Decode(pMessage);
             digest.BlockUpdate(bMessag, 0, bMessag.Length);
             digest.DoFinal(resBuf, 0);
-            string pMessageHash = Hex.ToHexString(resBuf);
-            return pMessageHash;
+            return Hex.ToHexString(resBuf);
         }
         /// <summary>
         /// 产生签名
