@@ -1559,9 +1559,8 @@ namespace PRIRALIO
         }
 
         /// <summary>
-        /// Parses the Persian date "dd/MM/yyyy" by position. Here spYear holds the day (chars 0-1),
-        /// spMonth the month (3-4) and spDay the year (6-9); the names are swapped, so read the
-        /// substrings.
+        /// Parses the Persian date "dd/MM/yyyy" by position: the day (chars 0-1), the month (3-4)
+        /// and the year (6-9).
         /// </summary>
         string ConvertPersianToGregorian(string sourceDate, DateTime d, string[] LeapYearData, int ret) {
              // Any space (e.g. a trailing time part) makes the input count as invalid.
@@ -1571,18 +1570,18 @@ namespace PRIRALIO
              if (sourceDate.Length == 5)
                  sourceDate += "1372";
 
-             int spDay = Convert.ToInt16(sourceDate.Substring(6, 4));
+             int spYear = Convert.ToInt16(sourceDate.Substring(6, 4));
              int spMonth = Convert.ToInt16(sourceDate.Substring(3, 2));
-             int spYear = Convert.ToInt16(sourceDate.Substring(0, 2));
+             int spDay = Convert.ToInt16(sourceDate.Substring(0, 2));
              int days = 0;
              ret = 0;
              // Adds the length of every full year from 1372 up to the year before the target year,
              // using the same mod-33 leap rule as the forward conversion.
-             while (spDay > 1372)
+             while (spYear > 1372)
              {
-                 spDay--;
+                 spYear--;
                  ret = 365;
-                 int tmp = spDay % 33;
+                 int tmp = spYear % 33;
                  for (int i = 0; i < LeapYearData.Length; i++)
                  {
                      if (LeapYearData[i].Equals(tmp.ToString()))
@@ -1603,7 +1602,7 @@ namespace PRIRALIO
 
              }
              // Example: 02/01/1372 gives days = 0 + 0 + 2 - 1 = 1, which is 22/03/1993.
-             days = days + spYear - 1;
+             days = days + spDay - 1;
              DateTime dt = d.AddDays(days);
              string tmpDateString = dt.Day.ToString().PadLeft(2, '0') + "/" + dt.Month.ToString().PadLeft(2, '0') + "/" + dt.Year.ToString().PadLeft(4, '0');
              // Round trip check. The Gregorian result is converted back to Persian and must
