@@ -173,8 +173,8 @@ namespace PRIRALIO
             FormatData format = new FormatData();
             if (data == "")
                 return"";
-            decimal Ct;
-            double PT;
+            decimal ptPrimary;
+            double ptSecondary;
             string[] strHoliDays;
             string strFHoliDays, strSHolidays;
             int FHolidaysCount, SHolidaysCount;
@@ -360,12 +360,12 @@ namespace PRIRALIO
                 case 500071://PTRA
                     // Layout: CT primary 4 bytes, CT secondary 2 bytes in tenths of an ampere
                     // (integer division drops the fraction), PT primary 4 bytes, PT secondary 2
-                    // bytes in tenths of a volt. The variable Ct holds the PT primary value.
+                    // bytes in tenths of a volt.
                     str = "CT= " + Convert.ToInt32(data.Substring(0, 8), 16)
                                 + "A : " + (Convert.ToInt16(data.Substring(8, 4), 16) / 10) + "A\r";
-                    Ct = Convert.ToInt32(data.Substring(12, 8), 16);
-                    PT = Convert.ToInt32(data.Substring(20, 4), 16) / 10d;
-                    str += "PT= " + Ct.ToString() + "V : " + PT.ToString() + "V";
+                    ptPrimary = Convert.ToInt32(data.Substring(12, 8), 16);
+                    ptSecondary = Convert.ToInt32(data.Substring(20, 4), 16) / 10d;
+                    str += "PT= " + ptPrimary.ToString() + "V : " + ptSecondary.ToString() + "V";
                     break;
 
                 case 500041://LPRC:ASCII
