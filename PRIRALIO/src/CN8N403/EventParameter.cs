@@ -320,8 +320,8 @@ namespace PRIRALIO.CN8N403
                     // entry, so the log line stays open after its "......".
                     if (dt.Rows.Count == 0) continue;
 
-                    string scaler = "";
-                    int dataTypeFromDatabase = 0;
+                    string unit = "";
+                    int scaler = 0;
                     sql = dt.Rows[0]["Obis"].ToString();
                     int commandID = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
                     // Each dotted OBIS part becomes two hex digits, e.g. "1.0.12.31.0.255" gives
@@ -334,11 +334,10 @@ namespace PRIRALIO.CN8N403
                     // The command string is ClassID, then the OBIS hex, then Attribute, e.g.
                     // "0003" + "01000C1F00FF" + "0200".
                     meterCmd = dt.Rows[0]["ClassID"].ToString() + sql + dt.Rows[0]["Attribute"].ToString();
-                    // In this method the variable holds the scaler column. It may be replaced
-                    // below by the scaler read from the meter.
-                    dataTypeFromDatabase = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
+                    // The scaler column may be replaced below by the scaler read from the meter.
+                    scaler = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
 
-                    scaler = dt.Rows[0]["DataUnits"].ToString();
+                    unit = dt.Rows[0]["DataUnits"].ToString();
                     string ClassID = dt.Rows[0]["ClassID"].ToString();
 
                     // Class 3 and 4 objects read at attribute 0200 get their scaling from
@@ -359,8 +358,8 @@ namespace PRIRALIO.CN8N403
                         sql=F.GetDetailData_DLMS(sql);
 
                         string[] tattr = sql.Split(',');
-                        dataTypeFromDatabase = Convert.ToInt16(tattr[0]); //刻度
-                        scaler = F.GetDlmsUnit(Convert.ToByte(tattr[1])); //单位
+                        scaler = Convert.ToInt16(tattr[0]); //刻度
+                        unit = F.GetDlmsUnit(Convert.ToByte(tattr[1])); //单位
 
                     }
 
@@ -377,7 +376,7 @@ namespace PRIRALIO.CN8N403
                         ((Main_CN8N403)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                     // The reply is converted once here. A reply that is not a number throws and
                     // ends the session through finally.
-                    decimal len = Convert.ToDecimal(F.GetDetailDataWithScalerAndUnit(commandID, sql, dataTypeFromDatabase, ""));
+                    decimal len = Convert.ToDecimal(F.GetDetailDataWithScalerAndUnit(commandID, sql, scaler, ""));
 
                     // The indexes here must stay in step with the first switch. A reading below a
                     // box's Minimum is raised to Minimum and one above its Maximum is lowered to
@@ -608,9 +607,7 @@ namespace PRIRALIO.CN8N403
                     DataTable dt = database.GetTable(sql);
                     if (dt.Rows.Count == 0) continue;
 
-                    // In this method the DataType column chooses how PackDlmsFormatData encodes
-                    // writedate. In the read method the same variable name holds the scaler
-                    // column.
+                    // The DataType column chooses how PackDlmsFormatData encodes writedate.
                     int dataTypeFromDatabase = Convert.ToInt16(dt.Rows[0]["DataType"].ToString());
                     sql = dt.Rows[0]["Obis"].ToString();
                     string[] updateFlag = sql.Split('.');
