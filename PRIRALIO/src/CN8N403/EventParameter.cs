@@ -327,10 +327,10 @@ namespace PRIRALIO.CN8N403
                     // Each dotted OBIS part becomes two hex digits, e.g. "1.0.12.31.0.255" gives
                     // "01000C1F00FF". A part above 255 or one that is not a number throws here and
                     // ends the session through finally.
-                    string[] updateFlag = sql.Split('.');
+                    string[] obisParts = sql.Split('.');
                     sql = "";
-                    for (int j = 0; j < updateFlag.Length; j++)
-                        sql += Convert.ToByte(updateFlag[j]).ToString("X2");
+                    for (int j = 0; j < obisParts.Length; j++)
+                        sql += Convert.ToByte(obisParts[j]).ToString("X2");
                     // The command string is ClassID, then the OBIS hex, then Attribute, e.g.
                     // "0003" + "01000C1F00FF" + "0200".
                     meterCmd = dt.Rows[0]["ClassID"].ToString() + sql + dt.Rows[0]["Attribute"].ToString();
@@ -610,10 +610,10 @@ namespace PRIRALIO.CN8N403
                     // The DataType column chooses how PackDlmsFormatData encodes writedate.
                     int dataTypeFromDatabase = Convert.ToInt16(dt.Rows[0]["DataType"].ToString());
                     sql = dt.Rows[0]["Obis"].ToString();
-                    string[] updateFlag = sql.Split('.');
+                    string[] obisParts = sql.Split('.');
                     sql = "";
-                    for (int j = 0; j < updateFlag.Length; j++)
-                        sql += Convert.ToByte(updateFlag[j]).ToString("X2");
+                    for (int j = 0; j < obisParts.Length; j++)
+                        sql += Convert.ToByte(obisParts[j]).ToString("X2");
                     meterCmd = dt.Rows[0]["ClassID"].ToString() + sql + dt.Rows[0]["Attribute"].ToString();
 
                     protocol.WriteOrAction = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
