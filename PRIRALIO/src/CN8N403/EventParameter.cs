@@ -376,7 +376,7 @@ namespace PRIRALIO.CN8N403
                         ((Main_CN8N403)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                     // The reply is converted once here. A reply that is not a number throws and
                     // ends the session through finally.
-                    decimal len = Convert.ToDecimal(F.GetDetailDataWithScalerAndUnit(commandID, sql, scaler, ""));
+                    decimal value = Convert.ToDecimal(F.GetDetailDataWithScalerAndUnit(commandID, sql, scaler, ""));
 
                     // The indexes here must stay in step with the first switch. A reading below a
                     // box's Minimum is raised to Minimum and one above its Maximum is lowered to
@@ -385,51 +385,51 @@ namespace PRIRALIO.CN8N403
                     switch (i)
                     {
                         case 0:
-                            numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, len);
+                            numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, value);
                             break;
                         case 1:
-                            numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, len);
+                            numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, value);
                             break;
                         case 2:
-                            numOverVoltageValue.Value = ClampToRange(numOverVoltageValue, len);
+                            numOverVoltageValue.Value = ClampToRange(numOverVoltageValue, value);
                             break;
                         case 3:
-                            numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, len);
+                            numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, value);
                             break;
                         case 4:
-                            numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, len);
+                            numCurrentFXDelay.Value = ClampToRange(numCurrentFXDelay, value);
                             break;
                         case 5:
-                            numLostCurrentValue.Value = ClampToRange(numLostCurrentValue, len);
+                            numLostCurrentValue.Value = ClampToRange(numLostCurrentValue, value);
                             break;
                         case 6://过载
                             // Only the overload limit is divided on read. It is the counterpart of
                             // the ×10000 on write, e.g. a raw 690000 shows as 69.000.
-                            numOverLoadValue.Value = ClampToRange(numOverLoadValue, len / 10000.0M);
+                            numOverLoadValue.Value = ClampToRange(numOverLoadValue, value / 10000.0M);
                             break;
                         case 7:
-                            numOverLoadTime.Value = ClampToRange(numOverLoadTime, len);
+                            numOverLoadTime.Value = ClampToRange(numOverLoadTime, value);
                             break;
                         case 8:
-                            numOverLoadTime2.Value = ClampToRange(numOverLoadTime2, len);
+                            numOverLoadTime2.Value = ClampToRange(numOverLoadTime2, value);
                             break;
                         case 9:
-                            numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, len);
+                            numOverCurrentValue.Value = ClampToRange(numOverCurrentValue, value);
                             break;
                         case 10:
-                            nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, len);
+                            nudOverCurrentDelay.Value = ClampToRange(nudOverCurrentDelay, value);
                             break;
                         case 11:
-                            numOverLoadOpen.Value = ClampToRange(numOverLoadOpen, len);
+                            numOverLoadOpen.Value = ClampToRange(numOverLoadOpen, value);
                             break;
                         case 12:
-                            nudMissNeutral.Value = ClampToRange(nudMissNeutral, len);
+                            nudMissNeutral.Value = ClampToRange(nudMissNeutral, value);
                             break;
                         case 13:
-                            numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, len);
+                            numCutPhaseDelay.Value = ClampToRange(numCutPhaseDelay, value);
                             break;
                         case 14:
-                            numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, len);
+                            numCutPhaseValue.Value = ClampToRange(numCutPhaseValue, value);
                             break;
                     }
                 }
