@@ -250,7 +250,7 @@ namespace PRIRALIO.jallavik
                     // A command ID with no row in Command_DLMS is skipped. The "......" progress
                     // text logged for it gets no Success or Failure after it.
                     if (table.Rows.Count == 0) continue;
-                    string clsId = "", obis = "";
+                    string unit = "", obis = "";
                     int scaler = 0;
                     obis = table.Rows[0]["Obis"].ToString();
                     int nCmdID = Convert.ToInt32(table.Rows[0]["CmdID"].ToString());
@@ -265,7 +265,7 @@ namespace PRIRALIO.jallavik
                     // example "0003" + "0102030405FF" + "0200".
                     meterCmd = table.Rows[0]["ClassID"].ToString() + obis + table.Rows[0]["Attribute"].ToString();
                     scaler = Convert.ToInt16(table.Rows[0]["scaler"].ToString());
-                    clsId = table.Rows[0]["DataUnits"].ToString();
+                    unit = table.Rows[0]["DataUnits"].ToString();
 
                     string id = table.Rows[0]["ClassID"].ToString();
                     // For a class 0003 or 0004 object read at attribute 0200, attribute 0300 is
@@ -289,7 +289,7 @@ namespace PRIRALIO.jallavik
                         // element 1 as the unit code. A reply with fewer than two elements throws
                         // here.
                         scaler = Convert.ToInt16(arrays[0]);
-                        clsId = format.GetDlmsUnit(Convert.ToByte(arrays[1]));
+                        unit = format.GetDlmsUnit(Convert.ToByte(arrays[1]));
                     }
                     p.MeterCmd = meterCmd;
                      ret = p.Read();
