@@ -142,7 +142,7 @@ namespace PRIRALIO.CN8N403
         /// <param name="data"></param>
         private void DisplayLoadProfile(string data)
         {
-            Int32 i = 0, j = 0, earesedPeriod = 0, valueLength = 0;
+            Int32 i = 0, j = 0, lengthBytes = 0, valueLength = 0;
             //系统样式
             i = Convert.ToInt16(data.Substring(2, 2), 16);
             if (i == 0)
@@ -150,13 +150,13 @@ namespace PRIRALIO.CN8N403
             valueLength = i;
             if (i > 128)
             {
-                earesedPeriod = i - 128;
+                lengthBytes = i - 128;
                 // The row count is then read from the length bytes that follow.
-                valueLength = Convert.ToInt16(data.Substring(4, earesedPeriod * 2), 16);
+                valueLength = Convert.ToInt16(data.Substring(4, lengthBytes * 2), 16);
             }
 
             dataGridView1.Rows.Clear();
-            string strValues = data.Substring(4 + earesedPeriod * 2, data.Length - 4 - earesedPeriod * 2);
+            string strValues = data.Substring(4 + lengthBytes * 2, data.Length - 4 - lengthBytes * 2);
             string strRow = string.Empty;
             // Assumes every row has the same length. For example, 120 characters holding 4 rows
             // gives 30 characters per row.
@@ -448,7 +448,7 @@ namespace PRIRALIO.CN8N403
 
         private void DisplayLoadProfile_New(string data, int index)
         {
-            Int32 earesedPeriod = 0, valueLength = 0;
+            Int32 lengthBytes = 0, valueLength = 0;
             string strTemp = "";
             //系统样式
             if (index == 1)
@@ -462,8 +462,8 @@ namespace PRIRALIO.CN8N403
                     return;
                 if (valueLength > 128)
                 {
-                    earesedPeriod = valueLength - 128;
-                    data = data.Substring(4 + earesedPeriod * 2);
+                    lengthBytes = valueLength - 128;
+                    data = data.Substring(4 + lengthBytes * 2);
                 }
                 else
                     data = data.Substring(4);
