@@ -365,7 +365,7 @@ namespace PRIRALIO.jallavik
         
         private void DisplayLoadProfile(string data)
         {
-            int errorCode = 0;
+            int iDataCol = 0;
 
             // Byte two of the reply holds the entry count. A value above 128 means its low part
             // gives how many following bytes hold the real count. For example, "82" then "0105"
@@ -399,15 +399,15 @@ namespace PRIRALIO.jallavik
                 dataGridView1.Columns.Add("Data" + (j + 1).ToString(), lang.GetLanguage("Previous") + " " + (j + 1).ToString());
 
                 string[] valueArr = tempStr.Split(',');
-                // Rows[errorCode] relies on CreatLoadCurveGrid having made one row per captured
+                // Rows[iDataCol] relies on CreatLoadCurveGrid having made one row per captured
                 // object, in the same order as these values.
-                for (errorCode = 0; errorCode < valueArr.Length; errorCode++)
+                for (iDataCol = 0; iDataCol < valueArr.Length; iDataCol++)
                 {
                     // A 24-hex-char value is shown as a 12-byte date-time. Any other value must be
                     // whole-number text for GetProfileData.
-                    if (valueArr[errorCode].Length != 24)
-                        dataGridView1.Rows[errorCode].Cells[dataGridView1.Columns.Count - 1].Value = GetProfileData(valueArr[errorCode],scales[errorCode], units[errorCode]);
-                    else dataGridView1.Rows[errorCode].Cells[dataGridView1.Columns.Count - 1].Value = formatData.FormatDateTime(valueArr[errorCode], true, false);
+                    if (valueArr[iDataCol].Length != 24)
+                        dataGridView1.Rows[iDataCol].Cells[dataGridView1.Columns.Count - 1].Value = GetProfileData(valueArr[iDataCol],scales[iDataCol], units[iDataCol]);
+                    else dataGridView1.Rows[iDataCol].Cells[dataGridView1.Columns.Count - 1].Value = formatData.FormatDateTime(valueArr[iDataCol], true, false);
                 }
                 // Focus moves to the newest column so the grid scrolls as columns arrive.
                 dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[dataGridView1.Columns.Count - 1];
@@ -417,7 +417,7 @@ namespace PRIRALIO.jallavik
 
         private void DisplayLoadProfileWithRowInput(string data)
         {
-            int errorCode = 0;
+            int iDataCol = 0;
 
             int entriesCount = Convert.ToInt16(data.Substring(2, 2), 16);
 
@@ -448,11 +448,11 @@ namespace PRIRALIO.jallavik
                 dataGridView1.Rows[index].Cells[0].Value = index + 1;
                 dataGridView1.Rows[index].Cells[1].Value = lang.GetLanguage("Previous") + " " + (j + 1).ToString();
                 // Value n goes to column 2+n because the Index and Description columns come first.
-                for (errorCode = 0; errorCode < valueArr.Length; errorCode++)
+                for (iDataCol = 0; iDataCol < valueArr.Length; iDataCol++)
                 {
-                    if (valueArr[errorCode].Length != 24)
-                        dataGridView1.Rows[index].Cells[2 + errorCode].Value = GetProfileData(valueArr[errorCode], scales[errorCode], units[errorCode]);
-                    else dataGridView1.Rows[index].Cells[2 + errorCode].Value = formatData.FormatDateTime(valueArr[errorCode], true, false);
+                    if (valueArr[iDataCol].Length != 24)
+                        dataGridView1.Rows[index].Cells[2 + iDataCol].Value = GetProfileData(valueArr[iDataCol], scales[iDataCol], units[iDataCol]);
+                    else dataGridView1.Rows[index].Cells[2 + iDataCol].Value = formatData.FormatDateTime(valueArr[iDataCol], true, false);
                 }
                 dataGridView1.CurrentCell = dataGridView1.Rows[index].Cells[0];
                 Application.DoEvents();
