@@ -245,7 +245,7 @@ namespace PRIRALIO.jallavik
                 data = string.Empty;
                 string command = string.Empty;
                 string sendData = string.Empty;
-                string instanceCode = string.Empty;
+                string classId = string.Empty;
 
                 if (rbEnergy.Checked) data = "J1";
                 else if (rbDemand_ZX.Checked) data = "J2";
@@ -260,7 +260,7 @@ namespace PRIRALIO.jallavik
 
                 // A Command_DLMS_Event row must exist for the chosen ID, otherwise Rows[0] throws.
                 System.Data.DataTable dt = database.GetTable(string.Format("Select * From Command_DLMS_Event Where EventID='{0}'", data));
-                instanceCode = dt.Rows[0]["ClassID"].ToString();
+                classId = dt.Rows[0]["ClassID"].ToString();
                 command = dt.Rows[0]["Obis"].ToString();              
 
          
@@ -275,7 +275,7 @@ namespace PRIRALIO.jallavik
 
                 // The same class ID and OBIS are reused below with a different suffix to read the
                 // entries themselves.
-                sendData = instanceCode + command + "0300";
+                sendData = classId + command + "0300";
 
                 p.MeterCmd = sendData;
                 // DoEvents lets the log text paint before the blocking read.
@@ -300,7 +300,7 @@ namespace PRIRALIO.jallavik
 
                 int dataCount = arrData.Length;
 
-                if (rbAllData.Checked) sendData = instanceCode + command + "0200";
+                if (rbAllData.Checked) sendData = classId + command + "0200";
                 else
                 {
                     #region 选择时间
@@ -326,7 +326,7 @@ namespace PRIRALIO.jallavik
                     // bytes or everything after it shifts.
                     string timescale = "010204020412000809060000010000FF0F02120000090C" + timefrom + "090C" + timeto + "0100";
 
-                    sendData = instanceCode + command + "0201" + timescale;
+                    sendData = classId + command + "0201" + timescale;
                     #endregion
                 }
 
