@@ -164,15 +164,15 @@ namespace PRIRALIO.jallavik
 
                 res = formatData.GetDetailData_DLMS(res);
 
-                string[] unit = res.Split('&');
+                string[] captureObjects = res.Split('&');
 
-                CreatLoadCurveGrid(unit);
+                CreatLoadCurveGrid(captureObjects);
                 ((Main_jallavik)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 #endregion
                 #region 获取数据
 
                 ((Main_jallavik)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Data") + "......");
-                int count = unit.Length;
+                int count = captureObjects.Length;
                 if (rbAllData.Checked)
                     cmd = classid + obis + "0200";
                 else
