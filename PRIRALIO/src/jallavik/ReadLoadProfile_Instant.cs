@@ -279,28 +279,28 @@ namespace PRIRALIO.jallavik
                     int tolal = dataGridView1.Rows.Count;
                     string d = temp[i];
                     string[] strs = d.Split(',');
-                    string[] intPhase = new string[strs.Length + 1];
+                    string[] cells = new string[strs.Length + 1];
                     for (int j = 0; j < strs.Length + 1; j++)
                     {
                         if (j == 0)
                         {
                             // Row numbers carry on from the current row count, so numbering keeps
                             // going across blocks.
-                            intPhase[j] = (tolal+1).ToString();
+                            cells[j] = (tolal+1).ToString();
                             continue;
                         }
                         // Any field of exactly 24 characters is shown as a date-time, whatever its
                         // column.
                         if (strs[j - 1].Length == 24)
                         {
-                            intPhase[j] = formatData.FormatDateTime(strs[j - 1], true, false);
+                            cells[j] = formatData.FormatDateTime(strs[j - 1], true, false);
                         }
                         else
                         {
-                            intPhase[j]=GetProfileData(strs[j - 1], scales[j - 1], units[j - 1]);
+                            cells[j]=GetProfileData(strs[j - 1], scales[j - 1], units[j - 1]);
                         }
                     }
-                    dataGridView1.Rows.Add(intPhase);
+                    dataGridView1.Rows.Add(cells);
                     dataGridView1.CurrentCell = dataGridView1.Rows[tolal].Cells[0];
                 }
             
