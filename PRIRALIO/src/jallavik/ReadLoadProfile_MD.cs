@@ -278,13 +278,13 @@ namespace PRIRALIO.jallavik
                  protocol.MeterCmd = meterCommand;
                  Application.DoEvents();
 
-                 bool IsLast = true;
-                 bool IsLast1 = false;
+                 bool bMoreData = true;
+                 bool MoreInfo = false;
                  int index = 1;
                  // The flag is cleared here so that a Stop from an earlier read does not end this
                  // one.
                  stop = false;
-                 while (IsLast)
+                 while (bMoreData)
                  {
                      // This lets a Stop click be seen, so stopping takes effect only between
                      // blocks.
@@ -292,11 +292,11 @@ namespace PRIRALIO.jallavik
                      if (stop)
                      { break; }
                      // The first request passes false and every later one passes true, and the
-                     // loop ends once ReadLoadProfile leaves IsLast false.
-                     if (index == 1) IsLast1 = false;
-                     else IsLast1 = true;
+                     // loop ends once ReadLoadProfile leaves bMoreData false.
+                     if (index == 1) MoreInfo = false;
+                     else MoreInfo = true;
 
-                     cmd = protocol.ReadLoadProfile(ref IsLast, IsLast1);
+                     cmd = protocol.ReadLoadProfile(ref bMoreData, MoreInfo);
                      if (cmd == "" || cmd == null)
                      {
                          ((Main_jallavik)(main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")" + "\r");
