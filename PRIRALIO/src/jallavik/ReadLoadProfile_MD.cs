@@ -234,10 +234,9 @@ namespace PRIRALIO.jallavik
                 }
 
                 cmd = formatData.GetDetailData_DLMS(cmd);
-                // This local shadows the units field that CreatLoadCurveGrid fills, and each '&'
-                // entry describes one column.
-                string[] units = cmd.Split('&');
-                CreatLoadCurveGrid(units);
+                // Each '&' entry describes one column.
+                string[] captureObjects = cmd.Split('&');
+                CreatLoadCurveGrid(captureObjects);
                 ((Main_jallavik)(main)).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 ((Main_jallavik)(main)).WriteLogInRichedit(System.Drawing.Color.Black, lang.GetLanguage("Data") + "......");
 
