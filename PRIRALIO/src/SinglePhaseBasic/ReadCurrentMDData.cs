@@ -279,7 +279,6 @@ namespace PRIRALIO.SinglePhaseBasic
                 ((Main_SinglePhaseBasic)(this.main)).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 string tr_val_imp = string.Empty;
-                string dt_val_imp = string.Empty;
                 string dt_val_dnd = string.Empty;
                
                 ((Main_SinglePhaseBasic)(this.main)).WriteLogInRichedit(Color.Black, lang.GetLanguage("ReadData"));
@@ -325,8 +324,7 @@ namespace PRIRALIO.SinglePhaseBasic
                             // The timestamp command replaces every '6' with '4'. For example,
                             // "1.6.2" becomes "1.4.2". With the column prefixes "1.6." to "4.6."
                             // and tags 0 to 4, the second field is the only '6' in the string.
-                            dt_val_imp = mProtocol.MeterCmd.Replace('6', '4');
-                            mProtocol.MeterCmd = dt_val_imp;
+                            mProtocol.MeterCmd = mProtocol.MeterCmd.Replace('6', '4');
                             dt_val_dnd = mProtocol.Read();
                             if (dt_val_dnd == "" || dt_val_dnd == null)
                             {
