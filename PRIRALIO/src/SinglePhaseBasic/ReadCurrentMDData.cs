@@ -278,8 +278,8 @@ namespace PRIRALIO.SinglePhaseBasic
                 }
                 ((Main_SinglePhaseBasic)(this.main)).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
-                string tr_val_imp = string.Empty;
-                string dt_val_dnd = string.Empty;
+                string mdValue = string.Empty;
+                string mdTime = string.Empty;
                
                 ((Main_SinglePhaseBasic)(this.main)).WriteLogInRichedit(Color.Black, lang.GetLanguage("ReadData"));
                 // LoopNums sets how many full passes are made. Each pass overwrites the same
@@ -310,10 +310,10 @@ namespace PRIRALIO.SinglePhaseBasic
                             // example, "1.6." on the Total row (Tag "0") gives "1.6.0", and "3.6."
                             // on Tariff2 gives "3.6.2".
                             mProtocol.MeterCmd = this.dataGridView1.Columns[i + 1].ToolTipText + drow.Cells[0].Tag?.ToString();
-                            tr_val_imp = mProtocol.Read();
+                            mdValue = mProtocol.Read();
                             // A failed value read marks the cell yellow and skips the timestamp
                             // read for that column.
-                            if (tr_val_imp == "" || tr_val_imp == null)
+                            if (mdValue == "" || mdValue == null)
                             {
                                 ((Main_SinglePhaseBasic)(this.main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(mProtocol.ReturnErrorInfo) + ")\r");
                                 drow.Cells[i+1].Value = lang.GetLanguage("Failure") + "(" + mProtocol.ReturnErrorInfo + ")";
@@ -325,8 +325,8 @@ namespace PRIRALIO.SinglePhaseBasic
                             // "1.6.2" becomes "1.4.2". With the column prefixes "1.6." to "4.6."
                             // and tags 0 to 4, the second field is the only '6' in the string.
                             mProtocol.MeterCmd = mProtocol.MeterCmd.Replace('6', '4');
-                            dt_val_dnd = mProtocol.Read();
-                            if (dt_val_dnd == "" || dt_val_dnd == null)
+                            mdTime = mProtocol.Read();
+                            if (mdTime == "" || mdTime == null)
                             {
                                 ((Main_SinglePhaseBasic)(this.main)).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(mProtocol.ReturnErrorInfo) + ")\r");
                                 // If the timestamp read fails, the cell keeps whatever it showed
@@ -334,11 +334,11 @@ namespace PRIRALIO.SinglePhaseBasic
                                 continue;
                             }
 
-                            dt_val_dnd = TimeFormat(dt_val_dnd);
+                            mdTime = TimeFormat(mdTime);
                             // Everything from the first '*' onward is cut off. For example,
                             // "012.345*kW" becomes "012.345". A reply without '*' is kept whole.
-                            int unitIndex = tr_val_imp.IndexOf('*');
-                            drow.Cells[i + 1].Value = (unitIndex >= 0 ? tr_val_imp.Remove(unitIndex) : tr_val_imp) + "  " + dt_val_dnd;
+                            int unitIndex = mdValue.IndexOf('*');
+                            drow.Cells[i + 1].Value = (unitIndex >= 0 ? mdValue.Remove(unitIndex) : mdValue) + "  " + mdTime;
                         }
                     }
                     ((Main_SinglePhaseBasic)(this.main)).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
