@@ -184,8 +184,7 @@ namespace PRIRALIO
                     // Same layout as the per-row requests below: the class prefix and the OBIS of
                     // row 0 (1.0.1.8.0.255), but attribute 03 instead of 02. The one scaler and
                     // unit read here are applied to every row, import and export alike.
-                    string temp = "00030100010800FF0300";
-                    MeterProtocol.MeterCmd = temp;
+                    MeterProtocol.MeterCmd = "00030100010800FF0300";
  
                     result = MeterProtocol.Read();
                     // An empty reply ends the read with no message. The finally block still resets

@@ -563,8 +563,7 @@ namespace PRIRALIO.jallavik
                         if ((t_ClassID == "0003" || t_ClassID == "0004") &&
                                  dt.Rows[0]["Attribute"].ToString() == "0200")
                         {
-                            string ttt = dt.Rows[0]["ClassID"].ToString() + cmd + "0300";
-                            pt.MeterCmd = ttt;
+                            pt.MeterCmd = dt.Rows[0]["ClassID"].ToString() + cmd + "0300";
                             cmd = pt.Read();
                             if (cmd == "" || cmd == null)
                             {
