@@ -505,7 +505,7 @@ namespace PRIRALIO
                 {
                     this.Cursor = Cursors.WaitCursor;
                     // Exports what the grid currently shows, including rows from earlier reads.
-                    ExportFileTool.SaveToExcel((DataGridView)dataGridView1);
+                    ExportFileTool.SaveToExcel(dataGridView1);
                 }
                 finally { this.Cursor = Cursors.Default; }
             }

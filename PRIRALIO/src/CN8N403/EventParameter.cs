@@ -656,7 +656,7 @@ namespace PRIRALIO.CN8N403
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
             MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
-            FontSettingHelper.FontSettings(ini, (UserControl)this);
+            FontSettingHelper.FontSettings(ini, this);
 
             //根据不同电表类型显示内容
             if (!MeterKind.ToUpper().Contains("PLC"))

@@ -57,7 +57,7 @@ namespace PRIRALIO.CN8N403
         public ReadLoadProfile_MD(Main_CN8N403 m, bool canread)
         {
             InitializeComponent();
-            main = (Form)m;
+            main = m;
             // When canread is false, reading is disabled.
             btnReadMeter.Enabled = canread;
         }

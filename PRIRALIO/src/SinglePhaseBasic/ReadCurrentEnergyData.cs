@@ -46,7 +46,7 @@ namespace PRIRALIO.SinglePhaseBasic
         public ReadCurrentEnergyData(Main_SinglePhaseBasic m, bool canread)
         {
             InitializeComponent();
-            main = (Form)m;
+            main = m;
             btnReadMeter.Enabled = canread;
         }
 

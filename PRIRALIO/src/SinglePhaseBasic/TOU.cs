@@ -32,7 +32,7 @@ namespace PRIRALIO.SinglePhaseBasic
         public TOU(Main_SinglePhaseBasic m, bool canRead, bool canWrite)
         {
             InitializeComponent();
-            main = (Form)m;
+            main = m;
             btnReadMeter.Enabled = canRead;
             btnWrite.Enabled = canWrite;
         }

@@ -240,7 +240,7 @@ namespace PRIRALIO.jallavik
                 // The first field of this reply is the scaler that GetProfileData applies to every
                 // energy value.
                 Pscaler = int.Parse(tmpRes[0]);
-                ((Main_jallavik)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
+                ((Main_jallavik)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 //步骤2 读取显示值
                 data = string.Empty;
                 string command = string.Empty;
@@ -264,7 +264,7 @@ namespace PRIRALIO.jallavik
                 command = dt.Rows[0]["Obis"].ToString();              
 
          
-                ((Main_jallavik)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Channel") + "......");
+                ((Main_jallavik)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Channel") + "......");
                 // The stored OBIS is dotted decimal, and each part becomes two hex digits. For
                 // example, "1.0.1.8.0.255" becomes "0100010800FF". A part above 255 makes
                 // Convert.ToByte throw.
@@ -293,9 +293,9 @@ namespace PRIRALIO.jallavik
                 string[] arrData = data.Split('&');
                 CreatCurveGrid(arrData, isColumnShowPrevious);
 
-                ((Main_jallavik)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
+                ((Main_jallavik)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 //步骤3 读取数据
-                ((Main_jallavik)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Data") + "......");
+                ((Main_jallavik)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Data") + "......");
 
 
                 int dataCount = arrData.Length;
@@ -339,7 +339,7 @@ namespace PRIRALIO.jallavik
                      ((Main_jallavik)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")\r");
                     return;
                 }
-                ((Main_jallavik)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
+                ((Main_jallavik)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 // This exact reply is treated as having no entries, so the grid keeps only the
                 // headers built in step 2.
                 if (data == "0100") return;
