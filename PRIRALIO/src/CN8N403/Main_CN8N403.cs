@@ -254,7 +254,7 @@ namespace PRIRALIO.CN8N403
             for (int i = 0; i < this.MdiChildren.Length; i++)
             {
                 // Activates the existing child form instead of opening a second copy.
-                if (this.MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (this.MdiChildren[i].Name == ChildrenFormName)
                 {  
                     this.MdiChildren[i].Activate();
                     return true;
@@ -413,7 +413,7 @@ namespace PRIRALIO.CN8N403
                             // Name equals the button's Tag. btnSetCOM follows menuSetCom.
                             // btnExit's Tag matches no item, so it keeps its state. Every
                             // non-separator button needs a Tag.
-                            if (item.DropDownItems[i].Name.ToString() == btn.Tag.ToString())
+                            if (item.DropDownItems[i].Name == btn.Tag.ToString())
                             {
                                 btn.Enabled = item.DropDownItems[i].Enabled;
                                 found = true;
@@ -473,7 +473,7 @@ namespace PRIRALIO.CN8N403
                         // An item is hidden when the section named by meter holds any non-empty
                         // value under the item's Name, and shown otherwise. Child items are
                         // handled the same way.
-                        string s1 = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
+                        string s1 = fvis.ReadStrValue(meter, m.DropDownItems[i].Name, "");
                         if (s1 != "")
                             m.DropDownItems[i].Visible = false;
                         else

@@ -517,7 +517,7 @@ namespace PRIRALIO.SinglePhaseBasic
             {
                 // This matches on Form.Name, so each caller's literal must equal the Name its
                 // child form sets.
-                if (this.MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (this.MdiChildren[i].Name == ChildrenFormName)
                 {
                     this.MdiChildren[i].Activate();
                     return true;

@@ -20,7 +20,7 @@ namespace PRIRALIO.SinglePhaseBasic
 
             // The meter write does not read the grids directly. It regenerates sample.tou and then
             // replays its ID/ItemData pairs, so this save must come before the file is read below.
-            SaveTouFile(Application.StartupPath.ToString() + "\\sample.tou", false);
+            SaveTouFile(Application.StartupPath + "\\sample.tou", false);
             #endregion
             IniFiles.IniFiles ini1 = new IniFiles.IniFiles();
             ini1.IniFileName = Application.StartupPath + "\\sys.cfg";
@@ -71,7 +71,7 @@ namespace PRIRALIO.SinglePhaseBasic
                 string cmdOBIS = string.Empty;
                 string strMeterData = string.Empty; bool bln;
                 IniFiles.IniFiles ini = new IniFiles.IniFiles();
-                ini.IniFileName = Application.StartupPath.ToString() + "\\sample.tou";
+                ini.IniFileName = Application.StartupPath + "\\sample.tou";
                 int iCount = Convert.ToInt16(ini.ReadStrValue("TOU_CONFIG", "ItemsCount", "0"));
 
                 int icmd;
@@ -394,7 +394,7 @@ namespace PRIRALIO.SinglePhaseBasic
             }
             if (!CheckAllTouData()) return;
             #region 生成配置文件
-            SaveTouFile(Application.StartupPath.ToString() + "\\sample.tou", false);
+            SaveTouFile(Application.StartupPath + "\\sample.tou", false);
             #endregion
             FormatData form = new FormatData();
             stop = false;
@@ -410,7 +410,7 @@ namespace PRIRALIO.SinglePhaseBasic
                 list1.Add("#" + this.Text);
 
                 IniFiles.IniFiles ini = new IniFiles.IniFiles();
-                ini.IniFileName = Application.StartupPath.ToString() + "\\sample.tou";
+                ini.IniFileName = Application.StartupPath + "\\sample.tou";
                 int iCount = Convert.ToInt16(ini.ReadStrValue("TOU_CONFIG", "ItemsCount", "0"));
                 for (int i = 0; i < iCount; i++)
                 {

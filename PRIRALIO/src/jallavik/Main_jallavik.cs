@@ -186,7 +186,7 @@ namespace PRIRALIO.jallavik
 
             for (int i = 0; i < MdiChildren.Length; i++)
             {
-                if (MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (MdiChildren[i].Name == ChildrenFormName)
                 {
                     MdiChildren[i].Activate();
                     return true;
@@ -389,7 +389,7 @@ namespace PRIRALIO.jallavik
                             // A button matches the menu item whose Name equals the button Tag, for
                             // example btnSetCOM with Tag "menuSetCom"; a button with no match
                             // keeps its current state.
-                            if (m.DropDownItems[i].Name.ToString() == bn.Tag.ToString())
+                            if (m.DropDownItems[i].Name == bn.Tag.ToString())
                             {
                                 bn.Enabled = m.DropDownItems[i].Enabled;
                                 enabled = true;
@@ -454,7 +454,7 @@ namespace PRIRALIO.jallavik
                     {
                         // Any non-empty value under the meter's section hides the item; a missing
                         // or empty key shows it.
-                        string str = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
+                        string str = fvis.ReadStrValue(meter, m.DropDownItems[i].Name, "");
 
                         //直接根据配置设置其他菜单项的状态值
                         if (str != "")
