@@ -364,7 +364,7 @@ namespace PRIRALIO.CN8N403
             // Level 3 and above unlocks operator and rights management. Full form rights in
             // ShowChildForm start only above 3, so a level-3 operator still goes through the
             // ArtRightList lookup.
-            if (level >= 3)
+            if (level >= Login.UserLevel.admin)
             {
                 this.menuOperatorManager.Enabled = true;
                 this.menuRightManager.Enabled = true;

@@ -495,7 +495,7 @@ namespace PRIRALIO.SinglePhaseBasic
         /// </summary>
         private void SetMenuEnable(int level)
         {
-            if (level >= 3)//admin
+            if (level >= Login.UserLevel.admin)//admin
             {
                 menuOperatorManager.Enabled = true;
                 menuRightManager.Enabled = true;

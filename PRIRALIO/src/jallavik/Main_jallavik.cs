@@ -336,7 +336,7 @@ namespace PRIRALIO.jallavik
         private void SetMenuEnable(int level)
         {
             // Operator and rights management open from level 3 up.
-            if (level < 3)
+            if (level < Login.UserLevel.admin)
             {
                 menuOperatorManager.Enabled = false;
                 menuRightManager.Enabled = false;
