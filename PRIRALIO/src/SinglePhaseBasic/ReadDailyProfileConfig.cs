@@ -315,7 +315,7 @@ namespace PRIRALIO.SinglePhaseBasic
         private void SetCheckboxFalse()
         {
             string strValue = "";
-            int iLen = 0;
+            int bit = 0;
             foreach (TreeNode node in myTreeView1.Nodes)
             {
                 node.Checked = false;
@@ -331,11 +331,11 @@ namespace PRIRALIO.SinglePhaseBasic
                     {
                         strValue = node1.Tag.ToString();
                         if (strValue.Length == 3)
-                            iLen = Convert.ToInt32(strValue.Substring(1, 1));
+                            bit = Convert.ToInt32(strValue.Substring(1, 1));
                         else if (strValue.Length == 4)
-                            iLen = Convert.ToInt32(strValue.Substring(1, 2));
+                            bit = Convert.ToInt32(strValue.Substring(1, 2));
                         node1.Checked = false;
-                        node1.Tag = "D" + iLen.ToString("D2") + "F";
+                        node1.Tag = "D" + bit.ToString("D2") + "F";
                     }
                     
                 }
@@ -568,7 +568,7 @@ namespace PRIRALIO.SinglePhaseBasic
         {
             if (e.Action == TreeViewAction.ByMouse || e.Action == TreeViewAction.ByKeyboard)
             {
-                int iLen = 0;
+                int bit = 0;
                 double d = 0;
                 string strValue = "";
                 if (e.Node.Level == 0 && e.Node.Tag.ToString() == "D")
@@ -585,11 +585,11 @@ namespace PRIRALIO.SinglePhaseBasic
                             // "D05T". Every parser here therefore accepts both three- and
                             // four-character tags.
                             if(strValue.Length==3)
-                                iLen = Convert.ToInt32(strValue.Substring(1,1));
+                                bit = Convert.ToInt32(strValue.Substring(1,1));
                             else
-                                iLen = Convert.ToInt32(strValue.Substring(1, 2));
+                                bit = Convert.ToInt32(strValue.Substring(1, 2));
                             node.Checked = true;
-                            node.Tag = "D" + iLen.ToString() + "T";
+                            node.Tag = "D" + bit.ToString() + "T";
                         }
                         bConfig = true;
                         // 34359738367 is 2^35 - 1, hex 7FFFFFFFF. That is bits 0 to 34, one for
@@ -605,11 +605,11 @@ namespace PRIRALIO.SinglePhaseBasic
                             if (strValue.Contains("F"))
                                 continue;
                             if (strValue.Length == 3)
-                                iLen = Convert.ToInt32(strValue.Substring(1, 1));
+                                bit = Convert.ToInt32(strValue.Substring(1, 1));
                             else
-                                iLen = Convert.ToInt32(strValue.Substring(1, 2));
+                                bit = Convert.ToInt32(strValue.Substring(1, 2));
                             node.Checked = false;
-                            node.Tag = "D" + iLen.ToString() + "F";
+                            node.Tag = "D" + bit.ToString() + "F";
                         }
                         // Unchecking the parent clears every bit, giving "0000000000000000".
                         ConfigForLoadPro = 0.0;
@@ -624,21 +624,21 @@ namespace PRIRALIO.SinglePhaseBasic
                 {
                     strValue = e.Node.Tag.ToString();
                     if (strValue.Length == 3)
-                        iLen = Convert.ToInt32(strValue.Substring(1, 1));
+                        bit = Convert.ToInt32(strValue.Substring(1, 1));
                     else
-                        iLen = Convert.ToInt32(strValue.Substring(1, 2));
-                    d = Math.Pow(2, iLen);
+                        bit = Convert.ToInt32(strValue.Substring(1, 2));
+                    d = Math.Pow(2, bit);
                     if (e.Node.Tag.ToString().Substring(0, 1) == "D")
                     {
                         if (e.Node.Tag.ToString().Contains("F"))
                         {
                             ConfigForLoadPro += d;
-                            e.Node.Tag = "D" + iLen.ToString() + "T";
+                            e.Node.Tag = "D" + bit.ToString() + "T";
                         }
                         else
                         {
                             ConfigForLoadPro -= d;
-                            e.Node.Tag = "D" + iLen.ToString() + "F";
+                            e.Node.Tag = "D" + bit.ToString() + "F";
                         }
                         label3.Text = Convert.ToString((long)ConfigForLoadPro, 16).PadLeft(16, '0');
                         ConfigLoadStr = Convert.ToString((long)ConfigForLoadPro, 16).PadLeft(16, '0');
