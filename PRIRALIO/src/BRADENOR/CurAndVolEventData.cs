@@ -114,16 +114,16 @@ namespace PRIRALIO.BRADENOR
             {
                 base.Cursor = Cursors.WaitCursor;
                 this.btnReadMeter.Enabled = false;
-                Main_BN90001 drebn = (Main_BN90001) this.main;
-                drebn.WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
+                Main_BN90001 mainForm = (Main_BN90001) this.main;
+                mainForm.WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errInfo))
                 {
-                    drebn.WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                    mainForm.WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                     this.dlg.ErrorDlg(this.lang.GetLanguage(errInfo));
                 }
                 else
                 {
-                    drebn.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
+                    mainForm.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
                     string result = string.Empty;
                     string fullCode = string.Empty;
                     // The grid is cleared once, so rows from all checked events pile up in list
@@ -145,7 +145,7 @@ namespace PRIRALIO.BRADENOR
                             // This must match the range filled in NormalEventData_Load. Item 0 is
                             // "20" and item 4 is "24".
                             string eventCode = (i + 20).ToString().PadLeft(2, '0');
-                            drebn.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("EventData" + eventCode) + "......");
+                            mainForm.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("EventData" + eventCode) + "......");
                             result = "Select * From Command_DLMS_Event Where EventID='{0}'";
                             result = string.Format(result, eventCode);
                             DataTable eventTable = this.database.GetTable(result);
@@ -199,11 +199,11 @@ namespace PRIRALIO.BRADENOR
                                 // goes on to the next event.
                                 if (result == null || result == "")
                                 {
-                                    drebn.WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                                    mainForm.WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                                 }
                                 else
                                 {
-                                    drebn.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
+                                    mainForm.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
                                     this.DisplayEventInGrid(result, eventCode);
                                 }
                             }
@@ -260,16 +260,16 @@ namespace PRIRALIO.BRADENOR
             {
                 base.Cursor = Cursors.WaitCursor;
                 this.btnWriteMeter.Enabled = false;
-                Main_BN90001 drebn = (Main_BN90001) this.main;
-                drebn.WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
+                Main_BN90001 mainForm = (Main_BN90001) this.main;
+                mainForm.WriteLogInRichedit(Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errInfo))
                 {
-                    drebn.WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                    mainForm.WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                     this.dlg.ErrorDlg(this.lang.GetLanguage(errInfo));
                 }
                 else
                 {
-                    drebn.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
+                    mainForm.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
                     string result = string.Empty;
                     string fullCode = string.Empty;
                     // This also empties the grid of any earlier read results.
@@ -284,7 +284,7 @@ namespace PRIRALIO.BRADENOR
                         if (this.listEvent.GetItemChecked(i))
                         {
                             string eventCode = (i + 20).ToString().PadLeft(2, '0');
-                            drebn.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("EventData" + eventCode) + "......");
+                            mainForm.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("EventData" + eventCode) + "......");
                             result = "Select * From Command_DLMS_Event Where EventID='{0}'";
                             result = string.Format(result, eventCode);
                             DataTable eventTable = this.database.GetTable(result);
@@ -305,11 +305,11 @@ namespace PRIRALIO.BRADENOR
                                 protocol.WriteData = "0F00";
                                 if (!protocol.Write())
                                 {
-                                    drebn.WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                                    mainForm.WriteLogInRichedit(Color.Red, this.lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                                 }
                                 else
                                 {
-                                    drebn.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
+                                    mainForm.WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
                                 }
                             }
                         }
