@@ -48,11 +48,11 @@ namespace PRIRALIO.BRADENOR
             // Only visible checkboxes are toggled, so items hidden in the designer stay unchecked
             // and both loops skip them. ckAll is in this group too, but assigning its own state
             // raises no new CheckedChanged.
-            foreach(Control cui in this.gbMeterPara .Controls ) 
+            foreach(Control ctl in this.gbMeterPara .Controls ) 
             {
-                if (cui is CheckBox )
+                if (ctl is CheckBox )
                 {
-                    CheckBox ck  = cui as CheckBox;
+                    CheckBox ck  = ctl as CheckBox;
                     if (ck.Visible )
                     {
                         ck.Checked = this.ckAll.Checked;
@@ -334,14 +334,14 @@ namespace PRIRALIO.BRADENOR
                             // Wire codes 0, 1, 5 and 7 map to combo indexes 0..3, and any other
                             // code leaves the selection as it was. The write loop maps the indexes
                             // back to the same codes.
-                            int tcwwg = Convert.ToInt16(ret.Substring(3, 1));
-                            if (tcwwg == 0)
+                            int wireCode = Convert.ToInt16(ret.Substring(3, 1));
+                            if (wireCode == 0)
                                 cbCountWay_WG.SelectedIndex = 0;
-                            else if (tcwwg == 1)
+                            else if (wireCode == 1)
                                 cbCountWay_WG.SelectedIndex = 1;
-                            else if (tcwwg == 5)
+                            else if (wireCode == 5)
                                 cbCountWay_WG.SelectedIndex = 2;
-                            else if (tcwwg == 7)
+                            else if (wireCode == 7)
                                 cbCountWay_WG.SelectedIndex = 3;
                             break;
                         case 4:
@@ -561,9 +561,9 @@ namespace PRIRALIO.BRADENOR
                     protocol.MeterCmd = cmd;
 
                     protocol.WriteData = formatdata.PackDlmsFormatData(data, dltype);
-                    bool rrr = protocol.Write();
+                    bool success = protocol.Write();
 
-                    if (!rrr)
+                    if (!success)
                     {
                         ((Main_BRADENOR)(main)).WriteLogInRichedit(System.Drawing.Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")" + "\r");
                         continue;
