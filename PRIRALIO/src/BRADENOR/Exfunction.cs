@@ -101,14 +101,14 @@ namespace PRIRALIO.BRADENOR
 
             dlms.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
-            string prifix = ini.ReadStrValue("Config", "PriAddr", "32");
-            string mmsadd = ini.ReadStrValue("Config", "MeterAddr", "");
+            string priAddr = ini.ReadStrValue("Config", "PriAddr", "32");
+            string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string passwd = ini.ReadStrValue("Config", "Password", "");
             
             dlms.SetCom(com, baudrate);
             // Addresses are padded to two digits, e.g. "5" becomes "05". PriAddr falls back to
             // "32" when it is absent.
-            dlms.SetPara(prifix.PadLeft(2, '0'), mmsadd.PadLeft(2, '0'), meterno);
+            dlms.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
             dlms.Password = passwd;
             dlms.HLSkey = null;
             dlms.SleeppingTime = SleeppingTime;
@@ -282,12 +282,12 @@ namespace PRIRALIO.BRADENOR
 
             dlms.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
-            string prifix = ini.ReadStrValue("Config", "PriAddr", "32");
-            string mmsadd = ini.ReadStrValue("Config", "MeterAddr", "");
+            string priAddr = ini.ReadStrValue("Config", "PriAddr", "32");
+            string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string passwd = ini.ReadStrValue("Config", "Password", "");
             
             dlms.SetCom(com, baudrate);
-            dlms.SetPara(prifix.PadLeft(2, '0'), mmsadd.PadLeft(2, '0'), meterno);
+            dlms.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
             dlms.Password = passwd;
             dlms.HLSkey = null;
             dlms.SleeppingTime = SleeppingTime;

@@ -334,7 +334,7 @@ namespace PRIRALIO.BRADENOR
             bStop = false;
             string comm = "";
             string meterno = "";
-            string pna = "";
+            string meterAddr = "";
             string psw = "";
 
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
@@ -351,11 +351,11 @@ namespace PRIRALIO.BRADENOR
             protocol.RS485 = System.Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string strPrivAddr = ini.ReadStrValue("Config", "PriAddr", "32");
-            pna = ini.ReadStrValue("Config", "MeterAddr", "");
+            meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             psw = ini.ReadStrValue("Config", "Password", "");
 
             protocol.SetCom(comm, nbaudrate);
-            protocol.SetPara(strPrivAddr.PadLeft(2, '0'), pna.PadLeft(2, '0'), meterno);
+            protocol.SetPara(strPrivAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
             protocol.Password = psw;
             protocol.EK = null;
             protocol.SleeppingTime = nSleeppingTime;
@@ -573,7 +573,7 @@ namespace PRIRALIO.BRADENOR
                                 protocol.RS485 = System.Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
                                 protocol.SetCom(comm, nbaudrate);
-                                protocol.SetPara(strPrivAddr.PadLeft(2, '0'), pna.PadLeft(2, '0'), meterno);
+                                protocol.SetPara(strPrivAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
                                 protocol.Password = psw;
                                 protocol.EK = null;
                                 protocol.SleeppingTime = nSleeppingTime;
@@ -621,7 +621,7 @@ namespace PRIRALIO.BRADENOR
                         protocol.RS485 = System.Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
                         protocol.SetCom(comm, nbaudrate);
-                        protocol.SetPara(strPrivAddr.PadLeft(2, '0'), pna.PadLeft(2, '0'), meterno);
+                        protocol.SetPara(strPrivAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
                         protocol.Password = psw;
                         protocol.EK = null;
                         protocol.SleeppingTime = nSleeppingTime;
@@ -658,7 +658,7 @@ namespace PRIRALIO.BRADENOR
                                 protocol.RS485 = System.Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
                                 protocol.SetCom(comm, nbaudrate);
-                                protocol.SetPara(strPrivAddr.PadLeft(2, '0'), pna.PadLeft(2, '0'), meterno);
+                                protocol.SetPara(strPrivAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
                                 protocol.Password = psw;
                                 protocol.EK = null;
                                 protocol.SleeppingTime = nSleeppingTime;
@@ -855,7 +855,7 @@ namespace PRIRALIO.BRADENOR
                             protocol = new Protocol.Protocol(MeterProtocol);
                             protocol.RS485 = System.Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                             protocol.SetCom(comm, nbaudrate);
-                            protocol.SetPara(strPrivAddr.PadLeft(2, '0'), pna.PadLeft(2, '0'), meterno);
+                            protocol.SetPara(strPrivAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
                             protocol.Password = psw;
                             protocol.EK = null;
                             protocol.SleeppingTime = nSleeppingTime;

@@ -208,13 +208,13 @@ namespace  PRIRALIO.CN8N503
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             
             string mno = ini.ReadStrValue("Config", "MeterNo", "");
-            string hpa = ini.ReadStrValue("Config", "PriAddr", "17");
-            string ha = ini.ReadStrValue("Config", "MeterAddr", "");
+            string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string password = ini.ReadStrValue("Config", "Password", "");
             protocol.SetCom(COMName, COMRate);
             // Single-character addresses are zero-padded, e.g. "5" becomes "05"; longer values
             // pass through unchanged.
-            protocol.SetPara(hpa.PadLeft(2, '0'), ha.PadLeft(2, '0'), mno);
+            protocol.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), mno);
             protocol.Password = password;
             protocol.EK = null;
             protocol.SleeppingTime = SleeppingTime;
