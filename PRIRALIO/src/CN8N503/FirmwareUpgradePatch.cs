@@ -356,12 +356,12 @@ namespace PRIRALIO.CN8N503
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
             string strMerterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
-            string strPort = iniFile.ReadStrValue("Config", "MeterAddr", "");
+            string strMeterAddr = iniFile.ReadStrValue("Config", "MeterAddr", "");
             string strPassword = iniFile.ReadStrValue("Config", "Password", "");
             #endregion
 
             protocol.SetCom(sCom, baudRate);
-            protocol.SetPara(strAddr.PadLeft(2,'0'), strPort.PadLeft(2,'0'), strMerterNo);
+            protocol.SetPara(strAddr.PadLeft(2,'0'), strMeterAddr.PadLeft(2,'0'), strMerterNo);
             protocol.Password = strPassword;
             protocol.EK = null;
             protocol.SleeppingTime = SleeppingTime;
@@ -730,7 +730,7 @@ namespace PRIRALIO.CN8N503
                         protocol = new Protocol.Protocol(3);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                         protocol.SetCom(sCom, baudRate);
-                        protocol.SetPara(strAddr.PadLeft(2, '0'), strPort.PadLeft(2, '0'), strMerterNo);
+                        protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
                         protocol.Password = strPassword;
                         protocol.EK = null;
                         protocol.SleeppingTime = SleeppingTime;
@@ -875,13 +875,13 @@ namespace PRIRALIO.CN8N503
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
             string strMerterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
-            string strPort = iniFile.ReadStrValue("Config", "MeterAddr", "");
+            string strMeterAddr = iniFile.ReadStrValue("Config", "MeterAddr", "");
             string strPassword = iniFile.ReadStrValue("Config", "Password", "");
             #endregion
 
             protocol.SetCom(sCom, baudRate);
             // The addresses are padded to two characters; a PriAddr of "5" becomes "05".
-            protocol.SetPara(strAddr.PadLeft(2, '0'), strPort.PadLeft(2, '0'), strMerterNo);
+            protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
             protocol.Password = strPassword;
             protocol.EK = null;
             protocol.SleeppingTime = SleeppingTime;
@@ -1307,7 +1307,7 @@ namespace PRIRALIO.CN8N503
                         protocol = new Protocol.Protocol(3);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                         protocol.SetCom(sCom, baudRate);
-                        protocol.SetPara(strAddr.PadLeft(2, '0'), strPort.PadLeft(2, '0'), strMerterNo);
+                        protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
                         protocol.Password = strPassword;
                         protocol.EK = null;
                         protocol.SleeppingTime = SleeppingTime;
@@ -1499,12 +1499,12 @@ namespace PRIRALIO.CN8N503
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
             string strMerterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
-            string strPort = iniFile.ReadStrValue("Config", "MeterAddr", "");
+            string strMeterAddr = iniFile.ReadStrValue("Config", "MeterAddr", "");
             string strPassword = iniFile.ReadStrValue("Config", "Password", "");
             #endregion
 
             protocol.SetCom(sCom, baudRate);
-            protocol.SetPara(strAddr.PadLeft(2, '0'), strPort.PadLeft(2, '0'), strMerterNo);
+            protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
             protocol.Password = strPassword;
             protocol.EK = null;
             protocol.SleeppingTime = SleeppingTime;
@@ -1763,7 +1763,7 @@ namespace PRIRALIO.CN8N503
                             protocol = new Protocol.Protocol(3);
                             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                             protocol.SetCom(sCom, baudRate);
-                            protocol.SetPara(strAddr.PadLeft(2, '0'), strPort.PadLeft(2, '0'), strMerterNo);
+                            protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
                             protocol.Password = strPassword;
                             protocol.EK = null;
                             protocol.SleeppingTime = SleeppingTime;
@@ -1825,7 +1825,7 @@ namespace PRIRALIO.CN8N503
                             protocol = new Protocol.Protocol(3);
                             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                             protocol.SetCom(sCom, baudRate);
-                            protocol.SetPara(strAddr.PadLeft(2, '0'), strPort.PadLeft(2, '0'), strMerterNo);
+                            protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
                             protocol.Password = strPassword;
                             protocol.EK = null;
                             protocol.SleeppingTime = SleeppingTime;
@@ -1995,7 +1995,7 @@ namespace PRIRALIO.CN8N503
                         protocol = new Protocol.Protocol(3);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                         protocol.SetCom(sCom, baudRate);
-                        protocol.SetPara(strAddr.PadLeft(2, '0'), strPort.PadLeft(2, '0'), strMerterNo);
+                        protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
                         protocol.Password = strPassword;
                         protocol.EK = null;
                         protocol.SleeppingTime = SleeppingTime;
@@ -2159,12 +2159,12 @@ namespace PRIRALIO.CN8N503
             pro.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
             string strMerterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
-            string strPort = iniFile.ReadStrValue("Config", "MeterAddr", "");
+            string strMeterAddr = iniFile.ReadStrValue("Config", "MeterAddr", "");
             string strPassword = iniFile.ReadStrValue("Config", "Password", "");
             #endregion
 
             pro.SetCom(sCom, baudRate);
-            pro.SetPara(strAddr.PadLeft(2, '0'), strPort.PadLeft(2, '0'), strMerterNo);
+            pro.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
             pro.Password = strPassword;
             pro.EK = null;
             pro.SleeppingTime = SleeppingTime;
@@ -2386,7 +2386,7 @@ namespace PRIRALIO.CN8N503
                             pro = new Protocol.Protocol(3);
                             pro.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                             pro.SetCom(sCom, baudRate);
-                            pro.SetPara(strAddr.PadLeft(2, '0'), strPort.PadLeft(2, '0'), strMerterNo);
+                            pro.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
                             pro.Password = strPassword;
                             pro.EK = null;
                             pro.SleeppingTime = SleeppingTime;
@@ -2440,7 +2440,7 @@ namespace PRIRALIO.CN8N503
                             pro = new Protocol.Protocol(3);
                             pro.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                             pro.SetCom(sCom, baudRate);
-                            pro.SetPara(strAddr.PadLeft(2, '0'), strPort.PadLeft(2, '0'), strMerterNo);
+                            pro.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
                             pro.Password = strPassword;
                             pro.EK = null;
                             pro.SleeppingTime = SleeppingTime;
@@ -2593,7 +2593,7 @@ namespace PRIRALIO.CN8N503
                         pro = new Protocol.Protocol(3);
                         pro.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                         pro.SetCom(sCom, baudRate);
-                        pro.SetPara(strAddr.PadLeft(2, '0'), strPort.PadLeft(2, '0'), strMerterNo);
+                        pro.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
                         pro.Password = strPassword;
                         pro.EK = null;
                         pro.SleeppingTime = SleeppingTime;
