@@ -171,7 +171,7 @@ namespace PRIRALIO.BRADENOR
                 p.HLSkey = null;
                 p.SleeppingTime = SleeppingTime;
                 p.WaittingTime = WaittingTime;
-                string flowControl = "";
+                string errInfo = "";
 
                 FormatData format = new FormatData();
 
@@ -183,12 +183,12 @@ namespace PRIRALIO.BRADENOR
                     btnReadMeter.Enabled = false;
                     (main as Main_BRADENOR).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
-                    // On handshake failure, flowControl is used as a language key for the error
+                    // On handshake failure, errInfo is used as a language key for the error
                     // dialog.
-                    if (!p.ShakingHand(ref flowControl))
+                    if (!p.ShakingHand(ref errInfo))
                     {
                         (main as Main_BRADENOR).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")\r");
-                        dlg.ErrorDlg(lang.GetLanguage(flowControl));
+                        dlg.ErrorDlg(lang.GetLanguage(errInfo));
 
                         return;
                     }
@@ -488,7 +488,7 @@ namespace PRIRALIO.BRADENOR
                 p.HLSkey = null;
                 p.SleeppingTime = SleeppingTime;
                 p.WaittingTime = WaittingTime;
-                string flowControl = "";
+                string errInfo = "";
 
                 FormatData format = new FormatData();
 
@@ -498,10 +498,10 @@ namespace PRIRALIO.BRADENOR
                     btnWriteMeter.Enabled = false;
                     (main as Main_BRADENOR).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
-                    if (!p.ShakingHand(ref flowControl))
+                    if (!p.ShakingHand(ref errInfo))
                     {
                         (main as Main_BRADENOR).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")\r");
-                        dlg.ErrorDlg(lang.GetLanguage(flowControl));
+                        dlg.ErrorDlg(lang.GetLanguage(errInfo));
 
                         return;
                     }

@@ -111,7 +111,7 @@ namespace PRIRALIO.CN8N503
             protocol.SleeppingTime = sleep;
             protocol.WaittingTime = wait;
 
-            string nSuc = "";
+            string errInfo = "";
             stop = false;
 
             FormatData format = new FormatData();
@@ -120,11 +120,11 @@ namespace PRIRALIO.CN8N503
                 this.Cursor = Cursors.WaitCursor;
                 btnReadMeter.Enabled = false;
                 ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                // On failure, nSuc is used as a language key for the error dialog.
-                if (!protocol.ShakingHand(ref nSuc))//握手失败
+                // On failure, errInfo is used as a language key for the error dialog.
+                if (!protocol.ShakingHand(ref errInfo))//握手失败
                 {
                     ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg(lang.GetLanguage(nSuc));
+                    dlg.ErrorDlg(lang.GetLanguage(errInfo));
                     return;
                 }
                 ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -455,7 +455,7 @@ namespace PRIRALIO.CN8N503
             protocol.SleeppingTime = sleep;
             protocol.WaittingTime = wait;
 
-            string nSuc = "";
+            string errInfo = "";
             stop = false;
 
             FormatData format = new FormatData();
@@ -464,10 +464,10 @@ namespace PRIRALIO.CN8N503
                 this.Cursor = Cursors.WaitCursor;
                 btnWriteMeter.Enabled = false;
                 ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!protocol.ShakingHand(ref nSuc))//握手失败
+                if (!protocol.ShakingHand(ref errInfo))//握手失败
                 {
                     ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg(lang.GetLanguage(nSuc));
+                    dlg.ErrorDlg(lang.GetLanguage(errInfo));
                     return;
                 }
                 ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");

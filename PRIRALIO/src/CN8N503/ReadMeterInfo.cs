@@ -307,7 +307,7 @@ namespace PRIRALIO.CN8N503
             pt.SleeppingTime = sleep;
             pt.WaittingTime = wait;
 
-            string cmdlen = "", meter_return = "";
+            string errInfo = "", meter_return = "";
             FormatData format = new FormatData();
             try
             {
@@ -315,12 +315,12 @@ namespace PRIRALIO.CN8N503
               
                 btnReadMeter.Enabled = false;
                 ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!pt.ShakingHand(ref cmdlen)) //握手
+                if (!pt.ShakingHand(ref errInfo)) //握手
                 {
                     ((Main_CN8N503)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + pt.ReturnErrorInfo + ")\r");
-                    // After a failed handshake, the text left in cmdlen is used as a language key
+                    // After a failed handshake, the text left in errInfo is used as a language key
                     // for the error dialog.
-                    dlg.ErrorDlg(lang.GetLanguage(cmdlen));
+                    dlg.ErrorDlg(lang.GetLanguage(errInfo));
                     return;
                 }
                 else
