@@ -330,17 +330,17 @@ namespace PRIRALIO.BRADENOR
                 return;
 
             //自动调整字节长度
-            int mv = 0;
+            int lenByteNum = 0;
             if (num > 128)
             {
-                mv = num - 128;
-                // In the long form, the real count is read from the mv length bytes that follow.
-                num = Convert.ToInt16(data.Substring(4, mv * 2), 16);
+                lenByteNum = num - 128;
+                // In the long form, the real count is read from the lenByteNum length bytes that follow.
+                num = Convert.ToInt16(data.Substring(4, lenByteNum * 2), 16);
             }
 
             dataGridView1.Rows.Clear();
             //数据
-            string sss = data.Substring(4 + mv * 2, data.Length - 4 - mv * 2);
+            string sss = data.Substring(4 + lenByteNum * 2, data.Length - 4 - lenByteNum * 2);
             string ss = string.Empty;
             int datalength = sss.Length / num;
             for (int i = 0; i < num; i++)

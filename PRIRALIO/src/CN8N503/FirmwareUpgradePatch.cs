@@ -1863,7 +1863,7 @@ namespace PRIRALIO.CN8N503
                             buffer[j] = Convert.ToByte(sResponse.Substring(j * 2, 2), 16);
                         }
                         int sendCount = 0;//总数
-                        int remainin8 = 0;
+                        int lenByteNum = 0;
                         string totalCount = string.Empty;//送满八个为多少，转换成十六进制的字符串123F......
                         int startIndex = 0;//
 
@@ -1875,15 +1875,15 @@ namespace PRIRALIO.CN8N503
                         }
                         else
                         {
-                            remainin8 = buffer[1] - 0x80;
-                            for (int z = 0; z < remainin8; z++)
+                            lenByteNum = buffer[1] - 0x80;
+                            for (int z = 0; z < lenByteNum; z++)
                             {
                                 totalCount += Convert.ToString(buffer[2 + z], 16).PadLeft(2, '0');
                             }
                             // With the 0x82 form, the two count bytes sit at indexes 2 and 3, so
                             // the bitmap starts at index 4. For example, bytes "xx 82 01 0E ..."
                             // give a count of 0x010E = 270 blocks.
-                            startIndex = 2 + remainin8;
+                            startIndex = 2 + lenByteNum;
                         }
                         sendCount = Convert.ToInt32(totalCount,16);
                         // The meter must report exactly as many blocks as there are grid rows. Any
@@ -2476,7 +2476,7 @@ namespace PRIRALIO.CN8N503
                             buffer[j] = Convert.ToByte(sResponse.Substring(j * 2, 2), 16);
                         }
                         int sendCount = 0;
-                        int remainin8 = 0;
+                        int lenByteNum = 0;
                         string totalCount = string.Empty;
                         int startIndex = 0;
 
@@ -2488,12 +2488,12 @@ namespace PRIRALIO.CN8N503
                         }
                         else
                         {
-                            remainin8 = buffer[1] - 0x80;
-                            for (int z = 0; z < remainin8; z++)
+                            lenByteNum = buffer[1] - 0x80;
+                            for (int z = 0; z < lenByteNum; z++)
                             {
                                 totalCount += Convert.ToString(buffer[2 + z], 16).PadLeft(2, '0');
                             }
-                            startIndex = 2 + remainin8;
+                            startIndex = 2 + lenByteNum;
                         }
                         sendCount = Convert.ToInt32(totalCount, 16);
                         if (sendCount != sendmsg.Length)
