@@ -656,15 +656,15 @@ namespace PRIRALIO.CN8N503
                                 // Bits are read most significant first, one per block, and a clear
                                 // bit means the block is resent. Example: block 10 is in byte
                                 // startindex+1, bit j=2, mask 0x20.
-                                int Single = (i - startindex) * 8 + j;
-                                if (Single >= check_count)
+                                int blockIndex = (i - startindex) * 8 + j;
+                                if (blockIndex >= check_count)
                                     break;
                                 CheckBit1 = getBit(j);
                                 if ((CheckBit1 & result[i]) != CheckBit1)
                                 {
                                     string strdata1 = Byte2String(result);
-                                    string MeterCmd_send = strdata[Single];
-                                    MeterCmd_send = "020206" + Single.ToString("X").PadLeft(8, '0') + "09820106" + MeterCmd_send;
+                                    string MeterCmd_send = strdata[blockIndex];
+                                    MeterCmd_send = "020206" + blockIndex.ToString("X").PadLeft(8, '0') + "09820106" + MeterCmd_send;
                                     protocol.WriteData = MeterCmd_send;
                                     protocol.MeterCmd = "001200002C0000FF0201";
                                     int ix = 0;
