@@ -257,7 +257,7 @@ namespace PRIRALIO.BRADENOR
                                     // rows that are later filled with FF. For example, going from
                                     // block 0x080012 to 0x080014 adds rows 0x08001300 and
                                     // 0x08001400.
-                                    for (int i = 0; i < (uint)(next_addr - last_addr); i++)
+                                    for (int i = 0; i < next_addr - last_addr; i++)
                                     {
                                         add_addr = (last_addr + (uint)i) * 0x100;
                                         AddRow(add_addr + 0x100);

@@ -231,7 +231,7 @@ namespace PRIRALIO.CN8N503
                             if (dgvImageData.Rows.Count == 0)
                             {
                                 AddRow(laddr / 256 * 256);
-                                curaddr = (uint)(laddr / 256);
+                                curaddr = laddr / 256;
                             }
                             else
                             {
@@ -239,16 +239,16 @@ namespace PRIRALIO.CN8N503
                                 // each at a page start. From page 0x1F5 to 0x1F7 this adds rows
                                 // 0x1F600 and 0x1F700. Cells of skipped ranges stay empty until
                                 // paidFFandcrc writes "FF".
-                                uint tmpcur = (uint)(laddr / 256);
+                                uint tmpcur = laddr / 256;
                                 if (tmpcur - curaddr != 0)
                                 {
                                     uint tmp = 0;
                                     for (int n = 0; n < tmpcur - curaddr; n++)
                                     {
                                         tmp = (uint)((curaddr + n) * 256);
-                                        AddRow((uint)(tmp + 0x0100));
+                                        AddRow(tmp + 0x0100);
                                     }
-                                    curaddr = (uint)(laddr / 256);
+                                    curaddr = laddr / 256;
                                 }
                             }
 
