@@ -119,15 +119,15 @@ namespace PRIRALIO.CN8N503
             {
                 this.Cursor = Cursors.WaitCursor;
                 btnReadMeter.Enabled = false;
-                ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
+                ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On failure, errInfo is used as a language key for the error dialog.
                 if (!protocol.ShakingHand(ref errInfo))//握手失败
                 {
-                    ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                    ((Main_CN8N503)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(errInfo));
                     return;
                 }
-                ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
+                ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 string rd = string.Empty;
                 //读电流电压事件
@@ -149,7 +149,7 @@ namespace PRIRALIO.CN8N503
                     // load, starting at 20.
                     string eventCode = (i + 20).ToString().PadLeft(2, '0');
 
-                    ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("EventData"+eventCode)+ "......");
+                    ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("EventData"+eventCode)+ "......");
 
                     //读取obis,class id
                     rd = "Select * From Command_DLMS_Event Where EventID='{0}'";
@@ -216,10 +216,10 @@ namespace PRIRALIO.CN8N503
                     // loop.
                     if (rd == "" || rd == null)
                     {
-                        ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                        ((Main_CN8N503)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                         continue;
                     }
-                    ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
+                    ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                     DisplayEventInGrid(rd, eventCode);
 
@@ -463,14 +463,14 @@ namespace PRIRALIO.CN8N503
             {
                 this.Cursor = Cursors.WaitCursor;
                 btnWriteMeter.Enabled = false;
-                ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
+                ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 if (!protocol.ShakingHand(ref errInfo))//握手失败
                 {
-                    ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                    ((Main_CN8N503)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                     dlg.ErrorDlg(lang.GetLanguage(errInfo));
                     return;
                 }
-                ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
+                ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 string rd = string.Empty;
                 string obis;
@@ -486,7 +486,7 @@ namespace PRIRALIO.CN8N503
 
                     string eventCode = (i + 20).ToString().PadLeft(2, '0');
 
-                    ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("EventData" + eventCode) + "......");
+                    ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("EventData" + eventCode) + "......");
 
                     //读取obis,class id
                     rd = "Select * From Command_DLMS_Event Where EventID='{0}'";
@@ -508,12 +508,12 @@ namespace PRIRALIO.CN8N503
                     bool result = protocol.Write();
                     if (!result)
                     {
-                        ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                        ((Main_CN8N503)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                         // A failed reset is logged and the next event is tried.
                         continue;
                     }
                     else
-                        ((Main_CN8N503)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
+                        ((Main_CN8N503)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 }
 
             }
