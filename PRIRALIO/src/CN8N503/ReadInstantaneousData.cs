@@ -522,47 +522,47 @@ namespace  PRIRALIO.CN8N503
                     {
                         case "32.7.0":
                         case "voltage,phase a":
-                            ocDraw.UA = (float)(230);
+                            ocDraw.UA = 230;
                             break;
                         case "52.7.0":
                         case "voltage,phase b":
-                            ocDraw.UB = (float)(230);
+                            ocDraw.UB = 230;
                             break;
                         case "72.7.0":
                         case "voltage,phase c":
-                            ocDraw.UC = (float)(230);
+                            ocDraw.UC = 230;
                             break;
                         case "31.7.0":
                         case "current,phase a":
-                            ocDraw.IA = (float)(5);
+                            ocDraw.IA = 5;
                             break;
                         case "51.7.0":
                         case "current,phase b":
-                            ocDraw.IB = (float)(5);
+                            ocDraw.IB = 5;
                             break;
                         case "71.7.0":
                         case "current,phase c":
-                            ocDraw.IC = (float)(5);
+                            ocDraw.IC = 5;
                             break;
                         case "81.7.40":
                         case "ua-ia":
-                            ocDraw.AUia = (float)(0);
+                            ocDraw.AUia = 0;
                             break;
                         case "81.7.51":
                         case "ub-ib":
-                            ocDraw.AUib = (float)(0);
+                            ocDraw.AUib = 0;
                             break;
                         case "81.7.62":
                         case "uc-ic":
-                            ocDraw.AUic = (float)(0);
+                            ocDraw.AUic = 0;
                             break;
                         case "81.7.10":
                         case "ua-ub":
-                            ocDraw.AUba = (float)(120);
+                            ocDraw.AUba = 120;
                             break;
                         case "81.7.20":
                         case "ua-uc":
-                            ocDraw.AUca = (float)(240);
+                            ocDraw.AUca = 240;
                             break;
                     }
                 }
