@@ -289,8 +289,7 @@ namespace PRIRALIO.BRADENOR
                     // If this read fails, the item is skipped and its value is never read.
                     if ((classid == "0003" || classid == "0004") && dt.Rows[0]["Attribute"].ToString() == "0200")
                     {
-                        string resetrecoding = dt.Rows[0]["ClassID"].ToString() + selectsql + "0300";
-                        protocol.MeterCmd = resetrecoding;
+                        protocol.MeterCmd = dt.Rows[0]["ClassID"].ToString() + selectsql + "0300";
 
                         ret = protocol.Read();
                         if (ret == "" || ret == null)
