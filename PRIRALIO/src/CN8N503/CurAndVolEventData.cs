@@ -97,7 +97,7 @@ namespace PRIRALIO.CN8N503
             uint total = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -442,7 +442,7 @@ namespace PRIRALIO.CN8N503
             uint total = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");

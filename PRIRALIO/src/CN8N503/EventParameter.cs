@@ -114,7 +114,7 @@ namespace PRIRALIO.CN8N503
             stop = false;
 
             //打开通讯端口
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string pri = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -399,7 +399,7 @@ namespace PRIRALIO.CN8N503
             stop = false;
 
             //打开通讯端口
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string pri = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -314,7 +314,7 @@ namespace PRIRALIO.CN8N503
             int WaittingTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNums = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string METER_ID = iniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -513,7 +513,7 @@ namespace PRIRALIO.CN8N503
 
                             // Same settings as the first session; the old port is reset and closed
                             // first.
-                            protocol = new Protocol.Protocol(3);
+                            protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                             protocol.SetCom(Port, BaudRate);
                             protocol.SetPara(PriAddr.PadLeft(2, '0'), Addr.PadLeft(2, '0'), METER_ID);
@@ -550,7 +550,7 @@ namespace PRIRALIO.CN8N503
                 protocol.ResetMeter();
                 protocol.CloseCom();
                 Thread.Sleep(2000);
-                protocol = new Protocol.Protocol(3);
+                protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                 protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                 protocol.SetCom(Port, BaudRate);
                 protocol.SetPara(PriAddr.PadLeft(2, '0'), Addr.PadLeft(2, '0'), METER_ID);
@@ -583,7 +583,7 @@ namespace PRIRALIO.CN8N503
                             protocol.ResetMeter();
                             protocol.CloseCom();
 
-                            protocol = new Protocol.Protocol(3);
+                            protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                             protocol.SetCom(Port, BaudRate);
                             protocol.SetPara(PriAddr.PadLeft(2, '0'), Addr.PadLeft(2, '0'), METER_ID);
@@ -743,7 +743,7 @@ namespace PRIRALIO.CN8N503
                         protocol.ResetMeter();
                         protocol.CloseCom();
 
-                        protocol = new Protocol.Protocol(3);
+                        protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                         protocol.SetCom(Port, BaudRate);
                         protocol.SetPara(PriAddr.PadLeft(2, '0'), Addr.PadLeft(2, '0'), METER_ID);

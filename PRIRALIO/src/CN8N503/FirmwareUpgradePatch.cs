@@ -352,7 +352,7 @@ namespace PRIRALIO.CN8N503
             int WaittingTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));      
             uint LoopStripNums = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
             string strMerterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -727,7 +727,7 @@ namespace PRIRALIO.CN8N503
                     {
                         protocol.ResetMeter();
                         protocol.CloseCom();
-                        protocol = new Protocol.Protocol(3);
+                        protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                         protocol.SetCom(sCom, baudRate);
                         protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
@@ -871,7 +871,7 @@ namespace PRIRALIO.CN8N503
             int WaittingTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopStripNums = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
             string strMerterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -1304,7 +1304,7 @@ namespace PRIRALIO.CN8N503
                     {
                         protocol.ResetMeter();
                         protocol.CloseCom();
-                        protocol = new Protocol.Protocol(3);
+                        protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                         protocol.SetCom(sCom, baudRate);
                         protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
@@ -1495,7 +1495,7 @@ namespace PRIRALIO.CN8N503
             int WaittingTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopStripNums = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
             string strMerterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -1760,7 +1760,7 @@ namespace PRIRALIO.CN8N503
                             protocol.CloseCom();
                             // The protocol object is replaced, not reused. Every later step, and
                             // the finally, works on the new instance.
-                            protocol = new Protocol.Protocol(3);
+                            protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                             protocol.SetCom(sCom, baudRate);
                             protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
@@ -1822,7 +1822,7 @@ namespace PRIRALIO.CN8N503
                         {
                             protocol.ResetMeter();
                             protocol.CloseCom();
-                            protocol = new Protocol.Protocol(3);
+                            protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                             protocol.SetCom(sCom, baudRate);
                             protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
@@ -1992,7 +1992,7 @@ namespace PRIRALIO.CN8N503
                     {
                         protocol.ResetMeter();
                         protocol.CloseCom();
-                        protocol = new Protocol.Protocol(3);
+                        protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                         protocol.SetCom(sCom, baudRate);
                         protocol.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
@@ -2155,7 +2155,7 @@ namespace PRIRALIO.CN8N503
             int WaittingTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopStripNums = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
             string strMerterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -2383,7 +2383,7 @@ namespace PRIRALIO.CN8N503
                         {
                             pro.ResetMeter();
                             pro.CloseCom();
-                            pro = new Protocol.Protocol(3);
+                            pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             pro.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                             pro.SetCom(sCom, baudRate);
                             pro.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
@@ -2437,7 +2437,7 @@ namespace PRIRALIO.CN8N503
                         {
                             pro.ResetMeter();
                             pro.CloseCom();
-                            pro = new Protocol.Protocol(3);
+                            pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             pro.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                             pro.SetCom(sCom, baudRate);
                             pro.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);
@@ -2590,7 +2590,7 @@ namespace PRIRALIO.CN8N503
                     {
                         pro.ResetMeter();
                         pro.CloseCom();
-                        pro = new Protocol.Protocol(3);
+                        pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         pro.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False")); //传入参数
                         pro.SetCom(sCom, baudRate);
                         pro.SetPara(strAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMerterNo);

@@ -93,7 +93,7 @@ namespace PRIRALIO.CN8N503
             int baudRate = Convert.ToInt32(iniFile.ReadStrValue("COM", "BaudRate", "1200"));
             int deelay = Convert.ToInt32(iniFile.ReadStrValue("COM", "SleeppingTime", "200"));
             int waitting = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string meterId = iniFile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -214,7 +214,7 @@ namespace PRIRALIO.CN8N503
             int sleep = Convert.ToInt32(INI.ReadStrValue("COM", "SleeppingTime", "200"));
             int waitting = Convert.ToInt32(INI.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);          
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);          
 
             protocol.RS485 = Convert.ToBoolean(INI.ReadStrValue("COM", "RS485", "False"));
 
