@@ -74,7 +74,7 @@ namespace PRIRALIO.BRADENOR
 
             this.stop = false;
 
-            Protocol.Protocol comm = new Protocol.Protocol(5);
+            Protocol.Protocol comm = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
             comm.RS485 = Convert.ToBoolean(iniFiles.ReadStrValue("COM", "RS485", "False"));
 
             string meterno = iniFiles.ReadStrValue("Config", "MeterNo", "");

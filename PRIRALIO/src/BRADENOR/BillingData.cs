@@ -173,7 +173,7 @@ namespace PRIRALIO.BRADENOR
             int BaudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int SleeppingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500")); //Waitting Time
-            Protocol.Protocol dlms = new Protocol.Protocol(5);
+            Protocol.Protocol dlms = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
             dlms.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "32");

@@ -93,7 +93,7 @@ namespace PRIRALIO.BRADENOR
             int iWaittingTime = Convert.ToInt32(files.ReadStrValue("COM", "WaittingTime", "1500"), 10);
             Convert.ToUInt32(files.ReadStrValue("Config", "LoopNums", "1"), 10);
             this.stop = false;
-            Protocol protocol = new Protocol(5);
+            Protocol protocol = new Protocol((int)Protocol.ProtocolList.SPODES);
             protocol.RS485 = Convert.ToBoolean(files.ReadStrValue("COM", "RS485", "False"));
             string iMeterNo = files.ReadStrValue("Config", "MeterNo", "");
             string iPriAddr = files.ReadStrValue("Config", "PriAddr", "32");
@@ -241,7 +241,7 @@ namespace PRIRALIO.BRADENOR
             int iWaittingTime = Convert.ToInt32(files.ReadStrValue("COM", "WaittingTime", "1500"), 10);
             Convert.ToUInt32(files.ReadStrValue("Config", "LoopNums", "1"), 10);
             this.stop = false;
-            Protocol protocol = new Protocol(5);
+            Protocol protocol = new Protocol((int)Protocol.ProtocolList.SPODES);
             protocol.RS485 = Convert.ToBoolean(files.ReadStrValue("COM", "RS485", "False"));
             string iMeterNo = files.ReadStrValue("Config", "MeterNo", "");
             string iPriAddr = files.ReadStrValue("Config", "PriAddr", "32");

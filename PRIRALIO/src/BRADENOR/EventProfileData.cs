@@ -141,7 +141,7 @@ namespace PRIRALIO.BRADENOR
             stop = false;
             // A new connection is configured from sys.cfg on every click, so settings edits take
             // effect on the next read.
-            Protocol.Protocol p = new Protocol.Protocol(5);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = ini.ReadStrValue("Config", "PriAddr", "32");
@@ -471,7 +471,7 @@ namespace PRIRALIO.BRADENOR
             uint iLoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1")); ;
 
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(5);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = ini.ReadStrValue("Config", "PriAddr", "32");

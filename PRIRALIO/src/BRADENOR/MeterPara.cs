@@ -155,7 +155,7 @@ namespace PRIRALIO.BRADENOR
             uint LoopNums = Convert.ToUInt32(inifile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;//若点击“停止”按钮，置stop=true
-            Protocol.Protocol protocol = new Protocol.Protocol(5);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
             #endregion
 
             protocol.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
@@ -414,7 +414,7 @@ namespace PRIRALIO.BRADENOR
             uint LoopNums = Convert.ToUInt32(inifile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;//若点击“停止”按钮，置stop=true
-            Protocol.Protocol protocol = new Protocol.Protocol(5);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
             #endregion
 
             protocol.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));

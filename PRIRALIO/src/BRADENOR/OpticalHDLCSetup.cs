@@ -89,7 +89,7 @@ namespace PRIRALIO.BRADENOR
             stop = false;
 
             //初始化协议
-            Protocol.Protocol iec1107 = new Protocol.Protocol(5);
+            Protocol.Protocol iec1107 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
 
             iec1107.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));//RS485
             string mno = ifile.ReadStrValue("Config", "MeterNo", "");
@@ -331,7 +331,7 @@ namespace PRIRALIO.BRADENOR
             stop = false;
 
             //初始化协议
-            Protocol.Protocol iec1107 = new Protocol.Protocol(5);
+            Protocol.Protocol iec1107 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
 
             iec1107.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));//RS485
             string mno = ifile.ReadStrValue("Config", "MeterNo", "");

@@ -120,7 +120,7 @@ namespace PRIRALIO.BRADENOR
 
             stop = false;
 
-            Protocol.Protocol bn900001 = new Protocol.Protocol(5);
+            Protocol.Protocol bn900001 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
 
             bn900001.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
 
@@ -382,7 +382,7 @@ namespace PRIRALIO.BRADENOR
             
             stop = false;
 
-            Protocol.Protocol bn900001 = new Protocol.Protocol(5);
+            Protocol.Protocol bn900001 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
 
             bn900001.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
 

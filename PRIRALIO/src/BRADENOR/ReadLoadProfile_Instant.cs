@@ -121,7 +121,7 @@ namespace PRIRALIO.BRADENOR
             int baudRate = Convert.ToInt32(inifile.ReadStrValue("COM", "BaudRate", "1200"));
             int sleep = Convert.ToInt32(inifile.ReadStrValue("COM", "SleeppingTime", "200"));
             int wait = Convert.ToInt32(inifile.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol protocol = new Protocol.Protocol(5); //声明CProtocol实例            
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES); //声明CProtocol实例            
             protocol.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string meterno = inifile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = inifile.ReadStrValue("Config", "PriAddr", "32");

@@ -155,7 +155,7 @@ namespace PRIRALIO.BRADENOR
 
                 stop = false;
 
-                Protocol.Protocol p = new Protocol.Protocol(5);
+                Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
                 p.RS485 = Convert.ToBoolean(iniFiles.ReadStrValue("COM", "RS485", "False"));
 
                 string MeterNo = iniFiles.ReadStrValue("Config", "MeterNo", "");
@@ -474,7 +474,7 @@ namespace PRIRALIO.BRADENOR
 
                 stop = false;
 
-                Protocol.Protocol p = new Protocol.Protocol(5);
+                Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.SPODES);
                 p.RS485 = Convert.ToBoolean(iniFiles.ReadStrValue("COM", "RS485", "False"));
 
                 string MeterNo = iniFiles.ReadStrValue("Config", "MeterNo", "");
