@@ -167,7 +167,7 @@ namespace PRIRALIO.ALTALIO
                 string meterCmdNo = string.Empty;
 
                 string writeData = string.Empty;
-                string flag = string.Empty;
+                string command = string.Empty;
 
                 // Commands go out in this fixed order: energy, event, total clear, tamper flags. A
                 // failed write is logged and the loop moves on to the next command.
@@ -230,12 +230,12 @@ namespace PRIRALIO.ALTALIO
                     meterCmdNo = format.OBISToString(meterCmdNo);
                     // The parts are joined as stored, with nothing padded, so ClassID, OBIS and
                     // Attribute must already have the width the protocol expects.
-                    flag = tabCmd.Rows[0]["ClassID"].ToString() + meterCmdNo + tabCmd.Rows[0]["Attribute"].ToString();
+                    command = tabCmd.Rows[0]["ClassID"].ToString() + meterCmdNo + tabCmd.Rows[0]["Attribute"].ToString();
 
                     protocol.WriteOrAction = Convert.ToInt16(tabCmd.Rows[0]["Write_YN"].ToString());
 
                     //组织命令信息
-                    protocol.MeterCmd = flag;
+                    protocol.MeterCmd = command;
                     protocol.WriteData = formatdata.PackDlmsFormatData(writeData, srcType);
 
                     bool res = protocol.Write();
@@ -251,7 +251,7 @@ namespace PRIRALIO.ALTALIO
                 string inputer = inifiles.ReadStrValue("Config", "Operator", "");
                 // The operator name is written even when no box is checked or every clear failed.
                 protocol.WriteOrAction = 1;
-                // This uses the same layout as flag: class ID, converted OBIS code, then
+                // This uses the same layout as command: class ID, converted OBIS code, then
                 // attribute.
                 protocol.MeterCmd = "0001" + format.OBISToString("0.0.96.1.3.255") + "0200";
                 // The name is turned from ASCII into a hex string before packing.
@@ -281,7 +281,7 @@ namespace PRIRALIO.ALTALIO
                 string meterCmdNo = string.Empty;
 
                 string writeData = string.Empty;
-                string flag = string.Empty;
+                string command = string.Empty;
 
                 // The first line is the panel title. Each command follows as "#*" + command + "*"
                 // + packed data.
@@ -338,13 +338,13 @@ namespace PRIRALIO.ALTALIO
                     //命令
                     meterCmdNo = tabCmd.Rows[0]["Obis"].ToString();
                     meterCmdNo = format.OBISToString(meterCmdNo);
-                    flag = tabCmd.Rows[0]["ClassID"].ToString() + meterCmdNo + tabCmd.Rows[0]["Attribute"].ToString();
+                    command = tabCmd.Rows[0]["ClassID"].ToString() + meterCmdNo + tabCmd.Rows[0]["Attribute"].ToString();
 
                     // Export packs the same "00" value that the write path sends.
                     writeData = format.PackDlmsFormatData(writeData, srcType);
 
                     //组织命令信息
-                    list.Add("#*" + flag + "*" + writeData);
+                    list.Add("#*" + command + "*" + writeData);
                 }
 
                 CfgFile cfg = new CfgFile();
