@@ -99,7 +99,7 @@ namespace PRIRALIO.ALTALIO
             pro.SleeppingTime = SleeppingTime;
             pro.WaittingTime = WaittingTime;
             string strError = "";
-            FormatData firm = new FormatData();
+            FormatData formatData = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -155,7 +155,7 @@ namespace PRIRALIO.ALTALIO
                     int iscaler = 0;
                     SqlString = lTable.Rows[0]["Obis"].ToString();
                     int lcmdid = Convert.ToInt32(lTable.Rows[0]["CmdID"].ToString());
-                    SqlString = firm.OBISToString(SqlString);
+                    SqlString = formatData.OBISToString(SqlString);
                     lstrCommand = lTable.Rows[0]["ClassID"].ToString() + SqlString + lTable.Rows[0]["Attribute"].ToString();
                     iscaler = Convert.ToInt16(lTable.Rows[0]["scaler"].ToString());
                     lstrDataType = lTable.Rows[0]["DataUnits"].ToString();
@@ -175,12 +175,12 @@ namespace PRIRALIO.ALTALIO
                             // A failed scaler read also skips the value read for this item.
                             continue;
                         }
-                        SqlString = firm.GetDetailData_DLMS(SqlString);
+                        SqlString = formatData.GetDetailData_DLMS(SqlString);
                         // The detail string is comma-separated, with the scaler first and the unit
                         // code second.
                         string[] SAry = SqlString.Split(',');
                         iscaler = Convert.ToInt16(SAry[0]);
-                        lstrDataType = firm.GetDlmsUnit(Convert.ToByte(SAry[1]));
+                        lstrDataType = formatData.GetDlmsUnit(Convert.ToByte(SAry[1]));
                     }                    
 
                     pro.MeterCmd = lstrCommand;
@@ -274,7 +274,7 @@ namespace PRIRALIO.ALTALIO
             pro.SleeppingTime = SleeppingTime;
             pro.WaittingTime = WaittingTime;
             string strError = "";
-            FormatData firm = new FormatData();
+            FormatData formatData = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -293,7 +293,7 @@ namespace PRIRALIO.ALTALIO
                 string SqlString = string.Empty;
                 string lstrCommand = string.Empty;
                 string lstrData = string.Empty;
-                string Strings;
+                string operatorCode;
                 bool flag;
                 // This is a single pass; a further item would need its own case setting both Cmdid
                 // and lstrData.
@@ -337,7 +337,7 @@ namespace PRIRALIO.ALTALIO
 
                     int lDatatype = Convert.ToInt16(lTable.Rows[0]["DataType"].ToString());
                     SqlString = lTable.Rows[0]["Obis"].ToString();
-                    SqlString = firm.OBISToString(SqlString);
+                    SqlString = formatData.OBISToString(SqlString);
                     lstrCommand = lTable.Rows[0]["ClassID"].ToString() + SqlString + lTable.Rows[0]["Attribute"].ToString();
                     // The Write_YN column selects write or action for this object.
                     pro.WriteOrAction = (int)Convert.ToInt16(lTable.Rows[0]["Write_YN"].ToString());
@@ -355,7 +355,7 @@ namespace PRIRALIO.ALTALIO
                 }
 
                 //写操作员代码
-                Strings = ini.ReadStrValue("Config", "Operator", "");
+                operatorCode = ini.ReadStrValue("Config", "Operator", "");
                 // 1 selects a plain write and replaces the mode that Write_YN set for the ratio
                 // item.
                 pro.WriteOrAction = 1;//写操作
@@ -363,7 +363,7 @@ namespace PRIRALIO.ALTALIO
                 // data type 9 from the ASCII text in hex. It is written after the loop whether or
                 // not the ratio item was selected or written, and its result is not logged.
                 pro.MeterCmd = "0001" + format.OBISToString("0.0.96.1.3.255") + "0200";
-                pro.WriteData = format.PackDlmsFormatData(format.AscToStrHex(Strings), 9);
+                pro.WriteData = format.PackDlmsFormatData(format.AscToStrHex(operatorCode), 9);
                 flag = pro.Write();
             }
             finally
@@ -395,7 +395,7 @@ namespace PRIRALIO.ALTALIO
                 return;
             }
 
-            FormatData firm = new FormatData();
+            FormatData formatData = new FormatData();
             try
             {
                 Cursor = Cursors.WaitCursor;
@@ -442,10 +442,10 @@ namespace PRIRALIO.ALTALIO
 
                     int lDatatype = Convert.ToInt16(lTable.Rows[0]["DataType"].ToString());
                     SqlString = lTable.Rows[0]["Obis"].ToString();
-                    SqlString = firm.OBISToString(SqlString);
+                    SqlString = formatData.OBISToString(SqlString);
                     lstrCommand = lTable.Rows[0]["ClassID"].ToString() + SqlString + lTable.Rows[0]["Attribute"].ToString();
 
-                    lstrData = firm.PackDlmsFormatData(lstrData, lDatatype);
+                    lstrData = formatData.PackDlmsFormatData(lstrData, lDatatype);
                     fileData.Add("#*" + lstrCommand + "*" + lstrData);
                 }
 
