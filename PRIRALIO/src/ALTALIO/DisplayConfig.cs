@@ -120,16 +120,16 @@ namespace PRIRALIO.ALTALIO
                 if (node.Level == 1)
                     if (node.Checked)
                     {
-                        bool blnABC = false;
+                        bool blnFound = false;
                         foreach (DataGridViewRow row in grid.Rows)
                         {
                             if (node.Tag.ToString() == row.Cells[2].Value.ToString())
                             {
-                                blnABC = true;
+                                blnFound = true;
                                 break;
                             }
                         }
-                        if (!blnABC)
+                        if (!blnFound)
                         {
                             grid.Rows.Add();
                             int i = grid.Rows.Count - 1;
@@ -722,10 +722,10 @@ namespace PRIRALIO.ALTALIO
 
                 // Reached only when the loop ran to the end. Writes the operator name from sys.cfg
                 // as an octet string (type 0x09) to class 1, OBIS 0.0.96.1.3.255, attribute 2.
-                string operType = sysIniFile.ReadStrValue("Config", "Operator", "");
+                string operatorName = sysIniFile.ReadStrValue("Config", "Operator", "");
                 m_protocol.WriteOrAction = 1;
                 m_protocol.MeterCmd = "0001" + format.OBISToString("0.0.96.1.3.255") + "0200";
-                m_protocol.WriteData = format.PackDlmsFormatData(format.AscToStrHex(operType), 0x09);
+                m_protocol.WriteData = format.PackDlmsFormatData(format.AscToStrHex(operatorName), 0x09);
                 bool blnok = m_protocol.Write();
             }
             finally
