@@ -360,7 +360,7 @@ namespace PRIRALIO.ALTALIO
                     string dataUnit = "";
                     int scaler = 0;
                     cmd = dt.Rows[0]["Obis"].ToString();
-                    int dataType = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
+                    int id = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
                     cmd = format.OBISToString(cmd);
 
                     // An item's meter address is ClassID + OBIS text + Attribute, all taken from
@@ -405,7 +405,7 @@ namespace PRIRALIO.ALTALIO
                     // tmp is converted once for every index before the switch. A reply that does
                     // not convert to decimal therefore throws here, even for cases 14, 15 and 20,
                     // which parse cmd themselves.
-                    var tmp = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(dataType, cmd, scaler, ""));
+                    var tmp = Convert.ToDecimal(format.GetDetailDataWithScalerAndUnit(id, cmd, scaler, ""));
                     switch (index)
                     {
                         case 0:
@@ -454,14 +454,14 @@ namespace PRIRALIO.ALTALIO
                             numFJXTime.Value = ClampToRange(numFJXTime, tmp);
                             break;
                         case 14:
-                            cmd = format.GetDetailDataWithScalerAndUnit(dataType, cmd, scaler, "");
+                            cmd = format.GetDetailDataWithScalerAndUnit(id, cmd, scaler, "");
                             // The meter's integer is in ten-thousandths, so 15000 reads back as
                             // 1.5. A reply of "0" is shown as 1.000, which is also the box's
                             // Minimum, so zero never reaches the Value setter.
                             numOverLoadValue.Value = ClampToRange(numOverLoadValue, (Convert.ToDecimal((cmd == "0" ? "10000" : cmd))) / (decimal)10000.0);
                             break;
                         case 15:
-                            cmd = format.GetDetailDataWithScalerAndUnit(dataType, cmd, scaler, "");
+                            cmd = format.GetDetailDataWithScalerAndUnit(id, cmd, scaler, "");
                             numOverLoadValue2.Value = ClampToRange(numOverLoadValue2, (Convert.ToDecimal((cmd == "0" ? "10000" : cmd))) / (decimal)10000.0);
                             break;
                         case 16:
@@ -725,11 +725,11 @@ namespace PRIRALIO.ALTALIO
                 // data type 9 to the Data object 0.0.96.1.3.255, attribute 2. This runs even when
                 // every item failed, because failures only continue the loop. A stop returns
                 // before it.
-                string ts = iniApp.ReadStrValue("Config", "Operator", "");
+                string operatorName = iniApp.ReadStrValue("Config", "Operator", "");
 
                 protocol.WriteOrAction = 1;
                 protocol.MeterCmd = "0001" + format.OBISToString("0.0.96.1.3.255") + "0200";
-                protocol.WriteData = this.format.PackDlmsFormatData(this.format.AscToStrHex(ts), 9);
+                protocol.WriteData = this.format.PackDlmsFormatData(this.format.AscToStrHex(operatorName), 9);
                 bool success = protocol.Write();
             }
             finally
