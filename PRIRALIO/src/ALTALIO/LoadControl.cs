@@ -116,14 +116,14 @@ namespace PRIRALIO.ALTALIO
             this.stop = false;
             Protocol.Protocol protocol = new Protocol.Protocol(3);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
-            string metertype = ini.ReadStrValue("Config", "MeterNo", "");
+            string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string primaryAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string password = ini.ReadStrValue("Config", "Password", "");
             protocol.SetCom(port, baudrate);
             // Addresses are padded to two digits, so "5" becomes "05" and an empty MeterAddr
             // becomes "00".
-            protocol.SetPara(primaryAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), metertype);
+            protocol.SetPara(primaryAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
             protocol.Password = password;
             protocol.EK = null;
             protocol.SleeppingTime = sleeppingtime;
@@ -226,7 +226,7 @@ namespace PRIRALIO.ALTALIO
                     // Success or Failure mark.
                     if (dt.Rows.Count == 0)
                         continue;
-                    string result = "";
+                    string unit = "";
                     int scaler = 0;
                     // From here obis holds the OBIS text, and later the raw reply from the meter.
                     string obis = dt.Rows[0]["Obis"].ToString();
@@ -236,7 +236,7 @@ namespace PRIRALIO.ALTALIO
                     // The scaler and unit from the row are only defaults. For registers, the read
                     // below replaces them with the values the meter reports.
                     scaler = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
-                    result = dt.Rows[0]["DataUnits"].ToString();
+                    unit = dt.Rows[0]["DataUnits"].ToString();
                     string classid = dt.Rows[0]["ClassID"].ToString();
                     // For DLMS classes 3 and 4, attribute 2 is the value and attribute 3 holds its
                     // scaler and unit, so attribute 3 is read first. If that read fails, the value
@@ -256,7 +256,7 @@ namespace PRIRALIO.ALTALIO
                         // signed 16-bit scaler and the second as a byte unit code.
                         string[] tarry = obis.Split(',');
                         scaler = Convert.ToInt16(tarry[0]);
-                        result = format.GetDlmsUnit(Convert.ToByte(tarry[1]));
+                        unit = format.GetDlmsUnit(Convert.ToByte(tarry[1]));
                     }
                     protocol.MeterCmd = cmdCode;
                     obis = protocol.Read();
@@ -343,12 +343,12 @@ namespace PRIRALIO.ALTALIO
             this.stop = false;
             Protocol.Protocol protocol = new Protocol.Protocol(3);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
-            string metertype = ini.ReadStrValue("Config", "MeterNo", "");
+            string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string primaryAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string password = ini.ReadStrValue("Config", "Password", "");
             protocol.SetCom(port, baudrate);
-            protocol.SetPara(primaryAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), metertype);
+            protocol.SetPara(primaryAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
             protocol.Password = password;
             protocol.EK = null;
             protocol.SleeppingTime = sleeppingtime;
