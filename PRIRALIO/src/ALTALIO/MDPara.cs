@@ -96,8 +96,8 @@ namespace PRIRALIO.ALTALIO
             // a default for a missing key.
             af.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
 
-            string esamcom = af.ReadStrValue("COM", "COM", "COM1");
-            int esambaudrate = Convert.ToInt32(af.ReadStrValue("COM", "BaudRate", "1200"));
+            string comPort = af.ReadStrValue("COM", "COM", "COM1");
+            int baudRate = Convert.ToInt32(af.ReadStrValue("COM", "BaudRate", "1200"));
             int sleepinttime = Convert.ToInt32(af.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittingtime = Convert.ToInt32(af.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopnums = Convert.ToUInt32(af.ReadStrValue("Config", "LoopNums", "1"));
@@ -110,7 +110,7 @@ namespace PRIRALIO.ALTALIO
             string priaddr = af.ReadStrValue("Config", "PriAddr", "17");
             string meteraddr = af.ReadStrValue("Config", "MeterAddr", "");
             string password = af.ReadStrValue("Config", "Password", "");
-            p.SetCom(esamcom, esambaudrate);
+            p.SetCom(comPort, baudRate);
             // Short addresses are zero-padded to two characters, so "1" becomes "01". Longer
             // values pass unchanged.
             p.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
@@ -257,8 +257,8 @@ namespace PRIRALIO.ALTALIO
             IniFiles.IniFiles af = new IniFiles.IniFiles();
             af.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
 
-            string esamcom = af.ReadStrValue("COM", "COM", "COM1");
-            int esambaudrate = Convert.ToInt32(af.ReadStrValue("COM", "BaudRate", "1200"));
+            string comPort = af.ReadStrValue("COM", "COM", "COM1");
+            int baudRate = Convert.ToInt32(af.ReadStrValue("COM", "BaudRate", "1200"));
             int sleepinttime = Convert.ToInt32(af.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittingtime = Convert.ToInt32(af.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopnums = Convert.ToUInt32(af.ReadStrValue("Config", "LoopNums", "1"));
@@ -270,7 +270,7 @@ namespace PRIRALIO.ALTALIO
             string priaddr = af.ReadStrValue("Config", "PriAddr", "17");
             string meteraddr = af.ReadStrValue("Config", "MeterAddr", "");
             string password = af.ReadStrValue("Config", "Password", "");
-            p.SetCom(esamcom, esambaudrate);
+            p.SetCom(comPort, baudRate);
             p.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
             p.Password = password;
             p.EK = null;
