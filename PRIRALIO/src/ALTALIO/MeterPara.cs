@@ -168,7 +168,7 @@ namespace PRIRALIO.ALTALIO
 
             string ret = "";
 
-            FormatData mmtdata = new FormatData();
+            FormatData format = new FormatData();
 
             try
             {
@@ -241,7 +241,7 @@ namespace PRIRALIO.ALTALIO
 
                         obis = dt.Rows[0]["Obis"].ToString();
                         nCmdID = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
-                        obis=mmtdata.OBISToString(obis);
+                        obis=format.OBISToString(obis);
                         // A command is ClassID, the OBIS string and Attribute concatenated, in
                         // that order.
                         string readCmd = dt.Rows[0]["ClassID"].ToString() + obis + dt.Rows[0]["Attribute"].ToString();
@@ -263,14 +263,14 @@ namespace PRIRALIO.ALTALIO
                                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")" + "\r");
                                 continue ;
                             }
-                            prevdata = mmtdata.GetDetailData_DLMS(prevdata);
+                            prevdata = format.GetDetailData_DLMS(prevdata);
                             // The decoded 0300 reply is comma-separated. The first field is the
                             // scaler as a signed 16-bit number and the second is the unit code as
                             // a byte.
                             string[] cell = prevdata.Split(',');
 
                             scaler = Convert.ToInt16(cell[0]);
-                            unit = mmtdata.GetDlmsUnit(Convert.ToByte(cell[1]));
+                            unit = format.GetDlmsUnit(Convert.ToByte(cell[1]));
                             
                         }
 
@@ -290,7 +290,7 @@ namespace PRIRALIO.ALTALIO
                                 case 0:
                                     // The meter number is shown through the same scaler and unit
                                     // formatting as numeric values.
-                                    this.txtMeterNo.Text = mmtdata.GetDetailDataWithScalerAndUnit(nCmdID, ret, scaler, unit);
+                                    this.txtMeterNo.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, ret, scaler, unit);
                                     break;
 
                                 case 1:
@@ -387,7 +387,7 @@ namespace PRIRALIO.ALTALIO
 
             string ret = "";
 
-            FormatData mmtdata = new FormatData();
+            FormatData format = new FormatData();
 
             try
             {
@@ -423,7 +423,7 @@ namespace PRIRALIO.ALTALIO
                             cmdid = 500000;
                             ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, ckMeterNumber.Text + "......");
                             // The meter number text goes through AscToStrHex before packing.
-                            data = mmtdata.AscToStrHex(txtMeterNo.Text);
+                            data = format.AscToStrHex(txtMeterNo.Text);
                             break;
                         case 1: if (!ckCountWay_ZXYG.Checked) continue;
                             cmdid = 500063;
@@ -479,7 +479,7 @@ namespace PRIRALIO.ALTALIO
                         datatype = Convert.ToInt16(dt.Rows[0]["DataType"].ToString());
 
                         obis = dt.Rows[0]["Obis"].ToString();
-                        obis = mmtdata.OBISToString(obis);
+                        obis = format.OBISToString(obis);
                         MeterCmd = dt.Rows[0]["ClassID"].ToString() + obis + dt.Rows[0]["Attribute"].ToString();
                         // The table's Write_YN column decides whether the command is sent as a
                         // write or as an action.
@@ -512,8 +512,8 @@ namespace PRIRALIO.ALTALIO
                   // 0.0.96.1.3.255 attribute 0200 with data type 9, and its result is not logged.
                   operatorid = ncfgfile.ReadStrValue("Config", "Operator", "");
                  p.WriteOrAction = 1;
-                 p.MeterCmd = "0001" + mmtdata.OBISToString("0.0.96.1.3.255") + "0200";
-                 p.WriteData = mmtdata.PackDlmsFormatData(mmtdata.AscToStrHex(operatorid), 9);
+                 p.MeterCmd = "0001" + format.OBISToString("0.0.96.1.3.255") + "0200";
+                 p.WriteData = format.PackDlmsFormatData(format.AscToStrHex(operatorid), 9);
                  blnRet = p.Write();
                 
             }
