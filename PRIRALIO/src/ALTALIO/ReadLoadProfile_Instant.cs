@@ -104,12 +104,12 @@ namespace PRIRALIO.ALTALIO
             Protocol.Protocol pc = new Protocol.Protocol(3);
             pc.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ini.ReadStrValue("Config", "MeterNo", "");//通讯地址      
-            string sWriterNo = ini.ReadStrValue("Config", "PriAddr", "17");//主站地址
+            string sPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");//主站地址
             string sMeterAdd = ini.ReadStrValue("Config", "MeterAddr", "");//表地址
             string sPwd = ini.ReadStrValue("Config", "Password", "");//唛头密码
 
             pc.SetCom(sCom, iBaudRate);
-            pc.SetPara(sWriterNo.PadLeft(2, '0'), sMeterAdd.PadLeft(2, '0'), sMeterNo);
+            pc.SetPara(sPriAddr.PadLeft(2, '0'), sMeterAdd.PadLeft(2, '0'), sMeterNo);
             pc.Password = sPwd;
             pc.EK = null;
             pc.SleeppingTime = iSleeptime;
@@ -141,11 +141,11 @@ namespace PRIRALIO.ALTALIO
 
                 string newdata = string.Empty;
                 string cmd = string.Empty;
-                string obis2 = string.Empty;
+                string classId = string.Empty;
                 string obis = string.Empty;
                 newdata = "A2";
                 DataTable eventTable = database.GetTable(string.Format("Select * From Command_DLMS_Event Where EventID='{0}'", newdata));
-                obis2 = eventTable.Rows[0]["ClassID"].ToString();
+                classId = eventTable.Rows[0]["ClassID"].ToString();
                 obis = eventTable.Rows[0]["Obis"].ToString();
                 ((Main_ALTALIO)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Channel") + "......");
                 string[] tmp = obis.Split(new char[] { '.' });
@@ -157,7 +157,7 @@ namespace PRIRALIO.ALTALIO
 
                 // Attribute 3 is read first to get the column list that builds the grid. The data
                 // read below uses attribute 2, with "0201" adding the time range.
-                cmd = obis2 + obis + "0300";
+                cmd = classId + obis + "0300";
                 pc.MeterCmd = cmd;
                 Application.DoEvents();
                 newdata = pc.Read();
@@ -179,7 +179,7 @@ namespace PRIRALIO.ALTALIO
                 int count = detaildata.Length;
 
                 if (rbAllData.Checked)
-                    cmd = obis2 + obis + "0200";
+                    cmd = classId + obis + "0200";
                 else
                 {
                     int year = dtTimeFrom.Value.Year;
@@ -201,7 +201,7 @@ namespace PRIRALIO.ALTALIO
                     // Only the two dates vary. The "090C" before each one marks it as a 12-byte
                     // octet string, so both dates must stay exactly 24 hex chars.
                     string fullCmd = "010204020412000809060000010000FF0F02120000090C" + startTime + "090C" + endTime + "0100";
-                    cmd = obis2 + obis + "0201" + fullCmd;
+                    cmd = classId + obis + "0201" + fullCmd;
                 }
 
                 pc.MeterCmd = cmd;
@@ -330,7 +330,7 @@ namespace PRIRALIO.ALTALIO
             {
                 // Numbering comes from the current row count, so it carries on across blocks; the
                 // CurrentCell assignment below scrolls to the newest row.
-                int dddd = dataGridView1.Rows.Count;
+                int rowIndex = dataGridView1.Rows.Count;
                 string str = strs[CC];
                 string[] str2 = str.Split(new char[] { ',' });
 
@@ -339,7 +339,7 @@ namespace PRIRALIO.ALTALIO
                 for (int j = 0; j < str2.Length + 1; j++)
                 {
                     if (j == 0)
-                        strCs[j] = (dddd + 1).ToString();
+                        strCs[j] = (rowIndex + 1).ToString();
                     else
                     {
                         // 24 hex chars is a 12-byte date-time and is shown as a time; any other
@@ -365,7 +365,7 @@ namespace PRIRALIO.ALTALIO
 
                 }
                 dataGridView1.Rows.Add(strCs);
-                dataGridView1.CurrentCell = dataGridView1.Rows[dddd].Cells[0];
+                dataGridView1.CurrentCell = dataGridView1.Rows[rowIndex].Cells[0];
             }
         }
 
