@@ -76,7 +76,7 @@ namespace PRIRALIO.ALTALIO
             if (arrary[0] == "") return;
             for (int i = 0; i < profileCodes; i++)
             {
-                string nextStr = "";
+                string title = "";
                 string[] tmp = arrary[i].Split(',');
                 string classID = tmp[0];
                 string obis = formatData.StringToOBIS(tmp[1]);
@@ -92,11 +92,11 @@ namespace PRIRALIO.ALTALIO
                 DataTable table = database.GetTable(cmd);
                 if (table.Rows.Count != 0)
                 {
-                    string desc = table.Rows[0]["Unit"].ToString();
+                    string unit = table.Rows[0]["Unit"].ToString();
                     string item = lang.GetLanguage("proFileItem" + table.Rows[0]["Item"].ToString());
                     // A stored "null" string counts as having no unit.
-                    if (desc == "null" || desc == "") nextStr = item;
-                    else nextStr = item + "(" + desc + ")";
+                    if (unit == "null" || unit == "") title = item;
+                    else title = item + "(" + unit + ")";
 
                     // These come from the matching ProfileItems row; without one the column gets an
                     // empty unit and no scaling. GetProfileData expects a unit for every column it formats.
@@ -107,11 +107,11 @@ namespace PRIRALIO.ALTALIO
                 }
                 else
                 {
-                    nextStr = obis;
+                    title = obis;
                     units[i] = "";
                     scales[i] = 0;
                 }
-                dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), nextStr);
+                dataGridView1.Columns.Add("Columns" + (i + 1).ToString(), title);
             }
         }
         /// <summary>
@@ -451,21 +451,21 @@ namespace PRIRALIO.ALTALIO
         /// <returns></returns>
         private string GetProfileData(string data,int scaler,string unit)
         {
-            string nextstr = data;
+            string value = data;
             // Units containing "h" use the meter-wide Pscaler, and all other units use the
             // per-column scaler. For example, raw 12345 with Pscaler -1 gives 1234.5, and a "k"
             // unit divides that by 1000 to 1.2345.
             if (unit.ToLower().Contains("h"))
             {
                 if (unit.ToLower().Contains("k"))
-                    nextstr = ((decimal)(Convert.ToInt64(data) * System.Math.Pow(10, Pscaler)) / 1000.0M).ToString();
+                    value = ((decimal)(Convert.ToInt64(data) * System.Math.Pow(10, Pscaler)) / 1000.0M).ToString();
                 else
-                    nextstr = (Convert.ToInt64(data) * System.Math.Pow(10, Pscaler)).ToString();
+                    value = (Convert.ToInt64(data) * System.Math.Pow(10, Pscaler)).ToString();
             }
             else
-                nextstr = (Convert.ToInt64(data) * System.Math.Pow(10, scaler)).ToString();
+                value = (Convert.ToInt64(data) * System.Math.Pow(10, scaler)).ToString();
 
-            return nextstr;
+            return value;
         }
         #region 多语言
         /// <summary>
