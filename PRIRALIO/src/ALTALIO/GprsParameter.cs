@@ -941,11 +941,11 @@ namespace PRIRALIO.ALTALIO
             try
             {
                 this.Cursor = Cursors.WaitCursor;
-                ArrayList strRet = new ArrayList();
+                ArrayList lines = new ArrayList();
                 string where = string.Empty;
                 string dlmsid = string.Empty;
                 string writedata = string.Empty;
-                strRet.Add("#" + this.Text);
+                lines.Add("#" + this.Text);
                 for (int i = 0; i < 13; i++)
                 {
                     Application.DoEvents();
@@ -1101,11 +1101,11 @@ namespace PRIRALIO.ALTALIO
                         writedata = pack.PackDlmsFormatData(writedata, dataType);
                         // Each entry reads "#*" + request id + "*" + data, with the data already
                         // packed for the row's data type.
-                        strRet.Add("#*" + dlmsid + "*" + writedata);
+                        lines.Add("#*" + dlmsid + "*" + writedata);
                     }
                 }
                 CfgFile cfg = new CfgFile();
-                cfg.Save(strRet);
+                cfg.Save(lines);
             }
             finally
             {
