@@ -81,16 +81,16 @@ namespace PRIRALIO.BELNEMEX
                 //获得权限内容
                 string sql = "Select * From ArtRightList Where ArtRightCode={0} and MenuName='{1}' and MeterType='" + (MeterKind ?? "").Replace("'", "''") + "'";
                 sql = string.Format(sql, Login.flag, (name ?? "").Replace("'", "''"));
-                DatabaseTool dt = new DatabaseTool(DatabaseFunc.Kind);
-                DataTable dapterTable = dt.GetTable(sql);
+                DatabaseTool dbconn = new DatabaseTool(DatabaseFunc.Kind);
+                DataTable dt = dbconn.GetTable(sql);
                 // With no matching row, read and write both stay false and the panel still opens
                 // without rights.
-                if (dapterTable.Rows.Count > 0)
+                if (dt.Rows.Count > 0)
                 {
                     // Convert.ToBoolean accepts only "True"/"False" text, ignoring case. Any other
                     // stored value, such as "1", throws FormatException.
-                    read = Convert.ToBoolean(dapterTable.Rows[0]["CanRead"].ToString());
-                    write = Convert.ToBoolean(dapterTable.Rows[0]["CanWrite"].ToString());
+                    read = Convert.ToBoolean(dt.Rows[0]["CanRead"].ToString());
+                    write = Convert.ToBoolean(dt.Rows[0]["CanWrite"].ToString());
                 }
             }
             // Names with no case here, for example the tags "ReadBillingEnergy" or "ReadEnergy",
