@@ -159,7 +159,7 @@ namespace PRIRALIO.BELNEMEX
                 }
                 ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
-                string strApduRTS = string.Empty;
+                string str = string.Empty;
                 string CmdType = string.Empty;
                 // The step order is fixed: 0 digit layout, 1 outage mode, 2 scroll time, 3
                 // key-press time. Unchecked items are skipped.
@@ -203,19 +203,19 @@ namespace PRIRALIO.BELNEMEX
                             ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage(ckJianxian.Text) + "...");
                             break;
                     }
-                    strApduRTS = "Select * From Command_IEC_L Where CmdID={0}";
-                    strApduRTS = string.Format(strApduRTS, cmdid);
-                    DataTable tabCmd = database.GetTable(strApduRTS);
+                    str = "Select * From Command_IEC_L Where CmdID={0}";
+                    str = string.Format(str, cmdid);
+                    DataTable tabCmd = database.GetTable(str);
                     // A missing command row skips the item silently, so its "..." log line gets no
                     // result.
                     if (tabCmd.Rows.Count == 0)
                         continue;
                     m_Protocol.MeterCmd = tabCmd.Rows[0]["Obis"].ToString();
 
-                    strApduRTS = m_Protocol.Read();
+                    str = m_Protocol.Read();
                     // A null or empty reply counts as failure for this item only. The remaining
                     // items are still read.
-                    if (strApduRTS == "" || strApduRTS == null)
+                    if (str == "" || str == null)
                     {
                         ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(m_Protocol.ReturnErrorInfo) + ")\r");
                         continue;
@@ -225,17 +225,17 @@ namespace PRIRALIO.BELNEMEX
                         case 0:
                             // The reply has to equal one of the Num codes, for example "62", for
                             // an entry to be chosen.
-                            cbDigiNums.SelectedValue = strApduRTS;
+                            cbDigiNums.SelectedValue = str;
                             break;
                         case 1:
-                            cmbDisplay.SelectedValue = strApduRTS;
+                            cmbDisplay.SelectedValue = str;
                             break;
                         case 2:
                             // The control accepts only 3 to 99. An out-of-range or non-numeric
                             // reply counts as failure for this item only. For example, a reply of
                             // "07" gives 7.
                             int lx;
-                            if (!int.TryParse(strApduRTS, out lx) || lx < numLXTime.Minimum || lx > numLXTime.Maximum)
+                            if (!int.TryParse(str, out lx) || lx < numLXTime.Minimum || lx > numLXTime.Maximum)
                             {
                                 ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                                 continue;
@@ -244,7 +244,7 @@ namespace PRIRALIO.BELNEMEX
                             break;
                         case 3:
                             int kp;
-                            if (!int.TryParse(strApduRTS, out kp) || kp < nudKeyPress.Minimum || kp > nudKeyPress.Maximum)
+                            if (!int.TryParse(str, out kp) || kp < nudKeyPress.Minimum || kp > nudKeyPress.Maximum)
                             {
                                 ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                                 continue;
@@ -309,7 +309,7 @@ namespace PRIRALIO.BELNEMEX
                 }
                 ((Main_BELNEMEX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
-                string strApduRTS = string.Empty;
+                string str = string.Empty;
                 string CmdType = string.Empty;
                 string data = string.Empty;
                 for (int j = 0; j < 4; j++)
@@ -355,9 +355,9 @@ namespace PRIRALIO.BELNEMEX
                             data = nudKeyPress.Value.ToString().PadLeft(2, '0');
                             break;
                     }
-                    strApduRTS = "Select * From Command_IEC_L Where CmdID={0}";
-                    strApduRTS = string.Format(strApduRTS, cmdid);
-                    DataTable tabCmd = database.GetTable(strApduRTS);
+                    str = "Select * From Command_IEC_L Where CmdID={0}";
+                    str = string.Format(str, cmdid);
+                    DataTable tabCmd = database.GetTable(str);
                     if (tabCmd.Rows.Count == 0)
                         continue;
                     m_Protocol.MeterCmd = tabCmd.Rows[0]["Obis"].ToString();
