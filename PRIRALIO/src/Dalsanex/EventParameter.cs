@@ -151,7 +151,7 @@ namespace PRIRALIO.Dalsanex
                     Application.DoEvents();
                     if (this.stop == true)
                         return;
-                    string sqlSelect = string.Empty;
+                    string cmd = string.Empty;
                     switch (k)
                     {
                         case 0:
@@ -159,53 +159,53 @@ namespace PRIRALIO.Dalsanex
                                 continue;
                             // The codes "1111" to "1117" are the same ones the write uses for the
                             // same items. Keep both methods in step when one changes.
-                            sqlSelect = "1111";
+                            cmd = "1111";
                             ((Main_Dalsanex)(main)).WriteLogInRichedit(Color.Black, ckLowVoltageValue1.Text + "...");
                             break;
 
                         case 1:
                             if (!ckLowVoltageTime.Checked)
                                 continue;
-                            sqlSelect = "1112";
+                            cmd = "1112";
                             ((Main_Dalsanex)(main)).WriteLogInRichedit(Color.Black, ckLowVoltageTime.Text + "...");
                             break;
 
                         case 2:
                             if (!ckOverVoltageValue1.Checked)
                                 continue;
-                            sqlSelect = "1113";
+                            cmd = "1113";
                             ((Main_Dalsanex)(main)).WriteLogInRichedit(Color.Black, ckOverVoltageValue1.Text + "...");
                             break;
 
                         case 3:
                             if (!ckOverVoltageTime.Checked)
                                 continue;
-                            sqlSelect = "1114";
+                            cmd = "1114";
                             ((Main_Dalsanex)(main)).WriteLogInRichedit(Color.Black, ckOverVoltageTime.Text + "...");
                             break;
 
                         case 4:
                             if (!ckAbsenceVoltage.Checked)
                                 continue;
-                            sqlSelect = "1115";
+                            cmd = "1115";
                             ((Main_Dalsanex)(main)).WriteLogInRichedit(Color.Black, ckAbsenceVoltage.Text + "...");
                             break;
 
                         case 5:
                             if (!ckAbsenceTime.Checked)
                                 continue;
-                            sqlSelect = "1116";
+                            cmd = "1116";
                             ((Main_Dalsanex)(main)).WriteLogInRichedit(Color.Black, ckAbsenceTime.Text + "...");
                             break;
 
                         case 6:
                             if (!ckAbsenceCurrent.Checked)
                                 continue;
-                            sqlSelect = "1117";
+                            cmd = "1117";
                             ((Main_Dalsanex)(main)).WriteLogInRichedit(Color.Black, ckAbsenceCurrent.Text + "...");
                             break;
                     }
-                    p.MeterCmd = sqlSelect;
+                    p.MeterCmd = cmd;
                     Result = p.Read();
                     // The first empty, null or "Not Support" reply ends the whole read. Items
                     // after it are not attempted, and the finally block still closes the session.
