@@ -173,10 +173,10 @@ namespace PRIRALIO.Dalsanex
                 IniFiles.IniFiles iniFiles = new IniFiles.IniFiles();
                 iniFiles.IniFileName = Application.StartupPath + @"\sys.cfg";
 
-                string strComponent = iniFiles.ReadStrValue("COM", "COM", "COM1");
+                string comPort = iniFiles.ReadStrValue("COM", "COM", "COM1");
                 // A non-numeric value in sys.cfg throws here, before the port is set up or the try
                 // block is entered.
-                int nskbaudrate = Convert.ToInt32(iniFiles.ReadStrValue("COM", "BaudRate", "1200"));
+                int baudRate = Convert.ToInt32(iniFiles.ReadStrValue("COM", "BaudRate", "1200"));
                 int nSleeppingTime = Convert.ToInt32(iniFiles.ReadStrValue("COM", "SleeppingTime", "200"));
                 int nWaittingTime = Convert.ToInt32(iniFiles.ReadStrValue("COM", "WaittingTime", "1500"));
                 uint nLoopCount = Convert.ToUInt32(iniFiles.ReadStrValue("Config", "LoopNums", "1"));
@@ -190,7 +190,7 @@ namespace PRIRALIO.Dalsanex
                 string strPassword = iniFiles.ReadStrValue("Config", "Password", "");
                 protocol.Password_IEC62056 = iniFiles.ReadStrValue("Config", "Password_IEC62056", "");
 
-                protocol.SetCom(strComponent, nskbaudrate);
+                protocol.SetCom(comPort, baudRate);
                 // Both addresses are padded to two digits. For example, "1" becomes "01", and the
                 // default "17" is left as it is.
                 protocol.SetPara(strPriAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMeterNo);
@@ -202,7 +202,7 @@ namespace PRIRALIO.Dalsanex
                 protocol.WaittingTime = nWaittingTime;
 
                 string strErrorInfo = "";
-                FormatData form = new FormatData();
+                FormatData format = new FormatData();
                 try
                 {
                     this.Cursor = Cursors.WaitCursor;
@@ -324,8 +324,8 @@ namespace PRIRALIO.Dalsanex
             IniFiles.IniFiles iniFiles = new IniFiles.IniFiles();
             iniFiles.IniFileName = Application.StartupPath + @"\sys.cfg";
 
-            string strComponent = iniFiles.ReadStrValue("COM", "COM", "COM1");
-            int nskbaudrate = Convert.ToInt32(iniFiles.ReadStrValue("COM", "BaudRate", "1200"));
+            string comPort = iniFiles.ReadStrValue("COM", "COM", "COM1");
+            int baudRate = Convert.ToInt32(iniFiles.ReadStrValue("COM", "BaudRate", "1200"));
             int nSleeppingTime = Convert.ToInt32(iniFiles.ReadStrValue("COM", "SleeppingTime", "200"));
             int nWaittingTime = Convert.ToInt32(iniFiles.ReadStrValue("COM", "WaittingTime", "1500"));
             uint nLoopCount = Convert.ToUInt32(iniFiles.ReadStrValue("Config", "LoopNums", "1"));
@@ -339,7 +339,7 @@ namespace PRIRALIO.Dalsanex
             string strPassword = iniFiles.ReadStrValue("Config", "Password", "");
             protocol.Password_IEC62056 = iniFiles.ReadStrValue("Config", "Password_IEC62056", "");
 
-            protocol.SetCom(strComponent, nskbaudrate);
+            protocol.SetCom(comPort, baudRate);
             protocol.SetPara(strPriAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMeterNo);
             protocol.Password = strPassword;
             protocol.MeterAddr = strMeterAddr;
@@ -349,7 +349,7 @@ namespace PRIRALIO.Dalsanex
             protocol.WaittingTime = nWaittingTime;
 
             string strErrorInfo = "";
-            FormatData form = new FormatData();
+            FormatData format = new FormatData();
             try
             {
                 this.Cursor = Cursors.WaitCursor;
