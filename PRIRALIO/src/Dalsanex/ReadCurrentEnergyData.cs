@@ -205,24 +205,24 @@ namespace PRIRALIO.Dalsanex
             // The flag is cleared on each read so that a Stop from an earlier run does not end
             // this one at once.
             stop = false;
-            Protocol.Protocol mmtp = new Protocol.Protocol(MeterProtocol);
-            mmtp.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
-            string typeByte = inif.ReadStrValue("Config", "MeterNo", "");
+            Protocol.Protocol protocol = new Protocol.Protocol(MeterProtocol);
+            protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
+            string meterNo = inif.ReadStrValue("Config", "MeterNo", "");
             string priAddr = inif.ReadStrValue("Config", "PriAddr", "17");
             string meterAddr = inif.ReadStrValue("Config", "MeterAddr", "");
             string password = inif.ReadStrValue("Config", "Password", "");
-            mmtp.Password_IEC62056 = inif.ReadStrValue("Config", "Password_IEC62056", "");
+            protocol.Password_IEC62056 = inif.ReadStrValue("Config", "Password_IEC62056", "");
             
-            mmtp.SetCom(com, bauderate);
+            protocol.SetCom(com, bauderate);
             // Addresses shorter than two characters get a leading zero, for example "7" becomes
             // "07".
-            mmtp.SetPara(priAddr.PadLeft(2,'0'), meterAddr.PadLeft(2,'0'), typeByte);
-            mmtp.Password = password;
-            mmtp.MeterAddr = meterAddr;
-            mmtp.EK = null;
+            protocol.SetPara(priAddr.PadLeft(2,'0'), meterAddr.PadLeft(2,'0'), meterNo);
+            protocol.Password = password;
+            protocol.MeterAddr = meterAddr;
+            protocol.EK = null;
 
-            mmtp.SleeppingTime = sleepingTime;
-            mmtp.WaittingTime = waittingTime;
+            protocol.SleeppingTime = sleepingTime;
+            protocol.WaittingTime = waittingTime;
             string errorCode = "";
             FormatData fd = new FormatData();
 
@@ -232,9 +232,9 @@ namespace PRIRALIO.Dalsanex
                 btnReadMeter.Enabled = false;
                 ((Main_Dalsanex)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 //握手
-                if (!mmtp.ShakingHand(ref errorCode))
+                if (!protocol.ShakingHand(ref errorCode))
                 {
-                    ((Main_Dalsanex)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(mmtp.ReturnErrorInfo) + "\r");
+                    ((Main_Dalsanex)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + "\r");
                     dlg.ErrorDlg(lang.GetLanguage(errorCode));
                     // An early return after a failed handshake still goes through finally, so the
                     // port is always closed.
@@ -275,14 +275,14 @@ namespace PRIRALIO.Dalsanex
                             // the total row gives "1.8.0". Columns[i + 1] is the collection index,
                             // not the display order, so a user dragging columns does not change
                             // which code is read.
-                            mmtp.MeterCmd = dataGridView1.Columns[i + 1].ToolTipText + dr.Cells[0].Tag;
-                            meterReturn = mmtp.Read();
+                            protocol.MeterCmd = dataGridView1.Columns[i + 1].ToolTipText + dr.Cells[0].Tag;
+                            meterReturn = protocol.Read();
                             //读失败答复
                             if (meterReturn == "" || meterReturn == null)
                             {
                                 ((Main_Dalsanex)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") 
-                                        + "(" + lang.GetLanguage(mmtp.ReturnErrorInfo) + "\r");
-                                dr.Cells[i + 1].Value = lang.GetLanguage("Failure") + "(" + mmtp.ReturnErrorInfo + ")";
+                                        + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + "\r");
+                                dr.Cells[i + 1].Value = lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")";
                                 dr.Cells[i + 1].Style.BackColor = Color.Yellow;
                             }
                             else
@@ -305,8 +305,8 @@ namespace PRIRALIO.Dalsanex
             {
                 // Runs on every exit path (success, stop, handshake failure or exception), so the
                 // meter is reset and the port is released.
-                mmtp.ResetMeter();
-                mmtp.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 Cursor = Cursors.Default;
                 btnReadMeter.Enabled = true;
             }
