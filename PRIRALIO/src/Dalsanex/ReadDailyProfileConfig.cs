@@ -249,12 +249,12 @@ namespace PRIRALIO.Dalsanex
 
         private void SetChecked(string[] str)
         {
-            bool bissign = false;
+            bool matched = false;
             foreach (TreeNode node1 in myTreeView1.Nodes)
             {
                 foreach (TreeNode node2 in node1.Nodes)
                 {
-                    bissign = false;
+                    matched = false;
                     if (node2.Tag != null)
                     {
                         if (node2.Tag.ToString().Substring(0, 1) == "D")
@@ -263,7 +263,7 @@ namespace PRIRALIO.Dalsanex
                             {
                                 // Each child takes at most one bit, so the scan stops after the
                                 // first match.
-                                if (bissign)
+                                if (matched)
                                 {
                                     break;
                                 }
@@ -275,7 +275,7 @@ namespace PRIRALIO.Dalsanex
                                         double f1 = Math.Pow(2, (double)i);
                                         ConfigForLoadPro += f1;
                                         node2.Tag = "D" + i.ToString() + "T";
-                                        bissign = true;
+                                        matched = true;
                                     }
                                 }
                             }
