@@ -176,7 +176,7 @@ namespace PRIRALIO.Dalsanex
                 ((Main_Dalsanex)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 //命令组
                 string sql = string.Empty;
-                string cmd2 = string.Empty;
+                string reply = string.Empty;
                 
                 // Read has four steps and write has five. Test mode is write-only, so it sits at
                 // index 2 only in the write loop. Keep both switch blocks in step with their own
@@ -224,10 +224,10 @@ namespace PRIRALIO.Dalsanex
                     if (tabCmd.Rows.Count == 0)
                         continue;
                     ProtocolDll.MeterCmd = tabCmd.Rows[0]["Obis"].ToString();
-                    cmd2 = ProtocolDll.Read();
+                    reply = ProtocolDll.Read();
                     // A null or empty reply counts as a failure. Only this item is skipped, and
                     // the remaining ticked items are still read.
-                    if (cmd2 == "" || cmd2 == null)
+                    if (reply == "" || reply == null)
                     {
                         ((Main_Dalsanex)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(ProtocolDll.ReturnErrorInfo) + ")" + "\r");
                         continue;
@@ -236,17 +236,17 @@ namespace PRIRALIO.Dalsanex
                     switch (i)
                     {
                         case 0:
-                            txtMeterNo.Text = cmd2;
+                            txtMeterNo.Text = reply;
                             break;
                         case 1:
                             // The reply must equal one of the bound values "01", "09" or "0D"
                             // exactly for an item to become selected.
-                            cmbMM.SelectedValue = cmd2;
+                            cmbMM.SelectedValue = reply;
                             break;
                         // The reply is parsed as a decimal, raised to Minimum when lower and cut
                         // to Maximum when higher. For example, a reply of "0" shows as 1.
-                        case 2: {decimal d = Convert.ToDecimal(cmd2);nudNoNumber.Value = d < nudNoNumber.Minimum ? nudNoNumber.Minimum : (d > nudNoNumber.Maximum ? nudNoNumber.Maximum : d); break;}
-                        case 3: {decimal d = Convert.ToDecimal(cmd2);nudNoTime.Value = d < nudNoTime.Minimum ? nudNoTime.Minimum : (d > nudNoTime.Maximum ? nudNoTime.Maximum : d); break;}
+                        case 2: {decimal d = Convert.ToDecimal(reply);nudNoNumber.Value = d < nudNoNumber.Minimum ? nudNoNumber.Minimum : (d > nudNoNumber.Maximum ? nudNoNumber.Maximum : d); break;}
+                        case 3: {decimal d = Convert.ToDecimal(reply);nudNoTime.Value = d < nudNoTime.Minimum ? nudNoTime.Minimum : (d > nudNoTime.Maximum ? nudNoTime.Maximum : d); break;}
 
 
                     }
