@@ -183,7 +183,7 @@ namespace PRIRALIO.ALTALIO
             if (!UsbKey.CheckUsbKey()) return true;
             for (int i = 0; i < MdiChildren.Length; i++)
             {
-                if (MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (MdiChildren[i].Name == ChildrenFormName)
                 {
                     MdiChildren[i].Activate();
                     return true;

@@ -361,7 +361,7 @@ namespace PRIRALIO.BELNEMEX
             foreach (Form form in MdiChildren)
             {
                 // MDI children are matched by form Name, so each name opens at most one instance.
-                if (form.Name.ToString() == ChildrenFormName)
+                if (form.Name == ChildrenFormName)
                 {
                     //若有，呈现第一个被检查的MdiChildren元素
                     form.Activate();

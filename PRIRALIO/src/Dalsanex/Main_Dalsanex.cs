@@ -419,7 +419,7 @@ namespace PRIRALIO.Dalsanex
             {
                 // Matches on the child's Name. The first match is activated, and the search stops
                 // there.
-                if (this.MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (this.MdiChildren[i].Name == ChildrenFormName)
                 {
                     this.MdiChildren[i].Activate();
                     chk = true;

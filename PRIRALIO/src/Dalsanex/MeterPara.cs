@@ -137,7 +137,7 @@ namespace PRIRALIO.Dalsanex
             // sys.cfg is read again on each click, so port settings changed in the file apply
             // without reopening the panel. Defaults are COM1, 1200 baud, 200 ms sleep and 1500 ms
             // wait.
-            int Baud = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200").ToString());
+            int Baud = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int SleeppingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopNUmber = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
@@ -268,7 +268,7 @@ namespace PRIRALIO.Dalsanex
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string ComStr = ini.ReadStrValue("COM", "COM", "COM1");
-            int Baud = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200").ToString());
+            int Baud = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int SleeppingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopNUmber = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
