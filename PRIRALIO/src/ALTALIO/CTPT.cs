@@ -340,7 +340,7 @@ namespace PRIRALIO.ALTALIO
                     SqlString = formatData.OBISToString(SqlString);
                     lstrCommand = lTable.Rows[0]["ClassID"].ToString() + SqlString + lTable.Rows[0]["Attribute"].ToString();
                     // The Write_YN column selects write or action for this object.
-                    pro.WriteOrAction = (int)Convert.ToInt16(lTable.Rows[0]["Write_YN"].ToString());
+                    pro.WriteOrAction = Convert.ToInt16(lTable.Rows[0]["Write_YN"].ToString());
 
                     pro.MeterCmd = lstrCommand;
                     pro.WriteData = format.PackDlmsFormatData(lstrData, lDatatype);

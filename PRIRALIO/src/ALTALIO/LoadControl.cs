@@ -458,7 +458,7 @@ namespace PRIRALIO.ALTALIO
                     obis = format.OBISToString(obis);
                     cmdCode = dt.Rows[0]["ClassID"].ToString() + obis + dt.Rows[0]["Attribute"].ToString();
                     // Write_YN chooses between a write and an action for this command.
-                    protocol.WriteOrAction = (int)Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
+                    protocol.WriteOrAction = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
                     protocol.MeterCmd = cmdCode;
                     protocol.WriteData = format.PackDlmsFormatData(strVal, datatype);
                     bool ret = protocol.Write();

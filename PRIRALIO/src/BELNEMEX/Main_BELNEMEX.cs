@@ -596,7 +596,7 @@ namespace PRIRALIO.BELNEMEX
             if (CheckMdiFormIsExist("ReadCurrentEnergy")) return;
             ReadCurrentEnergy form = new ReadCurrentEnergy();
 
-            form.MdiParent = (Form)this;
+            form.MdiParent = this;
             form.WindowState = FormWindowState.Maximized;
 
             form.Show();

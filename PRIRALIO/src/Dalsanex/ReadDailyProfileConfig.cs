@@ -122,7 +122,7 @@ namespace PRIRALIO.Dalsanex
             protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
             protocol.Password = Password;
             protocol.MeterAddr = MeterAddr;
-            protocol.EK = (byte[])null;
+            protocol.EK = null;
             protocol.SleeppingTime = sleepingtime;
             protocol.WaittingTime = waittingtime;
 
@@ -326,7 +326,7 @@ namespace PRIRALIO.Dalsanex
             protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
             protocol.Password = Password;
             protocol.MeterAddr = MeterAddr;
-            protocol.EK = (byte[])null;
+            protocol.EK = null;
             protocol.SleeppingTime = sleepingtime;
             protocol.WaittingTime = waittingtime;
 
