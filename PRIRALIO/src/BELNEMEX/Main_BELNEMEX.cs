@@ -516,41 +516,41 @@ namespace PRIRALIO.BELNEMEX
             switch (e.Button.Name)
             {
                 case "btnLogin":
-                    menuLogin_Click(sender, e as EventArgs);
+                    menuLogin_Click(sender, e);
                     break;
                 case "btnLoginOut":
-                    menuLoginOut_Click(sender, e as EventArgs);
+                    menuLoginOut_Click(sender, e);
                     break;
                 case "btnSetCOM":
-                    menuSetCom_Click(sender, e as EventArgs);
+                    menuSetCom_Click(sender, e);
                     break;
                 case "btnSetLanguage":
-                    menuSetLanguage_Click(sender, e as EventArgs);
+                    menuSetLanguage_Click(sender, e);
                     break;
                 case "btnReadMeter":
-                    menuReadMeterFree_Click(sender, e as EventArgs);
+                    menuReadMeterFree_Click(sender, e);
                     break;
                 case "btnWriteMeter":
-                    menuWriteMeterFree_Click(sender, e as EventArgs);
+                    menuWriteMeterFree_Click(sender, e);
                     break;
                 case "btnExit":
-                    menuExit_Click(sender, e as EventArgs);
+                    menuExit_Click(sender, e);
                     break;
 
                 case "tbUser":
-                    menuOperatorManager_Click(sender, e as EventArgs);
+                    menuOperatorManager_Click(sender, e);
                     break;
                 case "tbRole":
-                    menuRightManager_Click(sender, e as EventArgs);
+                    menuRightManager_Click(sender, e);
                     break;
                 case "tbPassword":
-                    menuChangePwd_Click(sender, e as EventArgs);
+                    menuChangePwd_Click(sender, e);
                     break;
                 case "tbChangeMeter":
-                    menuSelectMeterKind_Click(sender, e as EventArgs);
+                    menuSelectMeterKind_Click(sender, e);
                     break;
                 case "tbSwitchUser":
-                    menuLogin_Click(sender, e as EventArgs);
+                    menuLogin_Click(sender, e);
                     break;
             }
         }
