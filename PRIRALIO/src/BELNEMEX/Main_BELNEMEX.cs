@@ -336,7 +336,7 @@ namespace PRIRALIO.BELNEMEX
         private void SetMenuEnable(int level)
         {
             //设置操作员管理权限 权限管理权限
-            if (level >= 3)
+            if (level >= Login.UserLevel.admin)
             {
                 menuOperatorManager.Enabled = true;
                 menuRightManager.Enabled = true;

@@ -393,7 +393,7 @@ namespace PRIRALIO.Dalsanex
         {
             // Level 3 and above may manage operators and rights. The toolbar buttons for the same
             // actions are gated by operator name in the constructor instead.
-            if (level >= 3)
+            if (level >= Login.UserLevel.admin)
             {
                 menuOperatorManager.Enabled = true;
                 menuRightManager.Enabled = true;
