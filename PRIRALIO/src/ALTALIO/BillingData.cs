@@ -162,7 +162,7 @@ namespace PRIRALIO.ALTALIO
             int baudRate = Convert.ToInt32(IniHelp.ReadStrValue("COM", "BaudRate", "1200"));
             int SleeppingTime = Convert.ToInt32(IniHelp.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaittingTime = Convert.ToInt32(IniHelp.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol mt = new Protocol.Protocol(3);
+            Protocol.Protocol mt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             mt.RS485 = Convert.ToBoolean(IniHelp.ReadStrValue("COM", "RS485", "False"));
             string meterno = IniHelp.ReadStrValue("Config", "MeterNo", "");
             string priaddr = IniHelp.ReadStrValue("Config", "PriAddr", "17");

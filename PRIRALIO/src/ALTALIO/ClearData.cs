@@ -125,7 +125,7 @@ namespace PRIRALIO.ALTALIO
 
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = Convert.ToBoolean(inifiles.ReadStrValue("COM", "RS485", "False"));
 

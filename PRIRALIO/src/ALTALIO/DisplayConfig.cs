@@ -228,7 +228,7 @@ namespace PRIRALIO.ALTALIO
             int WaittingTime = Convert.ToInt32(sysIniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNums = Convert.ToUInt32(sysIniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol m_protocol = new Protocol.Protocol(3);
+            Protocol.Protocol m_protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             m_protocol.RS485 = Convert.ToBoolean(sysIniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = sysIniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = sysIniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -581,7 +581,7 @@ namespace PRIRALIO.ALTALIO
             int WaittingTime = Convert.ToInt32(sysIniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNums = Convert.ToUInt32(sysIniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol m_protocol = new Protocol.Protocol(3);
+            Protocol.Protocol m_protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             m_protocol.RS485 = Convert.ToBoolean(sysIniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = sysIniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = sysIniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -131,7 +131,7 @@ namespace PRIRALIO.ALTALIO
             // The flag is cleared before the run so that an earlier stop does not end this one at
             // once.
             this.stop = false;
-            Protocol p = new Protocol(3);
+            Protocol p = new Protocol((int)Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -475,7 +475,7 @@ namespace PRIRALIO.ALTALIO
             int wait = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loops = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
-            Protocol p = new Protocol(3)
+            Protocol p = new Protocol((int)Protocol.ProtocolList.DLMS)
             {
                 RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"))
             };

@@ -104,7 +104,7 @@ namespace PRIRALIO.ALTALIO
 
             stop = false;//重置停止标志
 
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(af.ReadStrValue("COM", "RS485", "False"));
             string meterno = af.ReadStrValue("Config", "MeterNo", "");
             string priaddr = af.ReadStrValue("Config", "PriAddr", "17");
@@ -264,7 +264,7 @@ namespace PRIRALIO.ALTALIO
             uint loopnums = Convert.ToUInt32(af.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;//重置停止标志
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(af.ReadStrValue("COM", "RS485", "False"));
             string meterno = af.ReadStrValue("Config", "MeterNo", "");
             string priaddr = af.ReadStrValue("Config", "PriAddr", "17");

@@ -77,7 +77,7 @@ namespace PRIRALIO.ALTALIO
             int waitingtime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopCount = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol stTool = new Protocol.Protocol(3);
+            Protocol.Protocol stTool = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             stTool.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string pri_addr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -101,7 +101,7 @@ namespace PRIRALIO.ALTALIO
             int iBaudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int iSleeptime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int iWaittime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol pc = new Protocol.Protocol(3);
+            Protocol.Protocol pc = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pc.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ini.ReadStrValue("Config", "MeterNo", "");//通讯地址      
             string sPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");//主站地址

@@ -183,7 +183,7 @@ namespace PRIRALIO.ALTALIO
             int sl = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int wt = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string pri = ini.ReadStrValue("Config", "PriAddr", "17");
