@@ -258,7 +258,7 @@ namespace PRIRALIO.BELNEMEX
 
             this.Text = MeterKind;
             SetMenuEnable(Login.flag);
-            // These items are removed before the tree is built at 272. The tree is a one-time
+            // These items are removed before CopyMenuToTree builds the tree. The tree is a one-time
             // copy, so any removal after that call would not reach it.
             menu_MeterParameter.DropDownItems.Remove(menu_ProfileConfig);
             menu_MeterState.DropDownItems.Remove(menu_ReadHisEnergy);
