@@ -72,7 +72,7 @@ namespace PRIRALIO.ThreePhaseBasic
             // this run.
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ReadIni.ReadStrValue("COM", "RS485", "False"));
             string meterno = ReadIni.ReadStrValue("Config", "MeterNo", "");
             string pri_addr = ReadIni.ReadStrValue("Config", "PriAddr", "17");
@@ -268,7 +268,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ReadIni.ReadStrValue("COM", "RS485", "False"));
             string meterno = ReadIni.ReadStrValue("Config", "MeterNo", "");
             string pri_addr = ReadIni.ReadStrValue("Config", "PriAddr", "17");

@@ -229,7 +229,7 @@ namespace PRIRALIO.ThreePhaseBasic
             int Waitting_Time = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol MeterCom = new Protocol.Protocol(3);
+            Protocol.Protocol MeterCom = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             MeterCom.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
@@ -576,7 +576,7 @@ namespace PRIRALIO.ThreePhaseBasic
             int Waitting_Time = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol MeterCom = new Protocol.Protocol(3);
+            Protocol.Protocol MeterCom = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             MeterCom.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 

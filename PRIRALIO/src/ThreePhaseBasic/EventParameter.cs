@@ -95,7 +95,7 @@ namespace PRIRALIO.ThreePhaseBasic
             // Cleared at the start of each run so that an earlier stop does not cancel this read.
             stop = false;
 
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo=ini.ReadStrValue("Config", "MeterNo", "");//表号
             string sPriAddr=ini.ReadStrValue("Config", "PriAddr", "17");//主站地址     
@@ -409,7 +409,7 @@ namespace PRIRALIO.ThreePhaseBasic
             // Cleared at the start of each run so that an earlier stop does not cancel this write.
             stop = false;
 
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ini.ReadStrValue("Config", "MeterNo", "");//表号
             string sPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");//主站地址     

@@ -275,7 +275,7 @@ namespace PRIRALIO.ThreePhaseBasic
             int wait = Convert.ToInt32(my_ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopNums = Convert.ToUInt32(my_ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol pProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol pProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pProtocol.RS485 = Convert.ToBoolean(my_ini.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = my_ini.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = my_ini.ReadStrValue("Config", "PriAddr", "17");

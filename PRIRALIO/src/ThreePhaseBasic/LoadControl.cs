@@ -101,7 +101,7 @@ namespace PRIRALIO.ThreePhaseBasic
             // Cleared at the start so that a stop left over from an earlier run does not end this
             // one at once.
             stop = false;
-            Protocol.Protocol con = new Protocol.Protocol(3);
+            Protocol.Protocol con = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             con.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string metno, priaddr, meteraddr, password;
@@ -329,7 +329,7 @@ namespace PRIRALIO.ThreePhaseBasic
             int wTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol con = new Protocol.Protocol(3);
+            Protocol.Protocol con = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             con.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string metno, priaddr, meteraddr, password;

@@ -98,7 +98,7 @@ namespace PRIRALIO.ThreePhaseBasic
             uint iLoopTimes = Convert.ToUInt32(m_MyReadIniFiles.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol ProtocolExd = new Protocol.Protocol(3);
+            Protocol.Protocol ProtocolExd = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             ProtocolExd.RS485 = Convert.ToBoolean(m_MyReadIniFiles.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = m_MyReadIniFiles.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = m_MyReadIniFiles.ReadStrValue("Config", "PriAddr", "17");
@@ -276,7 +276,7 @@ namespace PRIRALIO.ThreePhaseBasic
             uint iLoopTimes = Convert.ToUInt32(m_MyReadIniFiles.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol ProtocolExd = new Protocol.Protocol(3);
+            Protocol.Protocol ProtocolExd = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             ProtocolExd.RS485 = Convert.ToBoolean(m_MyReadIniFiles.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = m_MyReadIniFiles.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = m_MyReadIniFiles.ReadStrValue("Config", "PriAddr", "17");

@@ -129,7 +129,7 @@ namespace PRIRALIO.ThreePhaseBasic
             UInt32 testnum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string no_meter = ini.ReadStrValue("Config", "MeterNo", "");
             string no_pri = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -334,7 +334,7 @@ namespace PRIRALIO.ThreePhaseBasic
             UInt32 testnum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string no_meter = ini.ReadStrValue("Config", "MeterNo", "");
             string no_pri = ini.ReadStrValue("Config", "PriAddr", "17");

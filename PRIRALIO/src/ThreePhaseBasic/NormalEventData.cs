@@ -80,7 +80,7 @@ namespace PRIRALIO.ThreePhaseBasic
             uint reading_loop_num = Convert.ToUInt32(ff.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             //参数配置
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ff.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ff.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = ff.ReadStrValue("Config", "PriAddr", "17");

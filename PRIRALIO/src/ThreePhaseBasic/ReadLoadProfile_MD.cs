@@ -172,7 +172,7 @@ namespace PRIRALIO.ThreePhaseBasic
             int waitt = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
 
             //create protocol
-            Protocol.Protocol _protocol = new Protocol.Protocol(3);
+            Protocol.Protocol _protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             _protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string meter = ini.ReadStrValue("Config", "MeterNo", "");

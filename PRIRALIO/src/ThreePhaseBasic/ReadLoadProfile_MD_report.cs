@@ -165,7 +165,7 @@ namespace PRIRALIO.ThreePhaseBasic
 			int sleeppingTime=System.Convert.ToInt32(config.ReadStrValue("COM","SleeppingTime","200"));
 			//代表等待回应报文的时间
 			int waittingTime=System.Convert.ToInt32(config.ReadStrValue("COM","WaittingTime","1500"));
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 			//代表是否RS485接口
 			protocol.RS485 = System.Convert.ToBoolean(config.ReadStrValue("COM", "RS485", "False"));
 			string meterno=config.ReadStrValue("Config","MeterNo","");

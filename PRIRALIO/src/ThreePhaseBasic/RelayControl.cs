@@ -140,7 +140,7 @@ namespace PRIRALIO.ThreePhaseBasic
             // one.
             stop = false;
             //Initial Protocol
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(Ini.ReadStrValue("COM", "RS485", "False"));
 
             string strMeterNo = Ini.ReadStrValue("Config", "MeterNo", "");
@@ -330,7 +330,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             stop = false;
             //Initial Protocol
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(Ini.ReadStrValue("COM", "RS485", "False"));
 
             string strMeterNo = Ini.ReadStrValue("Config", "MeterNo", "");
