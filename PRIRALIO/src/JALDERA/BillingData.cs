@@ -124,7 +124,7 @@ namespace PRIRALIO.JALDERA
             int bauderate = Convert.ToInt32(iniFile.ReadStrValue("COM", "BaudRate", "1200"));
             int sleeppingtime = Convert.ToInt32(iniFile.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittingtime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol proColumn = new Protocol.Protocol(3);
+            Protocol.Protocol proColumn = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             proColumn.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string meterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -66,7 +66,7 @@ namespace PRIRALIO.JALDERA {
             uint ReadLoopNums = Convert.ToUInt32(sys.ReadStrValue("Config", "LoopNums", "1")); //读取次数
             stop = false;
             //创建通讯管理类
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(sys.ReadStrValue("COM", "RS485", "False")); //RS485使能
             string meterno = sys.ReadStrValue("Config", "MeterNo", "");               //表号
             string priaddr = sys.ReadStrValue("Config", "PriAddr", "17");              //上位机地址
@@ -225,7 +225,7 @@ namespace PRIRALIO.JALDERA {
             uint ReadLoopNums = Convert.ToUInt32(sys.ReadStrValue("Config", "LoopNums", "1")); //读取次数
             stop = false;
             //创建通讯管理类
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(sys.ReadStrValue("COM", "RS485", "False")); //RS485使能
             string meterno = sys.ReadStrValue("Config", "MeterNo", "");               //表号
             string priaddr = sys.ReadStrValue("Config", "PriAddr", "17");              //上位机地址

@@ -249,7 +249,7 @@ namespace PRIRALIO.JALDERA
             int waittingTime = Convert.ToInt32(files.ReadStrValue("COM", "WaittingTime", "1500"));
             uint num5 = Convert.ToUInt32(files.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
-            global::Protocol.Protocol protocol = new global::Protocol.Protocol(3);
+            global::Protocol.Protocol protocol = new global::Protocol.Protocol((int)global::Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(files.ReadStrValue("COM", "RS485", "False"));
             string str2 = files.ReadStrValue("Config", "MeterNo", "");
             string str3 = files.ReadStrValue("Config", "PriAddr", "17");

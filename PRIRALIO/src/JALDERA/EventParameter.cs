@@ -208,7 +208,7 @@ namespace PRIRALIO.JALDERA
             stop = false;
             //连接串口
 
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(Inifile.ReadStrValue("COM", "RS485", "False"));
 
             string strMeterNo = Inifile.ReadStrValue("Config", "MeterNo", "");
@@ -597,7 +597,7 @@ namespace PRIRALIO.JALDERA
             stop = false;
             //连接串口
 
-            Protocol.Protocol meter = new Protocol.Protocol(3);
+            Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             meter.RS485 = Convert.ToBoolean(Inifile.ReadStrValue("COM", "RS485", "False"));
 

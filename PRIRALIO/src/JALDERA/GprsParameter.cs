@@ -94,7 +94,7 @@ namespace PRIRALIO.JALDERA
             int waittime = Convert.ToInt32(inif.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loop = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = inif.ReadStrValue("Config", "MeterNo", "");
@@ -360,7 +360,7 @@ namespace PRIRALIO.JALDERA
             int waittime = Convert.ToInt32(inif.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loop = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = inif.ReadStrValue("Config", "MeterNo", "");
             string Addr = inif.ReadStrValue("Config", "PriAddr", "17");

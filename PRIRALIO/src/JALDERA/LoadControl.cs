@@ -155,7 +155,7 @@ namespace PRIRALIO.JALDERA
             uint nTest = Convert.ToUInt32(iniFiles.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol objProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol objProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             objProtocol.RS485 = Convert.ToBoolean(iniFiles.ReadStrValue("COM", "RS485", "False"));
             string meterno = iniFiles.ReadStrValue("Config", "MeterNo", "");
             string pri = iniFiles.ReadStrValue("Config", "PriAddr", "17");
@@ -412,7 +412,7 @@ namespace PRIRALIO.JALDERA
             uint nTest = Convert.ToUInt32(iniFiles.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol objProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol objProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             objProtocol.RS485 = Convert.ToBoolean(iniFiles.ReadStrValue("COM", "RS485", "False"));
             string meterno = iniFiles.ReadStrValue("Config", "MeterNo", "");
             string pri = iniFiles.ReadStrValue("Config", "PriAddr", "17");

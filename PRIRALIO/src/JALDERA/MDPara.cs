@@ -78,7 +78,7 @@ namespace PRIRALIO.JALDERA
             uint LoopNums = Convert.ToUInt32(DCU7cfg.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol P_Protocol = new Protocol.Protocol(0x3);
+            Protocol.Protocol P_Protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             P_Protocol.RS485 = Convert.ToBoolean(DCU7cfg.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = DCU7cfg.ReadStrValue("Config", "MeterNo", "");
@@ -246,7 +246,7 @@ namespace PRIRALIO.JALDERA
             uint LoopNums = Convert.ToUInt32(DCU7cfg.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol P_Protocol = new Protocol.Protocol(0x3);
+            Protocol.Protocol P_Protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             P_Protocol.RS485 = Convert.ToBoolean(DCU7cfg.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = DCU7cfg.ReadStrValue("Config", "MeterNo", "");

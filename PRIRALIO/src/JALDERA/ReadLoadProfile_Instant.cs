@@ -109,7 +109,7 @@ namespace PRIRALIO.JALDERA
             int sleeppingtime = Convert.ToInt32(iniFiles.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittingtime = Convert.ToInt32(iniFiles.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol myProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol myProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             myProtocol.RS485 = Convert.ToBoolean(iniFiles.ReadStrValue("COM", "RS485", "False"));
         
 

@@ -157,7 +157,7 @@ namespace PRIRALIO.JALDERA
             int baudRate = Convert.ToInt32(inif.ReadStrValue("COM", "BaudRate", "1200"));
             int sleepTime = Convert.ToInt32(inif.ReadStrValue("COM", "SleeppingTime", "200"));
             int waitTime = Convert.ToInt32(inif.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol protocol = new Protocol.Protocol(3);  
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);  
             protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False")); 
             string meterno = inif.ReadStrValue("Config", "MeterNo", "");
             string priaddr = inif.ReadStrValue("Config", "PriAddr", "17");

@@ -158,7 +158,7 @@ namespace PRIRALIO.JALDERA
             int baudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int timeout = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int waitingtime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol Protl = new Protocol.Protocol(3);
+            Protocol.Protocol Protl = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             Protl.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             #endregion
 

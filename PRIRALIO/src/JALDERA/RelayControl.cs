@@ -109,7 +109,7 @@ namespace PRIRALIO.JALDERA
             uint numbers = Convert.ToUInt32(cfg.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol IEC = new Protocol.Protocol(3);
+            Protocol.Protocol IEC = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             IEC.RS485 = Convert.ToBoolean(cfg.ReadStrValue("COM", "RS485", "False"));
             string meterNo = cfg.ReadStrValue("Config", "MeterNo", "");
             string priAddr = cfg.ReadStrValue("Config", "PriAddr", "17");
@@ -270,7 +270,7 @@ namespace PRIRALIO.JALDERA
             uint numbers = Convert.ToUInt32(cfg.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol IEC = new Protocol.Protocol(3);
+            Protocol.Protocol IEC = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             IEC.RS485 = Convert.ToBoolean(cfg.ReadStrValue("COM", "RS485", "False"));
             string meterNo = cfg.ReadStrValue("Config", "MeterNo", "");
             string priAddr = cfg.ReadStrValue("Config", "PriAddr", "17");
