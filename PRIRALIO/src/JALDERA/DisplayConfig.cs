@@ -68,7 +68,7 @@ namespace PRIRALIO.JALDERA
         public DisplayConfig(Main_JALDERA m,bool canread,bool canwrite)
         {
             this.InitializeComponent();
-            this.main = (Form)m;
+            this.main = m;
             this.btnReadMeter.Enabled = canread;
             this.btnWriteMeter.Enabled = canwrite;
         }

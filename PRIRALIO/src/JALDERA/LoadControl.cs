@@ -346,13 +346,13 @@ namespace PRIRALIO.JALDERA
                             case 2:
                                 // The spinner accepts only 2 to 60 minutes; a value outside that
                                 // range throws.
-                                numNomalTime.Value = (int)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(cmdno, sql, scaler, ""));
+                                numNomalTime.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(cmdno, sql, scaler, ""));
                                 break;
                             case 3:
                                 // This spinner holds n1, despite its name, and the write takes
                                 // 511003 from the same control. It accepts 0 to 3. The read-only
                                 // remaining count goes to the text box in case 4.
-                                numNomalCutTimes_Remain.Value = (int)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(cmdno, sql, scaler, ""));
+                                numNomalCutTimes_Remain.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(cmdno, sql, scaler, ""));
                                 break;
                             case 4:
                                 // Remaining counts are shown as text, so no range applies.
@@ -369,11 +369,11 @@ namespace PRIRALIO.JALDERA
 
                                 break;
                             case 7:
-                                numEmergencyTime.Value = (int)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(cmdno, sql, scaler, ""));
+                                numEmergencyTime.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(cmdno, sql, scaler, ""));
 
                                 break;
                             case 8:
-                                numEmergencyCutTimes.Value = (int)Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(cmdno, sql, scaler, ""));
+                                numEmergencyCutTimes.Value = Convert.ToInt32(format.GetDetailDataWithScalerAndUnit(cmdno, sql, scaler, ""));
 
                                 break;
                             case 9:

@@ -202,7 +202,7 @@ namespace PRIRALIO.JALDERA
 
             for (int i = 0; i < this.MdiChildren.Length; i++)
             {
-                if (this.MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (this.MdiChildren[i].Name == ChildrenFormName)
                 {
                     //获得当前焦点
                     this.MdiChildren[i].Activate(); //显示窗体
@@ -318,7 +318,7 @@ namespace PRIRALIO.JALDERA
                     {
                         // Any non-empty value under the meter's section, keyed by item Name, hides
                         // the item. A missing key shows it.
-                        string s = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
+                        string s = fvis.ReadStrValue(meter, m.DropDownItems[i].Name, "");
                         if (s != "")
                             m.DropDownItems[i].Visible = false;
                         else

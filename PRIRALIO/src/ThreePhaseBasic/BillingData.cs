@@ -255,7 +255,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     int tmpday = dtTimeFrom.Value.Day;
                     // DayOfWeek gives 0 for Sunday through 6 for Saturday. Padding to two digits
                     // and replacing "00" with "07" turns this into Monday 01 to Sunday 07.
-                    string week = ((Enum)dtTimeFrom.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                    string week = dtTimeFrom.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07");
                     // The year takes four hex digits, and month, day, weekday, hour and minute
                     // take two each. Ten zeros fill the rest, making 24 hex digits in all, the
                     // same length the display code treats as a date-time.
@@ -264,7 +264,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     tmpyear = dtTimeTo.Value.Year;
                     tmpmonth = dtTimeTo.Value.Month;
                     tmpday = dtTimeTo.Value.Day;
-                    week = ((Enum)dtTimeTo.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                    week = dtTimeTo.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07");
                     string endDate = tmpyear.ToString("X4") + tmpmonth.ToString("X2") + tmpday.ToString("X2") + week + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000000000";
                     // The two time stamps are the only variable parts of the range request; the
                     // surrounding bytes are fixed.

@@ -701,7 +701,7 @@ namespace PRIRALIO.ThreePhaseBasic
             {
                 if (dgvImageData.Rows.Count > 0)
                     dgvImageData.Rows.Clear();
-                ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + ex.Message.ToString());
+                ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + ex.Message);
                 return;
             }
         }

@@ -237,7 +237,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
             for (int i = 0; i < MdiChildren.Length; i++)
             {
-                if (MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (MdiChildren[i].Name == ChildrenFormName)
                 {
                     MdiChildren[i].Activate();
                     return true;
@@ -362,7 +362,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 {
                     if (m.DropDownItems[i] is ToolStripMenuItem)
                     {
-                        string str = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
+                        string str = fvis.ReadStrValue(meter, m.DropDownItems[i].Name, "");
                         if (str != "")
                             m.DropDownItems[i].Visible = false;
                         else

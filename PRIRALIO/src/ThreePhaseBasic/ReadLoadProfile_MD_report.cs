@@ -313,7 +313,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     int days = dtTimeFrom.Value.Day;
                     // DayOfWeek counts Sunday as 0. This turns "00" into "07", so Monday to Sunday
                     // map to 01 to 07; the other values contain no "00" and are unchanged.
-                    string weeks = ((System.DayOfWeek)dtTimeFrom.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                    string weeks = dtTimeFrom.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07");
                     // Each bound must be exactly 24 hex digits so that it matches the date-time
                     // length checked when rows are shown. The layout is year as 4 digits, then
                     // month, day and weekday, then hour and minute, then ten zero digits. For
@@ -324,7 +324,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     year = dtTimeTo.Value.Year;
                     month = dtTimeTo.Value.Month;
                     days = dtTimeTo.Value.Day;
-                    weeks = ((System.DayOfWeek)dtTimeTo.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                    weeks = dtTimeTo.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07");
                     string time_num2 = year.ToString("X4") + month.ToString("X2") + days.ToString("X2") + weeks +
                         dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "00000000" + "00";
 

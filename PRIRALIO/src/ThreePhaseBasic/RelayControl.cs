@@ -175,7 +175,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")\r");
                     // This returns inside the try, so the finally still resets the meter and
                     // closes the port.
-                    dlg.ErrorDlg((string)(lang.GetLanguage(strError)));
+                    dlg.ErrorDlg(lang.GetLanguage(strError));
                     return;
                 }
                 else
@@ -361,7 +361,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 if (!p.ShakingHand(ref strError))
                 {
                     main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg((string)(lang.GetLanguage(strError)));
+                    dlg.ErrorDlg(lang.GetLanguage(strError));
                     return;
                 }
                 else
