@@ -354,8 +354,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     if ((clsid == "0003" || clsid == "0004") && tabSrc.Rows[0]["Attribute"].ToString() == "0200")
                     {
                         //功率电流电压量纲特殊处理
-                        string SqlScaler = tabSrc.Rows[0]["ClassID"].ToString() + format.OBISToString(tabSrc.Rows[0]["Obis"].ToString()) + "0300";
-                        MeterCom.MeterCmd = SqlScaler;
+                        MeterCom.MeterCmd = tabSrc.Rows[0]["ClassID"].ToString() + format.OBISToString(tabSrc.Rows[0]["Obis"].ToString()) + "0300";
                         ReceivedDate = MeterCom.Read();
                         // A failed scaler read skips the item without reading its value.
                         if (ReceivedDate == "" || ReceivedDate == null)

@@ -233,8 +233,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     // value included.
                     if ((strCmd == "0003" || strCmd == "0004") && dtcmd.Rows[0]["Attribute"].ToString() == "0200")
                     {
-                        string sqlFormat = dtcmd.Rows[0]["ClassID"].ToString() + rStr + "0300";
-                        con.MeterCmd = sqlFormat;
+                        con.MeterCmd = dtcmd.Rows[0]["ClassID"].ToString() + rStr + "0300";
                         rStr = con.Read();
                         //比例因子和单位在0300 是根据电表的不同可以更改的 
                         if (rStr == "" || rStr == null)

@@ -395,8 +395,7 @@ namespace PRIRALIO.ThreePhaseBasic
                                     // "0003"+obis+"0200" gives the request "0003"+obis+"0300".
                                     if ((ClassID == "0003" || ClassID == "0004") && r.Cells["Attribute"].Value.ToString() == "0200")
                                     {
-                                        string unitNo = r.Cells["ClassID"].Value.ToString() + Obis + "0300";
-                                        prot.MeterCmd = unitNo;
+                                        prot.MeterCmd = r.Cells["ClassID"].Value.ToString() + Obis + "0300";
                                         lRtnData = prot.Read();
                                         if (lRtnData == "" || lRtnData == null)
                                         {
