@@ -156,7 +156,7 @@ namespace PRIRALIO.JALDERA
             #region 通讯参数
             string port = ini.ReadStrValue("COM", "COM", "COM1");
             int baudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
-            int timeout = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
+            int sleepTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int waitingtime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             Protocol.Protocol Protl = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             Protl.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -177,7 +177,7 @@ namespace PRIRALIO.JALDERA
             Protl.SetPara(primaryAddress.PadLeft(2, '0'), meterAddress.PadLeft(2, '0'), meterNO);
             Protl.Password = strPassword;
             Protl.EK = null;
-            Protl.SleeppingTime = timeout;
+            Protl.SleeppingTime = sleepTime;
             Protl.WaittingTime = waitingtime;
             #endregion
 

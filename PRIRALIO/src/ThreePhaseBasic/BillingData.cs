@@ -117,10 +117,8 @@ namespace PRIRALIO.ThreePhaseBasic
             // These parses run before the try, so a non-numeric setting is not caught by this
             // handler.
             int baudrate = Convert.ToInt32(sysCfg.ReadStrValue("COM", "BaudRate", "1200"));
-            // The local names are crossed, but each value ends up in the protocol property named
-            // like its key.
-            int waitting = Convert.ToInt32(sysCfg.ReadStrValue("COM", "SleeppingTime", "200"));
-            int sleep = Convert.ToInt32(sysCfg.ReadStrValue("COM", "WaittingTime", "1500"));
+            int sleepTime = Convert.ToInt32(sysCfg.ReadStrValue("COM", "SleeppingTime", "200"));
+            int waitTime = Convert.ToInt32(sysCfg.ReadStrValue("COM", "WaittingTime", "1500"));
 
             Protocol.Protocol prot = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             prot.RS485 = Convert.ToBoolean(sysCfg.ReadStrValue("COM", "RS485", "False"));
@@ -133,8 +131,8 @@ namespace PRIRALIO.ThreePhaseBasic
             prot.SetPara(logaddr.PadLeft(2, '0'), lsap.PadLeft(2, '0'), meternum);
             prot.Password = password;
             prot.EK = null;
-            prot.SleeppingTime = waitting;
-            prot.WaittingTime = sleep;
+            prot.SleeppingTime = sleepTime;
+            prot.WaittingTime = waitTime;
 
             string msg = "";
             // Cleared before connecting, so a failed read leaves an empty grid.
