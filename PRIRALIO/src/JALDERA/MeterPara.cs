@@ -140,14 +140,14 @@ namespace PRIRALIO.JALDERA
             stop = false;
             Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485=Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
-            string logicalAddr = ini.ReadStrValue("Config", "MeterNo", "");
+            string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string pwd = ini.ReadStrValue("Config", "Password", "");
             p.SetCom(com, baudrate);
             // Short addresses are left-padded to two characters. For example "5" becomes "05", and
             // an empty MeterAddr becomes "00".
-            p.SetPara(priAddr.PadLeft(2,'0'), meterAddr.PadLeft(2,'0'), logicalAddr);
+            p.SetPara(priAddr.PadLeft(2,'0'), meterAddr.PadLeft(2,'0'), meterNo);
             p.Password = pwd;
             p.EK =null;
             p.SleeppingTime = sTime;
@@ -372,12 +372,12 @@ namespace PRIRALIO.JALDERA
             stop = false;
             Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
-            string logicalAddr = ini.ReadStrValue("Config", "MeterNo", "");
+            string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string pwd = ini.ReadStrValue("Config", "Password", "");
             p.SetCom(com, baudrate);
-            p.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), logicalAddr);
+            p.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
             p.Password = pwd;
             p.EK = null;
             p.SleeppingTime = sTime;

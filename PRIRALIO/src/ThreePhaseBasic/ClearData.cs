@@ -116,14 +116,14 @@ namespace PRIRALIO.ThreePhaseBasic
 			stop = false;
 			Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 			protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
-			string ConcentratorID = ifile.ReadStrValue("Config", "MeterNo", "");
+			string meterNo = ifile.ReadStrValue("Config", "MeterNo", "");
 			string priAddr = ifile.ReadStrValue("Config", "PriAddr", "17");
 			string meteraddr = ifile.ReadStrValue("Config", "MeterAddr", "");
 
 			string psw = ifile.ReadStrValue("Config", "Password", "");
 			protocol.SetCom(portName, baudRate);
 			// Addresses are padded to two digits, e.g. "5" becomes "05".
-			protocol.SetPara(priAddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), ConcentratorID);
+			protocol.SetPara(priAddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterNo);
 			protocol.Password = psw;
 			protocol.EK = null;
 			protocol.SleeppingTime = sle;
