@@ -169,7 +169,7 @@ namespace PRIRALIO.JALDERA
             protocol.EK = null;
             protocol.SleeppingTime = sleepTime;
             protocol.WaittingTime = waitTime;
-            string encrypt = "";
+            string errMsg = "";
             dataGridView1.Columns.Clear();
             try
             {
@@ -178,10 +178,10 @@ namespace PRIRALIO.JALDERA
                 this.Cursor = Cursors.WaitCursor;
                 //握手
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!protocol.ShakingHand(ref encrypt))
+                if (!protocol.ShakingHand(ref errMsg))
                 {
                     ((Main_JALDERA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")" + "\r");
-                    dlg.ErrorDlg(lang.GetLanguage(encrypt));
+                    dlg.ErrorDlg(lang.GetLanguage(errMsg));
                     return;
                 }
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");

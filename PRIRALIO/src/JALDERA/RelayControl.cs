@@ -124,7 +124,7 @@ namespace PRIRALIO.JALDERA
             IEC.SleeppingTime = sleep;
             IEC.WaittingTime = wait;
 
-            string meterType = "";
+            string errMsg = "";
             FormatData fd = new FormatData();
             try
             {
@@ -132,11 +132,11 @@ namespace PRIRALIO.JALDERA
                 this.btnReadMeter.Enabled = false;
 
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                // On failure, meterType is used as the language key for the error dialog.
-                if (!IEC.ShakingHand(ref meterType))
+                // On failure, errMsg is used as the language key for the error dialog.
+                if (!IEC.ShakingHand(ref errMsg))
                 {
                     ((Main_JALDERA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + IEC.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg(lang.GetLanguage(meterType));
+                    dlg.ErrorDlg(lang.GetLanguage(errMsg));
                     return;
                 }
                 else
@@ -283,7 +283,7 @@ namespace PRIRALIO.JALDERA
             IEC.SleeppingTime = sleep;
             IEC.WaittingTime = wait;
 
-            string meterType = "";
+            string errMsg = "";
             FormatData fd = new FormatData();
             try
             {
@@ -291,10 +291,10 @@ namespace PRIRALIO.JALDERA
                 this.btnWriteMeter.Enabled = false;
 
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!IEC.ShakingHand(ref meterType))
+                if (!IEC.ShakingHand(ref errMsg))
                 {
                     ((Main_JALDERA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + IEC.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg(lang.GetLanguage(meterType));
+                    dlg.ErrorDlg(lang.GetLanguage(errMsg));
                     return;
                 }
                 else
