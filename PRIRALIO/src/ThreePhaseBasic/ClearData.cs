@@ -149,7 +149,7 @@ namespace PRIRALIO.ThreePhaseBasic
 				int DztCmdID = 0;
 				string DztCmdSql = string.Empty;
 				string DztCmdOBIS = string.Empty;
-				string DztCmdDatalen = string.Empty;
+				string DztMeterCmd = string.Empty;
 				string DztcmdData = string.Empty;
 
 				// The loop index fixes the send order: energy, events, clear-all, then tamper.
@@ -219,14 +219,14 @@ namespace PRIRALIO.ThreePhaseBasic
 					DztCmdOBIS = formatDate.OBISToString(DztCmdOBIS);
 					// The meter command is ClassID, then OBIS text, then Attribute, in the same
 					// layout as the operator write below: "0001" + OBIS + "0200".
-					DztCmdDatalen = tb.Rows[0]["ClassID"].ToString() +
+					DztMeterCmd = tb.Rows[0]["ClassID"].ToString() +
 						DztCmdOBIS + tb.Rows[0]["Attribute"].ToString();
 
 					// Write_YN in the table decides per command whether the protocol writes or
 					// performs an action.
 					protocol.WriteOrAction = Convert.ToInt16(tb.Rows[0]["Write_YN"].ToString());
 
-					protocol.MeterCmd = DztCmdDatalen;
+					protocol.MeterCmd = DztMeterCmd;
 					protocol.WriteData = formatdata.PackDlmsFormatData(DztcmdData, DataType);
 
 					bool result = protocol.Write();
@@ -273,7 +273,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
 				string DztCmdSql = string.Empty;
 				string DztCmdOBIS = string.Empty;
-				string DztCmdDatalen = string.Empty;
+				string DztMeterCmd = string.Empty;
 				string DztcmdData = string.Empty;
 				// The first line of the saved file is the panel title after "#".
 				arr.Add("#" + this.Text);
@@ -331,14 +331,14 @@ namespace PRIRALIO.ThreePhaseBasic
 					DztCmdOBIS = tb.Rows[0]["Obis"].ToString();
 
 					DztCmdOBIS = formatDate.OBISToString(DztCmdOBIS);
-					DztCmdDatalen = tb.Rows[0]["ClassID"].ToString() + DztCmdOBIS +
+					DztMeterCmd = tb.Rows[0]["ClassID"].ToString() + DztCmdOBIS +
 					tb.Rows[0]["Attribute"].ToString();
 
 					DztcmdData = formatdata.PackDlmsFormatData(DztcmdData, DataType);
 
 					// Each exported command is saved as "#*" + meter command + "*" + packed data.
 					// The operator write is not exported.
-					arr.Add("#*" + DztCmdDatalen + "*" + DztcmdData);
+					arr.Add("#*" + DztMeterCmd + "*" + DztcmdData);
 				}
 
 

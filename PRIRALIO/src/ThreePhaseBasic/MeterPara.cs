@@ -223,7 +223,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     strObis = formatdata.OBISToString(strObis);
                     // The meter command is ClassID, then the OBIS code as text, then Attribute,
                     // joined in that order.
-                    string strCmdId = dt.Rows[0]["ClassID"].ToString() + strObis + dt.Rows[0]["Attribute"].ToString();
+                    string strMeterCmd = dt.Rows[0]["ClassID"].ToString() + strObis + dt.Rows[0]["Attribute"].ToString();
                     scaler = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
                     value = dt.Rows[0]["DataUnits"].ToString();
 
@@ -251,7 +251,7 @@ namespace PRIRALIO.ThreePhaseBasic
                         value = formatdata.GetDlmsUnit(Convert.ToByte(tmp[1]));
                     }
 
-                    protocol.MeterCmd = strCmdId;
+                    protocol.MeterCmd = strMeterCmd;
                     strObis = protocol.Read();
                     if (strObis == "" || strObis == null)
                     {
@@ -367,7 +367,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 string strWhere = string.Empty;
 
                 string strObis = string.Empty;
-                string strCmdId = string.Empty;
+                string strMeterCmd = string.Empty;
                 string strValue = string.Empty;
                 
                 for (int i = 0; i < 5; i++)
@@ -436,12 +436,12 @@ namespace PRIRALIO.ThreePhaseBasic
                     int datatype = Convert.ToInt16(dt.Rows[0]["DataType"].ToString());
                     strObis = dt.Rows[0]["Obis"].ToString();
                     strObis = formatdata.OBISToString(strObis);
-                    strCmdId = dt.Rows[0]["ClassID"].ToString() + strObis + dt.Rows[0]["Attribute"].ToString();
+                    strMeterCmd = dt.Rows[0]["ClassID"].ToString() + strObis + dt.Rows[0]["Attribute"].ToString();
 
                     // Whether this is a write or an action comes from the command's Write_YN
                     // column, not from this panel.
                     protocol.WriteOrAction = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
-                    protocol.MeterCmd = strCmdId;
+                    protocol.MeterCmd = strMeterCmd;
                     protocol.WriteData = this.formatdata.PackDlmsFormatData(strValue, datatype);
                     bool flag = protocol.Write();
                     // A failed item is logged and the loop moves on, so the items after it are

@@ -381,7 +381,7 @@ namespace PRIRALIO.ThreePhaseBasic
                                     
                                     Attribute = r.Cells["Attribute"].Value.ToString();
 
-                                    string moduleNo = r.Cells["ClassID"].Value.ToString() + Obis + Attribute;
+                                    string meterCmd = r.Cells["ClassID"].Value.ToString() + Obis + Attribute;
                                     // The stored scaler must parse as a 16-bit integer, or the
                                     // read throws.
                                     scaler = Convert.ToInt16(r.Cells["scaler"].Value.ToString());
@@ -391,7 +391,7 @@ namespace PRIRALIO.ThreePhaseBasic
                                     // Class 0003 and 0004 values at attribute 0200 first read
                                     // attribute 0300 on the same class and OBIS. Its reply is
                                     // parsed as "scaler,unitcode" and replaces the Scaler and
-                                    // DataUnits stored in the grid. Example: moduleNo
+                                    // DataUnits stored in the grid. Example: meterCmd
                                     // "0003"+obis+"0200" gives the request "0003"+obis+"0300".
                                     if ((ClassID == "0003" || ClassID == "0004") && r.Cells["Attribute"].Value.ToString() == "0200")
                                     {
@@ -419,7 +419,7 @@ namespace PRIRALIO.ThreePhaseBasic
                                         unit = c2Process.GetDlmsUnit(Convert.ToByte(strs[1]));
                                     }
                                     //读取数据
-                                    prot.MeterCmd = moduleNo;
+                                    prot.MeterCmd = meterCmd;
                                     lRtnData = prot.Read();
                                     // An empty or null reply counts as a failure. The row is
                                     // marked yellow with the protocol's error text.

@@ -372,7 +372,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
                 #region Test Protocol
                 string strCommand = string.Empty;
-                string strCmdID = string.Empty;                
+                string strMeterCmd = string.Empty;                
                 string strData = string.Empty;
                 string strOpertor;
                 bool ret;
@@ -430,12 +430,12 @@ namespace PRIRALIO.ThreePhaseBasic
 
                         strCommand = dt.Rows[0]["Obis"].ToString();
                         strCommand = formatdata.OBISToString(strCommand);
-                        strCmdID = dt.Rows[0]["ClassID"].ToString() + strCommand + dt.Rows[0]["Attribute"].ToString();
+                        strMeterCmd = dt.Rows[0]["ClassID"].ToString() + strCommand + dt.Rows[0]["Attribute"].ToString();
                         // Each command's row decides this flag, so one Write() call serves both
                         // kinds of command.
                         p.WriteOrAction = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
                         //电表指令
-                        p.MeterCmd = strCmdID;
+                        p.MeterCmd = strMeterCmd;
                         p.WriteData = format.PackDlmsFormatData(strData, datatype); 
                         ret = p.Write();
                         if (!ret)
