@@ -243,7 +243,7 @@ namespace PRIRALIO.JALDERA
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 string strSql = string.Empty;
-                string strDLT645 = string.Empty;
+                string strMeterCmd = string.Empty;
                 string strValue = string.Empty;
                 // One pass per item index 0..19, in this fixed order. The index chooses both the
                 // command and, in the second switch, the control that receives the result. An
@@ -426,7 +426,7 @@ namespace PRIRALIO.JALDERA
                     strSql = format.OBISToString(strSql);
                     // The meter command is the class ID, then the OBIS in the form OBISToString
                     // gives, then the attribute, all as one string.
-                    strDLT645 = dt.Rows[0]["ClassID"].ToString() + strSql + dt.Rows[0]["Attribute"].ToString();
+                    strMeterCmd = dt.Rows[0]["ClassID"].ToString() + strSql + dt.Rows[0]["Attribute"].ToString();
                     // A non-numeric or empty scaler column makes Convert.ToInt16 throw. That ends
                     // the whole read, and the finally block cleans up.
                     intscaler = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
@@ -459,7 +459,7 @@ namespace PRIRALIO.JALDERA
                         intscaler = Convert.ToInt16(strList[0]);
                         strUnit = format.GetDlmsUnit(Convert.ToByte(strList[1]));
                     }
-                    meter.MeterCmd = strDLT645;
+                    meter.MeterCmd = strMeterCmd;
                     strSql = meter.Read();
                     if (strSql == "" || strSql == null)
                     {
@@ -629,7 +629,7 @@ namespace PRIRALIO.JALDERA
                 ((Main_JALDERA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 string strSql = string.Empty;
-                string strDLT645 = string.Empty;
+                string strMeterCmd = string.Empty;
                 string strTemp = string.Empty;
                 for (int i = 0; i < 20; i++)
                 {
@@ -845,12 +845,12 @@ namespace PRIRALIO.JALDERA
                     //拼OBIS
                     strSql = dt.Rows[0]["Obis"].ToString();
                     strSql = format.OBISToString(strSql);
-                    strDLT645 = dt.Rows[0]["ClassID"].ToString() + strSql + dt.Rows[0]["Attribute"].ToString();
+                    strMeterCmd = dt.Rows[0]["ClassID"].ToString() + strSql + dt.Rows[0]["Attribute"].ToString();
 
                     // The Write_YN column sets whether the meter receives a write or an action for
                     // this object.
                     meter.WriteOrAction = (int)Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
-                    meter.MeterCmd = strDLT645;
+                    meter.MeterCmd = strMeterCmd;
                     meter.WriteData = format.PackDlmsFormatData(strTemp, intdataType);
 
                     //写命令
@@ -921,7 +921,7 @@ namespace PRIRALIO.JALDERA
                 this.Cursor = Cursors.WaitCursor;
                 ArrayList myAle = new ArrayList();
                 string strSql = string.Empty;
-                string strDLT645 = string.Empty;
+                string strMeterCmd = string.Empty;
                 string strValue = string.Empty;
 
                 // The header line is the panel's localized title, set by GetLocalLanguage when the
@@ -1112,7 +1112,7 @@ namespace PRIRALIO.JALDERA
                     //拼OBIS
                     strSql = dt.Rows[0]["Obis"].ToString();
                     strSql = format.OBISToString(strSql);
-                    strDLT645 = dt.Rows[0]["ClassID"].ToString() + strSql + dt.Rows[0]["Attribute"].ToString();
+                    strMeterCmd = dt.Rows[0]["ClassID"].ToString() + strSql + dt.Rows[0]["Attribute"].ToString();
 
                     // The value is stored already packed by the row's DataType, not as the text
                     // shown in the control.
@@ -1121,7 +1121,7 @@ namespace PRIRALIO.JALDERA
                     // Each entry has the form "#*", then class ID, OBIS and attribute, then "*",
                     // then the packed value. Items are in index order, and unticked or unknown
                     // items are left out.
-                    myAle.Add("#*" + strDLT645 + "*" + strValue);
+                    myAle.Add("#*" + strMeterCmd + "*" + strValue);
                 }
 
                 CfgFile Cfgfile = new CfgFile();

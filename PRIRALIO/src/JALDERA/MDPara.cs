@@ -367,7 +367,7 @@ namespace PRIRALIO.JALDERA
                 this.Cursor = Cursors.WaitCursor;
                 System.Collections.ArrayList list = new System.Collections.ArrayList();
                 string cmdString = string.Empty;
-                string writeData = string.Empty;
+                string strMeterCmd = string.Empty;
                 string p = string.Empty;
 
                 // The file starts with a "#" title line, and each item adds "#*command*packed
@@ -402,11 +402,11 @@ namespace PRIRALIO.JALDERA
                     DataType = Convert.ToInt16(myDt.Rows[0]["DataType"].ToString());
                     cmdString = myDt.Rows[0]["Obis"].ToString();
                     cmdString = format.OBISToString(cmdString);
-                    writeData = myDt.Rows[0]["ClassID"].ToString() + cmdString + myDt.Rows[0]["Attribute"].ToString(); ;//写命令
+                    strMeterCmd = myDt.Rows[0]["ClassID"].ToString() + cmdString + myDt.Rows[0]["Attribute"].ToString(); ;//写命令
                     // p is replaced by its packed form, so it holds the packed value, not the raw
                     // hex, from here on.
                     p = format.PackDlmsFormatData(p, DataType);//结果
-                    list.Add("#*" + writeData + "*" + p);
+                    list.Add("#*" + strMeterCmd + "*" + p);
                 }
 
                 CfgFile file = new CfgFile();
