@@ -345,8 +345,7 @@ namespace PRIRALIO.JALDERA
                     if (dt.Rows.Count == 0)
                         continue;
 
-                    // The DataType column is passed as the length when the value is packed.
-                    int length = Convert.ToInt16(dt.Rows[0]["DataType"].ToString());
+                    int dataType = Convert.ToInt16(dt.Rows[0]["DataType"].ToString());
                     strsql = dt.Rows[0]["Obis"].ToString();
                     strsql = fd.OBISToString(strsql);
                     cmd_str = dt.Rows[0]["ClassID"].ToString() + strsql + dt.Rows[0]["Attribute"].ToString();
@@ -354,7 +353,7 @@ namespace PRIRALIO.JALDERA
                     // command.
                     IEC.WriteOrAction = (int)Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
                     IEC.MeterCmd = cmd_str;
-                    IEC.WriteData = format.PackDlmsFormatData(write_data, length);
+                    IEC.WriteData = format.PackDlmsFormatData(write_data, dataType);
                     bool Result = IEC.Write();
                     if (!Result)
                     {
@@ -437,11 +436,11 @@ namespace PRIRALIO.JALDERA
                     if (dt.Rows.Count == 0)
                         continue;
 
-                    int length = Convert.ToInt16(dt.Rows[0]["DataType"].ToString());
+                    int dataType = Convert.ToInt16(dt.Rows[0]["DataType"].ToString());
                     strsql = dt.Rows[0]["Obis"].ToString();
                     strsql = fd.OBISToString(strsql);
                     cmd_str = dt.Rows[0]["ClassID"].ToString() + strsql + dt.Rows[0]["Attribute"].ToString();
-                    write_data = format.PackDlmsFormatData(write_data, length);
+                    write_data = format.PackDlmsFormatData(write_data, dataType);
                     // Each exported line is "#*" + command + "*" + packed data, under a "#" +
                     // title header line.
                     txt.Add("#*" + cmd_str + "*" + write_data);

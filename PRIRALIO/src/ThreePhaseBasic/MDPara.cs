@@ -159,8 +159,8 @@ namespace PRIRALIO.ThreePhaseBasic
                     DataTable dtTemp = database.GetTable(szCmd);
                     // A command id with no row in Command_DLMS skips the step silently.
                     if (dtTemp.Rows.Count == 0) continue;
-                    string scaler = "";
-                    int DataType = 0;
+                    string unit = "";
+                    int scaler = 0;
                     szCmd = dtTemp.Rows[0]["Obis"].ToString();
                     int iCmdID = Convert.ToInt32(dtTemp.Rows[0]["CmdID"].ToString());
                     szCmd = format.OBISToString(szCmd);
@@ -168,8 +168,8 @@ namespace PRIRALIO.ThreePhaseBasic
                     strtemp = dtTemp.Rows[0]["ClassID"].ToString() + szCmd + dtTemp.Rows[0]["Attribute"].ToString();
                     // These defaults from the table row hold only when the scaler_unit read is not
                     // done.
-                    DataType = Convert.ToInt16(dtTemp.Rows[0]["scaler"].ToString());
-                    scaler = dtTemp.Rows[0]["DataUnits"].ToString();
+                    scaler = Convert.ToInt16(dtTemp.Rows[0]["scaler"].ToString());
+                    unit = dtTemp.Rows[0]["DataUnits"].ToString();
                     string classid = dtTemp.Rows[0]["ClassID"].ToString();
                     // For classes 0003 and 0004, reading the value attribute 0200 first needs
                     // scaler_unit (attribute 0300) for the same object. If that read fails, the
@@ -188,8 +188,8 @@ namespace PRIRALIO.ThreePhaseBasic
                         }
                         szCmd = format.GetDetailData_DLMS(szCmd);
                         string[] arrTemp = szCmd.Split(',');
-                        DataType = Convert.ToInt16(arrTemp[0]);
-                        scaler = format.GetDlmsUnit(Convert.ToByte(arrTemp[1]));
+                        scaler = Convert.ToInt16(arrTemp[0]);
+                        unit = format.GetDlmsUnit(Convert.ToByte(arrTemp[1]));
                     }
                     ProtocolExd.MeterCmd = strtemp;
                     szCmd = ProtocolExd.Read();

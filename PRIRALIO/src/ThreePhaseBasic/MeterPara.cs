@@ -216,7 +216,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     if (dt.Rows.Count == 0)
                         continue;
 
-                    string value = "";
+                    string unit = "";
                     int scaler = 0;
                     strObis = dt.Rows[0]["Obis"].ToString();
                     int iCmdId = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
@@ -225,7 +225,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     // joined in that order.
                     string strMeterCmd = dt.Rows[0]["ClassID"].ToString() + strObis + dt.Rows[0]["Attribute"].ToString();
                     scaler = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
-                    value = dt.Rows[0]["DataUnits"].ToString();
+                    unit = dt.Rows[0]["DataUnits"].ToString();
 
                     string classId=dt.Rows[0]["ClassID"].ToString();
                     // For class 0003 or 0004 value attributes (0200), attribute 0300 of the same
@@ -248,7 +248,7 @@ namespace PRIRALIO.ThreePhaseBasic
                         // and the second is a unit code turned into text.
                         string[] tmp = strObis.Split(',');
                         scaler = Convert.ToInt16(tmp[0]);
-                        value = formatdata.GetDlmsUnit(Convert.ToByte(tmp[1]));
+                        unit = formatdata.GetDlmsUnit(Convert.ToByte(tmp[1]));
                     }
 
                     protocol.MeterCmd = strMeterCmd;
@@ -266,7 +266,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     switch (i)
                     {
                         case 0:
-                            txtMeterNo.Text = formatdata.GetDetailDataWithScalerAndUnit(iCmdId, strObis, scaler, value);
+                            txtMeterNo.Text = formatdata.GetDetailDataWithScalerAndUnit(iCmdId, strObis, scaler, unit);
                             break;
                         case 1:
                             // Only the single character at offset 3 of the reply is used as the
