@@ -245,16 +245,16 @@ namespace PRIRALIO.JALDERA
 
                     // The loop continues while ReadLoadProfile leaves this true; Stop, an empty
                     // reply and the "0100" reply are the other exits.
-                    bool isFirstFrame = true; //默认第一帧
+                    bool hasMoreFrames = true; //默认第一帧
 
-                    bool isFromHead = false;
+                    bool isNextFrame = false;
                     int onFrame = 1;
 
                     // Cleared here so a Stop pressed during an earlier read does not end this one
                     // at once.
                     stop = false;
 
-                    while (isFirstFrame)
+                    while (hasMoreFrames)
                     {
                         // Lets the Stop button's click run; stop is only checked before each frame
                         // request, so a frame already being read finishes first.
@@ -264,13 +264,13 @@ namespace PRIRALIO.JALDERA
                             break;
                         }
 
-                        // Only the first request goes out with isFromHead false.
+                        // Only the first request goes out with isNextFrame false.
                         if (onFrame == 1)
-                            isFromHead = false;
+                            isNextFrame = false;
                         else
-                            isFromHead = true;
+                            isNextFrame = true;
 
-                        result = myProtocol.ReadLoadProfile(ref isFirstFrame, isFromHead);
+                        result = myProtocol.ReadLoadProfile(ref hasMoreFrames, isNextFrame);
 
                         if (result == "" || result == null)
                         {

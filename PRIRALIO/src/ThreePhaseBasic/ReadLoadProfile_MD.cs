@@ -305,7 +305,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 Application.DoEvents();
 
                 bool blMore = true;
-                bool blFirst = false;
+                bool blNext = false;
                 int nCount = 1;
                 stop = false;
                 // The Stop flag is only checked between chunks. DoEvents is what lets the Stop
@@ -320,10 +320,10 @@ namespace PRIRALIO.ThreePhaseBasic
                     // The first ReadLoadProfile call passes false and every later call passes
                     // true.
                     if (nCount == 1)
-                        blFirst = false;
+                        blNext = false;
                     else
-                        blFirst = true;
-                    strRet = _protocol.ReadLoadProfile(ref blMore, blFirst);
+                        blNext = true;
+                    strRet = _protocol.ReadLoadProfile(ref blMore, blNext);
 
                     if (strRet == "" || strRet == null)
                     {
@@ -412,14 +412,14 @@ namespace PRIRALIO.ThreePhaseBasic
             //add to grid
             string[] arrary = strTemp.Split(new char[] { '&' });
 
-            int colCount = 0;
-            colCount = 0;
-            for (; colCount < arrary.Length; colCount++)
+            int recordIndex = 0;
+            recordIndex = 0;
+            for (; recordIndex < arrary.Length; recordIndex++)
             {
                 // Numbering continues from the existing row count, so row numbers run on across
                 // chunks.
                 int count = dataGridView1.Rows.Count;
-                string str = arrary[colCount];
+                string str = arrary[recordIndex];
                 string[] arrayCols = str.Split(new char[] { ',' });
 
                 string[] arrayValues = new string[arrayCols.Length + 1];
