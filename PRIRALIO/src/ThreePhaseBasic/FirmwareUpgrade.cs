@@ -305,7 +305,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 }
 
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                string meterCMD = string.Empty;
+                string reply = string.Empty;
                 string date = string.Empty;
                 string time = string.Empty;
                 btnOpen.Enabled = false;
@@ -396,23 +396,23 @@ namespace PRIRALIO.ThreePhaseBasic
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("State_CheckInit"));
                 //3读取状态字0xff0600
                 pProtocol.MeterCmd = "001200002C0000FF0600";
-                meterCMD = pProtocol.Read();
-                if (meterCMD == "" || meterCMD == null)
+                reply = pProtocol.Read();
+                if (reply == "" || reply == null)
                 {
                     ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                     goto ExitCode;
                 }
                 Application.DoEvents();
                 // The status byte at characters 2–3 must be "01" before any pages are sent.
-                if (meterCMD.Substring(2, 2) != "01")
+                if (reply.Substring(2, 2) != "01")
                 {
                     ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                     goto ExitCode;
                 }
                 //4读取数据块大小
                 pProtocol.MeterCmd = "001200002C0000FF0300";
-                meterCMD = pProtocol.Read();
-                if (meterCMD == "" || meterCMD == null)
+                reply = pProtocol.Read();
+                if (reply == "" || reply == null)
                 {
                     ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                     goto ExitCode;
@@ -518,8 +518,8 @@ namespace PRIRALIO.ThreePhaseBasic
                 while (true)
                 {
                     pProtocol.MeterCmd = "001200002C0000FF0600";
-                    meterCMD = pProtocol.Read();
-                    if (meterCMD == "" || meterCMD == null)
+                    reply = pProtocol.Read();
+                    if (reply == "" || reply == null)
                     {
                         if (iResend < 2)
                         {
@@ -534,12 +534,12 @@ namespace PRIRALIO.ThreePhaseBasic
                     }
                     iResend = 0;
                     Application.DoEvents();
-                    if (meterCMD.Substring(2) == "03")//已激活
+                    if (reply.Substring(2) == "03")//已激活
                     {
                         ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                         break;
                     }
-                    else if (meterCMD.Substring(2) == "00")//未激活
+                    else if (reply.Substring(2) == "00")//未激活
                     {
                         cStatus = ComStatue.Init;
                         ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
@@ -557,16 +557,16 @@ namespace PRIRALIO.ThreePhaseBasic
                 for (int i = 0; i < 2; i++)
                 {
                     pProtocol.MeterCmd = "001200002C0000FF0700";
-                    meterCMD = pProtocol.Read();
+                    reply = pProtocol.Read();
                     Application.DoEvents();
-                    if (!string.IsNullOrEmpty(meterCMD))
+                    if (!string.IsNullOrEmpty(reply))
                     {
                         byte[] byteMD5 = new byte[16];
                         for (int j = 0; j < 16; j++)
                         {
                             // The meter's MD5 is taken from the last 32 hex characters of the
                             // reply, whatever comes before them.
-                            byteMD5[j] = Convert.ToByte(meterCMD.Substring(meterCMD.Length - 32 + 2 * j, 2), 0x10);
+                            byteMD5[j] = Convert.ToByte(reply.Substring(reply.Length - 32 + 2 * j, 2), 0x10);
                         }
                         // Both arrays must be 16 bytes long. A single differing byte stops the
                         // upgrade before activation.
@@ -578,7 +578,7 @@ namespace PRIRALIO.ThreePhaseBasic
                         break;
                     }
                 }
-                if (string.IsNullOrEmpty(meterCMD))
+                if (string.IsNullOrEmpty(reply))
                 {
                     ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
                     goto ExitCode;
