@@ -326,7 +326,7 @@ namespace PRIRALIO.ThreePhaseBasic
             prot.SleeppingTime = SleeppingTime;
             prot.WaittingTime = WaittingTime;
             string Errormsg = "";
-            FormatData c2Process = new FormatData();
+            FormatData formatData = new FormatData();
             bool readEnabled = btnReadMeter.Enabled;
             btnReadMeter.Enabled = false;
             try
@@ -377,7 +377,7 @@ namespace PRIRALIO.ThreePhaseBasic
                                     int CmdID = Convert.ToInt32(r.Cells["CmdID"].Value.ToString());
                                     // The OBIS is converted before it is joined into the request
                                     // string with ClassID and Attribute.
-                                    Obis = c2Process.OBISToString(Obis);
+                                    Obis = formatData.OBISToString(Obis);
                                     
                                     Attribute = r.Cells["Attribute"].Value.ToString();
 
@@ -411,12 +411,12 @@ namespace PRIRALIO.ThreePhaseBasic
                                             // read for this row is skipped as well.
                                             break;
                                         }
-                                        lRtnData = c2Process.GetDetailData_DLMS(lRtnData);
+                                        lRtnData = formatData.GetDetailData_DLMS(lRtnData);
                                         string[] strs = lRtnData.Split(',');
                                         scaler = Convert.ToInt16(strs[0]);
                                         // The unit code must fit in a byte (0 to 255), or Convert
                                         // throws.
-                                        unit = c2Process.GetDlmsUnit(Convert.ToByte(strs[1]));
+                                        unit = formatData.GetDlmsUnit(Convert.ToByte(strs[1]));
                                     }
                                     //读取数据
                                     prot.MeterCmd = meterCmd;
@@ -434,7 +434,7 @@ namespace PRIRALIO.ThreePhaseBasic
                                     }
                                     // Scaler and unit come either from the stored row or from the
                                     // reply read just before.
-                                    r.Cells["ReturnData"].Value = c2Process.GetDetailDataWithScalerAndUnit(CmdID, lRtnData, scaler, unit);
+                                    r.Cells["ReturnData"].Value = formatData.GetDetailDataWithScalerAndUnit(CmdID, lRtnData, scaler, unit);
                                     r.Cells["ReturnData"].Style.BackColor = Color.White;
                                 }
                                 break;

@@ -236,7 +236,7 @@ namespace PRIRALIO.ThreePhaseBasic
                         strCommand = dt.Rows[0]["Obis"].ToString();
                         // The command id goes to the formatter with the reply so it can choose how
                         // to render that value.
-                        int liability= Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
+                        int id= Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
                         strCommand = formatdata.OBISToString(strCommand);
                         //电表指令
                         strMeterCmd = dt.Rows[0]["ClassID"].ToString() + strCommand + dt.Rows[0]["Attribute"].ToString();
@@ -282,10 +282,10 @@ namespace PRIRALIO.ThreePhaseBasic
                             switch (i)
                             {
                                 case (0):
-                                    txtRelayCurrentState.Text = formatdata.GetDetailDataWithScalerAndUnit(liability, strCommand, scaler, unit);
+                                    txtRelayCurrentState.Text = formatdata.GetDetailDataWithScalerAndUnit(id, strCommand, scaler, unit);
                                     break;
                                 case (1):
-                                    txtRelayControlState.Text = formatdata.GetDetailDataWithScalerAndUnit(liability, strCommand, scaler, unit);
+                                    txtRelayControlState.Text = formatdata.GetDetailDataWithScalerAndUnit(id, strCommand, scaler, unit);
                                     break;
                                 case (2):
                                     // Only the text after the first three characters of the reply
