@@ -541,10 +541,10 @@ namespace PRIRALIO.ThreePhaseBasic
             string allStr = "";
             foreach (DataGridViewRow row in gridDisplayItems.Rows)
             {
-                string iIecObis = row.Cells[2].Value.ToString();
+                string itemNo = row.Cells[2].Value.ToString();
                 // Cell 2 holds the DisplayItems.Item number, and the first matching row supplies
                 // the OBIS code.
-                string SqlStr = string.Format("Select * From DisplayItems Where Item={0}", Convert.ToInt16(iIecObis));
+                string SqlStr = string.Format("Select * From DisplayItems Where Item={0}", Convert.ToInt16(itemNo));
                 DataTable tab = database.GetTable(SqlStr);
                 string[] all = tab.Rows[0]["DLMS_Obis"].ToString().Split('.');
                 string allobis = "";

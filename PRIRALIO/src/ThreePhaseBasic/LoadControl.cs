@@ -361,7 +361,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 string strSql = string.Empty;
                 string rCommand = string.Empty;
                 string wStr = string.Empty;
-                string endTimeTag;
+                string operatorName;
                 int i;
                 bool ok;
                 // Eight writable items; the read-only remaining counts are left out, so the case
@@ -466,11 +466,11 @@ namespace PRIRALIO.ThreePhaseBasic
                     }
                     else ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 }
-                endTimeTag = ini.ReadStrValue("Config", "Operator", "");
+                operatorName = ini.ReadStrValue("Config", "Operator", "");
                 //写入时间标签
                 con.WriteOrAction = 1;
                 con.MeterCmd = "0001" + format.OBISToString("0.0.96.1.3.255") + "0200";
-                con.WriteData = format.PackDlmsFormatData(format.AscToStrHex(endTimeTag), 9);
+                con.WriteData = format.PackDlmsFormatData(format.AscToStrHex(operatorName), 9);
                 ok = con.Write();
             }
             finally

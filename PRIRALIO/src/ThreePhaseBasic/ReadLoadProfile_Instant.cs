@@ -184,8 +184,8 @@ namespace PRIRALIO.ThreePhaseBasic
                     string s2 = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000" + "000000";
                     // The two 24-hex-character date-time strings are spliced into a fixed
                     // selective-access prefix, so s1 and s2 must keep exactly that length.
-                    string sql = "010204020412000809060000010000FF0F02120000090C" + s1 + "090C" + s2 + "0100";
-                    cmd = classID + obis + "0201" + sql;
+                    string accessSelect = "010204020412000809060000010000FF0F02120000090C" + s1 + "090C" + s2 + "0100";
+                    cmd = classID + obis + "0201" + accessSelect;
                 }
                 com.MeterCmd = cmd;
                 Application.DoEvents();

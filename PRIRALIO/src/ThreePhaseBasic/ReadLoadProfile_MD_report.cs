@@ -203,7 +203,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 //读取设备信息
                 string obis = string.Empty;
                 string classId = string.Empty;
-                string strBaseEventID = string.Empty;
+                string obisHex = string.Empty;
 
                 //取电表信息
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, "Meter information......");
@@ -274,15 +274,15 @@ namespace PRIRALIO.ThreePhaseBasic
                 // The row for EventID "A1" must exist; an empty result makes Rows[0] throw.
                 DataTable dt = database.GetTable(string.Format("Select * From Command_DLMS_Event Where EventID='{0}'", result));
                 classId = dt.Rows[0]["ClassID"].ToString();                
-                strBaseEventID = dt.Rows[0]["Obis"].ToString();
+                obisHex = dt.Rows[0]["Obis"].ToString();
                 ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Channel") +"......");
-                string[]obis_none = strBaseEventID.Split('.');
-                strBaseEventID = "";
-                for (int i = 0; i < obis_none.Length; i++)
-                    strBaseEventID  += System.Convert.ToByte(obis_none[i]).ToString("X2");
+                string[]obisParts = obisHex.Split('.');
+                obisHex = "";
+                for (int i = 0; i < obisParts.Length; i++)
+                    obisHex  += System.Convert.ToByte(obisParts[i]).ToString("X2");
                 // Attribute 3 returns the capture-object list that defines the columns. The data
                 // read below uses the same class and OBIS with attribute 2.
-                obis    = classId + strBaseEventID + "0300";
+                obis    = classId + obisHex + "0300";
                 protocol.MeterCmd = obis;
                 System.Windows.Forms.Application.DoEvents();
                 result   = protocol.Read();
@@ -305,7 +305,7 @@ namespace PRIRALIO.ThreePhaseBasic
 
                 int size = array.Length;
                 if (this.rbAllData.Checked)
-                    obis = classId + strBaseEventID + "0200";
+                    obis = classId + obisHex + "0200";
                 else
                 {
                     int year = dtTimeFrom.Value.Year;
@@ -332,7 +332,7 @@ namespace PRIRALIO.ThreePhaseBasic
                     // marker, so neither bound may change length.
                     string strData = "010204020412000809060000010000FF0F02120000090C" + time_num1 +
                         "090C" + time_num2 + "0100";
-                    obis = classId + strBaseEventID + "0201" + strData;
+                    obis = classId + obisHex + "0201" + strData;
                 }
                 protocol.MeterCmd = obis;
                 Application.DoEvents();
