@@ -88,15 +88,15 @@ namespace PRIRALIO.JALDERA
         //显示捕获项数据
         private void ShowData(string data)
         {                        
-            string obis = string.Empty;            
+            string detail = string.Empty;            
             FormatData formatData1 = new FormatData();
             if (data == "") return;
             dataGridView1.Columns.Add("Data0", "Current");
             // Row 0 is always "N/A" in this column. Current values fill from row 1, so item i goes
             // to row i + 1 with the scale and unit of index i + 1.
             dataGridView1.Rows[0].Cells["Data0"].Value = "N/A";
-            obis = formatData1.GetDetailData_DLMS(data);
-            string[] item = obis.Split(',');
+            detail = formatData1.GetDetailData_DLMS(data);
+            string[] item = detail.Split(',');
             for (int i = 0; i < item.Length; i++)
             {
                 // A 24-hex-char item (12 bytes) is shown as a date-time. Any other item goes

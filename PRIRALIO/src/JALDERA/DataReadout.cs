@@ -281,9 +281,9 @@ namespace PRIRALIO.JALDERA
                     // of the new row.
                     dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["Index"].Value = dataGridView1.Rows.Count;
                     dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["Obis"].Value = obisdata[0];
-                    // getItemIndex returns a language key, or the raw code when the table has no
+                    // getItemKey returns a language key, or the raw code when the table has no
                     // match, and either result is passed to GetLanguage.
-                    dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["Explain"].Value = lang.GetLanguage(getItemIndex(obisdata[0], tab));
+                    dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["Explain"].Value = lang.GetLanguage(getItemKey(obisdata[0], tab));
                     dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells["ReturnData"].Value = obisdata[1];                        
                 }
             }
@@ -302,7 +302,7 @@ namespace PRIRALIO.JALDERA
         /// match on IEC_L_Obis. The first matching row wins. A null table or empty code gives an
         /// empty string, and an unmatched code comes back unchanged.
         /// </summary>
-        private string getItemIndex(string obis, DataTable dt)
+        private string getItemKey(string obis, DataTable dt)
         {
             if (dt == null || obis == string.Empty)
                 return string .Empty;

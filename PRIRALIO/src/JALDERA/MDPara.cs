@@ -228,10 +228,10 @@ namespace PRIRALIO.JALDERA
         private void btnWriteMeter_Click(object sender, EventArgs e)
         {
             int cycle = Convert.ToInt16(cbMDInterval.Text);
-            int sliptime = (int)numSlipNumber.Value; ;
+            int slipNum = (int)numSlipNumber.Value; ;
             // The slip count must divide the interval exactly, e.g. 15 with 4 is rejected.
             // numSlipNumber has a minimum of 1, so the modulo never divides by zero.
-            if (cycle < sliptime || cycle % sliptime != 0)
+            if (cycle < slipNum || cycle % slipNum != 0)
             {
                 dlg.ErrorDlg(lang.GetLanguage("MDIntervalAndNumberError"));
                 return;
@@ -297,7 +297,7 @@ namespace PRIRALIO.JALDERA
                             (main as Main_JALDERA).WriteLogInRichedit(Color.Black, ckMDPara.Text + "......");
                             // Packs interval and slip count as one hex byte each, e.g. 15 and 3
                             // give "0F03". Both are at most 60, so two digits always fit.
-                            p = cycle.ToString("X2") + sliptime.ToString("X2");
+                            p = cycle.ToString("X2") + slipNum.ToString("X2");
                             break;
                     }
 
@@ -353,10 +353,10 @@ namespace PRIRALIO.JALDERA
         {
             stop = false;
             int cycle = Convert.ToInt16(cbMDInterval.Text);
-            int sliptime = (int)numSlipNumber.Value; ;
+            int slipNum = (int)numSlipNumber.Value; ;
             // Same divisibility rule as on write, so an exported file holds only pairs the meter
             // write would accept.
-            if (cycle < sliptime||cycle%sliptime!=0)
+            if (cycle < slipNum||cycle%slipNum!=0)
             {
                 dlg.ErrorDlg(lang.GetLanguage("MDIntervalAndNumberError"));
                 return;
@@ -388,7 +388,7 @@ namespace PRIRALIO.JALDERA
                             if (!this.ckMDPara.Checked)
                                 continue;
                             cmdID = 500070;//需量周期
-                            p = cycle.ToString("X2") + sliptime.ToString("X2");
+                            p = cycle.ToString("X2") + slipNum.ToString("X2");
                             break;
                     }
 
