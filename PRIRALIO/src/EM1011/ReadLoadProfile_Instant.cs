@@ -108,14 +108,14 @@ namespace PRIRALIO.EM1011
             byte timespan = Convert.ToByte(ini.ReadStrValue("COM", "TimeSpan", "50"));
             Protocol.Protocol protocol = new Protocol.Protocol(3);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
-            string xiabiaomohu = ini.ReadStrValue("Config", "MeterNo", "");
-            string zhongduanwz = ini.ReadStrValue("Config", "PriAddr", "17");
-            string se_meter = ini.ReadStrValue("Config", "MeterAddr", "");
-            string mima_meter = ini.ReadStrValue("Config", "Password", "");
+            string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
+            string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
             protocol.SetCom(comno, baudrate);
             // The primary and meter addresses are padded to at least two characters.
-            protocol.SetPara(zhongduanwz.PadLeft(2, '0'), se_meter.PadLeft(2, '0'), xiabiaomohu);
-            protocol.Password = mima_meter;
+            protocol.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
+            protocol.Password = password;
             protocol.EK = null;
             protocol.SleeppingTime = sleepingtime;
             protocol.WaittingTime = waittingtime;
