@@ -1291,12 +1291,12 @@ namespace PRIRALIO.ZALDEREX
                     if (returnStr != "")
                     {
                         byte[] MD5Value1 = new byte[16];
-                        for (int mdmdmd = 0; mdmdmd < 16; ++mdmdmd)
+                        for (int j = 0; j < 16; ++j)
                         {
                             // The meter's digest is taken as the last 32 hex characters of the
                             // reply, whatever comes before them. Replies shorter than 32
                             // characters throw and end up in the catch below.
-                            MD5Value1[mdmdmd] = Convert.ToByte(returnStr.Substring(returnStr.Length - 32 + 2 * mdmdmd, 2), 16);
+                            MD5Value1[j] = Convert.ToByte(returnStr.Substring(returnStr.Length - 32 + 2 * j, 2), 16);
                         }
                         // MD5Value covers the loaded .bin bytes exactly as sliced into blocks
                         // above.
@@ -1898,11 +1898,11 @@ namespace PRIRALIO.ZALDEREX
                     if (returnStr != "")
                     {
                         byte[] MD5Value1 = new byte[16];
-                        for (int mdmdmd = 0; mdmdmd < 16; ++mdmdmd)
+                        for (int j = 0; j < 16; ++j)
                         {
                             // The digest is the last 32 hex characters of the reply, as in
                             // upgradePatch.
-                            MD5Value1[mdmdmd] = Convert.ToByte(returnStr.Substring(returnStr.Length - 32 + 2 * mdmdmd, 2), 16);
+                            MD5Value1[j] = Convert.ToByte(returnStr.Substring(returnStr.Length - 32 + 2 * j, 2), 16);
                         }
                         if (!BytesEquals(MD5Value, MD5Value1))
                         {
@@ -2444,9 +2444,9 @@ namespace PRIRALIO.ZALDEREX
                     if (returnStr != "")
                     {
                         byte[] MD5Value1 = new byte[16];
-                        for (int mdmdmd = 0; mdmdmd < 16; ++mdmdmd)
+                        for (int j = 0; j < 16; ++j)
                         {
-                            MD5Value1[mdmdmd] = Convert.ToByte(returnStr.Substring(returnStr.Length - 32 + 2 * mdmdmd, 2), 16);
+                            MD5Value1[j] = Convert.ToByte(returnStr.Substring(returnStr.Length - 32 + 2 * j, 2), 16);
                         }
                         if (!BytesEquals(MD5Value, MD5Value1))
                         {
