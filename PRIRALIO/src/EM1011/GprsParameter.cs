@@ -112,14 +112,14 @@ namespace PRIRALIO.EM1011
             stop = false;
             Protocol.Protocol MeterObj = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             MeterObj.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
-            string MeterAddr = ini.ReadStrValue("Config", "MeterNo", "");
+            string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PrimaryAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string SecondAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string PSW = ini.ReadStrValue("Config", "Password", "");
             MeterObj.SetCom(Port, BaudRate);
             // PadLeft only widens short values, so "7" becomes "07". Longer values are passed
             // unchanged.
-            MeterObj.SetPara(PrimaryAddr.PadLeft(2, '0'), SecondAddr.PadLeft(2, '0'), MeterAddr);
+            MeterObj.SetPara(PrimaryAddr.PadLeft(2, '0'), SecondAddr.PadLeft(2, '0'), MeterNo);
             MeterObj.Password = PSW;
             MeterObj.EK = null;
             MeterObj.SleeppingTime = SleeppingTime;
@@ -359,9 +359,9 @@ namespace PRIRALIO.EM1011
         private void GprsParameter_Load(object sender, EventArgs e)
         {
             this.GetLocalLanguage();
-            var db = new IniFiles.IniFiles();
-            db.IniFileName = Application.StartupPath + "\\sys.cfg";
-            MeterKind = db.ReadStrValue("Config", "MeterKind", "");
+            var ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
         }
 
         /// <summary>
@@ -409,12 +409,12 @@ namespace PRIRALIO.EM1011
             stop = false;
             Protocol.Protocol MeterObj = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             MeterObj.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
-            string MeterAddr = ini.ReadStrValue("Config", "MeterNo", "");
+            string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PrimaryAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string SecondAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string PSW = ini.ReadStrValue("Config", "Password", "");
             MeterObj.SetCom(Port, BaudRate);
-            MeterObj.SetPara(PrimaryAddr.PadLeft(2, '0'), SecondAddr.PadLeft(2, '0'), MeterAddr);
+            MeterObj.SetPara(PrimaryAddr.PadLeft(2, '0'), SecondAddr.PadLeft(2, '0'), MeterNo);
             MeterObj.Password = PSW;
             MeterObj.EK = null;
             MeterObj.SleeppingTime = SleeppingTime;
