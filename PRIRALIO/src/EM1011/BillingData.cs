@@ -126,13 +126,13 @@ namespace PRIRALIO.EM1011
             Protocol.Protocol protocol = new Protocol.Protocol(3);
             
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
-            string fax = ini.ReadStrValue("Config", "MeterNo", "");
+            string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string pasw = ini.ReadStrValue("Config", "Password", "");
 
             protocol.SetCom(port, baudRate);
-            protocol.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), fax);
+            protocol.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
             protocol.Password = pasw;
             protocol.EK = null;
             protocol.SleeppingTime = sleepingTime;
