@@ -161,7 +161,7 @@ namespace PRIRALIO.EM1011
             // Settings come from sys.cfg next to the program, and each key has its default.
             ifile.IniFileName = Application.StartupPath + "\\sys.cfg";
             string comm = ifile.ReadStrValue("COM", "COM", "COM1");
-            int bote = Convert.ToInt32(ifile.ReadStrValue("COM", "BaudRate", "1200"));
+            int baudRate = Convert.ToInt32(ifile.ReadStrValue("COM", "BaudRate", "1200"));
             int SleepTime = Convert.ToInt32(ifile.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaitTime = Convert.ToInt32(ifile.ReadStrValue("COM", "WaittingTime", "1500"));
             //声明通信协议类
@@ -172,7 +172,7 @@ namespace PRIRALIO.EM1011
             string meteraddr = ifile.ReadStrValue("Config", "MeterAddr", "");
             string password = ifile.ReadStrValue("Config", "Password", "");
             //Initial Port Parameter
-            protocol.SetCom(comm, bote);
+            protocol.SetCom(comm, baudRate);
             // Both addresses are padded to two characters.
             protocol.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
             protocol.Password = password;
@@ -205,9 +205,9 @@ namespace PRIRALIO.EM1011
                 //查找命令
                 cmd = "A1";
                 // A command row with EventID "A1" must exist, or Rows[0] throws.
-                DataTable dtifobis127 = database.GetTable(string.Format("Select * From Command_DLMS_Event Where EventID='{0}'", cmd));
-                classid = dtifobis127.Rows[0]["ClassID"].ToString();
-                obis = dtifobis127.Rows[0]["Obis"].ToString();
+                DataTable dt = database.GetTable(string.Format("Select * From Command_DLMS_Event Where EventID='{0}'", cmd));
+                classid = dt.Rows[0]["ClassID"].ToString();
+                obis = dt.Rows[0]["Obis"].ToString();
 
                 ((Main_EM1011)main).WriteLogInRichedit(Color.Black, "\r"+lang.GetLanguage("Channel") + "......");
                 // Dotted decimal OBIS to hex bytes, e.g. "1.0.99.1.0.255" becomes "0100630100FF".
