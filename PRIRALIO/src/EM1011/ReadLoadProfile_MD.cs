@@ -320,22 +320,22 @@ namespace PRIRALIO.EM1011
         private string GetMeterStatus(string v)
         {
             // Expects a decimal string in 0–255; any other value throws.
-            byte total=Convert.ToByte(v);
+            byte status=Convert.ToByte(v);
             string str = "";
             // Zero returns the bit string alone, without the trailing comma added below.
-            if (total == 0) return "00000000";
+            if (status == 0) return "00000000";
             // e.g. 72 gives "01001000," followed by the DSTEnabled and MeterCoverOpened texts.
             // Bits 0–2 show only in the bit string.
-            str += Convert.ToString(total, 2).PadLeft(8, '0')+",";
-            if ((total & 0x08) == 0x08)
+            str += Convert.ToString(status, 2).PadLeft(8, '0')+",";
+            if ((status & 0x08) == 0x08)
                 str += lang.GetLanguage("DSTEnabled") + ",";
-            if ((total & 0x10) == 0x10)
+            if ((status & 0x10) == 0x10)
                 str += lang.GetLanguage("MagneticInfluence") + ",";
-            if ((total & 0x20) == 0x20)
+            if ((status & 0x20) == 0x20)
                 str += lang.GetLanguage("TerminalConverOpened") + ",";
-            if ((total & 0x40) == 0x40)
+            if ((status & 0x40) == 0x40)
                 str += lang.GetLanguage("MeterCoverOpened") + ",";
-            if ((total & 0x80) == 0x80)
+            if ((status & 0x80) == 0x80)
                 str += lang.GetLanguage("PowerFailure") + ",";
             return str;
         }
