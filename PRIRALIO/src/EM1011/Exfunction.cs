@@ -140,7 +140,7 @@ namespace PRIRALIO.EM1011
                     string Unit = "";
                     int iScaler = 0;
                     strCmd = dt.Rows[0]["Obis"].ToString();
-                    int iDataType = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
+                    int cmdId = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
                     strCmd = format.OBISToString(strCmd);
                     sDLMSMeterCmd = dt.Rows[0]["ClassID"].ToString() + strCmd + dt.Rows[0]["Attribute"].ToString();
                     iScaler = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
@@ -179,7 +179,7 @@ namespace PRIRALIO.EM1011
                     }
                     ((Main_EM1011)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
-                    sResult = format.GetDetailDataWithScalerAndUnit(iDataType, strCmd, iScaler, Unit);
+                    sResult = format.GetDetailDataWithScalerAndUnit(cmdId, strCmd, iScaler, Unit);
 
                     switch (t)
                     {
