@@ -470,14 +470,14 @@ namespace PRIRALIO.EM1011
                 this.Cursor = Cursors.WaitCursor;
 
 
-                ArrayList tmpad = new ArrayList();
+                ArrayList content = new ArrayList();
 
                 string sqlStr = string.Empty;
                 string meterCmd = string.Empty;
                 string Var_Value = string.Empty;
                 // this.Text is filled in by GetLocalLanguage, so the header is the localized panel
                 // title.
-                tmpad.Add("#" + this.Text);
+                content.Add("#" + this.Text);
                 for (int i = 0; i < 2; i++)
                 {
                     Application.DoEvents();
@@ -529,7 +529,7 @@ namespace PRIRALIO.EM1011
                     // again before packing.
                     Var_Value = fd.PackDlmsFormatData(Var_Value, Var_DataType);
                     
-                    tmpad.Add("#*" + meterCmd + "*" + Var_Value);
+                    content.Add("#*" + meterCmd + "*" + Var_Value);
 
                     
 
@@ -540,7 +540,7 @@ namespace PRIRALIO.EM1011
 
                 // If no step is ticked or found, the file still gets the title line alone.
                 CfgFile ifile = new CfgFile();
-                ifile.Save(tmpad);
+                ifile.Save(content);
             }
             finally
             {
