@@ -192,19 +192,19 @@ namespace PRIRALIO.EM1011
                     // An ID with no row in Command_DLMS is skipped with neither a success nor a
                     // failure entry, which leaves its "......" log line open.
                     if (cmdinfo.Rows.Count == 0) continue;
-                    string scaler = "";
-                    int cmdType = 0;
+                    string unit = "";
+                    int scaler = 0;
                     sSQL = cmdinfo.Rows[0]["Obis"].ToString();
                     int iCmdID = Convert.ToInt32(cmdinfo.Rows[0]["CmdID"].ToString());
                     sSQL = formatdata.OBISToString(sSQL);
                     meterCmd = cmdinfo.Rows[0]["ClassID"].ToString() + sSQL + cmdinfo.Rows[0]["Attribute"].ToString();
-                    // cmdType takes the row's scaler column and scaler takes its DataUnits column.
+                    // scaler takes the row's scaler column and unit takes its DataUnits column.
                     // These are the values used when the meter is not asked.
-                    cmdType = Convert.ToInt16(cmdinfo.Rows[0]["scaler"].ToString());
-                    scaler = cmdinfo.Rows[0]["DataUnits"].ToString();
+                    scaler = Convert.ToInt16(cmdinfo.Rows[0]["scaler"].ToString());
+                    unit = cmdinfo.Rows[0]["DataUnits"].ToString();
                     // Classes 3 and 4 keep scaler and unit in attribute 0300. For a value read
                     // from attribute 0200, the meter's own pair replaces the database defaults in
-                    // cmdType and scaler.
+                    // scaler and unit.
                     if ((cmdinfo.Rows[0]["ClassID"].ToString() == "0003" || cmdinfo.Rows[0]["ClassID"].ToString() == "0004")
                        && cmdinfo.Rows[0]["Attribute"].ToString() == "0200")
                     {
@@ -221,8 +221,8 @@ namespace PRIRALIO.EM1011
                         }
                         sSQL = formatdata.GetDetailData_DLMS(sSQL);
                         string[] str = sSQL.Split(new char[] { ',' });
-                        cmdType = Convert.ToInt16(str[0]);
-                        scaler = formatdata.GetDlmsUnit(Convert.ToByte(str[1]));
+                        scaler = Convert.ToInt16(str[0]);
+                        unit = formatdata.GetDlmsUnit(Convert.ToByte(str[1]));
                     }
                     protocol.MeterCmd = meterCmd;
                     sSQL = protocol.Read();
@@ -238,7 +238,7 @@ namespace PRIRALIO.EM1011
                     {
                         case 0:
                             {
-                                txtMeterNo.Text = formatdata.GetDetailDataWithScalerAndUnit(iCmdID, sSQL, cmdType, scaler);
+                                txtMeterNo.Text = formatdata.GetDetailDataWithScalerAndUnit(iCmdID, sSQL, scaler, unit);
                                 break;
                             }
                         case 1:
