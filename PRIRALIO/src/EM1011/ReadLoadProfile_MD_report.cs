@@ -69,7 +69,7 @@ namespace PRIRALIO.EM1011
             {
                 string str = "";
                 string[] strArray = arrary[i].Split(new char[] { ',' });
-                string item = strArray[0];
+                string classid = strArray[0];
                 string str3 = formatData.StringToOBIS(strArray[1]);
                 if (str3 == "0.0.96.10.1.255")
                 {
@@ -79,7 +79,7 @@ namespace PRIRALIO.EM1011
                 
                 string attribute = strArray[2].PadLeft(2, '0');
                 string commandText = "Select * From ProfileItems Where ClassID='{0}' And OBIS='{1}' And Attribute='{2}'";
-                commandText = string.Format(commandText, EscapeSql(item.PadLeft(4, '0')), EscapeSql(str3), EscapeSql(attribute));
+                commandText = string.Format(commandText, EscapeSql(classid.PadLeft(4, '0')), EscapeSql(str3), EscapeSql(attribute));
                 System.Data.DataTable table = this.database.GetTable(commandText);
                 if (table.Rows.Count != 0)
                 {
