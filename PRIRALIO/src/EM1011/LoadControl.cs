@@ -550,8 +550,8 @@ namespace PRIRALIO.EM1011
                     p.WriteData = format.PackDlmsFormatData(strWriteData, dataType);
                     // A failed write is logged and the loop carries on. Items written earlier in
                     // the loop stay written.
-                    bool Fast = p.Write();
-                    if (!Fast)
+                    bool ok = p.Write();
+                    if (!ok)
                     {
                         ((Main_EM1011)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")" + "\r");
                     }
