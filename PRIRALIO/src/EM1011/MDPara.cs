@@ -288,7 +288,7 @@ namespace PRIRALIO.EM1011
                 //进行具体数据的读写
                 string strSql = string.Empty;
                 string strCommandCode = string.Empty;
-                string pro1 = String.Empty;
+                string writeData = String.Empty;
                 bool r;
                 int i = 0;
                 for (int j = 0; j < 1; j++)//这个for 是为了便于操作而使用的循环模板
@@ -304,7 +304,7 @@ namespace PRIRALIO.EM1011
                             (main as Main_EM1011).WriteLogInRichedit(Color.Black, ckMDPara.Text +"......");
                             // Two hex bytes, interval first and count second, e.g. 15 minutes and
                             // 3 give "0F03". Both values are at most 60, so each fits in one byte.
-                            pro1 = (c.ToString("X2")+ n.ToString("X2"));
+                            writeData = (c.ToString("X2")+ n.ToString("X2"));
                             break;
                         
                     }
@@ -324,7 +324,7 @@ namespace PRIRALIO.EM1011
                         //设置通讯命令
                         pro.MeterCmd = strCommandCode;
                         // DataType from the table decides how the hex string is packed.
-                        pro.WriteData = format.PackDlmsFormatData(pro1, kind);
+                        pro.WriteData = format.PackDlmsFormatData(writeData, kind);
                         // A failure is logged but does not stop the operator write below.
                         bool o = pro.Write();
                         if (o == false)
