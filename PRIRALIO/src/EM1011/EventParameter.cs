@@ -603,7 +603,7 @@ namespace PRIRALIO.EM1011
                     obis = dtCmd.Rows[0]["ClassID"].ToString() + strSql + dtCmd.Rows[0]["Attribute"].ToString();
                     // Write_YN in the Command_DLMS row decides whether the item is sent as a write
                     // or an action. It is set per item from that item's own row.
-                    protocol.WriteOrAction = (int)Convert.ToInt16(dtCmd.Rows[0]["Write_YN"].ToString());
+                    protocol.WriteOrAction = Convert.ToInt16(dtCmd.Rows[0]["Write_YN"].ToString());
                     protocol.MeterCmd = obis;
                     // DataType in the row picks the DLMS encoding of the string value. The export
                     // packs values the same way, so its lines match what is sent here.
