@@ -483,7 +483,7 @@ namespace PRIRALIO.EM1011
                             if (!ckOverVoltageValue1.Checked) continue;
                             CmdID = 501000;
                             ((Main_EM1011)main).WriteLogInRichedit(Color.Black, this.ckOverVoltageValue1.Text + "......");
-                            value = value = ((int)(numOverVoltageValue1.Value * 100)).ToString();
+                            value = ((int)(numOverVoltageValue1.Value * 100)).ToString();
                             break;
                         case 4:
                             if (!ckOverVoltageValue2.Checked) continue;
@@ -695,7 +695,7 @@ namespace PRIRALIO.EM1011
                         case 3:
                             if (!ckOverVoltageValue1.Checked) continue;
                             CmdID = 501000;
-                            value = value = ((int)(numOverVoltageValue1.Value * 100)).ToString();
+                            value = ((int)(numOverVoltageValue1.Value * 100)).ToString();
                             break;
                         case 4:
                             if (!ckOverVoltageValue2.Checked) continue;
