@@ -179,12 +179,12 @@ namespace PRIRALIO.ZALDEREX
             string meterNo = inif.ReadStrValue("Config", "MeterNo", "");
             string priAddress = inif.ReadStrValue("Config", "PriAddr", "17");
             string meterAddress = inif.ReadStrValue("Config", "MeterAddr", "");
-            string encryKey = inif.ReadStrValue("Config", "Password", "");
+            string password = inif.ReadStrValue("Config", "Password", "");
 
 
             protocol.SetCom(commPara, baudPara);
             protocol.SetPara(priAddress.PadLeft(2, '0'), meterAddress.PadLeft(2, '0'), meterNo);
-            protocol.Password = encryKey;
+            protocol.Password = password;
             protocol.HLSkey = null;
             protocol.SleeppingTime = Tr;
             protocol.WaittingTime = Ta;
@@ -212,44 +212,44 @@ namespace PRIRALIO.ZALDEREX
                 }
 
                 //读标度因子
-                string obis = string.Empty;
+                string data = string.Empty;
                 // Same command layout as the channel read. The first comma-separated field of the
                 // reply becomes Pscaler, which is applied to every unit containing "h".
                 protocol.MeterCmd = "00030100010800FF0300";
-                obis = protocol.Read();
-                if (obis == "" || obis == null)
+                data = protocol.Read();
+                if (data == "" || data == null)
                 {
                     (main as Main_ZALDEREX).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                     return;
                 }
-                obis = formatData.GetDetailData_DLMS(obis);
-                string[] scaleData = obis.Split(new char[] { ',' });
+                data = formatData.GetDetailData_DLMS(data);
+                string[] scaleData = data.Split(new char[] { ',' });
                 // int.Parse throws if the first field is not an integer. The finally block still
                 // closes the port.
                 Pscaler = int.Parse(scaleData[0]);
                 (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 /********读取Load profile********/
-                obis = string.Empty;
+                data = string.Empty;
                 string cmd = string.Empty, classID = string.Empty, OBISAdd = string.Empty;
                 //选择负荷记录 
                 if (rbEnergy.Checked)
-                    obis = "J1";
+                    data = "J1";
                 else if (rbDemand_ZX.Checked)//正向有功无功需量
-                    obis = "J2";
+                    data = "J2";
                 else if (rbTotalDemand.Checked)//正向有功/需量
-                    obis = "J8";
+                    data = "J8";
                 else if (rbDemand_FX.Checked)
-                    obis = "J3";
+                    data = "J3";
                 else
-                    obis = "J4";
+                    data = "J4";
                 // J4 and J8 are laid out one row per entry with channels as columns. All other
                 // kinds use one row per channel, with each entry added as a column.
-                isColumnShowPrevious = (obis == "J4" || (obis == "J8")) ? false : true;
+                isColumnShowPrevious = (data == "J4" || (data == "J8")) ? false : true;
 
                 // Command_DLMS_Event must hold a row for each event ID chosen above, because
                 // Rows[0] is read without a check.
-                DataTable dt = database.GetTable(string.Format("Select * From Command_DLMS_Event Where EventID='{0}'", obis));
+                DataTable dt = database.GetTable(string.Format("Select * From Command_DLMS_Event Where EventID='{0}'", data));
                 classID = dt.Rows[0]["ClassID"].ToString();
                 OBISAdd = dt.Rows[0]["Obis"].ToString();
 
@@ -268,14 +268,14 @@ namespace PRIRALIO.ZALDEREX
                 protocol.MeterCmd = cmd;
                 // Lets the log and grid repaint before the blocking serial read.
                 Application.DoEvents();
-                obis = protocol.Read();
-                if (obis == "" || obis == null)
+                data = protocol.Read();
+                if (data == "" || data == null)
                 {
                     (main as Main_ZALDEREX).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                     return;
                 }
-                obis = formatData.GetDetailData_DLMS(obis);
-                string[] chels = obis.Split(new char[] { '&' });
+                data = formatData.GetDetailData_DLMS(data);
+                string[] chels = data.Split(new char[] { '&' });
                 CreatCurveGrid(chels, isColumnShowPrevious);
                 (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
@@ -313,8 +313,8 @@ namespace PRIRALIO.ZALDEREX
                 }
                 protocol.MeterCmd = cmd;
                 Application.DoEvents();
-                obis = protocol.Read();
-                if (obis == "" || obis == null)
+                data = protocol.Read();
+                if (data == "" || data == null)
                 {
                     (main as Main_ZALDEREX).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
                     return;
@@ -323,8 +323,8 @@ namespace PRIRALIO.ZALDEREX
 
                 // "0100" is an empty array reply, so the grid keeps only the headers built from
                 // the channel list.
-                if (obis == "0100") return;
-                DisplayBilling(obis, isColumnShowPrevious);
+                if (data == "0100") return;
+                DisplayBilling(data, isColumnShowPrevious);
             }
             finally
             {
