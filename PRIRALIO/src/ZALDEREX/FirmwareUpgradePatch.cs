@@ -1678,7 +1678,7 @@ namespace PRIRALIO.ZALDEREX
                 Application.DoEvents();
                 //完整性检查
                 cStatus = ComStatue.CheckBag;
-                for (int mmcc = 0; mmcc < 1; ++mmcc)
+                for (int pass = 0; pass < 1; ++pass)
                 {
                     trycounts = 0;
                     while (true)
@@ -2237,7 +2237,7 @@ namespace PRIRALIO.ZALDEREX
                 Application.DoEvents();
                 //完整性检查
                 cStatus = ComStatue.CheckBag;
-                for (int mmcc = 0; mmcc < 1; ++mmcc)
+                for (int pass = 0; pass < 1; ++pass)
                 {
                     trycounts = 0;
                     while (true)
