@@ -354,7 +354,7 @@ namespace PRIRALIO.ZALDEREX
                 pro.MeterCmd = line;
                 Application.DoEvents();
                 bool isLoop = true;
-                bool isFirstFrame = false;
+                bool isNext = false;
                 int index = 1;
                 // Reset before the loop so a Stop click from an earlier read does not end this
                 // one.
@@ -371,10 +371,10 @@ namespace PRIRALIO.ZALDEREX
                     // ReadLoadProfile gets false on the first call and true on every later one.
                     // The loop ends when it sets isLoop to false.
                     if (index == 1)
-                        isFirstFrame = false;
+                        isNext = false;
                     else
-                        isFirstFrame = true;
-                    result = pro.ReadLoadProfile(ref isLoop, isFirstFrame);
+                        isNext = true;
+                    result = pro.ReadLoadProfile(ref isLoop, isNext);
                     if (result == "" || result == null)
                     {
                         ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + pro.ReturnErrorInfo + ")\r");
