@@ -203,7 +203,7 @@ namespace PRIRALIO.ZALDEREX
             pro.HLSkey = null;
             pro.SleeppingTime = iSleeppingTime;
             pro.WaittingTime = iWaittingTime;
-            String strEncryptMsg = "";
+            String errorMsg = "";
 
 
             // Clearing the columns also removes the rows, so each read starts from an empty grid.
@@ -214,10 +214,10 @@ namespace PRIRALIO.ZALDEREX
                 reading = true;
                 this.Cursor = Cursors.WaitCursor;
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!(pro.ShakingHand(ref strEncryptMsg)))
+                if (!(pro.ShakingHand(ref errorMsg)))
                 {
                     ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + pro.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg(lang.GetLanguage(strEncryptMsg));
+                    dlg.ErrorDlg(lang.GetLanguage(errorMsg));
                     return;
                 }
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -242,8 +242,8 @@ namespace PRIRALIO.ZALDEREX
                     return;
                 }
                 result = formatData.GetDetailData_DLMS(result);
-                string[] security = result.Split(',');
-                Pscaler = int.Parse(security[0]);
+                string[] scaleData = result.Split(',');
+                Pscaler = int.Parse(scaleData[0]);
                 #endregion
                 //iVoltageScaler
                 #region
