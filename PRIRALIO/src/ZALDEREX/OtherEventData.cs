@@ -164,7 +164,7 @@ namespace PRIRALIO.ZALDEREX
                 //Read
                 //--------------------
                 string meterCmd = string.Empty;
-                string obis = string.Empty;
+                string cmd = string.Empty;
                 #region Read
                 
                 // Each read starts from an empty grid, so results from earlier reads are not kept.
@@ -211,11 +211,11 @@ namespace PRIRALIO.ZALDEREX
                    // ClassID, the hex OBIS and "02" form the address. The trailing "00" asks for
                    // every record with no selector. The ranged branch sends "01" followed by the
                    // selector data instead.
-                   obis = dt.Rows[0]["ClassID"].ToString() + meterCmd + "0200";
+                   cmd = dt.Rows[0]["ClassID"].ToString() + meterCmd + "0200";
 
                    if (rbAllData.Checked)
                    {
-                       Protocol.MeterCmd = obis;
+                       Protocol.MeterCmd = cmd;
                    }
 
                    else
@@ -433,7 +433,7 @@ namespace PRIRALIO.ZALDEREX
                 ((Main_ZALDEREX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 string meterCmd = string.Empty;
-                string obis = string.Empty;
+                string cmd = string.Empty;
                 #region Write
 
                 dataGridView1.Rows.Clear();
@@ -469,10 +469,10 @@ namespace PRIRALIO.ZALDEREX
                     for (int k = 0; k < ar_meterCmd.Length; k++)
                         meterCmd = meterCmd + Convert.ToByte(ar_meterCmd[k]).ToString("X2");
 
-                    obis = dt.Rows[0]["ClassID"].ToString() + meterCmd + "01" ;
+                    cmd = dt.Rows[0]["ClassID"].ToString() + meterCmd + "01" ;
 
                     Protocol.WriteOrAction = 2;
-                    Protocol.MeterCmd = obis;
+                    Protocol.MeterCmd = cmd;
                     // The object address ends in "01" rather than "0200", and "0F00" is sent with
                     // WriteOrAction 2. Both values go to Protocol as they are.
                     Protocol.WriteData = "0F00";
