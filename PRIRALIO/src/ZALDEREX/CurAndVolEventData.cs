@@ -18,7 +18,7 @@ namespace PRIRALIO.ZALDEREX
             InitializeComponent();
 
             // The handlers cast main back to Main_ZALDEREX for logging, so it must be that type.
-            main = (Form)m;
+            main = m;
             // Read and Write are enabled only when the caller grants them.
             btnReadMeter.Enabled = canread;
             btnWriteMeter.Enabled = canwrite;
