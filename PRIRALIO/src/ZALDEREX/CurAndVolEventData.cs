@@ -131,7 +131,7 @@ namespace PRIRALIO.ZALDEREX
                 (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 string cmdItem = string.Empty;
-                string obis = string.Empty;
+                string cmd = string.Empty;
                 // The grid is cleared once. Each checked event then appends its own block of rows.
                 dataGridView1.Rows.Clear();
                 for (int i = 0; i < listEvent.Items.Count; i++)
@@ -162,10 +162,10 @@ namespace PRIRALIO.ZALDEREX
                     string[] b = cmdItem.Split('.'); cmdItem = "";
                     for (int j = 0; j < b.Length; j++) cmdItem += Convert.ToByte(b[j]).ToString("X2");
                     // Full read: ClassID, then OBIS hex, then "0200".
-                    obis = dt.Rows[0]["ClassID"].ToString() + cmdItem + "0200";
+                    cmd = dt.Rows[0]["ClassID"].ToString() + cmdItem + "0200";
 
                     if (rbAllData.Checked)
-                        p.MeterCmd = obis;
+                        p.MeterCmd = cmd;
                     else
                     {
                         int year = dtTimeFrom.Value.Year;
@@ -429,7 +429,7 @@ namespace PRIRALIO.ZALDEREX
                 (main as Main_ZALDEREX).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 string cmdItem = string.Empty;
-                string obis = string.Empty;
+                string cmd = string.Empty;
                 // The grid is cleared here too, though nothing is read back into it.
                 dataGridView1.Rows.Clear();
                 for (int i = 0; i < listEvent.Items.Count; i++)
@@ -450,10 +450,10 @@ namespace PRIRALIO.ZALDEREX
                     for (int j = 0; j < b.Length; j++) cmdItem += Convert.ToByte(b[j]).ToString("X2");
                     // The write targets ClassID plus OBIS hex plus "01", with fixed data "0F00",
                     // for each checked event.
-                    obis = dt.Rows[0]["ClassID"].ToString() + cmdItem + "01";
+                    cmd = dt.Rows[0]["ClassID"].ToString() + cmdItem + "01";
 
                     p.WriteOrAction = 2;
-                    p.MeterCmd = obis;
+                    p.MeterCmd = cmd;
                     p.WriteData = "0F00";
                     bool r = p.Write();
                     if (!r)
