@@ -784,40 +784,40 @@ namespace PRIRALIO.ZALDEREX
                             // "0011", reversed to [1,1,0,0], so E04 and E05 are checked (16+32 =
                             // 0x30). Import "1100" reverses to [0,0,1,1], so I02 and I03 are
                             // checked (4+8 = 0x0C). The two masks add back up to 0x3C.
-                            string importidBin = sql.Substring(2, 1);
-                            string exportidBin = sql.Substring(3, 1);
+                            string exportidBin = sql.Substring(2, 1);
+                            string importidBin = sql.Substring(3, 1);
                             // A digit of F means every bit on that side is set, so that side's
                             // root node is shown checked once SetChecked runs.
-                            if (exportidBin.ToUpper() == "F")
+                            if (importidBin.ToUpper() == "F")
                                 bImportALL = true;
                             else
                                 bImportALL = false;
-                            if (importidBin.ToUpper() == "F")
+                            if (exportidBin.ToUpper() == "F")
                                 bExportAll = true;
                             else
                                 bExportAll = false;
                             // Convert.ToString(x, 2) writes the most significant bit first, padded
                             // to four digits. The loops below reverse it so that the array index
                             // equals the bit number within the nibble.
-                            importidBin = Convert.ToString(Convert.ToInt32(importidBin, 16), 2).PadLeft(4 * iByteForExport, '0');       
-                            exportidBin = Convert.ToString(Convert.ToInt32(exportidBin, 16), 2).PadLeft(4 * iByteForImport, '0');
+                            exportidBin = Convert.ToString(Convert.ToInt32(exportidBin, 16), 2).PadLeft(4 * iByteForExport, '0');       
+                            importidBin = Convert.ToString(Convert.ToInt32(importidBin, 16), 2).PadLeft(4 * iByteForImport, '0');
                             if (iByteForImport == iByteForExport)
                             {                                
                                 for (int i = 0, j = 4 * iByteForImport - 1; i < 4 * iByteForImport; i++, j--)
                                 {
-                                    StrBinExport[j] = importidBin.Substring(i, 1);
-                                    StrBinImport[j] = exportidBin.Substring(i, 1);
+                                    StrBinExport[j] = exportidBin.Substring(i, 1);
+                                    StrBinImport[j] = importidBin.Substring(i, 1);
                                 }
                             }
                             else
                             {
                                 for (int i = 0, j = 4 * iByteForImport - 1; i < 4 * iByteForImport; i++, j--)
                                 {
-                                    StrBinImport[j] = exportidBin.Substring(i, 1);                                    
+                                    StrBinImport[j] = importidBin.Substring(i, 1);                                    
                                 }
                                 for (int i = 0, j = 4 * iByteForExport - 1; i < 4 * iByteForExport; i++, j--)
                                 {
-                                    StrBinExport[j] = importidBin.Substring(i, 1);
+                                    StrBinExport[j] = exportidBin.Substring(i, 1);
                                 }
                             }
                             // Both masks must be zeroed first, because SetChecked adds to
