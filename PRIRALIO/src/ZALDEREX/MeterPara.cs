@@ -716,7 +716,7 @@ namespace PRIRALIO.ZALDEREX
                     // line without a result.
                     if (dt.Rows.Count == 0)
                         continue;
-                    string newdata = "";
+                    string unit = "";
                     int scaler = 0;
                     // OBIS codes are stored as dotted decimal and sent as hex pairs; each part
                     // must fit a byte or Convert.ToByte throws. Example: "1.0.1.8.0.255" becomes
@@ -729,7 +729,7 @@ namespace PRIRALIO.ZALDEREX
                         sql += Convert.ToByte(str[i]).ToString("X2");
                     cmd = dt.Rows[0]["ClassID"].ToString() + sql + dt.Rows[0]["Attribute"].ToString();
                     scaler = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
-                    newdata = dt.Rows[0]["DataUnits"].ToString();
+                    unit = dt.Rows[0]["DataUnits"].ToString();
                     string classid = dt.Rows[0]["ClassID"].ToString();
                     // For class 0003 or 0004 attribute 0200, attribute 0300 is read first. Its
                     // scaler and unit replace the defaults from the table. If that read fails, the
@@ -749,7 +749,7 @@ namespace PRIRALIO.ZALDEREX
                         // The parsed reply is "scaler,unit", with the unit given as a byte code
                         // for GetDlmsUnit.
                         scaler = Convert.ToInt16(temp[0]);
-                         newdata = fd.GetDlmsUnit(Convert.ToByte(temp[1]));
+                         unit = fd.GetDlmsUnit(Convert.ToByte(temp[1]));
                     }
 
                     comu.MeterCmd = cmd;
@@ -764,7 +764,7 @@ namespace PRIRALIO.ZALDEREX
                    switch (k)
                     {
                         case 0:
-                            txtMeterNo.Text = fd.GetDetailDataWithScalerAndUnit(cmdid, sql, scaler, newdata);
+                            txtMeterNo.Text = fd.GetDetailDataWithScalerAndUnit(cmdid, sql, scaler, unit);
                             break;
                         case 1:
                             // The fourth character of the reply is used as a one-digit list index.
