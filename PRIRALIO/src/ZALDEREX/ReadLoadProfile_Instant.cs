@@ -77,13 +77,13 @@ namespace PRIRALIO.ZALDEREX
                 if (dt.Rows.Count != 0)
                 {
                     string unit = dt.Rows[0]["Unit"].ToString();
-                    string ssss = lang.GetLanguage("proFileItem" + dt.Rows[0]["Item"].ToString());
+                    string itemName = lang.GetLanguage("proFileItem" + dt.Rows[0]["Item"].ToString());
                   
                     // The literal text "null" in the Unit field counts as no unit.
                     if (unit == "null" || unit == "")
-                        header = ssss;
+                        header = itemName;
                     else
-                        header = ssss + "(" + unit + ")";
+                        header = itemName + "(" + unit + ")";
                     units[i] = dt.Rows[0]["Unit"].ToString();
                     // When a channel has no ProfileItems row, its header falls back to the OBIS
                     // text and its scale is reset to 0, so its values are shown raw.
@@ -202,8 +202,8 @@ namespace PRIRALIO.ZALDEREX
                      week = ((int)dtTimeTo.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
                     string time2 = yer.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000000000";
 
-                    string columns = "010204020412000809060000010000FF0F02120000090C" + time1 + "090C" + time2 + "0100";
-                    commandline = classID + obis1 + "0201" + columns;
+                    string strParam = "010204020412000809060000010000FF0F02120000090C" + time1 + "090C" + time2 + "0100";
+                    commandline = classID + obis1 + "0201" + strParam;
                 }
                 m.MeterCmd = commandline;
                 Application.DoEvents();
