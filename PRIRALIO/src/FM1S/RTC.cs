@@ -125,7 +125,7 @@ namespace PRIRALIO.FM1S
             string strCom = ini.ReadStrValue("COM", "COM", "COM1");
             
             // Non-numeric values in sys.cfg throw here, before any port is opened.
-            int IntBate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int baudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int nSTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int nWTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
 
@@ -139,7 +139,7 @@ namespace PRIRALIO.FM1S
             string strMeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string strPass = ini.ReadStrValue("Config", "Password", "");
             protocol.Password_IEC62056 = ini.ReadStrValue("Config", "Password_IEC62056", "");
-            protocol.SetCom(strCom, IntBate);
+            protocol.SetCom(strCom, baudRate);
             // Addresses are padded to two digits, e.g. "7" becomes "07". The default primary
             // address is "17".
             protocol.SetPara(strPriAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMeterNO);
@@ -340,7 +340,7 @@ namespace PRIRALIO.FM1S
 
             string strCom = ini.ReadStrValue("COM", "COM", "COM1");
 
-            int IntBate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int baudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int nSTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int nWTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
 
@@ -355,7 +355,7 @@ namespace PRIRALIO.FM1S
             string strMeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string strPass = ini.ReadStrValue("Config", "Password", "");
             protocol.Password_IEC62056 = ini.ReadStrValue("Config", "Password_IEC62056", "");
-            protocol.SetCom(strCom, IntBate);
+            protocol.SetCom(strCom, baudRate);
             protocol.SetPara(strPriAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMeterNO);
             protocol.Password = strPass;
             protocol.MeterAddr = strMeterAddr;
