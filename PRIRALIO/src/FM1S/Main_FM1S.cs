@@ -339,7 +339,7 @@ namespace PRIRALIO.FM1S
             // only hidden behind the newest one.
             if (pnMain.Controls.ContainsKey(ChildrenFormName))
             {
-                Control form = pnMain.Controls[ChildrenFormName] as Control;
+                Control form = pnMain.Controls[ChildrenFormName];
                 form.Dock = DockStyle.Fill;
                 form.Visible = true;
                 form.BringToFront();
