@@ -519,7 +519,7 @@ namespace PRIRALIO.FM1S
         private void menuRightManager_Click(object sender, EventArgs e)
         {
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
-            ini.IniFileName = ini.IniFileName = Application.StartupPath + "\\sys.cfg";
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             string MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
                 switch (MeterKind)
                 {
