@@ -123,9 +123,9 @@ namespace PRIRALIO.FM1S
             rear.SleeppingTime = iSleepingTime;
             rear.WaittingTime = iWaittingTime;
 
-            // This local shadows the MeterKind field, so ShakingHand fills only this copy. The
+            // ShakingHand fills only this local (with an error key), not the MeterKind field. The
             // value read from sys.cfg at load is unchanged.
-            string MeterKind = "";
+            string errorMsg = "";
             FormatData format = new FormatData();
 
             try
@@ -137,7 +137,7 @@ namespace PRIRALIO.FM1S
                 ((Main_FM1S)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 //初始化MeterKind
-                if (!rear.ShakingHand(ref MeterKind))
+                if (!rear.ShakingHand(ref errorMsg))
                 {
                     ((Main_FM1S)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(rear.ReturnErrorInfo) + ")" + "\r");
                     dlg.ErrorDlg(lang.GetLanguage(rear.ReturnErrorInfo));
@@ -287,7 +287,7 @@ namespace PRIRALIO.FM1S
             rear.SleeppingTime = iSleepingTime;
             rear.WaittingTime = iWaittingTime;
 
-            string MeterKind = "";
+            string errorMsg = "";
             FormatData format = new FormatData();
 
             try
@@ -297,7 +297,7 @@ namespace PRIRALIO.FM1S
                 ((Main_FM1S)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "...");
 
                 //初始化MeterKind
-                if (!rear.ShakingHand(ref MeterKind))
+                if (!rear.ShakingHand(ref errorMsg))
                 {
                     ((Main_FM1S)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(rear.ReturnErrorInfo) + ")" + "\r");
                     dlg.ErrorDlg(lang.GetLanguage(rear.ReturnErrorInfo));
