@@ -102,26 +102,26 @@ namespace PRIRALIO.FM1S
 
             stop = false;
 
-            Protocol.Protocol rear = new Protocol.Protocol(MeterProtocol);
-            rear.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(MeterProtocol);
+            protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string strMeterNO = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");//首次通信地址
             string strMeterAddr = iniFile.ReadStrValue("Config", "MeterAddr", "");//表通信地址
             string strPassword = iniFile.ReadStrValue("Config", "Password", "");
 
-            rear.Password_IEC62056 = iniFile.ReadStrValue("Config", "Password_IEC62056", "");
+            protocol.Password_IEC62056 = iniFile.ReadStrValue("Config", "Password_IEC62056", "");
 
 
-            rear.SetCom(strPort, iBaudRate);
+            protocol.SetCom(strPort, iBaudRate);
             // Both addresses are padded to at least two characters: "7" gives "07", an empty
             // MeterAddr gives "00", and "17" stays as it is.
-            rear.SetPara(strPriAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMeterNO);
+            protocol.SetPara(strPriAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMeterNO);
 
-            rear.Password = strPassword;
-            rear.MeterAddr = strMeterAddr;
-            rear.EK = null;
-            rear.SleeppingTime = iSleepingTime;
-            rear.WaittingTime = iWaittingTime;
+            protocol.Password = strPassword;
+            protocol.MeterAddr = strMeterAddr;
+            protocol.EK = null;
+            protocol.SleeppingTime = iSleepingTime;
+            protocol.WaittingTime = iWaittingTime;
 
             // ShakingHand fills only this local (with an error key), not the MeterKind field. The
             // value read from sys.cfg at load is unchanged.
@@ -137,10 +137,10 @@ namespace PRIRALIO.FM1S
                 ((Main_FM1S)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
 
                 //初始化MeterKind
-                if (!rear.ShakingHand(ref errorMsg))
+                if (!protocol.ShakingHand(ref errorMsg))
                 {
-                    ((Main_FM1S)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(rear.ReturnErrorInfo) + ")" + "\r");
-                    dlg.ErrorDlg(lang.GetLanguage(rear.ReturnErrorInfo));
+                    ((Main_FM1S)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")" + "\r");
+                    dlg.ErrorDlg(lang.GetLanguage(protocol.ReturnErrorInfo));
                     return;
                 }
                 ((Main_FM1S)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -200,14 +200,14 @@ namespace PRIRALIO.FM1S
                         }
                         else
                         {
-                            rear.MeterCmd = tab.Rows[0]["Obis"].ToString();
+                            protocol.MeterCmd = tab.Rows[0]["Obis"].ToString();
 
-                            strValue = rear.Read();
+                            strValue = protocol.Read();
                             // Null or empty counts as a failed read; the error is logged and the
                             // remaining settings are still read.
                             if (strValue == "" || strValue == null)
                             {
-                                ((Main_FM1S)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(rear.ReturnErrorInfo) + ")" + "\r");
+                                ((Main_FM1S)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")" + "\r");
                                 continue;
                             }
                             else
@@ -246,8 +246,8 @@ namespace PRIRALIO.FM1S
             {
                 // Runs on every exit path, including handshake failure, stop and exceptions.
                 // ResetMeter comes before CloseCom so it is sent while the port is still open.
-                rear.ResetMeter();
-                rear.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = Cursors.Default;
                 btnReadMeter.Enabled = true;
             }
@@ -270,22 +270,22 @@ namespace PRIRALIO.FM1S
 
             stop = false;
 
-            Protocol.Protocol rear = new Protocol.Protocol(MeterProtocol);
-            rear.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol protocol = new Protocol.Protocol(MeterProtocol);
+            protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string strMeterNO = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");//首次通信地址
             string strMeterAddr = iniFile.ReadStrValue("Config", "MeterAddr", "");//表通信地址
             string strPassword = iniFile.ReadStrValue("Config", "Password", "");
             //编程密码
-            rear.Password_IEC62056 = iniFile.ReadStrValue("Config", "Password_IEC62056", "");
-            rear.SetCom(strPort, iBaudRate);
-            rear.SetPara(strPriAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMeterNO);
+            protocol.Password_IEC62056 = iniFile.ReadStrValue("Config", "Password_IEC62056", "");
+            protocol.SetCom(strPort, iBaudRate);
+            protocol.SetPara(strPriAddr.PadLeft(2, '0'), strMeterAddr.PadLeft(2, '0'), strMeterNO);
 
-            rear.Password = strPassword;
-            rear.MeterAddr = strMeterAddr;
-            rear.EK = null;
-            rear.SleeppingTime = iSleepingTime;
-            rear.WaittingTime = iWaittingTime;
+            protocol.Password = strPassword;
+            protocol.MeterAddr = strMeterAddr;
+            protocol.EK = null;
+            protocol.SleeppingTime = iSleepingTime;
+            protocol.WaittingTime = iWaittingTime;
 
             string errorMsg = "";
             FormatData format = new FormatData();
@@ -297,10 +297,10 @@ namespace PRIRALIO.FM1S
                 ((Main_FM1S)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "...");
 
                 //初始化MeterKind
-                if (!rear.ShakingHand(ref errorMsg))
+                if (!protocol.ShakingHand(ref errorMsg))
                 {
-                    ((Main_FM1S)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(rear.ReturnErrorInfo) + ")" + "\r");
-                    dlg.ErrorDlg(lang.GetLanguage(rear.ReturnErrorInfo));
+                    ((Main_FM1S)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")" + "\r");
+                    dlg.ErrorDlg(lang.GetLanguage(protocol.ReturnErrorInfo));
                     return;
                 }
                 ((Main_FM1S)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -312,7 +312,7 @@ namespace PRIRALIO.FM1S
                     int i = 0;
                     // This runs once, before any setting is written. The loop below runs whatever
                     // BeforeWrite reports; its outcome only produces log and dialog output.
-                    BeforeWrite(rear);
+                    BeforeWrite(protocol);
                     for (; i < 4; i++) { 
                         System.Windows.Forms.Application.DoEvents();
                         if (stop) return;
@@ -362,13 +362,13 @@ namespace PRIRALIO.FM1S
                         else
                         {
                             // The Obis column holds the command sent for this setting.
-                            rear.MeterCmd = tab.Rows[0]["Obis"].ToString();
-                            rear.WriteData = writeData;
+                            protocol.MeterCmd = tab.Rows[0]["Obis"].ToString();
+                            protocol.WriteData = writeData;
 
-                            bool bl = rear.Write();
+                            bool bl = protocol.Write();
                             if (!bl)
                             {
-                                ((Main_FM1S)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(rear.ReturnErrorInfo) + ")" + "\r");
+                                ((Main_FM1S)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + lang.GetLanguage(protocol.ReturnErrorInfo) + ")" + "\r");
 
                                 // A failed write is logged, and the loop goes on with the next
                                 // setting without retrying.
@@ -382,8 +382,8 @@ namespace PRIRALIO.FM1S
             }
             finally
             {
-                rear.ResetMeter();
-                rear.CloseCom();
+                protocol.ResetMeter();
+                protocol.CloseCom();
                 this.Cursor = Cursors.Default;
                 btnWriteMeter.Enabled = true;
             }
