@@ -113,11 +113,11 @@ namespace PRIRALIO.FM1S
             writeynColumn.Visible = false;
             this.dataGridView1.Columns.Add(writeynColumn);
             //数据组号
-            DataGridViewTextBoxColumn valueTypeColumn = new DataGridViewTextBoxColumn();
-            valueTypeColumn.HeaderText = "GroupCode";
-            valueTypeColumn.Name = "GroupCode";
-            valueTypeColumn.Visible = false;
-            this.dataGridView1.Columns.Add(valueTypeColumn);
+            DataGridViewTextBoxColumn groupCodeColumn = new DataGridViewTextBoxColumn();
+            groupCodeColumn.HeaderText = "GroupCode";
+            groupCodeColumn.Name = "GroupCode";
+            groupCodeColumn.Visible = false;
+            this.dataGridView1.Columns.Add(groupCodeColumn);
             //备注
             DataGridViewTextBoxColumn remarkColumn = new DataGridViewTextBoxColumn();
             remarkColumn.HeaderText = lang.GetLanguage("Remark");
