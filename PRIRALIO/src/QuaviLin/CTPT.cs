@@ -50,7 +50,7 @@ namespace PRIRALIO.QuaviLin
             uint iLoopNums = Convert.ToUInt32(sysIni.ReadStrValue("Config", "LoopNums", "1")); //循环次数
             stop = false;
             //初始化通讯参数
-            Protocol.Protocol proto = new Protocol.Protocol(3);
+            Protocol.Protocol proto = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             proto.RS485 = Convert.ToBoolean(sysIni.ReadStrValue("COM", "RS485", "False"));
             string meterno = sysIni.ReadStrValue("Config", "MeterNo", "");
             string priaddr = sysIni.ReadStrValue("Config", "PriAddr", "17");
@@ -206,7 +206,7 @@ namespace PRIRALIO.QuaviLin
             uint iLoopNums = Convert.ToUInt32(sysIni.ReadStrValue("Config", "LoopNums", "1")); //循环次数
             stop = false;
             //初始化通讯参数
-            Protocol.Protocol proto = new Protocol.Protocol(3);
+            Protocol.Protocol proto = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             proto.RS485 = Convert.ToBoolean(sysIni.ReadStrValue("COM", "RS485", "False"));
             string meterno = sysIni.ReadStrValue("Config", "MeterNo", "");
             string priaddr = sysIni.ReadStrValue("Config", "PriAddr", "17");

@@ -105,7 +105,7 @@ namespace PRIRALIO.QuaviLin
             int waittime = Convert.ToInt32(sysconfig.ReadStrValue("COM", "WaittingTime", "1500"));
             uint begin = Convert.ToUInt32(sysconfig.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(sysconfig.ReadStrValue("COM", "RS485", "False"));
             string meterno = sysconfig.ReadStrValue("Config", "MeterNo", "");
             string up = sysconfig.ReadStrValue("Config", "PriAddr", "17");

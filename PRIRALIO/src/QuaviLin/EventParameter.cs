@@ -196,7 +196,7 @@ namespace PRIRALIO.QuaviLin
               int Waitting = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
               uint loopnums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
               stop = false;
-              Protocol.Protocol protocol = new Protocol.Protocol(3);
+              Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
               protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
               string meterno = ini.ReadStrValue("Config", "MeterNo", "");
               string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -525,7 +525,7 @@ namespace PRIRALIO.QuaviLin
               int Waitting = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
               uint loopnums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
               stop = false;
-              Protocol.Protocol protocol = new Protocol.Protocol(3);
+              Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
               protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
               string meterno = ini.ReadStrValue("Config", "MeterNo", "");
               string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -78,7 +78,7 @@ namespace PRIRALIO.QuaviLin
 
             uint nLoops = Convert.ToUInt32(ResultFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol proc = new Protocol.Protocol(3);
+            Protocol.Protocol proc = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             proc.RS485 = Convert.ToBoolean(ResultFile.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ResultFile.ReadStrValue("Config", "MeterNo", "");
             string pAddr = ResultFile.ReadStrValue("Config", "PriAddr", "17");
@@ -236,7 +236,7 @@ namespace PRIRALIO.QuaviLin
             int nWait = Convert.ToInt32(ResultFile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint nLoops = Convert.ToUInt32(ResultFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol proc = new Protocol.Protocol(3);
+            Protocol.Protocol proc = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             proc.RS485 = Convert.ToBoolean(ResultFile.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ResultFile.ReadStrValue("Config", "MeterNo", "");
             string pAddr = ResultFile.ReadStrValue("Config", "PriAddr", "17");

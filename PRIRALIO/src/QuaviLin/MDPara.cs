@@ -75,7 +75,7 @@ namespace PRIRALIO.QuaviLin
             int wattingtime = Convert.ToInt32(cfg.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopnums = Convert.ToUInt32(cfg.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol prot = new Protocol.Protocol(3);
+            Protocol.Protocol prot = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             prot.RS485 = Convert.ToBoolean(cfg.ReadStrValue("COM", "RS485", "False"));          
             string meterno = cfg.ReadStrValue("Config", "MeterNo", "");
             string priaddr = cfg.ReadStrValue("Config", "PriAddr", "17");
@@ -224,7 +224,7 @@ namespace PRIRALIO.QuaviLin
             int wattingtime = Convert.ToInt32(cfg.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopnums = Convert.ToUInt32(cfg.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol prot = new Protocol.Protocol(3);
+            Protocol.Protocol prot = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             prot.RS485 = Convert.ToBoolean(cfg.ReadStrValue("COM", "RS485", "False"));           
             string meterno = cfg.ReadStrValue("Config", "MeterNo", "");
             string priaddr = cfg.ReadStrValue("Config", "PriAddr", "17");

@@ -140,7 +140,7 @@ namespace PRIRALIO.QuaviLin
             // before each command.
             stop = false;
 
-            Protocol.Protocol oProtocol = new Protocol.Protocol(3);                                     //1-DL645,2-MODBUS,3-DLMS实例化对象
+            Protocol.Protocol oProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);                                     //1-DL645,2-MODBUS,3-DLMS实例化对象
             oProtocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");                                 //获取配置文件中的表号
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");                               //获取配置文件中的主站地址
@@ -334,7 +334,7 @@ namespace PRIRALIO.QuaviLin
             uint nums = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol oProtocol = new Protocol.Protocol(3);                                     //1-DL645,2-MODBUS,3-DLMS实例化对象
+            Protocol.Protocol oProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);                                     //1-DL645,2-MODBUS,3-DLMS实例化对象
             oProtocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");                                 //获取配置文件中的表号
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");                               //获取配置文件中的主站地址

@@ -142,7 +142,7 @@ namespace PRIRALIO.SiglePhaseDlms
             int SleeppingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol DLMS = new Protocol.Protocol(3);
+            Protocol.Protocol DLMS = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             DLMS.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string PriAddr = ini.ReadStrValue("Config", "MeterNo", "");
             string DevAddr = ini.ReadStrValue("Config", "PriAddr", "17");

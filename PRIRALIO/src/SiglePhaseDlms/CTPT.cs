@@ -44,7 +44,7 @@ namespace PRIRALIO.SiglePhaseDlms
             // Cleared at the start of each run so an earlier stop does not end this one.
             stop = false;
 
-            Protocol.Protocol comp = new Protocol.Protocol(3);
+            Protocol.Protocol comp = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             comp.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -202,7 +202,7 @@ namespace PRIRALIO.SiglePhaseDlms
 
             stop = false;
 
-            Protocol.Protocol comp = new Protocol.Protocol(3);
+            Protocol.Protocol comp = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             comp.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -111,7 +111,7 @@ namespace PRIRALIO.SiglePhaseDlms
             int WaittingTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNums = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;            
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string meterno = iniFile.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = iniFile.ReadStrValue("Config", "PriAddr", "17");   

@@ -236,7 +236,7 @@ namespace PRIRALIO.SiglePhaseDlms
 
             stop = false;
             //创建协议类
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             //读取表地址，协议类并设置通讯端口
@@ -574,7 +574,7 @@ namespace PRIRALIO.SiglePhaseDlms
 
             stop = false;
             //创建协议类
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             //读取表地址，协议类并设置通讯端口

@@ -211,7 +211,7 @@ namespace PRIRALIO.SiglePhaseDlms
 
             // stop is cleared at the start of each meter read or write.
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             // Convert.ToBoolean accepts only "True" or "False" in any letter case; anything else
             // throws FormatException.
             protocol.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
@@ -569,7 +569,7 @@ namespace PRIRALIO.SiglePhaseDlms
             int wt = Convert.ToInt32(ifs.ReadStrValue("COM", "WaittingTime", "1500"));
             uint cts = Convert.ToUInt32(ifs.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
             string user = ifs.ReadStrValue("Config", "MeterNo", "");
             string aa = ifs.ReadStrValue("Config", "PriAddr", "17");

@@ -117,7 +117,7 @@ namespace PRIRALIO.SiglePhaseDlms
             uint loopTime = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             this.stop = false;
-            Protocol.Protocol com_Protocol_Interface = new Protocol.Protocol(3);
+            Protocol.Protocol com_Protocol_Interface = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             com_Protocol_Interface.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -353,7 +353,7 @@ namespace PRIRALIO.SiglePhaseDlms
             uint loopTime = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             this.stop = false;
-            Protocol.Protocol com_Protocol_Interface = new Protocol.Protocol(3);
+            Protocol.Protocol com_Protocol_Interface = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             com_Protocol_Interface.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -62,7 +62,7 @@ namespace PRIRALIO.SiglePhaseDlms
             int wt = Convert.ToInt32(sysIni.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 ln = Convert.ToUInt32(sysIni.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(sysIni.ReadStrValue("COM", "RS485", "False"));
             string meterno = sysIni.ReadStrValue("Config", "MeterNo", "");
             string pri = sysIni.ReadStrValue("Config", "PriAddr", "17");
@@ -208,7 +208,7 @@ namespace PRIRALIO.SiglePhaseDlms
             int wt = Convert.ToInt32(sysIni.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 ln = Convert.ToUInt32(sysIni.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(sysIni.ReadStrValue("COM", "RS485", "False"));
             string meterno = sysIni.ReadStrValue("Config", "MeterNo", "");
             string pri = sysIni.ReadStrValue("Config", "PriAddr", "17");

@@ -120,7 +120,7 @@ namespace PRIRALIO.SiglePhaseDlms
             uint readLoopNums = Convert.ToUInt32(ifs.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
 
 
@@ -312,7 +312,7 @@ namespace PRIRALIO.SiglePhaseDlms
             uint readLoopNums = Convert.ToUInt32(ifs.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
 
             string meterNo = ifs.ReadStrValue("Config", "MeterNo", "");

@@ -66,7 +66,7 @@ namespace PRIRALIO.SiglePhaseDlms
             uint loopNums = Convert.ToUInt32(ifile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ifile.ReadStrValue("Config", "MeterNo", "");

@@ -88,7 +88,7 @@ namespace PRIRALIO.SiglePhaseDlms
             //停止标志
                 stop            = false;
             //初始化通讯协议类
-                Protocol.Protocol p = new Protocol.Protocol(3);
+                Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                 p.RS485         = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                 String meterno  = ini.ReadStrValue("Config", "MeterNo", "");
                 String pri      = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -117,7 +117,7 @@ namespace PRIRALIO.SiglePhaseDlms {
             int baudrate = System.Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int sleep = System.Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int wait = System.Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = System.Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

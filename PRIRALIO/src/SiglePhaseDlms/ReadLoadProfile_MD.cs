@@ -167,7 +167,7 @@ namespace PRIRALIO.SiglePhaseDlms
             int baud = Convert.ToInt32(readFile.ReadStrValue("COM", "BaudRate", "1200"));
             int SleepTime = Convert.ToInt32(readFile.ReadStrValue("COM", "SleeppingTime", "200"));
             int WatiTime = Convert.ToInt32(readFile.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol REG = new Protocol.Protocol(3);
+            Protocol.Protocol REG = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             REG.RS485 = Convert.ToBoolean(readFile.ReadStrValue("COM", "RS485", "False"));
             string meterNumber = readFile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = readFile.ReadStrValue("Config", "PriAddr", "17");

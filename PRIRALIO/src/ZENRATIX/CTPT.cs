@@ -102,7 +102,7 @@ namespace PRIRALIO.ZENRATIX
             stop = false;
 
             //协议init
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False")); //RS485标志
 
             string strMeterNo = ini.ReadStrValue("Config", "MeterNo", "");        //表号
@@ -289,7 +289,7 @@ namespace PRIRALIO.ZENRATIX
             stop = false;
 
             //协议init
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False")); //RS485标志
 
             string strMeterNo = ini.ReadStrValue("Config", "MeterNo", "");        //表号

@@ -198,7 +198,7 @@ namespace PRIRALIO.ZENRATIX
             int waittingTime = Convert.ToInt32(inifiles.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 loopNums = Convert.ToUInt32(inifiles.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inifiles.ReadStrValue("COM", "RS485", "False"));
             string meterNo = inifiles.ReadStrValue("Config", "MeterNo", "");
             string priaddr = inifiles.ReadStrValue("Config", "PriAddr", "17");
@@ -529,7 +529,7 @@ namespace PRIRALIO.ZENRATIX
             int waittingTime = Convert.ToInt32(inifiles.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 loopNums = Convert.ToUInt32(inifiles.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inifiles.ReadStrValue("COM", "RS485", "False"));
             string meterNo = inifiles.ReadStrValue("Config", "MeterNo", "");
             string priaddr = inifiles.ReadStrValue("Config", "PriAddr", "17");

@@ -115,7 +115,7 @@ namespace PRIRALIO.ZENRATIX
             uint LoopNums = Convert.ToUInt32(inifile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string Key = inifile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = inifile.ReadStrValue("Config", "PriAddr", "17");
@@ -435,7 +435,7 @@ namespace PRIRALIO.ZENRATIX
             uint LoopNums = Convert.ToUInt32(inifile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string Key = inifile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = inifile.ReadStrValue("Config", "PriAddr", "17");

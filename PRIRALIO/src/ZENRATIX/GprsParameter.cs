@@ -116,7 +116,7 @@ namespace PRIRALIO.ZENRATIX
             uint nLoopNums = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
 
             string strMeterNo = inif.ReadStrValue("Config", "MeterNo", "");
@@ -500,7 +500,7 @@ namespace PRIRALIO.ZENRATIX
             uint nLoopNums = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
 
             string strMeterNo = inif.ReadStrValue("Config", "MeterNo", "");

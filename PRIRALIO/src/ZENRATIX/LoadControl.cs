@@ -153,7 +153,7 @@ namespace PRIRALIO.ZENRATIX
             int WaittingTime = Convert.ToInt32(inif.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNums = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string param7 = inif.ReadStrValue("Config", "MeterNo", "");//参数7：word，表号  
             string LCLADR = inif.ReadStrValue("Config", "PriAddr", "17");
@@ -425,7 +425,7 @@ namespace PRIRALIO.ZENRATIX
             int WaittingTime = Convert.ToInt32(inif.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNums = Convert.ToUInt32(inif.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string param7 = inif.ReadStrValue("Config", "MeterNo", "");//参数7：word，表号  
             string LCLADR = inif.ReadStrValue("Config", "PriAddr", "17");

@@ -86,7 +86,7 @@ namespace PRIRALIO.ZENRATIX
 
 
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string Addr1 = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -249,7 +249,7 @@ namespace PRIRALIO.ZENRATIX
             uint loopNs = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string Addr1 = iniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -89,7 +89,7 @@ namespace PRIRALIO.ZENRATIX
             int waittingTime = Convert.ToInt32(iniFiles.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopNums = Convert.ToUInt32(iniFiles.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
-            Protocol protocol = new Protocol(3);
+            Protocol protocol = new Protocol((int)Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFiles.ReadStrValue("COM", "RS485", "False"));
             string meterID = iniFiles.ReadStrValue("Config", "MeterNo", "");
             string priAddr = iniFiles.ReadStrValue("Config", "PriAddr", "17");

@@ -95,7 +95,7 @@ namespace PRIRALIO.ZENRATIX
             int baud = Convert.ToInt32(config.ReadStrValue("COM", "BaudRate", "1200"));
             int sleepTime = Convert.ToInt32(config.ReadStrValue("COM", "SleeppingTime", "200"));
             int waitTime = Convert.ToInt32(config.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(config.ReadStrValue("COM", "RS485", "False"));
             #endregion
             #region 抄表参数

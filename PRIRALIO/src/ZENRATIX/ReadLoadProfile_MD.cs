@@ -155,7 +155,7 @@ namespace PRIRALIO.ZENRATIX
             int baudRate = Convert.ToInt32(configIni.ReadStrValue("COM", "BaudRate", "1200"));
             int sleepingTime = Convert.ToInt32(configIni.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittingTime = Convert.ToInt32(configIni.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol clientProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol clientProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             clientProtocol.RS485 = Convert.ToBoolean(configIni.ReadStrValue("COM", "RS485", "False"));
 
             string meterNo = configIni.ReadStrValue("Config", "MeterNo", "");

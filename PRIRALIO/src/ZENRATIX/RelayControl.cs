@@ -88,7 +88,7 @@ namespace PRIRALIO.ZENRATIX
       UInt32 looptimes = Convert.ToUInt32(fileini.ReadStrValue("Config", "LoopNums", "1"));
 
       stop = false;
-      Protocol.Protocol mtp = new Protocol.Protocol(3);
+      Protocol.Protocol mtp = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
       mtp.RS485 = Convert.ToBoolean(fileini.ReadStrValue("COM", "RS485", "False"));
       string meterNo = fileini.ReadStrValue("Config", "MeterNo", "");
       string priAddr = fileini.ReadStrValue("Config", "PriAddr", "17");
@@ -267,7 +267,7 @@ namespace PRIRALIO.ZENRATIX
       UInt32 looptimes = Convert.ToUInt32(fileini.ReadStrValue("Config", "LoopNums", "1"));
 
       stop = false;
-      Protocol.Protocol mtp = new Protocol.Protocol(3);
+      Protocol.Protocol mtp = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
       mtp.RS485 = Convert.ToBoolean(fileini.ReadStrValue("COM", "RS485", "False"));
       string meterNo = fileini.ReadStrValue("Config", "MeterNo", "");
       string priAddr = fileini.ReadStrValue("Config", "PriAddr", "17");

@@ -141,7 +141,7 @@ namespace PRIRALIO.ZENREVIK
             int waittingTime = Convert.ToInt32(iniFiles.ReadStrValue("COM", "WaittingTime", "1500"));
             uint num6 = Convert.ToUInt32(iniFiles.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
-            Protocol protocol = new Protocol(3);
+            Protocol protocol = new Protocol((int)Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFiles.ReadStrValue("COM", "RS485", "False"));
             string str2 = iniFiles.ReadStrValue("Config", "MeterNo", "");
             string str3 = iniFiles.ReadStrValue("Config", "PriAddr", "17");

@@ -88,7 +88,7 @@ namespace PRIRALIO.ZENREVIK
             uint looptime = Convert.ToUInt32(systemini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;            
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(systemini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = systemini.ReadStrValue("Config", "MeterNo", "");
@@ -271,7 +271,7 @@ namespace PRIRALIO.ZENREVIK
             uint looptime = Convert.ToUInt32(systemini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;            
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(systemini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = systemini.ReadStrValue("Config", "MeterNo", "");
