@@ -342,15 +342,15 @@ namespace PRIRALIO.QuaviLin
                             // (5.125 -> 5125) and powers x10 (1150.5 -> 11505). The largest value
                             // is 9999 x 1000 = 9,999,000, which fits in an int. The nine fields
                             // are joined with '&', with none after the last.
-                            val = format.PackDlmsFormatData((((int)(numericUpDown1.Value * (decimal)(100))).ToString()), 6) + "&";
-                            val += format.PackDlmsFormatData((((int)(numericUpDown2.Value * (decimal)(100))).ToString()), 6) + "&";
-                            val += format.PackDlmsFormatData((((int)(numericUpDown3.Value * (decimal)(100))).ToString()), 6) + "&";
-                            val += format.PackDlmsFormatData((((int)(numericUpDown4.Value * (decimal)(1000))).ToString()), 6) + "&";
-                            val += format.PackDlmsFormatData((((int)(numericUpDown5.Value * (decimal)(1000))).ToString()), 6) + "&";
-                            val += format.PackDlmsFormatData((((int)(numericUpDown6.Value * (decimal)(1000))).ToString()), 6) + "&";
-                            val += format.PackDlmsFormatData((((int)(numericUpDown7.Value * (decimal)(10))).ToString()), 6) + "&";
-                            val += format.PackDlmsFormatData((((int)(numericUpDown8.Value * (decimal)(10))).ToString()), 6) + "&";
-                            val += format.PackDlmsFormatData((((int)(numericUpDown9.Value * (decimal)(10))).ToString()), 6);
+                            val = format.PackDlmsFormatData((((int)(numericUpDown1.Value * 100)).ToString()), 6) + "&";
+                            val += format.PackDlmsFormatData((((int)(numericUpDown2.Value * 100)).ToString()), 6) + "&";
+                            val += format.PackDlmsFormatData((((int)(numericUpDown3.Value * 100)).ToString()), 6) + "&";
+                            val += format.PackDlmsFormatData((((int)(numericUpDown4.Value * 1000)).ToString()), 6) + "&";
+                            val += format.PackDlmsFormatData((((int)(numericUpDown5.Value * 1000)).ToString()), 6) + "&";
+                            val += format.PackDlmsFormatData((((int)(numericUpDown6.Value * 1000)).ToString()), 6) + "&";
+                            val += format.PackDlmsFormatData((((int)(numericUpDown7.Value * 10)).ToString()), 6) + "&";
+                            val += format.PackDlmsFormatData((((int)(numericUpDown8.Value * 10)).ToString()), 6) + "&";
+                            val += format.PackDlmsFormatData((((int)(numericUpDown9.Value * 10)).ToString()), 6);
                             break;
                         case 5:
                             //中线电流校准

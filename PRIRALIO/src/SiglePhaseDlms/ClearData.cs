@@ -206,7 +206,7 @@ namespace PRIRALIO.SiglePhaseDlms
                     // The command is text laid out as class id, then OBIS hex, then attribute, the
                     // same layout as the operator write below.
                     strObisOrder = tab.Rows[0]["ClassID"].ToString() + strSql + tab.Rows[0]["Attribute"].ToString();
-                    pro.WriteOrAction = (int)Convert.ToInt16(tab.Rows[0]["Write_YN"].ToString());
+                    pro.WriteOrAction = Convert.ToInt16(tab.Rows[0]["Write_YN"].ToString());
                     pro.MeterCmd = strObisOrder;
                     pro.WriteData = formatdata.PackDlmsFormatData(strData, iDatatype);
                     bResult = pro.Write();

@@ -287,7 +287,7 @@ namespace PRIRALIO.SiglePhaseDlms
                                 // The selected index is taken from the reply text after its third
                                 // character, parsed as a decimal number. Only 0 or 1 fit, because
                                 // the list holds exactly two items.
-                                this.cbNomalEnable.SelectedIndex = (int)Convert.ToByte(Cmd.Substring(3));
+                                this.cbNomalEnable.SelectedIndex = Convert.ToByte(Cmd.Substring(3));
                                 break;
                             case 1:
                                 int d1 =Convert.ToInt32(this.format.GetDetailDataWithScalerAndUnit(CmdID, Cmd, scaler, ""));
@@ -311,7 +311,7 @@ namespace PRIRALIO.SiglePhaseDlms
                                 this.txtNomalCutTimes_Remain.Text = this.format.GetDetailDataWithScalerAndUnit(CmdID, Cmd, scaler, "");
                                 break;
                             case 5:
-                                this.cbEmergencyEnable.SelectedIndex = (int)Convert.ToByte(Cmd.Substring(3));
+                                this.cbEmergencyEnable.SelectedIndex = Convert.ToByte(Cmd.Substring(3));
                                 break;
                             case 6:
                                 int d6 = Convert.ToInt32(this.format.GetDetailDataWithScalerAndUnit(CmdID, Cmd, scaler, ""));
@@ -479,7 +479,7 @@ namespace PRIRALIO.SiglePhaseDlms
 
                         // Write_YN from the row decides whether the request is sent as a write or
                         // as an action.
-                        com_Protocol_Interface.WriteOrAction = (int)Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
+                        com_Protocol_Interface.WriteOrAction = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
                         com_Protocol_Interface.MeterCmd = cmd;
                         // The row's DataType decides how the plain text value is packed. The limit
                         // value is sent as the integer "5500", not as "5.5".

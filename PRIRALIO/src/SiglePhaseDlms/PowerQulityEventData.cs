@@ -163,7 +163,7 @@ namespace PRIRALIO.SiglePhaseDlms
                         // DayOfWeek formatted with "D" gives "0" to "6" with Sunday as 0. After
                         // padding, only Sunday's "00" matches the Replace, so the week byte runs
                         // "01" for Monday to "07" for Sunday.
-                        string week = ((DayOfWeek)dtTimeFrom.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                        string week = dtTimeFrom.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07");
                         // Twelve bytes in hex. Year takes four digits (2021 gives "07E5"), then
                         // month, day, week, hour and minute take two each (December "0C", hour 23
                         // "17"). Five zero bytes follow, so the picker's seconds are never sent.
@@ -172,7 +172,7 @@ namespace PRIRALIO.SiglePhaseDlms
                         year = dtTimeTo.Value.Year;
                         month = dtTimeTo.Value.Month;
                         day = dtTimeTo.Value.Day;
-                        week = ((DayOfWeek)dtTimeTo.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                        week = dtTimeTo.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07");
                         string dateHexTo = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000000000";
                         string RWCmd = "010204020412000809060000010000FF0F02120000090C" + dateHexFrom + "090C" + dateHexTo + "0100";
                         // A range read uses "0201" plus the range block instead of the "0200"

@@ -207,7 +207,7 @@ namespace PRIRALIO.ZENRATIX
                     // The meter item is ClassID, then the converted OBIS text, then Attribute,
                     // joined as stored in the table.
                     meterItem = datatable.Rows[0]["ClassID"].ToString() + sql + datatable.Rows[0]["Attribute"].ToString();
-                    Protocol.WriteOrAction = (int)Convert.ToInt16((datatable.Rows[0]["Write_YN"].ToString()));
+                    Protocol.WriteOrAction = Convert.ToInt16((datatable.Rows[0]["Write_YN"].ToString()));
                     Protocol.MeterCmd = meterItem;
                     // The fixed value "00" is packed according to the row's DataType. A
                     // non-numeric DataType makes Convert.ToInt16 above throw.

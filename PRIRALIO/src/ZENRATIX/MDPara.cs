@@ -452,7 +452,7 @@ namespace PRIRALIO.ZENRATIX
             {
                 // Slip count = interval / slide length, for example 30 / 5 = 6. If either box has
                 // no parseable text, it falls back to 1, which matches block mode.
-                numSlipNumber.Value = (decimal)(int.Parse(cbMDInterval.Text) / int.Parse(cmbSlide.Text));
+                numSlipNumber.Value = int.Parse(cbMDInterval.Text) / int.Parse(cmbSlide.Text);
             }
             catch (Exception)
             {

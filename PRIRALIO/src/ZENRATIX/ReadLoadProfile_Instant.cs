@@ -175,7 +175,7 @@ namespace PRIRALIO.ZENRATIX
                     int d = dtTimeFrom.Value.Day;
                     // DayOfWeek numbers Sunday as 0, so its "00" becomes "07" and Monday to
                     // Saturday stay "01" to "06", giving the 1 to 7 week the meter expects.
-                    string w = ((DayOfWeek)dtTimeFrom.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                    string w = dtTimeFrom.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07");
                     // 12 bytes as hex: year in 4 digits, then month, day, weekday, hour, minute,
                     // then 10 zeros for the remaining fields. For example, month 12 gives "0C".
                     // The 24-character length is why 24-character cells are later shown as
@@ -184,7 +184,7 @@ namespace PRIRALIO.ZENRATIX
                     y = dtTimeTo.Value.Year;
                     mn = dtTimeTo.Value.Month;
                     d = dtTimeTo.Value.Day;
-                    w = ((DayOfWeek)dtTimeTo.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                    w = dtTimeTo.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07");
                     string timeTo = (y.ToString("X4") + mn.ToString("X2") + d.ToString("X2") + w + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + @"0000000000");
                     // Both bounds are inserted into this fixed selective-access template after
                     // their "090C" prefix. The template must stay byte-exact.

@@ -353,7 +353,7 @@ namespace PRIRALIO.ZENRATIX
           strRet = dt.Rows[0]["ClassID"].ToString() + strObis + dt.Rows[0]["Attribute"].ToString();
           // The Write_YN column of the command row decides whether the protocol sends a write or
           // an action for this step.
-          mtp.WriteOrAction = (int)Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
+          mtp.WriteOrAction = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
           #endregion
 
           #region 组织数据

@@ -376,7 +376,7 @@ namespace PRIRALIO.ZENREVIK
             if (unit.ToLower().Contains("h"))
             {
                 if (unit.ToLower().Contains("k"))
-                    sTemp = ((decimal)(Convert.ToInt64(data) * Math.Pow(10, (double)Pscaler)) / 1000.0m).ToString();
+                    sTemp = ((decimal)(Convert.ToInt64(data) * Math.Pow(10, Pscaler)) / 1000.0m).ToString();
                 else
                     sTemp = (Convert.ToInt64(data) * Math.Pow(10, Pscaler)).ToString();
             }
