@@ -130,14 +130,14 @@ namespace PRIRALIO.QuaviLin
                     // A CmdID with no row in Command_DLMS skips the group without logging
                     // anything.
                     if (dt.Rows.Count == 0) continue;
-                    string SCount = "";
-                    int sNum = 0;
+                    string unit = "";
+                    int scaler = 0;
                     sql = dt.Rows[0]["Obis"].ToString();
                     int _commid = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
                     sql = fd.OBISToString(sql);
                     Command = dt.Rows[0]["ClassID"].ToString() + sql + dt.Rows[0]["Attribute"].ToString();
-                    sNum = Convert.ToInt16(dt.Rows[0]["scaler"].ToString()); //添加0组中的小数位数
-                    SCount = dt.Rows[0]["DataUnits"].ToString(); //添加0组中的单位
+                    scaler = Convert.ToInt16(dt.Rows[0]["scaler"].ToString()); //添加0组中的小数位数
+                    unit = dt.Rows[0]["DataUnits"].ToString(); //添加0组中的单位
                     string classid = dt.Rows[0]["ClassID"].ToString();
                     // For class 3 and 4 values (attribute 0200), scaler and unit come from
                     // attribute 0300 on the meter and replace the database defaults.
@@ -153,8 +153,8 @@ namespace PRIRALIO.QuaviLin
                         }
                         sql = fd.GetDetailData_DLMS(sql);
                         string[] ss = sql.Split(',');
-                        sNum = Convert.ToInt16(ss[0]);
-                        SCount = fd.GetDlmsUnit(Convert.ToByte(ss[1]));
+                        scaler = Convert.ToInt16(ss[0]);
+                        unit = fd.GetDlmsUnit(Convert.ToByte(ss[1]));
                     }
                     prot.MeterCmd = Command;
                     sql = prot.Read();

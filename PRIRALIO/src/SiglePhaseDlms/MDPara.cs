@@ -116,15 +116,15 @@ namespace PRIRALIO.SiglePhaseDlms
                     // If there is no Command_DLMS row for the key, the step is skipped without a
                     // log line.
                     if (dt.Rows.Count == 0) continue;
-                    string scaler = "";
-                    int units = 0;
+                    string unit = "";
+                    int scaler = 0;
                     sql = dt.Rows[0]["Obis"].ToString();
                     int cmdid = Convert.ToInt32(dt.Rows[0]["CmdID"]);
                     sql = ft.OBISToString(sql);
                     strcmd = dt.Rows[0]["ClassID"].ToString() + sql + dt.Rows[0]["Attribute"].ToString();
                     // unit scaler
-                    units = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
-                    scaler = dt.Rows[0]["DataUnits"].ToString();
+                    scaler = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
+                    unit = dt.Rows[0]["DataUnits"].ToString();
                     string[] strtmp = null;
                     string classid = dt.Rows[0]["ClassID"].ToString();
                     // Register.scaler/unit
@@ -142,8 +142,8 @@ namespace PRIRALIO.SiglePhaseDlms
                         }
                         sql = ft.GetDetailData_DLMS(sql);
                         strtmp = sql.Split(new Char[] { ',' });
-                        units = Convert.ToInt16(strtmp[0]);
-                        scaler = ft.GetDlmsUnit(Convert.ToByte(strtmp[1]));
+                        scaler = Convert.ToInt16(strtmp[0]);
+                        unit = ft.GetDlmsUnit(Convert.ToByte(strtmp[1]));
                     }
                     protocol.MeterCmd = strcmd;
                     sql = protocol.Read();

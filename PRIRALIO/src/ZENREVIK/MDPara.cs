@@ -146,8 +146,8 @@ namespace PRIRALIO.ZENREVIK
                     // logging anything.
                     if (dt.Rows.Count == 0) continue;
 
-                    string scaler = "";
-                    int data_length = 0;
+                    string unit = "";
+                    int scaler = 0;
 
                     sql = dt.Rows[0]["Obis"].ToString();
                     int cmd = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
@@ -156,8 +156,8 @@ namespace PRIRALIO.ZENREVIK
                     // attribute, all concatenated in that order.
                     obis = dt.Rows[0]["ClassID"].ToString() + sql + dt.Rows[0]["Attribute"].ToString();
 
-                    data_length = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
-                    scaler = dt.Rows[0]["DataUnits"].ToString();
+                    scaler = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
+                    unit = dt.Rows[0]["DataUnits"].ToString();
                     
                     string classid = dt.Rows[0]["ClassID"].ToString();
                     // For DLMS register classes 3 and 4, attribute 2 is the value and attribute 3
@@ -177,8 +177,8 @@ namespace PRIRALIO.ZENREVIK
                         // After GetDetailData_DLMS the scaler_unit reply is "scaler,unit", and the
                         // unit field is a DLMS unit code.
                         string[] str1 = sql.Split(',');
-                        data_length = Convert.ToInt16(str1[0]);
-                        scaler = format.GetDlmsUnit(Convert.ToByte(str1[1]));
+                        scaler = Convert.ToInt16(str1[0]);
+                        unit = format.GetDlmsUnit(Convert.ToByte(str1[1]));
                     }
                     
                     meter.MeterCmd = obis;
