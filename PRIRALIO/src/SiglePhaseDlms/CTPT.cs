@@ -59,7 +59,7 @@ namespace PRIRALIO.SiglePhaseDlms
             comp.SleeppingTime = SleeppingTime;
             comp.WaittingTime = WaittingTime;
 
-            string MeterClass = "";
+            string errCode = "";
             FormatData format = new FormatData();
             try
             {
@@ -69,10 +69,10 @@ namespace PRIRALIO.SiglePhaseDlms
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // The handshake must succeed before any read. On failure, the meter class it
                 // returned is shown as the error text.
-                if (comp.ShakingHand(ref MeterClass) == false)
+                if (comp.ShakingHand(ref errCode) == false)
                 {
                     ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + comp.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg(lang.GetLanguage(MeterClass));
+                    dlg.ErrorDlg(lang.GetLanguage(errCode));
                     return;
                 }
                 else ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
@@ -215,7 +215,7 @@ namespace PRIRALIO.SiglePhaseDlms
             comp.SleeppingTime = SleeppingTime;
             comp.WaittingTime = WaittingTime;
 
-            string MeterClass = "";
+            string errCode = "";
             FormatData format = new FormatData();
             try
             {
@@ -223,10 +223,10 @@ namespace PRIRALIO.SiglePhaseDlms
                 btnWriteMeter.Enabled = false;
 
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (comp.ShakingHand(ref MeterClass) == false)
+                if (comp.ShakingHand(ref errCode) == false)
                 {
                     ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + comp.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg(lang.GetLanguage(MeterClass));
+                    dlg.ErrorDlg(lang.GetLanguage(errCode));
                     return;
                 }
                 else ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");

@@ -138,7 +138,7 @@ namespace PRIRALIO.SiglePhaseDlms
             pro.SleeppingTime = sleeptime;
             pro.WaittingTime = waitTime;
 
-            string needRemove = "";
+            string errCode = "";
             FormatData formatdata = new FormatData();
 
             try
@@ -146,12 +146,12 @@ namespace PRIRALIO.SiglePhaseDlms
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 btnReadMeter.Enabled = false;
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                // On failure, needRemove holds a language key for the error dialog, and no item is
+                // On failure, errCode holds a language key for the error dialog, and no item is
                 // attempted.
-                if (!pro.ShakingHand(ref needRemove))
+                if (!pro.ShakingHand(ref errCode))
                 {
                     ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + pro.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg(lang.GetLanguage(needRemove));
+                    dlg.ErrorDlg(lang.GetLanguage(errCode));
                     return;
                 }
                 else
@@ -327,7 +327,7 @@ namespace PRIRALIO.SiglePhaseDlms
             pro.SleeppingTime = sleeptime;
             pro.WaittingTime = waitTime;
 
-            string needRemove = "";
+            string errCode = "";
             FormatData formatdata = new FormatData();
 
             try
@@ -335,10 +335,10 @@ namespace PRIRALIO.SiglePhaseDlms
                 this.Cursor = System.Windows.Forms.Cursors.WaitCursor;
                 btnWriteMeter.Enabled = false;
                 ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!pro.ShakingHand(ref needRemove))
+                if (!pro.ShakingHand(ref errCode))
                 {
                     ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + pro.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg(lang.GetLanguage(needRemove));
+                    dlg.ErrorDlg(lang.GetLanguage(errCode));
                     return;
                 }
                 else

@@ -102,17 +102,17 @@ namespace PRIRALIO.ZENRATIX
             protocol.EK = null;
             protocol.SleeppingTime = sleepingTime;
             protocol.WaittingTime = waittingTime;
-            string FrameFun = "";
+            string errCode = "";
             FormatData format = new FormatData();
             try
             {
                 btnReadMeter.Enabled = false;
                 Cursor = Cursors.WaitCursor;
                 ((Main_ZENRATIX)this.main).WriteLogInRichedit(System.Drawing.Color.Black, "\r" + this.lang.GetLanguage("ShakeHand") + "......");
-                if (!protocol.ShakingHand(ref FrameFun))
+                if (!protocol.ShakingHand(ref errCode))
                 {
                     ((Main_ZENRATIX)this.main).WriteLogInRichedit(System.Drawing.Color.Red, this.lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
-                    this.dlg.ErrorDlg(this.lang.GetLanguage(FrameFun));
+                    this.dlg.ErrorDlg(this.lang.GetLanguage(errCode));
                 }
                 else
                 {

@@ -110,7 +110,7 @@ namespace PRIRALIO.ZENRATIX
             protocol.SleeppingTime = sleepTime;
             protocol.WaittingTime = waitTime;
             #endregion
-            string dataRcv = "";
+            string errCode = "";
             // Cleared before connecting, so a failed read leaves an empty grid, not stale columns.
             dataGridView1.Columns.Clear();//清除原有抄读的值
             try
@@ -120,10 +120,10 @@ namespace PRIRALIO.ZENRATIX
                 btnReadMeter.Enabled = false;
                 #region 握手
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!protocol.ShakingHand(ref dataRcv))
+                if (!protocol.ShakingHand(ref errCode))
                 {
                     ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
-                    dlg.ErrorDlg(lang.GetLanguage(dataRcv));
+                    dlg.ErrorDlg(lang.GetLanguage(errCode));
                     return;
                 }
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
