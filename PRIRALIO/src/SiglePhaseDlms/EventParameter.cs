@@ -804,14 +804,14 @@ namespace PRIRALIO.SiglePhaseDlms
                 }
 
                 //更新操作
-                string opStatus = ifs.ReadStrValue("Config", "Operator", "");
+                string operatorCode = ifs.ReadStrValue("Config", "Operator", "");
                 // After the items, the operator name from sys.cfg is written as ASCII hex to the
                 // Data object 0.0.96.1.3.255, attribute 2, with DLMS type 9 (octet-string). This
                 // runs even when every item was skipped or failed, but not after a stop, which
                 // returns first.
                 protocol.WriteOrAction = 1;
                 protocol.MeterCmd = "0001" + format.OBISToString("0.0.96.1.3.255") + "0200";
-                protocol.WriteData = format.PackDlmsFormatData(format.AscToStrHex(opStatus), 9);
+                protocol.WriteData = format.PackDlmsFormatData(format.AscToStrHex(operatorCode), 9);
                 bool bl = protocol.Write();
             }
             finally

@@ -501,10 +501,10 @@ namespace PRIRALIO.SiglePhaseDlms
                     // This step runs whenever the handshake succeeded, even if every item above
                     // was skipped or failed. It writes the Operator text from sys.cfg to the class
                     // 1 object as data type 9.
-                    string sMarketCode = ini.ReadStrValue("Config", "Operator", "");
+                    string operatorCode = ini.ReadStrValue("Config", "Operator", "");
                     com_Protocol_Interface.WriteOrAction = 1;
                     com_Protocol_Interface.MeterCmd = "0001" + format.OBISToString("0.0.96.1.3.255") + "0200";
-                    com_Protocol_Interface.WriteData = format.PackDlmsFormatData(format.AscToStrHex(sMarketCode), 9);
+                    com_Protocol_Interface.WriteData = format.PackDlmsFormatData(format.AscToStrHex(operatorCode), 9);
                     // Only this one write's result is kept, and it is not checked.
                     bool bTmp = com_Protocol_Interface.Write();
 

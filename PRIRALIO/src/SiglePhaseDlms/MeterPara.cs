@@ -417,14 +417,14 @@ namespace PRIRALIO.SiglePhaseDlms
                 }
 
                 //电能表运营商编号
-                string meterOwner = ifs.ReadStrValue("Config", "Operator", "");
+                string operatorCode = ifs.ReadStrValue("Config", "Operator", "");
                 // The operator code from sys.cfg is written after every run that passes the
                 // handshake, even when nothing was checked or an item failed. An empty Operator
                 // value is still sent, and the result is neither checked nor logged. Data type 9
                 // is the DLMS octet-string tag.
                 pro.WriteOrAction = 1;
                 pro.MeterCmd = "0001" + formatdata.OBISToString("0.0.96.1.3.255") + "0200";
-                pro.WriteData = formatdata.PackDlmsFormatData(formatdata.AscToStrHex(meterOwner), 9);
+                pro.WriteData = formatdata.PackDlmsFormatData(formatdata.AscToStrHex(operatorCode), 9);
                 bool bll = pro.Write();
             }
             finally
