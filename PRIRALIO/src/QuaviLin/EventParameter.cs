@@ -362,7 +362,7 @@ namespace PRIRALIO.QuaviLin
                     // A command ID missing from Command_DLMS is skipped without logging an
                     // outcome, so the log keeps the "......" line with nothing after it.
                     if (tb.Rows.Count == 0) continue;
-                    string tmpresult = "";
+                    string unit = "";
                     int scaler = 0;
                     // strsql is reused here, first for the OBIS text and its string form, and
                     // later for the meter's reply.
@@ -374,7 +374,7 @@ namespace PRIRALIO.QuaviLin
                     // exporting build the same layout.
                     result = tb.Rows[0]["ClassID"].ToString() + strsql + tb.Rows[0]["Attribute"].ToString();
                     scaler = Convert.ToInt16(tb.Rows[0]["scaler"].ToString());
-                    tmpresult = tb.Rows[0]["DataUnits"].ToString();
+                    unit = tb.Rows[0]["DataUnits"].ToString();
                  
                     string ClassID = tb.Rows[0]["ClassID"].ToString();
                     // For a register (class 0003) or extended register (class 0004) value
@@ -399,7 +399,7 @@ namespace PRIRALIO.QuaviLin
                         // The decoded attribute-3 reply is comma-separated. Element 0 is the
                         // scaler and element 1 is the unit code passed to GetDlmsUnit.
                         scaler = Convert.ToInt16(tmpstrs[0]);
-                        tmpresult = fd.GetDlmsUnit(Convert.ToByte(tmpstrs[1]));
+                        unit = fd.GetDlmsUnit(Convert.ToByte(tmpstrs[1]));
                     }
                     decimal tmpvalue;
                     protocol.MeterCmd = result;

@@ -226,7 +226,7 @@ namespace PRIRALIO.QuaviLin
                     if (tabCmd.Rows.Count == 0)
                         continue;
 
-                    string mid = "";
+                    string unit = "";
                     int scaler = 0;
                     sql = tabCmd.Rows[0]["Obis"].ToString();
                     int cmdid = Convert.ToInt32(tabCmd.Rows[0]["CmdID"].ToString());
@@ -236,7 +236,7 @@ namespace PRIRALIO.QuaviLin
                     str1 = tabCmd.Rows[0]["ClassID"].ToString() + sql + tabCmd.Rows[0]["Attribute"].ToString();
 
                     scaler = Convert.ToInt16(tabCmd.Rows[0]["scaler"].ToString());
-                    mid = tabCmd.Rows[0]["DataUnits"].ToString();
+                    unit = tabCmd.Rows[0]["DataUnits"].ToString();
 
                     string classid = tabCmd.Rows[0]["ClassID"].ToString();
 
@@ -258,7 +258,7 @@ namespace PRIRALIO.QuaviLin
                         sql = format.GetDetailData_DLMS(sql);
                         string[] str = sql.Split(',');
                         scaler = Convert.ToInt16(str[0]);
-                        mid = format.GetDlmsUnit(Convert.ToByte(str[1]));
+                        unit = format.GetDlmsUnit(Convert.ToByte(str[1]));
                     }
 
                     oProtocol.MeterCmd = str1;
@@ -273,7 +273,7 @@ namespace PRIRALIO.QuaviLin
                     switch (j)
                     {
                         case 0:
-                            txtMeterNo.Text = format.GetDetailDataWithScalerAndUnit(cmdid, sql, scaler, mid);
+                            txtMeterNo.Text = format.GetDetailDataWithScalerAndUnit(cmdid, sql, scaler, unit);
                             break;
                         case 1:
                             // The fourth character of the reply is taken as a digit and used

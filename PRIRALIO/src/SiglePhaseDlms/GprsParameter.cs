@@ -233,7 +233,7 @@ namespace PRIRALIO.SiglePhaseDlms
                         if (dt.Rows.Count == 0)
                             continue;
 
-                        String strDatatype = "";
+                        String strUnit = "";
                         int intScale = 0;
                         cmd = dt.Rows[0]["Obis"].ToString();
                         int cmdID = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
@@ -244,7 +244,7 @@ namespace PRIRALIO.SiglePhaseDlms
                         // This is the table's default scaler. Classes 0003 and 0004 replace it
                         // with the meter's own answer below.
                         intScale = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
-                        strDatatype = dt.Rows[0]["DataUnits"].ToString();
+                        strUnit = dt.Rows[0]["DataUnits"].ToString();
                         String classid = dt.Rows[0]["ClassID"].ToString();
                         // For interface classes 0003 and 0004 the value read at attribute 0200 is
                         // scaled, so attribute 0300 is read first and its answer, split at the
@@ -266,7 +266,7 @@ namespace PRIRALIO.SiglePhaseDlms
                             cmd = format.GetDetailData_DLMS(cmd);
                             String[] ss = cmd.Split(',');
                             intScale = Convert.ToInt16(ss[0]);
-                            strDatatype = format.GetDlmsUnit(Convert.ToByte(ss[1]));
+                            strUnit = format.GetDlmsUnit(Convert.ToByte(ss[1]));
                         }
                         protocol.MeterCmd = cmd2;
                         cmd = protocol.Read();
@@ -289,27 +289,27 @@ namespace PRIRALIO.SiglePhaseDlms
                                     cbMode.SelectedIndex = 1;
                                 break;
                             case 1: //Ip地址
-                                txtIPAddress.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strDatatype);
+                                txtIPAddress.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strUnit);
                                 break;
                             case 2: //端口
                                 // NumericUpDown throws if Value is set below Minimum (1), so a
                                 // port of 0 read from the meter is shown as 1.
-                                numPort.Value = Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strDatatype)) == 0 ? 1 : Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strDatatype));
+                                numPort.Value = Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strUnit)) == 0 ? 1 : Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strUnit));
                                 break;
                             case 3: //Ip地址2
-                                txtIPAddress2.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strDatatype);
+                                txtIPAddress2.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strUnit);
                                 break;
                             case 4: //端口2
-                                numPort2.Value = Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strDatatype));
+                                numPort2.Value = Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strUnit));
                                 break;
                             case 5: //APN
-                                txtAPN.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strDatatype);
+                                txtAPN.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strUnit);
                                 break;
                             case 6: //UserName
-                                txtUserName.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strDatatype);
+                                txtUserName.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strUnit);
                                 break;
                             case 7: //Pwd
-                                txtPwd.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strDatatype);
+                                txtPwd.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strUnit);
                                 break;
                             case 8: //SleepInterval
                                 // The value goes through Convert.ToByte, so anything above 255
@@ -328,7 +328,7 @@ namespace PRIRALIO.SiglePhaseDlms
                                 numHeartInterval.Value = dc < numHeartInterval.Minimum ? numHeartInterval.Minimum : dc;
                                 break;
                             case 11://DeskKey
-                                txtDesKey.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strDatatype);
+                                txtDesKey.Text = format.GetDetailDataWithScalerAndUnit(cmdID, cmd, intScale, strUnit);
                                 break;
                             default:
                                 break;

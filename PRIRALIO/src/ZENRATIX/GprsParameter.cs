@@ -302,7 +302,7 @@ namespace PRIRALIO.ZENRATIX
                     if (dt.Rows.Count == 0)
                         continue;
 
-                    string strRet = "";
+                    string strUnit = "";
                     int nZoomIn = 0;
                     // sql is reused: first for the OBIS text, then for the meter reply further
                     // down.
@@ -315,7 +315,7 @@ namespace PRIRALIO.ZENRATIX
                     // Scaler and unit default to the database columns. The block below replaces
                     // them for registers.
                     nZoomIn = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
-                    strRet = dt.Rows[0]["DataUnits"].ToString();
+                    strUnit = dt.Rows[0]["DataUnits"].ToString();
 
                     string cls = dt.Rows[0]["ClassID"].ToString();
                     // For DLMS Register (class 3) and Extended register (class 4), the value is
@@ -341,7 +341,7 @@ namespace PRIRALIO.ZENRATIX
                         string[] vs = sql.Split(',');
 
                         nZoomIn = Convert.ToInt16(vs[0]);
-                        strRet = format.GetDlmsUnit(Convert.ToByte(vs[1]));
+                        strUnit = format.GetDlmsUnit(Convert.ToByte(vs[1]));
                     }
 
 
@@ -372,34 +372,34 @@ namespace PRIRALIO.ZENRATIX
                             } break;
                         case 1:
                             {
-                                txtIPAddress.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet);
+                                txtIPAddress.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strUnit);
                             } break;
                         case 2:
                             {
                                 // numPort has Minimum 1, and assigning a value below Minimum
                                 // throws. A port of 0 from the meter is therefore shown as 1.
-                                numPort.Value = Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet))==0?1:Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet));
+                                numPort.Value = Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strUnit))==0?1:Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strUnit));
                                
                             } break;
                         case 3:
                             {
-                                txtIPAddress2.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet);
+                                txtIPAddress2.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strUnit);
                             } break;
                         case 4:
                             {
-                                numPort2.Value = Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet))==0?1:Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet));
+                                numPort2.Value = Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strUnit))==0?1:Convert.ToUInt32(format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strUnit));
                             } break;
                         case 5:
                             {
-                                txtAPN.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet);
+                                txtAPN.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strUnit);
                             } break;
                         case 6:
                             {
-                                txtUserName.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet);
+                                txtUserName.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strUnit);
                             } break;
                         case 7:
                             {
-                                txtPwd.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet);
+                                txtPwd.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strUnit);
                             } break;
                         case 8:
                             {
@@ -424,7 +424,7 @@ namespace PRIRALIO.ZENRATIX
                             } break;
                         case 11:
                             {
-                                txtDesKey.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strRet);
+                                txtDesKey.Text = format.GetDetailDataWithScalerAndUnit(nCmdID, sql, nZoomIn, strUnit);
                             } break;
                     }
                 }

@@ -288,21 +288,21 @@ namespace PRIRALIO.ZENRATIX
                     {
                         continue;
                     } 
-                    string value = "";
+                    string unit = "";
                     int scaler = 0;
                     //通用命令cmd=0002+OBIS，如0.9.1.0.0.255是00090100FF；
                     //cmd=0200(00表示执行方法，03表示读属性，04表示写属性)
                     sql = dt.Rows[0]["Obis"].ToString();
                     // This holds the CmdID value, which GetDetailDataWithScalerAndUnit takes as
                     // its first argument.
-                    int cmdlen = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
+                    int meterCmdID = Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
                     sql = format.OBISToString(sql);
                     strcmd = dt.Rows[0]["ClassID"].ToString() + sql + dt.Rows[0]["Attribute"].ToString();
                     #region 单条读取各命令
                     // These are the table defaults for scaler and unit, used unless the meter
                     // supplies them below.
                     scaler = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
-                    value = dt.Rows[0]["DataUnits"].ToString();
+                    unit = dt.Rows[0]["DataUnits"].ToString();
                     string classid = dt.Rows[0]["ClassID"].ToString();
                     // For class 0003 or 0004 value attributes (0200), the scaler and unit come
                     // from attribute 0300 of the same object on the meter. They replace the
@@ -326,7 +326,7 @@ namespace PRIRALIO.ZENRATIX
                         // The decoded 0300 reply is expected as "scaler,unit", with the unit as a
                         // byte number that is passed to GetDlmsUnit.
                         scaler = Convert.ToInt16(strArray[0]);
-                        value = format.GetDlmsUnit(Convert.ToByte(strArray[1]));
+                        unit = format.GetDlmsUnit(Convert.ToByte(strArray[1]));
                     }
                     #endregion
                     #region 转换成RESULT
@@ -338,7 +338,7 @@ namespace PRIRALIO.ZENRATIX
                         continue;
                     }
                     Result r = new Result();
-                    sql = format.GetDetailDataWithScalerAndUnit(cmdlen, sql, scaler, value, ref r);
+                    sql = format.GetDetailDataWithScalerAndUnit(meterCmdID, sql, scaler, unit, ref r);
                     (main as Main_ZENRATIX).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                     decimal deciNum = 0;
                     switch (i)

@@ -139,9 +139,9 @@ namespace PRIRALIO.ZENREVIK
 
                     int commandid = 0;
                     DataTable dt;
-                    string datamark;
+                    string unit;
                     int decimalplace;
-                    int listno;
+                    int meterCmdID;
                     string reads;
                     int intNo;
 
@@ -162,16 +162,16 @@ namespace PRIRALIO.ZENREVIK
                     // A command ID with no row in Command_DLMS is skipped without a result in the
                     // log.
                     if (dt.Rows.Count == 0) continue;
-                    datamark = "";
+                    unit = "";
                     decimalplace = 0;
                     sql = dt.Rows[0]["Obis"].ToString();
-                    listno = System.Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
+                    meterCmdID = System.Convert.ToInt32(dt.Rows[0]["CmdID"].ToString());
                     sql = format.OBISToString(sql);
                     cmd = dt.Rows[0]["ClassID"].ToString() + sql + dt.Rows[0]["Attribute"].ToString();
                     // The table's scaler and unit are only defaults; for register classes they are
                     // replaced below.
                     decimalplace = Convert.ToInt16(dt.Rows[0]["scaler"].ToString());
-                    datamark = dt.Rows[0]["DataUnits"].ToString();
+                    unit = dt.Rows[0]["DataUnits"].ToString();
 
                     // DLMS register classes 3 and 4 keep the value in attribute 2 and the scaler
                     // and unit in attribute 3. Attribute 3 is read first, so what the meter
@@ -194,7 +194,7 @@ namespace PRIRALIO.ZENREVIK
                         string[] marks = sql.Split(',');
                         // marks[0] is the scaler and marks[1] is the unit code.
                         decimalplace = Convert.ToInt16(marks[0]);
-                        datamark = format.GetDlmsUnit(Convert.ToByte(marks[1]));
+                        unit = format.GetDlmsUnit(Convert.ToByte(marks[1]));
                     }
 
                     //执行抄表
@@ -210,7 +210,7 @@ namespace PRIRALIO.ZENREVIK
                     else
                     {
                         ((Main_ZENREVIK)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                        sql = format.GetDetailDataWithScalerAndUnit(listno, sql, decimalplace, datamark);
+                        sql = format.GetDetailDataWithScalerAndUnit(meterCmdID, sql, decimalplace, unit);
                         switch (looptimes)
                         {
                             case 0:
