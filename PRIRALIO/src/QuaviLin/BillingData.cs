@@ -254,7 +254,7 @@ namespace PRIRALIO.QuaviLin
                 else
                 {
                     int year = dtTimeFrom.Value.Year;
-                    int mouth = dtTimeFrom.Value.Month;
+                    int month = dtTimeFrom.Value.Month;
                     int day = dtTimeFrom.Value.Day;
                     // DayOfWeek gives Sunday = 0. "00" becomes "07", so the week runs Monday = 01
                     // to Sunday = 07. Only Sunday can produce "00".
@@ -262,12 +262,12 @@ namespace PRIRALIO.QuaviLin
                     // Year is 4 hex digits and month, day, hour and minute are 2 each (hour 14 →
                     // 0E, minute 30 → 1E). The trailing zeros fill the rest of the 24-character
                     // date-time.
-                    string begin1 = year.ToString("X4") + mouth.ToString("X2") + day.ToString("X2") + week + dtTimeFrom.Value.Hour.ToString("X2") + dtTimeFrom.Value.Minute.ToString("X2") + "0000000000";
+                    string begin1 = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week + dtTimeFrom.Value.Hour.ToString("X2") + dtTimeFrom.Value.Minute.ToString("X2") + "0000000000";
                     year = dtTimeTo.Value.Year;
-                    mouth = dtTimeTo.Value.Month;
+                    month = dtTimeTo.Value.Month;
                     day = dtTimeTo.Value.Day;
                     week = Convert.ToByte(dtTimeTo.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
-                    string end = year.ToString("X4") + mouth.ToString("X2") + day.ToString("X2") + week + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000000000";
+                    string end = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000000000";
                     // Both timestamps are spliced into this fixed parameter block. Each must stay
                     // exactly 24 characters or the request is malformed.
                     string para = "010204020412000809060000010000FF0F02120000090C" + begin1 + "090C" + end + "0100";

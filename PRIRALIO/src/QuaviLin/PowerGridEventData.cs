@@ -110,12 +110,12 @@ namespace PRIRALIO.QuaviLin
                     Application.DoEvents();
                     if (stop)
                         return;
-                    string eb = "";
+                    string eventId = "";
                     switch (command)
                     {
                         case 0:
-                            eb = "05";
-                            ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("EventData" + eb) + "......");    
+                            eventId = "05";
+                            ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("EventData" + eventId) + "......");    
                             break;
                         default:
                             break;
@@ -123,7 +123,7 @@ namespace PRIRALIO.QuaviLin
                     
                    
                     sql = "Select * From Command_DLMS_Event Where EventID='{0}'";
-                    sql = string.Format(sql, eb);
+                    sql = string.Format(sql, eventId);
                     System.Data.DataTable dt = database.GetTable(sql);
                     if (dt.Rows.Count == 0)
                         continue;

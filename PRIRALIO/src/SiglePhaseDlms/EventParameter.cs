@@ -216,14 +216,14 @@ namespace PRIRALIO.SiglePhaseDlms
             // throws FormatException.
             protocol.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
             string user = ifs.ReadStrValue("Config", "MeterNo", "");
-            string aa = ifs.ReadStrValue("Config", "PriAddr", "17");
+            string priAddr = ifs.ReadStrValue("Config", "PriAddr", "17");
             string sAddr = ifs.ReadStrValue("Config", "MeterAddr", "");
             string password = ifs.ReadStrValue("Config", "Password", "");
             //设置协议参数
             protocol.SetCom(sPort, baud);
             // PadLeft widens a single character to two, so "7" becomes "07"; longer strings such
             // as the default "17" pass through unchanged.
-            protocol.SetPara(aa.PadLeft(2, '0'), sAddr.PadLeft(2, '0'), user);                                  //设置协议参数
+            protocol.SetPara(priAddr.PadLeft(2, '0'), sAddr.PadLeft(2, '0'), user);                                  //设置协议参数
             protocol.Password = password;                 //密码
             protocol.EK = null;  //密钥
             protocol.SleeppingTime = ss;
@@ -513,16 +513,16 @@ namespace PRIRALIO.SiglePhaseDlms
                                 break;
                            
                             case 14:
-                                string xzx1 = format.GetDetailDataWithScalerAndUnit(commandId, sql, scaler, "");
+                                string overLoad1 = format.GetDetailDataWithScalerAndUnit(commandId, sql, scaler, "");
                                 // The overload threshold is held scaled by 10000. Null, empty or
                                 // "0" is taken as 10000, so the control shows 1, its Minimum.
                                 // "25000" shows 2.5; a reply outside the 1 to 82.8 range is
                                 // clamped to it.
-                                numOverLoadValue.Value = ClampToRange(numOverLoadValue, Convert.ToDecimal(xzx1==null||xzx1 ==""||xzx1=="0" ? "10000" : xzx1)/10000);
+                                numOverLoadValue.Value = ClampToRange(numOverLoadValue, Convert.ToDecimal(overLoad1==null||overLoad1 ==""||overLoad1=="0" ? "10000" : overLoad1)/10000);
                                 break;
                             case 15:
-                                string xzx= format.GetDetailDataWithScalerAndUnit(commandId, sql, scaler, "");
-                                numOverLoadValue2.Value = ClampToRange(numOverLoadValue2, Convert.ToDecimal(xzx==null||xzx ==""||xzx=="0" ? "10000" : xzx)/10000);
+                                string overLoad2= format.GetDetailDataWithScalerAndUnit(commandId, sql, scaler, "");
+                                numOverLoadValue2.Value = ClampToRange(numOverLoadValue2, Convert.ToDecimal(overLoad2==null||overLoad2 ==""||overLoad2=="0" ? "10000" : overLoad2)/10000);
                                 break;
                             case 16:
                                 nudOpenCurrent.Value = ClampToRange(nudOpenCurrent, xx);
@@ -572,12 +572,12 @@ namespace PRIRALIO.SiglePhaseDlms
             Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
             string user = ifs.ReadStrValue("Config", "MeterNo", "");
-            string aa = ifs.ReadStrValue("Config", "PriAddr", "17");
+            string priAddr = ifs.ReadStrValue("Config", "PriAddr", "17");
             string sAddr = ifs.ReadStrValue("Config", "MeterAddr", "");
             string password = ifs.ReadStrValue("Config", "Password", "");
             //设置协议参数
             protocol.SetCom(sPort, baud);
-            protocol.SetPara(aa.PadLeft(2, '0'), sAddr.PadLeft(2, '0'), user);                                  //设置协议参数
+            protocol.SetPara(priAddr.PadLeft(2, '0'), sAddr.PadLeft(2, '0'), user);                                  //设置协议参数
             protocol.Password = password;                 //密码
             protocol.EK = null;  //密钥
             protocol.SleeppingTime = ss;

@@ -201,7 +201,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 }
                 #endregion
                 string cmd = string.Empty;
-                string epro = string.Empty;
+                string meterCmd = string.Empty;
                 string classID = string.Empty;
                 string obis = string.Empty;
                 #region 设置要读取的LP
@@ -218,8 +218,8 @@ namespace PRIRALIO.SiglePhaseDlms
                     obis += Convert.ToByte(strTempObis[i]).ToString("X2");
                 // This first request returns the column list that CreatLoadCurveGrid turns into
                 // headers. The data request below reuses classID and obis, so it must follow.
-                epro = classID + obis + "0300";
-                REG.MeterCmd = epro;
+                meterCmd = classID + obis + "0300";
+                REG.MeterCmd = meterCmd;
                 Application.DoEvents();
                 cmd = REG.Read();
                 if (cmd == "" || cmd == null)
@@ -238,7 +238,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 ((Main_SiglePhaseDlms)(object)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Data") + "......");
 
                 if (rbAllData.Checked)      //获取所有数据
-                    epro = classID + obis + "0200";
+                    meterCmd = classID + obis + "0200";
                 else//获取时间段之内的数据
                 {
                     int year = dtTimeFrom.Value.Year;
@@ -258,9 +258,9 @@ namespace PRIRALIO.SiglePhaseDlms
                     string eTime = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week +
                         dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000000000";
                     string ss = "010204020412000809060000010000FF0F02120000090C" + sTime + "090C" + eTime + "0100";
-                    epro = classID + obis + "0201" + ss;
+                    meterCmd = classID + obis + "0201" + ss;
                 }
-                REG.MeterCmd = epro;
+                REG.MeterCmd = meterCmd;
                 Application.DoEvents();
                 bool bWhile = true;
                 bool Contnuie = false;

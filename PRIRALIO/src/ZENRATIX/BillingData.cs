@@ -352,26 +352,26 @@ namespace PRIRALIO.ZENRATIX
             // The record count is the byte at hex characters 2–3. Above 128, its low bits give how
             // many following bytes hold the real count. Example: "0182 0102…" gives 0x82 = 130, so
             // two length bytes follow and the count is 0x0102 = 258.
-            int numberber = Convert.ToInt16(data.Substring(2, 2), 16);
-            if (numberber == 0)
+            int count = Convert.ToInt16(data.Substring(2, 2), 16);
+            if (count == 0)
                 return;
-            int lenNumberber = 0;
-            if (numberber > 128)
+            int lenLen = 0;
+            if (count > 128)
             {
-                lenNumberber = (numberber - 128);
-                numberber = Convert.ToInt16(data.Substring(4, lenNumberber * 2), 16);
+                lenLen = (count - 128);
+                count = Convert.ToInt16(data.Substring(4, lenLen * 2), 16);
             }
 
-            string profileData = data.Substring(4 + lenNumberber * 2, data.Length - 4 - lenNumberber * 2);
+            string profileData = data.Substring(4 + lenLen * 2, data.Length - 4 - lenLen * 2);
             string eachProfileData = string.Empty;
             // Every record is assumed to take the same number of hex characters. Any remainder of
             // this division is dropped.
-            int eachLen = profileData.Length / numberber;
-            for (int i = 0; i < numberber; i++)
+            int eachLen = profileData.Length / count;
+            for (int i = 0; i < count; i++)
             {
                 // Records are taken from the end of the reply backwards, so "Previous1" holds the
                 // last record. With 3 records, i = 0 takes the third slice.
-                eachProfileData = profileData.Substring((numberber-i-1) * eachLen, eachLen);
+                eachProfileData = profileData.Substring((count-i-1) * eachLen, eachLen);
                 eachProfileData = formatData.GetDetailData_DLMS(eachProfileData);
                 dataGridView1.Columns.Add("Data" + (i + 1).ToString(), lang.GetLanguage("Previous") + (i + 1).ToString());
                 string[] value = eachProfileData.Split(',');

@@ -328,11 +328,11 @@ namespace PRIRALIO.ZENRATIX
                             continue;
                         }
                         exec = format.GetDetailData_DLMS(exec);
-                        string[] tst = exec.Split(',');
+                        string[] scalerUnit = exec.Split(',');
                         // The decoded scaler_unit comes as "scaler,unitcode", and the unit code
                         // must fit in a byte.
-                        scaler = Convert.ToInt16(tst[0]);
-                        unit = format.GetDlmsUnit(Convert.ToByte(tst[1]));
+                        scaler = Convert.ToInt16(scalerUnit[0]);
+                        unit = format.GetDlmsUnit(Convert.ToByte(scalerUnit[1]));
                     }
                     protocol.MeterCmd = cmd;
                     exec = protocol.Read();
@@ -701,14 +701,14 @@ namespace PRIRALIO.ZENRATIX
             // Splits the text, e.g. "6+2", into 6 integer and 2 decimal digits, producing
             // "XXXXXX.XX kWh". "8+0" gives "XXXXXXXX kWh" with no point. This handler also runs
             // when cbUnit changes.
-            int cd = Convert.ToByte(cbDigiNums.Text.Substring(0, 1));
-            int dd = Convert.ToByte(cbDigiNums.Text.Substring(2, 1));
-            string a = "X".PadLeft(cd, 'X');
-            if (dd != 0)
+            int bigNums = Convert.ToByte(cbDigiNums.Text.Substring(0, 1));
+            int smallNums = Convert.ToByte(cbDigiNums.Text.Substring(2, 1));
+            string sample = "X".PadLeft(bigNums, 'X');
+            if (smallNums != 0)
             {
-                a += "." + "X".PadLeft(dd, 'X');
+                sample += "." + "X".PadLeft(smallNums, 'X');
             }
-            lbDisplaySample.Text = a + " " + cbUnit.Text;
+            lbDisplaySample.Text = sample + " " + cbUnit.Text;
         }
 
         private void treeAllDisplayItems3_AfterCheck(object sender, TreeViewEventArgs e)

@@ -76,14 +76,14 @@ namespace PRIRALIO.ZENREVIK
             Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
-            string prniaddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string meteraddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string password = ini.ReadStrValue("Config", "Password", "");
 
             meter.SetCom(com, baud);
             // Addresses are padded to at least two characters, e.g. "1" becomes "01". Longer
             // values are left unchanged.
-            meter.SetPara(prniaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
+            meter.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
             meter.Password = password;
             meter.EK = null;
             meter.SleeppingTime = sleepingtime;
@@ -263,12 +263,12 @@ namespace PRIRALIO.ZENREVIK
             Protocol.Protocol meter = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             meter.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
-            string prniaddr = ini.ReadStrValue("Config", "PriAddr", "17");
+            string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string meteraddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string password = ini.ReadStrValue("Config", "Password", "");
 
             meter.SetCom(com, baud);
-            meter.SetPara(prniaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
+            meter.SetPara(priaddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
             meter.Password = password;
             meter.EK = null;
             meter.SleeppingTime = sleepingtime;
