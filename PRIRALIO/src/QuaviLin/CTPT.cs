@@ -233,7 +233,7 @@ namespace PRIRALIO.QuaviLin
                 }
                 ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                 string strSql = string.Empty;
-                string macAddress = string.Empty;
+                string strCmd = string.Empty;
                 string writestr = string.Empty;
                 string userID_operator;
                 bool success;
@@ -263,11 +263,11 @@ namespace PRIRALIO.QuaviLin
                     int dataType = Convert.ToInt16(dt.Rows[0]["DataType"].ToString());
                     string strObis = dt.Rows[0]["Obis"].ToString();
                     strObis = format.OBISToString(strObis);
-                    macAddress = dt.Rows[0]["ClassID"].ToString() + strObis + dt.Rows[0]["Attribute"].ToString();
+                    strCmd = dt.Rows[0]["ClassID"].ToString() + strObis + dt.Rows[0]["Attribute"].ToString();
                     // The Write_YN column of the command row chooses between write and action for
                     // this command.
                     proto.WriteOrAction = Convert.ToInt16(dt.Rows[0]["Write_YN"].ToString());
-                    proto.MeterCmd = macAddress;
+                    proto.MeterCmd = strCmd;
                     proto.WriteData = format.PackDlmsFormatData(writestr, dataType);
                     success = proto.Write();
                     if (!success)

@@ -151,40 +151,40 @@ namespace PRIRALIO.QuaviLin
                     // Returning here still runs the finally block.
                     if (stop) return;
 
-                    int meteraddr = 0;
+                    int cmdid = 0;
                     switch (i)
                     {
                         case 0:
                             if (ckClearEnergy.Checked == false)
                                 continue;
-                            meteraddr = 900013;
+                            cmdid = 900013;
                             ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, ckClearEnergy.Text + "......");
                             writedata = "00";
                             break;
                         case 1:
                             if (ckClearEvent.Checked == false)
                                 continue;
-                            meteraddr = 900012;
+                            cmdid = 900012;
                             ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, ckClearEvent.Text + "......");
                             writedata = "00";
                             break;
                         case 2:
                             if (ckClearAll.Checked == false)
                                 continue;
-                            meteraddr = 900015;
+                            cmdid = 900015;
                             ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, ckClearAll.Text + "......");
                             writedata = "00";
                             break;
                         case 3:
                             if (cbClearTamp.Checked == false)
                                 continue;
-                            meteraddr = 900029;
+                            cmdid = 900029;
                             ((Main_QuaviLin)main).WriteLogInRichedit(Color.Black, cbClearTamp.Text + "......");
                             writedata = "00";
                             break;
                     }
                     cmdline = "Select * From Command_DLMS Where CmdID={0}";
-                    cmdline = string.Format(cmdline, meteraddr);
+                    cmdline = string.Format(cmdline, cmdid);
                     DataTable tab = database.GetTable(cmdline);
                     // With no command row, the job's "......" log entry gets no result after it.
                     if (tab.Rows.Count == 0)
@@ -253,36 +253,36 @@ namespace PRIRALIO.QuaviLin
                     Application.DoEvents();
                     if (stop) return;
 
-                    int meteraddr = 0;
+                    int cmdid = 0;
                     switch (i)
                     {
                         case 0:
                             if (ckClearEnergy.Checked == false)
                                 continue;
-                            meteraddr = 900013;
+                            cmdid = 900013;
                             writedata = "00";
                             break;
                         case 1:
                             if (ckClearEvent.Checked == false)
                                 continue;
-                            meteraddr = 900012;
+                            cmdid = 900012;
                             writedata = "00";
                             break;
                         case 2:
                             if (ckClearAll.Checked == false)
                                 continue;
-                            meteraddr = 900015;
+                            cmdid = 900015;
                             writedata = "00";
                             break;
                         case 3:
                             if (cbClearTamp.Checked == false)
                                 continue;
-                            meteraddr = 900029;
+                            cmdid = 900029;
                             writedata = "00";
                             break;
                     }
                     cmdline = "Select * From Command_DLMS Where CmdID={0}";
-                    cmdline = string.Format(cmdline, meteraddr);
+                    cmdline = string.Format(cmdline, cmdid);
                     DataTable tab = database.GetTable(cmdline);
                     if (tab.Rows.Count == 0)
                         continue;

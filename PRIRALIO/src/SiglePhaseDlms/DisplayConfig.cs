@@ -370,12 +370,12 @@ namespace PRIRALIO.SiglePhaseDlms
                             continue;
                         }
                         Sql = fdata.GetDetailData_DLMS(Sql);
-                        string[] senddata = Sql.Split(',');
+                        string[] scalerUnit = Sql.Split(',');
                         // The reply is "scaler,unit". The scaler must fit a short and the unit
                         // code a byte, or the conversion throws and the rest of the items are
                         // abandoned.
-                        scaler = Convert.ToInt16(senddata[0]);
-                        sunit = fdata.GetDlmsUnit(Convert.ToByte(senddata[1]));
+                        scaler = Convert.ToInt16(scalerUnit[0]);
+                        sunit = fdata.GetDlmsUnit(Convert.ToByte(scalerUnit[1]));
                     }
 
                     protocol.MeterCmd = scmd;

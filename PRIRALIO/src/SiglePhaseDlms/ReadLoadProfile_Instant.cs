@@ -207,8 +207,8 @@ namespace PRIRALIO.SiglePhaseDlms {
 
                     // The range selector is a fixed prefix, then each bound preceded by "090C",
                     // then a fixed "0100" tail.
-                    string topath = "010204020412000809060000010000FF0F02120000090C" + fromtime + "090C" + toTime + "0100";
-                    MeterCmd = classID + obis + "0201" + topath;
+                    string selector = "010204020412000809060000010000FF0F02120000090C" + fromtime + "090C" + toTime + "0100";
+                    MeterCmd = classID + obis + "0201" + selector;
                 }
                 protocol.MeterCmd = MeterCmd;
            

@@ -446,7 +446,7 @@ namespace PRIRALIO.ZENRATIX
             {
                 this.Cursor = Cursors.WaitCursor;
                 ArrayList arrCfg = new ArrayList();
-                string strWrite = string.Empty;
+                string strSql = string.Empty;
                 string strCmd = string.Empty;
                 string strData = string.Empty;
 
@@ -474,9 +474,9 @@ namespace PRIRALIO.ZENRATIX
                             break;
                     }
 
-                    strWrite = "Select * From Command_DLMS Where CmdID={0}";
-                    strWrite = string.Format(strWrite, i);
-                    DataTable dtParas = database.GetTable(strWrite);
+                    strSql = "Select * From Command_DLMS Where CmdID={0}";
+                    strSql = string.Format(strSql, i);
+                    DataTable dtParas = database.GetTable(strSql);
                     if (dtParas.Rows.Count == 0)
                         continue;
 

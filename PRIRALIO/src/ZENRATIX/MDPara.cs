@@ -277,8 +277,8 @@ namespace PRIRALIO.ZENRATIX
                 ((Main_ZENRATIX)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                 string sql = string.Empty;
-                string CmdID = string.Empty;
-                string dt = string.Empty;
+                string meterCmd = string.Empty;
+                string data = string.Empty;
                 bool blnSuccess;
                 for (uint c = 0; c < 1; c++)
                 {
@@ -297,7 +297,7 @@ namespace PRIRALIO.ZENRATIX
                             // Packs the two settings as two hex bytes, interval first and then
                             // slip count. For example, 15 min with 3 slips gives "0F03". The read
                             // path decodes the same layout.
-                            dt = MDInterval.ToString("X2") + SlipNumber.ToString("X2");
+                            data = MDInterval.ToString("X2") + SlipNumber.ToString("X2");
                             break;
                     }
                     sql = "Select * From Command_DLMS Where CmdID={0}";
@@ -308,12 +308,12 @@ namespace PRIRALIO.ZENRATIX
                     int dataType = Convert.ToInt16(dta.Rows[0]["DataType"].ToString());
                     sql = dta.Rows[0]["Obis"].ToString();
                     sql = format.OBISToString(sql);
-                    CmdID = dta.Rows[0]["ClassID"].ToString() + sql + dta.Rows[0]["Attribute"].ToString();
+                    meterCmd = dta.Rows[0]["ClassID"].ToString() + sql + dta.Rows[0]["Attribute"].ToString();
                     // The command table decides whether this is a write or an action.
                     protocol.WriteOrAction = Convert.ToInt16(dta.Rows[0]["Write_YN"].ToString());
-                    protocol.MeterCmd = CmdID;
+                    protocol.MeterCmd = meterCmd;
                     // Wraps the raw hex in the DLMS encoding for the row's data type.
-                    protocol.WriteData = format.PackDlmsFormatData(dt, dataType);
+                    protocol.WriteData = format.PackDlmsFormatData(data, dataType);
                     blnSuccess = protocol.Write();
                     if (blnSuccess == false)
                     {
@@ -368,8 +368,8 @@ namespace PRIRALIO.ZENRATIX
                 Cursor = Cursors.WaitCursor;
                 ArrayList alCommand = new ArrayList();
                 string sql = string.Empty;
-                string CmdID = string.Empty;
-                string dt = string.Empty;
+                string meterCmd = string.Empty;
+                string data = string.Empty;
                 // The first line of the file is the panel title, marked with "#".
                 alCommand.Add("#" + this.Text);
                 for (uint c = 0; c < 1; c++)
@@ -385,7 +385,7 @@ namespace PRIRALIO.ZENRATIX
                             if (!ckMDPara.Checked)
                                 continue;
                             i = 500070;
-                            dt = MDInterval.ToString("X2") + SlipNumber.ToString("X2");
+                            data = MDInterval.ToString("X2") + SlipNumber.ToString("X2");
                             break;
                     }
                     sql = "Select * From Command_DLMS Where CmdID={0}";
@@ -397,12 +397,12 @@ namespace PRIRALIO.ZENRATIX
                     int dataType = Convert.ToInt16(dta.Rows[0]["DataType"].ToString());
                     sql = dta.Rows[0]["Obis"].ToString();
                     sql = format.OBISToString(sql);
-                    CmdID = dta.Rows[0]["ClassID"].ToString() + sql + dta.Rows[0]["Attribute"].ToString();
+                    meterCmd = dta.Rows[0]["ClassID"].ToString() + sql + dta.Rows[0]["Attribute"].ToString();
                     // Uses the same packing as programming, so an exported line carries exactly
                     // the bytes that would be written.
-                    dt = format.PackDlmsFormatData(dt, dataType);
+                    data = format.PackDlmsFormatData(data, dataType);
                     // Each command line has the form "#*<command>*<data>".
-                    alCommand.Add("#*" + CmdID + "*" + dt);
+                    alCommand.Add("#*" + meterCmd + "*" + data);
                 }
 
                 CfgFile cfgFile = new CfgFile();

@@ -261,10 +261,10 @@ namespace PRIRALIO.ZENRATIX
                     string stopTime = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000000000";
                     // Everything here is fixed text around the two time strings, so both times
                     // must stay exactly 24 characters or the frame no longer lines up.
-                    string classAndAttri = "0102040204" + "12000809060000010000FF0F" + "02" + "12" + "0000" + "09" + "0C" + startTime + "09" + "0C" + stopTime + "0100";
+                    string selector = "0102040204" + "12000809060000010000FF0F" + "02" + "12" + "0000" + "09" + "0C" + startTime + "09" + "0C" + stopTime + "0100";
                     // "0201" sends a range read with the selector above, while "0200" reads every
                     // record.
-                    cmd = classId + obis + "0201" + classAndAttri;
+                    cmd = classId + obis + "0201" + selector;
                 }
                 clientProtocol.MeterCmd = cmd;
                 Application.DoEvents();
