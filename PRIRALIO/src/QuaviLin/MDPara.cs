@@ -365,9 +365,8 @@ namespace PRIRALIO.QuaviLin
                     converlist.Add(("#*" + signstr + "*" + writedata));
                 }
 
-                // This local dlg hides the dialog field for the rest of the method.
-                CfgFile dlg = new CfgFile();
-                dlg.Save(converlist);
+                CfgFile cfgFile = new CfgFile();
+                cfgFile.Save(converlist);
             }
             finally
             {

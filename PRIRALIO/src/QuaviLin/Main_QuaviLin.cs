@@ -21,15 +21,15 @@ namespace PRIRALIO.QuaviLin
             f = this;
 
             GetLocalLanguage();
-            IniFiles.IniFiles i = new IniFiles.IniFiles();
-            i.IniFileName = Application.StartupPath + "\\sys.cfg";
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = Application.StartupPath + "\\sys.cfg";
             
             // A missing key yields "", so rights are then looked up for MeterType ''.
-            MeterKind = i.ReadStrValue("Config", "MeterKind", "");
+            MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
 
             // Overwrites StandardOBIS with True in sys.cfg on every construction, whatever it held
             // before.
-            i.WriteStrValue("Config", "StandardOBIS", "True");
+            ini.WriteStrValue("Config", "StandardOBIS", "True");
         }
 
         /// <summary>
@@ -72,8 +72,8 @@ namespace PRIRALIO.QuaviLin
                            + "and MenuName='{1}' and MeterType='" + EscapeSql(MeterKind) + "'";
 
                 sql = string.Format(sql, Login.flag, EscapeSql(name));
-                Database.DatabaseTool a = new Database.DatabaseTool(DatabaseFunc.Kind);
-                System.Data.DataTable DT = a.GetTable(sql);
+                Database.DatabaseTool dbt = new Database.DatabaseTool(DatabaseFunc.Kind);
+                System.Data.DataTable DT = dbt.GetTable(sql);
 
                 // With no matching row both rights stay false, but the screen still opens. With
                 // several rows, only the first is used.

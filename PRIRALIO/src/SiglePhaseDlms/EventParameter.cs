@@ -215,7 +215,7 @@ namespace PRIRALIO.SiglePhaseDlms
             // Convert.ToBoolean accepts only "True" or "False" in any letter case; anything else
             // throws FormatException.
             protocol.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
-            string user = ifs.ReadStrValue("Config", "MeterNo", "");
+            string meterNo = ifs.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ifs.ReadStrValue("Config", "PriAddr", "17");
             string sAddr = ifs.ReadStrValue("Config", "MeterAddr", "");
             string password = ifs.ReadStrValue("Config", "Password", "");
@@ -223,7 +223,7 @@ namespace PRIRALIO.SiglePhaseDlms
             protocol.SetCom(sPort, baud);
             // PadLeft widens a single character to two, so "7" becomes "07"; longer strings such
             // as the default "17" pass through unchanged.
-            protocol.SetPara(priAddr.PadLeft(2, '0'), sAddr.PadLeft(2, '0'), user);                                  //设置协议参数
+            protocol.SetPara(priAddr.PadLeft(2, '0'), sAddr.PadLeft(2, '0'), meterNo);                                  //设置协议参数
             protocol.Password = password;                 //密码
             protocol.EK = null;  //密钥
             protocol.SleeppingTime = ss;
@@ -571,13 +571,13 @@ namespace PRIRALIO.SiglePhaseDlms
             stop = false;
             Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ifs.ReadStrValue("COM", "RS485", "False"));
-            string user = ifs.ReadStrValue("Config", "MeterNo", "");
+            string meterNo = ifs.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ifs.ReadStrValue("Config", "PriAddr", "17");
             string sAddr = ifs.ReadStrValue("Config", "MeterAddr", "");
             string password = ifs.ReadStrValue("Config", "Password", "");
             //设置协议参数
             protocol.SetCom(sPort, baud);
-            protocol.SetPara(priAddr.PadLeft(2, '0'), sAddr.PadLeft(2, '0'), user);                                  //设置协议参数
+            protocol.SetPara(priAddr.PadLeft(2, '0'), sAddr.PadLeft(2, '0'), meterNo);                                  //设置协议参数
             protocol.Password = password;                 //密码
             protocol.EK = null;  //密钥
             protocol.SleeppingTime = ss;

@@ -105,7 +105,7 @@ namespace PRIRALIO.SiglePhaseDlms
 
 
                 }
-                string tableName = string.Empty;
+                string sql = string.Empty;
                 string readAllCmd = string.Empty;
                 // This loop runs once, for k = 0. "05" matches the "EventData05" title. Adding an
                 // event kind needs a new case here and in the display switch below.
@@ -125,9 +125,9 @@ namespace PRIRALIO.SiglePhaseDlms
                             break;
                         
                     }
-                    tableName = "Select * From Command_DLMS_Event Where EventID='{0}'";
-                    tableName = string.Format(tableName, ModuleEventID);
-                    DataTable dt = database.GetTable(tableName);
+                    sql = "Select * From Command_DLMS_Event Where EventID='{0}'";
+                    sql = string.Format(sql, ModuleEventID);
+                    DataTable dt = database.GetTable(sql);
                     // If no command row exists for this event, nothing is read or logged, and the
                     // grid keeps its previous rows.
                     if (dt.Rows.Count == 0)
@@ -135,11 +135,11 @@ namespace PRIRALIO.SiglePhaseDlms
                     }
                     else
                     {
-                        tableName = dt.Rows[0]["Obis"].ToString();
-                        tableName = format.OBISToString(tableName);
+                        sql = dt.Rows[0]["Obis"].ToString();
+                        sql = format.OBISToString(sql);
                         // The read-all command and the range command at 149 share the ClassID and
                         // OBIS prefix. They differ only in the suffix and the appended selector.
-                        readAllCmd = dt.Rows[0]["ClassID"].ToString() + tableName + "0200";
+                        readAllCmd = dt.Rows[0]["ClassID"].ToString() + sql + "0200";
 
                         if (rbAllData.Checked)
                         {
@@ -172,13 +172,13 @@ namespace PRIRALIO.SiglePhaseDlms
                             // order. The picker values are used as they are, with no check that
                             // the start is earlier than the end.
                             string selector = "010204020412000809060000010000FF0F02120000090C" + timeFrom + "090C" + timeTo + "0100";
-                            protocol.MeterCmd = dt.Rows[0]["ClassID"].ToString() + tableName + "0201" + selector;
+                            protocol.MeterCmd = dt.Rows[0]["ClassID"].ToString() + sql + "0201" + selector;
                         }
 
-                        tableName = protocol.Read();
+                        sql = protocol.Read();
                         // On an empty or null reply only the failure is logged. The grid is not
                         // cleared.
-                        if (tableName == ""||tableName==null)
+                        if (sql == ""||sql==null)
                         {
                             ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")" + "\r");
                         }
@@ -188,7 +188,7 @@ namespace PRIRALIO.SiglePhaseDlms
                             switch (k)
                             {
                                 case 0:
-                                    DisplayEventInGrid(tableName);
+                                    DisplayEventInGrid(sql);
                                     break;
                                
                             }

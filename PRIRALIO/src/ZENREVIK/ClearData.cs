@@ -43,7 +43,7 @@ namespace PRIRALIO.ZENREVIK
 
         private void btnExportCfg_Click(object sender, EventArgs e)
         {
-            FormatData data = new FormatData();
+            FormatData format = new FormatData();
             try
             {
                 base.Cursor = Cursors.WaitCursor;
@@ -111,11 +111,11 @@ namespace PRIRALIO.ZENREVIK
                         // the finally block only restores the cursor.
                         int dataType = Convert.ToInt16(table.Rows[0]["DataType"].ToString());
                         str = table.Rows[0]["Obis"].ToString();
-                        str = data.OBISToString(str);
+                        str = format.OBISToString(str);
                         // The command key is ClassID, then the OBIS string, then Attribute,
                         // concatenated with no separator. The write path builds the same key.
                         str2 = table.Rows[0]["ClassID"].ToString() + str + table.Rows[0]["Attribute"].ToString();
-                        str3 = data.PackDlmsFormatData(str3, dataType);
+                        str3 = format.PackDlmsFormatData(str3, dataType);
                         // Each exported line has the form "#*<command>*<packed data>". The first
                         // line, "#" plus the panel title, is the header.
                         list.Add("#*" + str2 + "*" + str3);
@@ -156,7 +156,7 @@ namespace PRIRALIO.ZENREVIK
             protocol.SleeppingTime = sleeppingTime;
             protocol.WaittingTime = waittingTime;
             string errorInfo = "";
-            FormatData data = new FormatData();
+            FormatData format = new FormatData();
             try
             {
                 btnWriteMeter.Enabled = false;
@@ -233,7 +233,7 @@ namespace PRIRALIO.ZENREVIK
                         {
                             int num7 = Convert.ToInt16(table.Rows[0]["DataType"].ToString());
                             str6 = table.Rows[0]["Obis"].ToString();
-                            str6 = data.OBISToString(str6);
+                            str6 = format.OBISToString(str6);
                             str7 = table.Rows[0]["ClassID"].ToString() + str6 + table.Rows[0]["Attribute"].ToString();
                             // Write_YN from the command row decides whether the Write call is a
                             // set or an action.
