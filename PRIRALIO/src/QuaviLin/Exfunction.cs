@@ -67,23 +67,23 @@ namespace PRIRALIO.QuaviLin
             // key-verification mode, so the handler does nothing there.
             if (Login.bVerifyByKey)
                 return;
-            IniFiles.IniFiles ResultFile = new IniFiles.IniFiles();
-            ResultFile.IniFileName = Application.StartupPath + "\\sys.cfg";
-            string c = ResultFile.ReadStrValue("COM", "COM", "COM1");
+            IniFiles.IniFiles sysIni = new IniFiles.IniFiles();
+            sysIni.IniFileName = Application.StartupPath + "\\sys.cfg";
+            string c = sysIni.ReadStrValue("COM", "COM", "COM1");
             // A non-numeric value in sys.cfg throws a FormatException here, before the port is
             // opened or the cursor changed.
-            int b = Convert.ToInt32(ResultFile.ReadStrValue("COM", "BaudRate", "1200"));
-            int nSleep = Convert.ToInt32(ResultFile.ReadStrValue("COM", "SleeppingTime", "200"));
-            int nWait = Convert.ToInt32(ResultFile.ReadStrValue("COM", "WaittingTime", "1500"));
+            int b = Convert.ToInt32(sysIni.ReadStrValue("COM", "BaudRate", "1200"));
+            int nSleep = Convert.ToInt32(sysIni.ReadStrValue("COM", "SleeppingTime", "200"));
+            int nWait = Convert.ToInt32(sysIni.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            uint nLoops = Convert.ToUInt32(ResultFile.ReadStrValue("Config", "LoopNums", "1"));
+            uint nLoops = Convert.ToUInt32(sysIni.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             Protocol.Protocol proc = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
-            proc.RS485 = Convert.ToBoolean(ResultFile.ReadStrValue("COM", "RS485", "False"));
-            string meterNo = ResultFile.ReadStrValue("Config", "MeterNo", "");
-            string pAddr = ResultFile.ReadStrValue("Config", "PriAddr", "17");
-            string mAddr = ResultFile.ReadStrValue("Config", "MeterAddr", "");
-            string password = ResultFile.ReadStrValue("Config", "Password", "");
+            proc.RS485 = Convert.ToBoolean(sysIni.ReadStrValue("COM", "RS485", "False"));
+            string meterNo = sysIni.ReadStrValue("Config", "MeterNo", "");
+            string pAddr = sysIni.ReadStrValue("Config", "PriAddr", "17");
+            string mAddr = sysIni.ReadStrValue("Config", "MeterAddr", "");
+            string password = sysIni.ReadStrValue("Config", "Password", "");
             proc.SetCom(c, b);
             // Both addresses are padded to two characters, so "5" is sent as "05".
             proc.SetPara(pAddr.PadLeft(2, '0'), mAddr.PadLeft(2, '0'), meterNo);
@@ -228,20 +228,20 @@ namespace PRIRALIO.QuaviLin
                 }
             }
 
-            IniFiles.IniFiles ResultFile = new IniFiles.IniFiles();
-            ResultFile.IniFileName = Application.StartupPath + "\\sys.cfg";
-            string c = ResultFile.ReadStrValue("COM", "COM", "COM1");
-            int b = Convert.ToInt32(ResultFile.ReadStrValue("COM", "BaudRate", "1200"));
-            int nSleep = Convert.ToInt32(ResultFile.ReadStrValue("COM", "SleeppingTime", "200"));
-            int nWait = Convert.ToInt32(ResultFile.ReadStrValue("COM", "WaittingTime", "1500"));
-            uint nLoops = Convert.ToUInt32(ResultFile.ReadStrValue("Config", "LoopNums", "1"));
+            IniFiles.IniFiles sysIni = new IniFiles.IniFiles();
+            sysIni.IniFileName = Application.StartupPath + "\\sys.cfg";
+            string c = sysIni.ReadStrValue("COM", "COM", "COM1");
+            int b = Convert.ToInt32(sysIni.ReadStrValue("COM", "BaudRate", "1200"));
+            int nSleep = Convert.ToInt32(sysIni.ReadStrValue("COM", "SleeppingTime", "200"));
+            int nWait = Convert.ToInt32(sysIni.ReadStrValue("COM", "WaittingTime", "1500"));
+            uint nLoops = Convert.ToUInt32(sysIni.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
             Protocol.Protocol proc = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
-            proc.RS485 = Convert.ToBoolean(ResultFile.ReadStrValue("COM", "RS485", "False"));
-            string meterNo = ResultFile.ReadStrValue("Config", "MeterNo", "");
-            string pAddr = ResultFile.ReadStrValue("Config", "PriAddr", "17");
-            string mAddr = ResultFile.ReadStrValue("Config", "MeterAddr", "");
-            string password = ResultFile.ReadStrValue("Config", "Password", "");
+            proc.RS485 = Convert.ToBoolean(sysIni.ReadStrValue("COM", "RS485", "False"));
+            string meterNo = sysIni.ReadStrValue("Config", "MeterNo", "");
+            string pAddr = sysIni.ReadStrValue("Config", "PriAddr", "17");
+            string mAddr = sysIni.ReadStrValue("Config", "MeterAddr", "");
+            string password = sysIni.ReadStrValue("Config", "Password", "");
             proc.SetCom(c, b);
             proc.SetPara(pAddr.PadLeft(2, '0'), mAddr.PadLeft(2, '0'), meterNo);
             proc.Password = password;
@@ -416,7 +416,7 @@ namespace PRIRALIO.QuaviLin
                 }
                 // The operator name from sys.cfg is written after the loop whether any item was
                 // selected or succeeded.
-                string operString = ResultFile.ReadStrValue("Config", "Operator", "");
+                string operString = sysIni.ReadStrValue("Config", "Operator", "");
                 proc.WriteOrAction = 1;
                 proc.MeterCmd = "0001" + format.OBISToString("0.0.96.1.3.255") + "0200";
                 proc.WriteData = format.PackDlmsFormatData(format.AscToStrHex(operString), 9);
