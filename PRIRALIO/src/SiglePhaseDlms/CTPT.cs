@@ -106,7 +106,7 @@ namespace PRIRALIO.SiglePhaseDlms
                     string strValue = "";
                     int iscaler = 0;
                     strCMD = dtRmeter.Rows[0]["Obis"].ToString();
-                    int DataByte = Convert.ToInt32(dtRmeter.Rows[0]["CmdID"].ToString());
+                    int meterCmdID = Convert.ToInt32(dtRmeter.Rows[0]["CmdID"].ToString());
                     strCMD = format.OBISToString(strCMD);
                     MeterCmd = dtRmeter.Rows[0]["ClassID"].ToString() + strCMD + dtRmeter.Rows[0]["Attribute"].ToString(); //类01 obis 属性02
                     iscaler = Convert.ToInt16(dtRmeter.Rows[0]["scaler"].ToString());//外部比例因子

@@ -585,7 +585,7 @@ namespace PRIRALIO.ZENRATIX
                 p.WriteOrAction = 1;
                 p.MeterCmd = "0001" + format.OBISToString("0.0.96.1.3.255") + "0200";
                 p.WriteData = format.PackDlmsFormatData(format.AscToStrHex(opertor), 9);
-                bool operators = p.Write();
+                bool operatorWritten = p.Write();
             }
             finally
             {
