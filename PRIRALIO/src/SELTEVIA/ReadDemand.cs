@@ -194,7 +194,7 @@ namespace PRIRALIO.SELTEVIA
                 dataGridView1.Rows.Add();
                 dataGridView1.Rows[index].Cells["Index"].Value = (index + 1).ToString();
                 // The caption key is "DataPackList_Demand" plus ItemOrder, the same key
-                // createColumns uses.
+                // createRows uses.
                 dataGridView1.Rows[index].Cells["Explain"].Value = lang.GetLanguage("DataPackList_Demand" + tr["ItemOrder"].ToString());
                 dataGridView1.Rows[index].Cells["Unit"].Value = tr["Unit"].ToString();
                 dataGridView1.Rows[index].Cells["Scaler"].Value = tr["Scaler"].ToString();
@@ -361,7 +361,7 @@ namespace PRIRALIO.SELTEVIA
                 ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("DemandData_Active") + "......");
                 obis = fd.OBISToString("1.0.1.6.0.252");
                 // Each demand block is a pair of reads. Attribute 2 of the ...252 object gives the
-                // entries that createColumns turns into rows. Attribute 2 of the ...254 object
+                // entries that createRows turns into rows. Attribute 2 of the ...254 object
                 // then gives the values written onto those rows, starting at offset.
                 cmd = "0001" + obis + "0200"; // Attr2
                 p.MeterCmd = cmd;
@@ -375,7 +375,7 @@ namespace PRIRALIO.SELTEVIA
                     // result.
                     if (obis != "0100")
                     {
-                        int iColumns = createColumns(obis);
+                        int iRows = createRows(obis);
                         obis = fd.OBISToString("1.0.1.6.0.254");
                         cmd = "0001" + obis + "0200"; // Attr2
                         p.MeterCmd = cmd;
@@ -388,7 +388,7 @@ namespace PRIRALIO.SELTEVIA
                             // The offset moves past this block's rows so that the next block's
                             // values start on its own rows. For example, after 3 active rows the
                             // reactive values start at row index 3.
-                            offset += iColumns;
+                            offset += iRows;
                             // Selects the last row, which scrolls the grid to the newest entry.
                             dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                         }
@@ -396,7 +396,7 @@ namespace PRIRALIO.SELTEVIA
                         {
                             ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red,
                                 lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")\r");
-                            offset += iColumns;
+                            offset += iRows;
                         }
                     }
                 }
@@ -412,7 +412,7 @@ namespace PRIRALIO.SELTEVIA
                 {
                     if (obis != "0100")
                     {
-                        int iColumns = createColumns(obis);
+                        int iRows = createRows(obis);
                         obis = fd.OBISToString("1.0.3.6.0.254");
                         cmd = "0001" + obis + "0200"; // Attr2
                         p.MeterCmd = cmd;
@@ -423,14 +423,14 @@ namespace PRIRALIO.SELTEVIA
                             ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                             ShowDataEx(obis, offset);
-                            offset += iColumns;
+                            offset += iRows;
                             dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                         }
                         else
                         {
                             ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red,
                                 lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")\r");
-                            offset += iColumns;
+                            offset += iRows;
                         }
                     }
                 }
@@ -447,7 +447,7 @@ namespace PRIRALIO.SELTEVIA
                 {
                     if (obis != "0100")
                     {
-                        int iColumns = createColumns(obis);
+                        int iRows = createRows(obis);
                         obis = fd.OBISToString("1.0.9.6.0.254");
                         cmd = "0001" + obis + "0200"; // Attr2
                         p.MeterCmd = cmd;
@@ -457,14 +457,14 @@ namespace PRIRALIO.SELTEVIA
                             ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
                             ShowDataEx(obis, offset);
-                            offset += iColumns;
+                            offset += iRows;
                             dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                         }
                         else
                         {
                             ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red,
                                 lang.GetLanguage("Failure") + "(" + p.ReturnErrorInfo + ")\r");
-                            offset += iColumns;
+                            offset += iRows;
                         }
                     }
                 }
@@ -480,7 +480,7 @@ namespace PRIRALIO.SELTEVIA
                 {
                     if (obis != "0100")
                     {
-                        int iColumns = createColumns(obis);
+                        int iRows = createRows(obis);
                         obis = fd.OBISToString("1.0.1.2.0.254");
                         cmd = "0001" + obis + "0200"; // Attr2
                         p.MeterCmd = cmd;
@@ -492,7 +492,7 @@ namespace PRIRALIO.SELTEVIA
                             // The total block uses ShowData, which decodes with GetDetailData_DLMS
                             // and stops at the last grid row.
                             ShowData(obis, offset);
-                            offset += iColumns;
+                            offset += iRows;
                             dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                         }
                         else
@@ -524,7 +524,7 @@ namespace PRIRALIO.SELTEVIA
         /// a blank row, so the row count always equals the entry count and later values stay on
         /// their own rows.
         /// </summary>
-        private int createColumns(string s)
+        private int createRows(string s)
         {
             FormatData fd = new FormatData();
             // The entry count is the hex byte at characters 2–3 (for example "0A" gives 10). The

@@ -275,7 +275,7 @@ namespace PRIRALIO.VALRARA
                 {
                     // Rows for this group must exist before its values are read, because
                     // ShowDataEx writes into rows by index starting at offset.
-                    int rowcount = createColumns(obisCode);
+                    int rowcount = createRows(obisCode);
                     //--读取日期
                     obisCode = fd.OBISToString("1.0.1.6.0.254");
                     cmdString = "0001" + obisCode + "0200";
@@ -302,7 +302,7 @@ namespace PRIRALIO.VALRARA
                 obisCode = prot.Read();
                 if (obisCode != null && obisCode != string.Empty && obisCode != "0100")
                 {
-                    int rowcount = createColumns(obisCode);
+                    int rowcount = createRows(obisCode);
                     //--读取日期
                     obisCode = fd.OBISToString("1.0.3.6.0.254");
                     cmdString = "0001" + obisCode + "0200";
@@ -325,7 +325,7 @@ namespace PRIRALIO.VALRARA
                 obisCode = prot.Read();
                 if (obisCode != null && obisCode != string.Empty && obisCode != "0100")
                 {
-                    int rowcount = createColumns(obisCode);
+                    int rowcount = createRows(obisCode);
                     //--读取日期
                     obisCode = fd.OBISToString("1.0.9.6.0.254");
                     cmdString = "0001" + obisCode + "0200";
@@ -348,7 +348,7 @@ namespace PRIRALIO.VALRARA
                 obisCode = prot.Read();
                 if (obisCode != null && obisCode != string.Empty && obisCode != "0100")
                 {
-                    int rowcount = createColumns(obisCode);
+                    int rowcount = createRows(obisCode);
                     //--读取日期
                     obisCode = fd.OBISToString("1.0.1.2.0.254");
                     cmdString = "0001" + obisCode + "0200";
@@ -384,7 +384,7 @@ namespace PRIRALIO.VALRARA
         /// row is always added, even without a database match, so the returned count always equals
         /// the rows added and the caller's offset stays aligned with the values shown later.
         /// </summary>
-        private int createColumns(string s)
+        private int createRows(string s)
         {
             FormatData fd = new FormatData();
             int cblock = Convert.ToInt32(s.Substring(2, 2), 16);
