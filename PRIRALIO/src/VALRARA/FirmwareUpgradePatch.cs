@@ -741,7 +741,7 @@ namespace PRIRALIO.VALRARA
                 progressBar1.Maximum = 50;
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("State_WaitVerify"));
 
-                int num999 = 0;
+                int failCount = 0;
                 while (true)
                 {
 
@@ -778,9 +778,9 @@ namespace PRIRALIO.VALRARA
                             dlg.ErrorDlg(lang.GetLanguage(returnmsg));
                             return;
                         }
-                        if (num999 < count1)
+                        if (failCount < count1)
                         {
-                            num999++;
+                            failCount++;
                             continue;
                         }
                         else
@@ -789,7 +789,7 @@ namespace PRIRALIO.VALRARA
                             return;
                         }
                     }
-                    num999 = 0;
+                    failCount = 0;
                     Application.DoEvents();
                     if (returnVal.Substring(2) == "03")
                     {
@@ -1294,7 +1294,7 @@ namespace PRIRALIO.VALRARA
                 progressBar1.Maximum = 50;
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("State_WaitVerify"));
 
-                int num999 = 0;
+                int failCount = 0;
                 while (true)
                 {
 
@@ -1307,7 +1307,7 @@ namespace PRIRALIO.VALRARA
                     returnVal = prt.Read();
                     // An empty reply drops the connection: reset, close, create a fresh Protocol
                     // with the same settings and hand-shake again. Up to count1 consecutive empty
-                    // replies are tolerated, and num999 is cleared by any non-empty reply. A
+                    // replies are tolerated, and failCount is cleared by any non-empty reply. A
                     // failed handshake ends the upgrade at once.
                     if (returnVal == "" || returnVal == null)
                     {
@@ -1335,9 +1335,9 @@ namespace PRIRALIO.VALRARA
                             dlg.ErrorDlg(lang.GetLanguage(returnmsg));
                             return;
                         }
-                        if (num999 < count1)
+                        if (failCount < count1)
                         {
-                            num999++;
+                            failCount++;
                             continue;
                         }
                         else
@@ -1346,7 +1346,7 @@ namespace PRIRALIO.VALRARA
                             return;
                         }
                     }
-                    num999 = 0;
+                    failCount = 0;
                     Application.DoEvents();
                     // By the status table above, 03 is verification successful, and 00 (not
                     // initiated) or 04 (verification failed) end the upgrade. Any other state is
@@ -1700,7 +1700,7 @@ namespace PRIRALIO.VALRARA
                 }
                 cStatus = ComStatue.SendBag;
                 bSendImage = true;
-                int num999 = 0;
+                int failCount = 0;
 
                 for (int i = num1; i < listAddr.Length; i++)
                 {
@@ -1723,10 +1723,10 @@ namespace PRIRALIO.VALRARA
                     b = prt.DlmsActionUpgrade();
                     if (!b)
                     {
-                        // num999 counts consecutive failed blocks and is cleared after each
+                        // failCount counts consecutive failed blocks and is cleared after each
                         // acknowledged one. The first failure reconnects, and through i-- the same
                         // block is sent again. A third consecutive failure ends the transfer.
-                        if (num999 < 2)
+                        if (failCount < 2)
                         {
                             prt.ResetMeter();
                             prt.CloseCom();
@@ -1751,9 +1751,9 @@ namespace PRIRALIO.VALRARA
                                 dlg.ErrorDlg(lang.GetLanguage(returnmsg));
                                 return;
                             }
-                            if (num999 == 0)
+                            if (failCount == 0)
                                 i--;
-                            num999++;
+                            failCount++;
                             continue;
                         }
                         else
@@ -1765,7 +1765,7 @@ namespace PRIRALIO.VALRARA
                     }
 
                     iHaveSendBag = i;
-                    num999 = 0;
+                    failCount = 0;
                     progressBar1.Value = i;
                     Application.DoEvents();
                 }
@@ -1780,7 +1780,7 @@ namespace PRIRALIO.VALRARA
                 // flow goes on to verification without reading the bitmap again.
                 for (int i = 0; i < 1; i++)
                 {
-                    num999 = 0;
+                    failCount = 0;
                     while (true)
                     {
                         ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, "State_ImageTransferred");
@@ -1812,9 +1812,9 @@ namespace PRIRALIO.VALRARA
                                 dlg.ErrorDlg(lang.GetLanguage(returnmsg));
                                 return;
                             }
-                            if (num999 < 2)
+                            if (failCount < 2)
                             {
-                                num999++;
+                                failCount++;
                                 continue;
                             }
                             else
@@ -1824,7 +1824,7 @@ namespace PRIRALIO.VALRARA
                             }
                         }
                         ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                        num999 = 0;
+                        failCount = 0;
                         Application.DoEvents();
 
                         byte[] result = new byte[returnVal.Length / 2];
@@ -1985,9 +1985,9 @@ namespace PRIRALIO.VALRARA
                             dlg.ErrorDlg(lang.GetLanguage(returnmsg));
                             return;
                         }
-                        if (num999 < 2)
+                        if (failCount < 2)
                         {
-                            num999++;
+                            failCount++;
                             continue;
                         }
                         else
@@ -1996,7 +1996,7 @@ namespace PRIRALIO.VALRARA
                             return;
                         }
                     }
-                    num999 = 0;
+                    failCount = 0;
                     Application.DoEvents();
                     if (returnVal.Substring(2) == "03")
                     {
@@ -2305,7 +2305,7 @@ namespace PRIRALIO.VALRARA
                 }
                 cStatus = ComStatue.SendBag;
                 bSendImage = true;
-                int num999 = 0;
+                int failCount = 0;
 
                 for (int i = num1; i < listAddr.Length; i++)
                 {
@@ -2325,7 +2325,7 @@ namespace PRIRALIO.VALRARA
                     b = prt.DlmsActionUpgrade();
                     if (!b)
                     {
-                        if (num999 < 2)
+                        if (failCount < 2)
                         {
                             prt.ResetMeter();
                             prt.CloseCom();
@@ -2350,9 +2350,9 @@ namespace PRIRALIO.VALRARA
                                 dlg.ErrorDlg(lang.GetLanguage(returnmsg));
                                 return;
                             }
-                            if (num999 == 0)
+                            if (failCount == 0)
                                 i--;
-                            num999++;
+                            failCount++;
                             continue;
                         }
                         else
@@ -2364,7 +2364,7 @@ namespace PRIRALIO.VALRARA
                     }
 
                     iHaveSendBag = i;
-                    num999 = 0;
+                    failCount = 0;
                     progressBar1.Value = i;
                     Application.DoEvents();
                 }
@@ -2377,7 +2377,7 @@ namespace PRIRALIO.VALRARA
 
                 for (int i = 0; i < 1; i++)
                 {
-                    num999 = 0;
+                    failCount = 0;
                     while (true)
                     {
                         ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, "State_ImageTransferred");
@@ -2409,9 +2409,9 @@ namespace PRIRALIO.VALRARA
                                 dlg.ErrorDlg(lang.GetLanguage(returnmsg));
                                 return;
                             }
-                            if (num999 < 2)
+                            if (failCount < 2)
                             {
-                                num999++;
+                                failCount++;
                                 continue;
                             }
                             else
@@ -2421,7 +2421,7 @@ namespace PRIRALIO.VALRARA
                             }
                         }
                         ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                        num999 = 0;
+                        failCount = 0;
                         Application.DoEvents();
 
                         byte[] result = new byte[returnVal.Length / 2];
@@ -2573,9 +2573,9 @@ namespace PRIRALIO.VALRARA
                             dlg.ErrorDlg(lang.GetLanguage(returnmsg));
                             return;
                         }
-                        if (num999 < 2)
+                        if (failCount < 2)
                         {
-                            num999++;
+                            failCount++;
                             continue;
                         }
                         else
@@ -2584,7 +2584,7 @@ namespace PRIRALIO.VALRARA
                             return;
                         }
                     }
-                    num999 = 0;
+                    failCount = 0;
                     Application.DoEvents();
                     if (returnVal.Substring(2) == "03")
                     {
