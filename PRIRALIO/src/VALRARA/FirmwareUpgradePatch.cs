@@ -268,11 +268,11 @@ namespace PRIRALIO.VALRARA
                                 // and are filled with FF later.
                                 if (total_addr_temp - total_addr1 != 0)
                                 {
-                                    uint t9 = 0;
+                                    uint blockAddr = 0;
                                     for (int num = 0; num < total_addr_temp - total_addr1; num++)
                                     {
-                                        t9 = (total_addr1 + (uint)num) * 0x100;
-                                        AddRow(t9 + 0x100);
+                                        blockAddr = (total_addr1 + (uint)num) * 0x100;
+                                        AddRow(blockAddr + 0x100);
                                     }
 
                                     total_addr1 = total_addr / 0x100;
