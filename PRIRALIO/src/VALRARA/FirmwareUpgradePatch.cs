@@ -180,11 +180,11 @@ namespace PRIRALIO.VALRARA
                     }
                     bytesCrcEx[j + 4] = Convert.ToByte(dgvImageData.Rows[i].Cells[j.ToString("X").PadLeft(2, '0')].Value.ToString(), 16);
                 }
-                ushort Check = (ushort)0;
+                ushort Check = 0;
                 // The CRC starts at 0xFFFF and the result is inverted by XOR 0xFFFF. It is stored
                 // as four hex digits, high byte first, and the sender swaps the bytes.
                 Check = crc.chksum_calculate(0xffff, bytesCrcEx, bytesCrcEx.Length);
-                Check = (ushort)(Check ^ (int)0xffff);
+                Check = (ushort)(Check ^ 0xffff);
                 dgvImageData.Rows[i].Cells["CRC"].Value = Check.ToString("X").PadLeft(4, '0');
                 CommIsDoingImport();
             }
@@ -197,7 +197,7 @@ namespace PRIRALIO.VALRARA
 
             for (int i = icol; i < dgvImageData.Rows.Count; i++)
             {
-                dgvImageData.Rows[i].Cells["No"].Value = (int)(i + 1);
+                dgvImageData.Rows[i].Cells["No"].Value = (i + 1);
                 dgvImageData.Rows[i].Cells["Transferred"].Value = false;
             }
 
@@ -1841,7 +1841,7 @@ namespace PRIRALIO.VALRARA
                         // result[0] is skipped. If result[1] is below 0x80, it is the block count
                         // itself. Otherwise its low bits give how many count bytes follow. With
                         // two count bytes the bitmap starts at byte 4.
-                        if (result[1] < (byte)0x80)
+                        if (result[1] < 0x80)
                         {
                             blockCountString = Convert.ToString(result[1], 16).PadLeft(2, '0');
                             startPostion = 2;
@@ -2435,7 +2435,7 @@ namespace PRIRALIO.VALRARA
                         string blockCountString = string.Empty;
                         int startPostion = 0;
 
-                        if (result[1] < (byte)0x80)
+                        if (result[1] < 0x80)
                         {
                             blockCountString = Convert.ToString(result[1], 16).PadLeft(2, '0');
                             startPostion = 2;
