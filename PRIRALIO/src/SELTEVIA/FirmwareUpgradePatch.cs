@@ -1526,7 +1526,7 @@ namespace PRIRALIO.SELTEVIA
                 // While this is set, the busy-cycling helpers leave the bar alone so it shows real
                 // block progress.
                 bSendImage = true;
-                int item_count = 0;
+                int failCount = 0;
                 for (int i = ll; i < image_blocks.Length; i++)
                 {
                     if (bStop)
@@ -1545,7 +1545,7 @@ namespace PRIRALIO.SELTEVIA
                     result = p.DlmsActionUpgrade();
                     if (!result)
                     {
-                        if (item_count < 2)
+                        if (failCount < 2)
                         {
                             p.ResetMeter();
                             p.CloseCom();
@@ -1567,9 +1567,9 @@ namespace PRIRALIO.SELTEVIA
                             // continue the same block is sent again. A second failure in a row
                             // reconnects without stepping back, so the loop moves on and leaves
                             // that block to the missing-block check. A third failure ends the
-                            // upgrade. item_count is cleared after every acknowledged block.
-                            if (item_count == 0) i--;
-                            item_count++;
+                            // upgrade. failCount is cleared after every acknowledged block.
+                            if (failCount == 0) i--;
+                            failCount++;
                             continue;
                         }
                         else
@@ -1583,7 +1583,7 @@ namespace PRIRALIO.SELTEVIA
                     // This is recorded after each acknowledged block so that a stopped or failed
                     // run can resume from here.
                     iHaveSendBag = i;
-                    item_count = 0;
+                    failCount = 0;
                     progressBar1.Value = i;
                     Application.DoEvents();
                 }
@@ -1597,7 +1597,7 @@ namespace PRIRALIO.SELTEVIA
                 // allowing up to two reconnects, and breaks once the bitmap has been walked.
                 for (int kk = 0; kk < 1; kk++)
                 {
-                    item_count = 0;
+                    failCount = 0;
                     do
                     {
                         main.WriteLogInRichedit(Color.Black, "State_ImageTransferred");
@@ -1621,16 +1621,16 @@ namespace PRIRALIO.SELTEVIA
                                 dlg.ErrorDlg(lang.GetLanguage(err));
                                 return;
                             }
-                            if (item_count < 2)
+                            if (failCount < 2)
                             {
-                                item_count++;
+                                failCount++;
                                 continue;
                             }
                             main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure"));
                             return;
                         }
                         main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
-                        item_count = 0;
+                        failCount = 0;
                         Application.DoEvents();
                         byte[] bytes_check = new byte[strDetailData.Length / 2];
                         for (int i = 0; i < bytes_check.Length; i++)
@@ -1764,9 +1764,9 @@ namespace PRIRALIO.SELTEVIA
                         }
                         // Two reconnects in a row are allowed here, and any good status read
                         // clears the count.
-                        if (item_count < 2)
+                        if (failCount < 2)
                         {
-                            item_count++;
+                            failCount++;
                             continue;
                         }
                         main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure"));
@@ -1774,7 +1774,7 @@ namespace PRIRALIO.SELTEVIA
 
 
                     }
-                    item_count = 0;
+                    failCount = 0;
                     Application.DoEvents();
                     if (strDetailData.Substring(2) == "03")
                     {
