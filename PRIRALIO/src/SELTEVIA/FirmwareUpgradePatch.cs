@@ -409,10 +409,10 @@ namespace PRIRALIO.SELTEVIA
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
-            string cb = ini.ReadStrValue("Config", "Password", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
             p.SetCom(com, baudRate);
             p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
-            p.Password = cb;
+            p.Password = password;
             p.EK = null;
             p.SleeppingTime = sleepTime;
             p.WaittingTime = waittingTime;
@@ -722,7 +722,7 @@ namespace PRIRALIO.SELTEVIA
                         p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                         p.SetCom(com, baudRate);
                         p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
-                        p.Password = cb;
+                        p.Password = password;
                         p.EK = null;
                         p.SleeppingTime = sleepTime;
                         p.WaittingTime = waittingTime;
@@ -847,10 +847,10 @@ namespace PRIRALIO.SELTEVIA
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
-            string cb = ini.ReadStrValue("Config", "Password", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
             p.SetCom(com, baudRate);
             p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
-            p.Password = cb;
+            p.Password = password;
             p.EK = null;
             p.SleeppingTime = sleepTime;
             p.WaittingTime = waittingTime;
@@ -1197,7 +1197,7 @@ namespace PRIRALIO.SELTEVIA
                         p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                         p.SetCom(com, baudRate);
                         p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
-                        p.Password = cb;
+                        p.Password = password;
                         p.EK = null;
                         p.SleeppingTime = sleepTime;
                         p.WaittingTime = waittingTime;
@@ -1353,10 +1353,10 @@ namespace PRIRALIO.SELTEVIA
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
-            string cb = ini.ReadStrValue("Config", "Password", "");
+            string password = ini.ReadStrValue("Config", "Password", "");
             p.SetCom(com, baudRate);
             p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
-            p.Password = cb;
+            p.Password = password;
             p.EK = null;
             p.SleeppingTime = sleepTime;
             p.WaittingTime = waittingTime;
@@ -1553,7 +1553,7 @@ namespace PRIRALIO.SELTEVIA
                             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                             p.SetCom(com, baudRate);
                             p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
-                            p.Password = cb;
+                            p.Password = password;
                             p.EK = null;
                             p.SleeppingTime = sleepTime;
                             p.WaittingTime = waittingTime;
@@ -1611,7 +1611,7 @@ namespace PRIRALIO.SELTEVIA
                             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                             p.SetCom(com, baudRate);
                             p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
-                            p.Password = cb;
+                            p.Password = password;
                             p.EK = null;
                             p.SleeppingTime = sleepTime;
                             p.WaittingTime = waittingTime;
@@ -1752,7 +1752,7 @@ namespace PRIRALIO.SELTEVIA
                         p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                         p.SetCom(com, baudRate);
                         p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
-                        p.Password = cb;
+                        p.Password = password;
                         p.EK = null;
                         p.SleeppingTime = sleepTime;
                         p.WaittingTime = waittingTime;
