@@ -157,8 +157,8 @@ namespace PRIRALIO.SELTEVIA
             firmware_ChekcSum = 0;
             firmware_CheckLen = 0;
             StreamReader sr = new StreamReader(str_file_path, Encoding.GetEncoding("GB2312"));
-            uint last_firmware = uint.MaxValue;
-            uint add_firmware = 0;
+            uint high_addr = uint.MaxValue;
+            uint low_addr = 0;
             uint addr32 = 0;
             uint nextaddr32 = 0;
             progressBar1.Value = 0;
@@ -179,18 +179,18 @@ namespace PRIRALIO.SELTEVIA
                     {
                         // The four hex digits at offset 9 become the upper 16 bits of all
                         // following addresses.
-                        last_firmware = Convert.ToUInt32(line.Substring(9, 4), 16);
+                        high_addr = Convert.ToUInt32(line.Substring(9, 4), 16);
                     }
                     else if (line.Length == 43 || (line.Length > 11 && line.Substring(7, 2) == "00"))
                     {
-                        if (last_firmware == uint.MaxValue)
+                        if (high_addr == uint.MaxValue)
                         {
                             return false;
                         }
-                        add_firmware = Convert.ToUInt32(line.Substring(3, 4), 16);
+                        low_addr = Convert.ToUInt32(line.Substring(3, 4), 16);
                         // Example: an upper part of 0x0800 and a record address of 0x1230 give
                         // 0x08001230.
-                        addr32 = (uint)last_firmware * 0x10000 + ((uint)add_firmware);
+                        addr32 = (uint)high_addr * 0x10000 + ((uint)low_addr);
 
                         // An empty grid means no row exists yet. The first row starts at the
                         // record's 256-byte page; later rows step in whole pages from there.
@@ -204,16 +204,16 @@ namespace PRIRALIO.SELTEVIA
                             uint addr256 = addr32 / 256;
                             if (addr256 - nextaddr32 != 0)
                             {
-                                uint addraddr = 0;
+                                uint blockAddr = 0;
                                 // When a record falls in a later 256-byte page, one row is
                                 // appended per page stepped, so gap pages become rows of 0xFF.
                                 // Example: going from page 0x80000 to address 0x08000310 adds rows
                                 // 0x08000100, 0x08000200 and 0x08000300. Rows are only ever
                                 // appended, so records are expected in ascending address order.
-                                for (int abc = 0; abc < addr256 - nextaddr32; abc++)
+                                for (int k = 0; k < addr256 - nextaddr32; k++)
                                 {
-                                    addraddr = (uint)(nextaddr32 + abc) * 256;
-                                    addRow(addraddr + 256);
+                                    blockAddr = (uint)(nextaddr32 + k) * 256;
+                                    addRow(blockAddr + 256);
 
                                 }
                                 nextaddr32 = addr32 / 256;
@@ -222,8 +222,8 @@ namespace PRIRALIO.SELTEVIA
                         // This is the record's 16-byte slot within its row, from 1 to 16. Record
                         // address 0x1230 gives 0x30/16 + 1 = 4, so its bytes go to columns "30" to
                         // "3F". Data always goes into the last row.
-                        iRebegin = (int)((add_firmware % 256) / 16) + 1;
-                        adddata(line.Trim(), ref last_firmware, iRebegin);
+                        iRebegin = (int)((low_addr % 256) / 16) + 1;
+                        adddata(line.Trim(), ref high_addr, iRebegin);
                     }
                     iCount++;
                 }
