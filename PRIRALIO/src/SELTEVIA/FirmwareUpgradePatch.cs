@@ -231,10 +231,10 @@ namespace PRIRALIO.SELTEVIA
             catch (Exception)
             { return false; }
             finally { sr.Dispose(); sr.Close(); }
-            ulong ll = 0;
+            ulong sum = 0;
             for (long i = firmware_CheckLen; i < 23296 + 256; i++)
-                ll += 0xff;
-            firmware_ChekcSum += ll;
+                sum += 0xff;
+            firmware_ChekcSum += sum;
             return true;
         }
         /// <summary>
