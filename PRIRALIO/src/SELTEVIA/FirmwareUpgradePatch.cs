@@ -79,7 +79,7 @@ namespace PRIRALIO.SELTEVIA
             byte_FF[3] = 0;
             for (int i = 0; i < 256; i++)
             {
-                byte_FF[i + 4] = (byte)0xFF;
+                byte_FF[i + 4] = 0xFF;
             }
         }
         private bool BytesEquals(byte[] array1, byte[] array2)
@@ -190,7 +190,7 @@ namespace PRIRALIO.SELTEVIA
                         low_addr = Convert.ToUInt32(line.Substring(3, 4), 16);
                         // Example: an upper part of 0x0800 and a record address of 0x1230 give
                         // 0x08001230.
-                        addr32 = (uint)high_addr * 0x10000 + ((uint)low_addr);
+                        addr32 = high_addr * 0x10000 + low_addr;
 
                         // An empty grid means no row exists yet. The first row starts at the
                         // record's 256-byte page; later rows step in whole pages from there.
