@@ -256,11 +256,11 @@ namespace PRIRALIO.SELTEVIA
                 sr.Dispose();
                 sr.Close();
             }
-            ulong Ak = 0;
+            ulong sum = 0;
             for (long i = firmware_CheckLen; i < 23552; i++)
-                Ak += 255;
+                sum += 255;
 
-            firmware_ChekcSum += (ulong)Ak;
+            firmware_ChekcSum += (ulong)sum;
 
             return true;
         }
