@@ -260,7 +260,7 @@ namespace PRIRALIO.SELTEVIA
             for (long i = firmware_CheckLen; i < 23552; i++)
                 sum += 255;
 
-            firmware_ChekcSum += (ulong)sum;
+            firmware_ChekcSum += sum;
 
             return true;
         }
@@ -974,23 +974,23 @@ namespace PRIRALIO.SELTEVIA
             switch (col)
             {
                 case 7:
-                    return (byte)0x01;
+                    return 0x01;
                 case 6:
-                    return (byte)0x02;
+                    return 0x02;
                 case 5:
-                    return (byte)0x04;
+                    return 0x04;
                 case 4:
-                    return (byte)0x08;
+                    return 0x08;
                 case 3:
-                    return (byte)0x10;
+                    return 0x10;
                 case 2:
-                    return (byte)0x20;
+                    return 0x20;
                 case 1:
-                    return (byte)0x40;
+                    return 0x40;
                 case 0:
-                    return (byte)0x80;
+                    return 0x80;
                 default:
-                    return (byte)0x00;
+                    return 0x00;
             }
         }
 
