@@ -144,21 +144,21 @@ namespace PRIRALIO.SELTEVIA
             int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint iTimes = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol m_blThread = new Protocol.Protocol(3); ;
-            m_blThread.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol prot = new Protocol.Protocol(3); ;
+            prot.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string sMeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string sPassword = ini.ReadStrValue("Config", "Password", "");
 
-            m_blThread.SetCom(sCom, BaudRate);
+            prot.SetCom(sCom, BaudRate);
             // Both addresses are padded to two characters, so the default "17" stays as is and "5"
             // becomes "05".
-            m_blThread.SetPara(sPriAddr.PadLeft(2, '0'), sMeterAddr.PadLeft(2, '0'), sMeterNo);
-            m_blThread.Password = sPassword;
-            m_blThread.HLSkey = null;
-            m_blThread.SleeppingTime = SleeppingTime;
-            m_blThread.WaittingTime = WaittingTime;
+            prot.SetPara(sPriAddr.PadLeft(2, '0'), sMeterAddr.PadLeft(2, '0'), sMeterNo);
+            prot.Password = sPassword;
+            prot.HLSkey = null;
+            prot.SleeppingTime = SleeppingTime;
+            prot.WaittingTime = WaittingTime;
 
             
             string sTmp = "";
@@ -172,10 +172,10 @@ namespace PRIRALIO.SELTEVIA
                 ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
                 // On handshake failure, the text returned in sTmp is translated and shown, and no
                 // item is read.
-                if (!m_blThread.ShakingHand(ref sTmp))
+                if (!prot.ShakingHand(ref sTmp))
                 {
                     ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red,
-                        lang.GetLanguage("Failure") + "(" + m_blThread.ReturnErrorInfo + ")" + "\r");
+                        lang.GetLanguage("Failure") + "(" + prot.ReturnErrorInfo + ")" + "\r");
                     dlg.ErrorDlg(lang.GetLanguage(sTmp));
                     return;
                 }
@@ -278,12 +278,12 @@ namespace PRIRALIO.SELTEVIA
                         if ((ss == "0003" || ss == "0004") && tablec.Rows[0]["Attribute"].ToString() == "0200")
                         {
                             string Cmd_Scaler = tablec.Rows[0]["ClassID"].ToString() + com_obis + "0300";
-                            m_blThread.MeterCmd = Cmd_Scaler;
-                            com_obis = m_blThread.Read();
+                            prot.MeterCmd = Cmd_Scaler;
+                            com_obis = prot.Read();
                             if (com_obis == "" || com_obis == null)
                             {
                                 ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red,
-                                    lang.GetLanguage("Failure") + "(" + m_blThread.ReturnErrorInfo + ")" + "\r");
+                                    lang.GetLanguage("Failure") + "(" + prot.ReturnErrorInfo + ")" + "\r");
                                 // If the scaler read fails, the value itself is not read either.
                                 continue;
                             }
@@ -293,12 +293,12 @@ namespace PRIRALIO.SELTEVIA
                             Scaler_unit = formatdata.GetDlmsUnit(Convert.ToByte(stemp[1]));
                         }
 
-                        m_blThread.MeterCmd = Cmd;
-                        com_obis = m_blThread.Read();
+                        prot.MeterCmd = Cmd;
+                        com_obis = prot.Read();
                         if (com_obis == "" || com_obis == null)
                         {
                             ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red,
-                                lang.GetLanguage("Failure") + "(" + m_blThread.ReturnErrorInfo + ")" +
+                                lang.GetLanguage("Failure") + "(" + prot.ReturnErrorInfo + ")" +
                                 "\r");
                             continue;
                         }
@@ -384,8 +384,8 @@ namespace PRIRALIO.SELTEVIA
                 // Runs on every exit, including the early return after a failed handshake, a stop
                 // request or an exception. Each time, the meter is reset, the port is closed and
                 // the cursor is restored.
-                m_blThread.ResetMeter();
-                m_blThread.CloseCom();
+                prot.ResetMeter();
+                prot.CloseCom();
                 this.Cursor = Cursors.Default;
                 btnReadMeter.Enabled = true;
             }
@@ -414,19 +414,19 @@ namespace PRIRALIO.SELTEVIA
             int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint iTimes = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol m_blThread = new Protocol.Protocol(3); ;
-            m_blThread.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
+            Protocol.Protocol prot = new Protocol.Protocol(3); ;
+            prot.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
             string sMeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string sPassword = ini.ReadStrValue("Config", "Password", "");
 
-            m_blThread.SetCom(sCom, BaudRate);
-            m_blThread.SetPara(sPriAddr.PadLeft(2, '0'), sMeterAddr.PadLeft(2, '0'), sMeterNo);
-            m_blThread.Password = sPassword;
-            m_blThread.HLSkey = null;
-            m_blThread.SleeppingTime = SleeppingTime;
-            m_blThread.WaittingTime = WaittingTime;
+            prot.SetCom(sCom, BaudRate);
+            prot.SetPara(sPriAddr.PadLeft(2, '0'), sMeterAddr.PadLeft(2, '0'), sMeterNo);
+            prot.Password = sPassword;
+            prot.HLSkey = null;
+            prot.SleeppingTime = SleeppingTime;
+            prot.WaittingTime = WaittingTime;
 
 
             string sTmp = "";
@@ -438,10 +438,10 @@ namespace PRIRALIO.SELTEVIA
 
                 //4. 执行该命令       
                 ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Black, "\r" + lang.GetLanguage("ShakeHand") + "......");
-                if (!m_blThread.ShakingHand(ref sTmp))
+                if (!prot.ShakingHand(ref sTmp))
                 {
                     ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red,
-                        lang.GetLanguage("Failure") + "(" + m_blThread.ReturnErrorInfo + ")" + "\r");
+                        lang.GetLanguage("Failure") + "(" + prot.ReturnErrorInfo + ")" + "\r");
                     dlg.ErrorDlg(lang.GetLanguage(sTmp));
                     return;
                 }
@@ -555,17 +555,17 @@ namespace PRIRALIO.SELTEVIA
 
                     // Set per item from the command row, since items in one session can use
                     // different modes.
-                    m_blThread.WriteOrAction = (int)Convert.ToInt16(tablec.Rows[0]["Write_YN"].ToString());
-                    m_blThread.MeterCmd = Cmd;
+                    prot.WriteOrAction = (int)Convert.ToInt16(tablec.Rows[0]["Write_YN"].ToString());
+                    prot.MeterCmd = Cmd;
                     // constr is text. The row's DataType decides how PackDlmsFormatData encodes
                     // it.
-                    m_blThread.WriteData = formatdata.PackDlmsFormatData(constr, DataType);
+                    prot.WriteData = formatdata.PackDlmsFormatData(constr, DataType);
 
-                    bool isok = m_blThread.Write();
+                    bool isok = prot.Write();
                     if (!isok)
                     {
                         ((PRIRALIO_SELTEVIA)main).WriteLogInRichedit(Color.Red,
-                            lang.GetLanguage("Failure") + "(" + m_blThread.ReturnErrorInfo + ")" + "\r");
+                            lang.GetLanguage("Failure") + "(" + prot.ReturnErrorInfo + ")" + "\r");
                         continue;
                     }
                     else
@@ -576,8 +576,8 @@ namespace PRIRALIO.SELTEVIA
             finally
             {
                 // Same cleanup as the read handler, on every exit path.
-                m_blThread.ResetMeter();
-                m_blThread.CloseCom();
+                prot.ResetMeter();
+                prot.CloseCom();
                 this.Cursor = Cursors.Default;
                 btnWriteMeter.Enabled = true;
             }
