@@ -599,7 +599,7 @@ namespace PRIRALIO.Dutch
                     Command = TabData.Rows[0]["ClassID"].ToString() + ReadCommand + TabData.Rows[0]["Attribute"].ToString();
                     // Write_YN from the command table decides whether this is sent as a write or
                     // an action.
-                    pro.WriteOrAction = (int)Convert.ToInt16(TabData.Rows[0]["Write_YN"].ToString());
+                    pro.WriteOrAction = Convert.ToInt16(TabData.Rows[0]["Write_YN"].ToString());
                     pro.MeterCmd = Command;
                     // The item value is packed as the DLMS type given by the table's DataType
                     // column before sending.
@@ -760,7 +760,7 @@ namespace PRIRALIO.Dutch
                 return;
             }
             // Indexes are restored as saved. An index past the list or a time outside 2-99 throws.
-            cbDigiNums.SelectedIndex = (int)Convert.ToByte(ini.ReadStrValue("CONFIG", "cbDigiNums", "0"));
+            cbDigiNums.SelectedIndex = Convert.ToByte(ini.ReadStrValue("CONFIG", "cbDigiNums", "0"));
             cbUnit.SelectedIndex = Convert.ToByte(ini.ReadStrValue("CONFIG", "cbUnit", "0"));
             numLXTime.Value = Convert.ToInt16(ini.ReadStrValue("CONFIG", "numLXTime", "0"));
         } 

@@ -187,10 +187,10 @@ namespace PRIRALIO.Dutch
                                         // Setting the interval first raises its change handler,
                                         // which rebuilds the slide list and rewrites the count.
                                         // The count must therefore be set after it, not before.
-                                        numSlipNumber.Value = (decimal)Convert.ToInt16(s.Substring(6, 2), 16);
+                                        numSlipNumber.Value = Convert.ToInt16(s.Substring(6, 2), 16);
                                         // A count other than 1 means sliding demand. The mode
                                         // handler fires only if the index actually changes.
-                                        if (numSlipNumber.Value != (decimal)1) cmbMode.SelectedIndex = 1; else cmbMode.SelectedIndex = 0;
+                                        if (numSlipNumber.Value != 1) cmbMode.SelectedIndex = 1; else cmbMode.SelectedIndex = 0;
                                         // Integer division gives the sub-interval length, for
                                         // example 15 / 3 = 5. Setting this text selects the
                                         // matching item, and that selection sets the count back to
@@ -313,7 +313,7 @@ namespace PRIRALIO.Dutch
                             MeterCmd = table.Rows[0]["ClassID"].ToString() + s + table.Rows[0]["Attribute"].ToString();
                             // The row's Write_YN value decides whether the protocol sends a write
                             // or an action.
-                            protocol1.WriteOrAction = (int)Convert.ToInt16(table.Rows[0]["Write_YN"].ToString());
+                            protocol1.WriteOrAction = Convert.ToInt16(table.Rows[0]["Write_YN"].ToString());
                             protocol1.MeterCmd = MeterCmd;
                             protocol1.WriteData = format.PackDlmsFormatData(CmdData, type);
 

@@ -237,7 +237,7 @@ namespace PRIRALIO.Dutch
                     int timeFormD = dtTimeFrom.Value.Day;
                     // DayOfWeek counts Sunday as 0, but the meter expects 1 to 7 with Sunday as 7.
                     // Monday gives "01", Sunday gives "00", which becomes "07".
-                    string timeFormW = ((System.DayOfWeek)dtTimeFrom.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                    string timeFormW = dtTimeFrom.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07");
                     // 12-byte date-time: a 2-byte year, then month, day, weekday, hour and minute,
                     // one byte each. Seconds, hundredths, deviation and clock status are all sent
                     // as zero. That is 24 hex chars, the same length the display code treats as a
@@ -246,7 +246,7 @@ namespace PRIRALIO.Dutch
                     int timeToY = dtTimeTo.Value.Year;
                     int timeToM = dtTimeTo.Value.Month;
                     int timeToD = dtTimeTo.Value.Day;
-                    string timeToW = ((System.DayOfWeek)dtTimeTo.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                    string timeToW = dtTimeTo.Value.DayOfWeek.ToString("D").PadLeft(2, '0').Replace("00", "07");
                     string timeTo = timeToY.ToString("X4") + timeToM.ToString("X2") + timeToD.ToString("X2") + timeToW + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000000000";
 
                     // Range descriptor. It restricts on clock object 0.0.1.0.0.255, attribute 2,

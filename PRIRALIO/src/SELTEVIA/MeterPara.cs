@@ -555,7 +555,7 @@ namespace PRIRALIO.SELTEVIA
 
                     // Set per item from the command row, since items in one session can use
                     // different modes.
-                    prot.WriteOrAction = (int)Convert.ToInt16(tablec.Rows[0]["Write_YN"].ToString());
+                    prot.WriteOrAction = Convert.ToInt16(tablec.Rows[0]["Write_YN"].ToString());
                     prot.MeterCmd = Cmd;
                     // constr is text. The row's DataType decides how PackDlmsFormatData encodes
                     // it.

@@ -354,7 +354,7 @@ namespace PRIRALIO.VALRARA
                     strObis = dt1.Rows[0]["ClassID"].ToString() + strSql + dt1.Rows[0]["Attribute"].ToString();
                     // Write_YN from the table selects the WriteOrAction mode used for this item.
                     // It must parse as an Int16.
-                    m_func.WriteOrAction = (int)Convert.ToInt16(dt1.Rows[0]["Write_YN"].ToString());
+                    m_func.WriteOrAction = Convert.ToInt16(dt1.Rows[0]["Write_YN"].ToString());
                     //4
                     m_func.MeterCmd = strObis;
                     //5
