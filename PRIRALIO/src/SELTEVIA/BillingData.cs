@@ -287,8 +287,8 @@ namespace PRIRALIO.SELTEVIA
                     string timeTo = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000000000";
 
                     // Each timestamp is preceded by 090C, an octet string of 12 bytes.
-                    string clom = "010204020412000809060000010000FF0F02120000090C" + timeFrom + "090C" + timeTo + "0100";
-                    cmd = classid + obis + "0201" + clom;
+                    string selectPara = "010204020412000809060000010000FF0F02120000090C" + timeFrom + "090C" + timeTo + "0100";
+                    cmd = classid + obis + "0201" + selectPara;
                 }
                 protocol.MeterCmd = cmd;
                 Application.DoEvents();

@@ -267,12 +267,12 @@ namespace PRIRALIO.SELTEVIA
                             + week + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000000000";
                         // The fixed text around the two times is sent as it stands. Only beginTime
                         // and endTime change from one request to the next.
-                        string pare = "010204020412000809060000010000FF0F02120000090C" + beginTime
+                        string selectPara = "010204020412000809060000010000FF0F02120000090C" + beginTime
                                       + "090C" + endTime + "0100";
 
-                        // A range request ends in "0201" followed by pare. An all-data request
+                        // A range request ends in "0201" followed by selectPara. An all-data request
                         // ends in "0200" with nothing after it.
-                        prot.MeterCmd = commandTable.Rows[0]["ClassID"].ToString() + writeCmd + "0201" + pare;
+                        prot.MeterCmd = commandTable.Rows[0]["ClassID"].ToString() + writeCmd + "0201" + selectPara;
                     }
                     RevData = prot.Read();
                     // An empty reply logs the failure and moves on to the next event. Rows from
