@@ -207,7 +207,7 @@ namespace PRIRALIO.SELTEVIA
                 }
                 (main as PRIRALIO_SELTEVIA).WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
                 string writeCmd = string.Empty;
-                string descrypedCmd = string.Empty;
+                string cmd = string.Empty;
                 // The grid is only cleared once the handshake has succeeded. After a failed
                 // handshake the previous table stays on screen.
                 dataGridView1.Rows.Clear();
@@ -241,9 +241,9 @@ namespace PRIRALIO.SELTEVIA
 
                     // ClassID is joined on as stored, unlike Obis, so the table must already hold
                     // it in the text form the protocol expects.
-                    descrypedCmd = commandTable.Rows[0]["ClassID"].ToString() + writeCmd + "0200";
+                    cmd = commandTable.Rows[0]["ClassID"].ToString() + writeCmd + "0200";
                     if (rbAllData.Checked)
-                        prot.MeterCmd = descrypedCmd;
+                        prot.MeterCmd = cmd;
                     else
                     {
                         int year = dtTimeFrom.Value.Year;
@@ -470,7 +470,7 @@ namespace PRIRALIO.SELTEVIA
                 }
                 (main as PRIRALIO_SELTEVIA).WriteLogInRichedit(Color.Black, this.lang.GetLanguage("Success") + "\r");
                 string writeCmd = string.Empty;
-                string descrypedCmd = string.Empty;
+                string cmd = string.Empty;
                 // A write empties the table even though it adds no rows to it.
                 dataGridView1.Rows.Clear();
                 for (int i = 0; i < listEvent.Items.Count; i++)
@@ -495,9 +495,9 @@ namespace PRIRALIO.SELTEVIA
 
                     // The command ends in "01" where a read ends in "0200". Together with
                     // WriteOrAction = 2, this sends an action rather than a read.
-                    descrypedCmd = commandTable.Rows[0]["ClassID"].ToString() + writeCmd + "01";
+                    cmd = commandTable.Rows[0]["ClassID"].ToString() + writeCmd + "01";
                     prot.WriteOrAction = 2;//0:读取 1:写入 2:动作
-                    prot.MeterCmd = descrypedCmd;
+                    prot.MeterCmd = cmd;
                     prot.WriteData = "0F00";
                     bool result = prot.Write();
                     if (!result)
