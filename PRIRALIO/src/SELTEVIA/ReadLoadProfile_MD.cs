@@ -412,19 +412,19 @@ namespace PRIRALIO.SELTEVIA
                 string tempStr = temp[i];
                 string[] tempArr = tempStr.Split(',');
                 string[] values = new string[tempArr.Length + 1];
-                for (int condex = 0; condex < tempArr.Length + 1; condex++)
+                for (int k = 0; k < tempArr.Length + 1; k++)
                 {
-                    if (condex == 0)
-                        values[condex] = (j + 1).ToString();
+                    if (k == 0)
+                        values[k] = (j + 1).ToString();
                     else
                     {
-                        if (tempArr[condex - 1].Length != 24)
+                        if (tempArr[k - 1].Length != 24)
                         {
-                            values[condex] = GetProfileData(tempArr[condex - 1], scales[condex - 1], units[condex - 1]);
+                            values[k] = GetProfileData(tempArr[k - 1], scales[k - 1], units[k - 1]);
                         }
                         else
                         {
-                            values[condex] = formatData.FormatDateTime(tempArr[condex - 1], true, false);
+                            values[k] = formatData.FormatDateTime(tempArr[k - 1], true, false);
                         }
                     }
                 }
