@@ -551,10 +551,10 @@ namespace PRIRALIO.SELTEVIA
             {
                 // Database scaler for the row. Power, A and V rows replace it with the scaler read
                 // from the meter.
-                int iolen = Convert.ToInt16(dataGridView1.Rows[i].Cells["Scaler"].Value.ToString());
+                int scaler = Convert.ToInt16(dataGridView1.Rows[i].Cells["Scaler"].Value.ToString());
                 string unit = dataGridView1.Rows[i].Cells["Unit"].Value.ToString();
                 // Raw values must be integers, e.g. 23012 with scaler -2 gives 230.12.
-                string str = (Convert.ToInt64(arr[i]) * Math.Pow(10, iolen)).ToString();
+                string str = (Convert.ToInt64(arr[i]) * Math.Pow(10, scaler)).ToString();
 
                 switch (unit.Trim())
                 {
