@@ -50,11 +50,11 @@ namespace PRIRALIO.SELTEVIA
         private void CreatLoadCurveGrid(string[] arrary)
         {
             dataGridView1.Columns.Clear();
-            int inde = arrary.Length;
+            int count = arrary.Length;
             dataGridView1.Columns.Add("Index", lang.GetLanguage("Index"));
             // Splitting an empty reply gives a single "", so only the Index column is created.
             if (arrary[0] == "") return;
-            for (int ii = 0; ii < inde; ii++)
+            for (int ii = 0; ii < count; ii++)
             {
                 string head = "";
                 string[] s = arrary[ii].Split(',');
@@ -93,7 +93,7 @@ namespace PRIRALIO.SELTEVIA
                 dataGridView1.Columns.Add("Columns" + (ii + 1).ToString(), head);
             }
             // Freezing Columns1 also freezes the Index column to its left.
-            if (inde > 0) dataGridView1.Columns["Columns1"].Frozen = true;
+            if (count > 0) dataGridView1.Columns["Columns1"].Frozen = true;
         }
 
         private void btnReadMeter_Click(object sender, System.EventArgs e)
