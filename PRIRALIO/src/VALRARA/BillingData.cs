@@ -339,30 +339,30 @@ namespace PRIRALIO.VALRARA
 
         private void DisplayLoadProfile(string data)
         {
-            int count;
+            int recordLen;
             int index = 0;
-            int type = Convert.ToInt16(data.Substring(2, 2), 16);   //不定长
-            if (type == 0) return;
+            int recordCount = Convert.ToInt16(data.Substring(2, 2), 16);   //不定长
+            if (recordCount == 0) return;
             int headSum = 0;
-            // A count byte above 128 means the real record count follows in the next (type - 128)
+            // A count byte above 128 means the real record count follows in the next (recordCount - 128)
             // bytes. Example: 0x82 gives headSum 2, so the count is read from the next 4 hex
             // characters and the records start at character 8.
-            if (type > 128)
+            if (recordCount > 128)
             {
-                headSum = type - 128;
-                type = Convert.ToInt16(data.Substring(4, headSum * 2), 16);
+                headSum = recordCount - 128;
+                recordCount = Convert.ToInt16(data.Substring(4, headSum * 2), 16);
             }
             string Alldata = data.Substring(4 + headSum * 2, data.Length - 4 - headSum * 2);
             string onedata = string.Empty;
             // Every record is assumed to take the same number of hex characters. Example: 3
-            // records in 90 characters give count 30; with 92 characters count is still 30 and the
+            // records in 90 characters give recordLen 30; with 92 characters recordLen is still 30 and the
             // last 2 characters are never read.
-            count = Alldata.Length / type;
-            for (int i = 0; i < type; i++)
+            recordLen = Alldata.Length / recordCount;
+            for (int i = 0; i < recordCount; i++)
             {
                 // Chunks are taken from the end, so "Previous 1" is the last record in the
                 // response.
-                onedata = Alldata.Substring((type - i - 1) * count, count);
+                onedata = Alldata.Substring((recordCount - i - 1) * recordLen, recordLen);
                 onedata = formatData.GetDetailData_DLMS(onedata);
                 this.dataGridView1.Columns.Add("Data" + (i + 1).ToString(), lang.GetLanguage("Previous") + " " + (i + 1).ToString());
                 string[] arry_data = onedata.Split(',');
@@ -385,25 +385,25 @@ namespace PRIRALIO.VALRARA
 
         private void DisplayLoadProfileWithRowInput(string data)
         {
-            int count;
+            int recordLen;
             int index = 0;
-            int type = Convert.ToInt16(data.Substring(2, 2), 16);   //不定长
-            if (type == 0) return;
+            int recordCount = Convert.ToInt16(data.Substring(2, 2), 16);   //不定长
+            if (recordCount == 0) return;
             int headSum = 0;
-            if (type > 128)
+            if (recordCount > 128)
             {
-                headSum = type - 128;
-                type = Convert.ToInt16(data.Substring(4, headSum * 2), 16);
+                headSum = recordCount - 128;
+                recordCount = Convert.ToInt16(data.Substring(4, headSum * 2), 16);
             }
             string Alldata = data.Substring(4 + headSum * 2, data.Length - 4 - headSum * 2);
             string onedata = string.Empty;
-            count = Alldata.Length / type;
+            recordLen = Alldata.Length / recordCount;
             int newRowIndex = 0;
-            for (int i = 0; i < type; i++)
+            for (int i = 0; i < recordCount; i++)
             {
                 // Same end-first order as DisplayLoadProfile: the row "Previous 1" holds the last
                 // record of the response.
-                onedata = Alldata.Substring((type - i - 1) * count, count);
+                onedata = Alldata.Substring((recordCount - i - 1) * recordLen, recordLen);
                 onedata = formatData.GetDetailData_DLMS(onedata);
                 string[] arry_data = onedata.Split(',');
                 newRowIndex = this.dataGridView1.Rows.Add();
