@@ -231,7 +231,7 @@ namespace PRIRALIO.VALRARA
 
                 readData = string.Empty;
                 string canshu = string.Empty;
-                string read = string.Empty;
+                string classID = string.Empty;
                 string qingqiu = string.Empty;
                 // The first checked button wins; when none of the first four is checked, J4 is
                 // used.
@@ -247,7 +247,7 @@ namespace PRIRALIO.VALRARA
 
                 // A row for the chosen EventID is required; Rows[0] throws if the table has none.
                 DataTable dtComm = database.GetTable(string.Format("Select * From Command_DLMS_Event Where EventID='{0}'", readData));
-                read = dtComm.Rows[0]["ClassID"].ToString();
+                classID = dtComm.Rows[0]["ClassID"].ToString();
                 canshu = dtComm.Rows[0]["Obis"].ToString();
                 
                 ((Main_VALRARA)this.main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Channel") + "......");
@@ -259,7 +259,7 @@ namespace PRIRALIO.VALRARA
                     canshu += Convert.ToByte(strArray[i]).ToString("X2");
                 // The suffix "0300" asks for the item list that builds the grid. The data read
                 // below uses "0200" for all records, or "0201" followed by a time range.
-                qingqiu = read + canshu + "0300";
+                qingqiu = classID + canshu + "0300";
                 pt.MeterCmd = qingqiu;
                 // DoEvents lets the log line paint before the blocking read.
                 Application.DoEvents();
@@ -279,7 +279,7 @@ namespace PRIRALIO.VALRARA
                
                 int itemlength = arry_Item.Length;
                 if (this.rbAllData.Checked)
-                    qingqiu = read + canshu + "0200";
+                    qingqiu = classID + canshu + "0200";
                 else
                 {
                     int year = this.dtTimeFrom.Value.Year;
@@ -300,7 +300,7 @@ namespace PRIRALIO.VALRARA
 
                     string parameter = "010204020412000809060000010000FF0F02120000090C" + FromPara + "090C" + ToPara + "0100";
 
-                    qingqiu = read + canshu + "0201" + parameter;
+                    qingqiu = classID + canshu + "0201" + parameter;
                 }
                 
                 pt.MeterCmd = qingqiu;
