@@ -346,8 +346,8 @@ namespace PRIRALIO.VALRARA
                 Application.DoEvents();
 
                 bool Continue = true;
-                bool acd = false;
-                int ack = 1;
+                bool isNext = false;
+                int frameNo = 1;
                 // Reset before the loop so a Stop click from an earlier read does not cancel this
                 // one.
                 stop = false;
@@ -362,12 +362,12 @@ namespace PRIRALIO.VALRARA
                     }
 
                     // Only the first call passes false; every later block passes true.
-                    if (ack == 1) acd = false;
-                    else acd = true;
+                    if (frameNo == 1) isNext = false;
+                    else isNext = true;
 
                     // ReadLoadProfile sets Continue through ref, and the loop ends once it is
                     // false.
-                    strData = Comm.ReadLoadProfile(ref Continue, acd);
+                    strData = Comm.ReadLoadProfile(ref Continue, isNext);
                     if (strData == "" || strData == null)//通讯失败
                     {
                         ((Main_VALRARA)main).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + Comm.ReturnErrorInfo + ")" + "\r");
@@ -376,10 +376,10 @@ namespace PRIRALIO.VALRARA
                     // An empty array reply means there are no records. The method returns without
                     // logging success, and the finally still closes the port.
                     if (strData == "0100") return;
-                    // ack is 1 only for the first block, which tells DisplayLoadProfile_New to
+                    // frameNo is 1 only for the first block, which tells DisplayLoadProfile_New to
                     // strip the header.
-                    DisplayLoadProfile_New(strData, ack);
-                    ack++;
+                    DisplayLoadProfile_New(strData, frameNo);
+                    frameNo++;
                 }
                 ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
