@@ -102,12 +102,12 @@ namespace PRIRALIO.VALRARA
             m_func.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = inif.ReadStrValue("Config", "MeterNo", "");
             string priaddr = inif.ReadStrValue("Config", "PriAddr", "17");
-            string macaddr = inif.ReadStrValue("Config", "MeterAddr", "");
+            string meterAddr = inif.ReadStrValue("Config", "MeterAddr", "");
             string password = inif.ReadStrValue("Config", "Password", "");
             m_func.SetCom(sPortName, iBaudRate);
             // Pads short addresses to two characters, so "5" becomes "05" and an empty value
             // becomes "00". Longer values pass unchanged.
-            m_func.SetPara(priaddr.PadLeft(2, '0'), macaddr.PadLeft(2, '0'), MeterNo);
+            m_func.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), MeterNo);
             m_func.Password = password;
             m_func.HLSkey = null;
             m_func.SleeppingTime = iDelay;
@@ -254,10 +254,10 @@ namespace PRIRALIO.VALRARA
             m_func.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = inif.ReadStrValue("Config", "MeterNo", "");
             string priaddr = inif.ReadStrValue("Config", "PriAddr", "17");
-            string macaddr = inif.ReadStrValue("Config", "MeterAddr", "");
+            string meterAddr = inif.ReadStrValue("Config", "MeterAddr", "");
             string password = inif.ReadStrValue("Config", "Password", "");
             m_func.SetCom(sPortName, iBaudRate);
-            m_func.SetPara(priaddr.PadLeft(2, '0'), macaddr.PadLeft(2, '0'), MeterNo);
+            m_func.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), MeterNo);
             m_func.Password = password;
             m_func.HLSkey = null;
             m_func.SleeppingTime = iDelay;
