@@ -161,7 +161,7 @@ namespace PRIRALIO.VALRARA
                     string strDataUnits = "";
                     int iScaler = 0;
                     strSql = dt1.Rows[0]["Obis"].ToString();
-                    int iOffset = Convert.ToInt32(dt1.Rows[0]["CmdID"].ToString());
+                    int cmdID = Convert.ToInt32(dt1.Rows[0]["CmdID"].ToString());
                     // Each dotted OBIS part must fit a byte. For example, "0.0.96.1.0.255" becomes
                     // "0000600100FF", and a part above 255 throws OverflowException.
                     string[] sArray = strSql.Split('.');
@@ -213,7 +213,7 @@ namespace PRIRALIO.VALRARA
                     // The table CmdID is passed with the raw reply, the scaler and the unit to
                     // format the value.
                     strSql = formatdata.GetDetailDataWithScalerAndUnit(
-                        iOffset, strSql, iScaler, strDataUnits);
+                        cmdID, strSql, iScaler, strDataUnits);
                     switch (loop) 
                     { 
                         case 0:
