@@ -221,7 +221,7 @@ namespace PRIRALIO.VALRARA
             // True when the setting contains "true" in any case.
             b_stand_obis = ini.ReadStrValue("Config", "StandardOBIS", "").ToLower().Contains("true") ? true : false;
             string portName = ini.ReadStrValue("COM", "COM", "COM1");
-            int coms = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
+            int baudRate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int sleep = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int waitting = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint count = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
@@ -235,7 +235,7 @@ namespace PRIRALIO.VALRARA
             string strPassword = ini.ReadStrValue("Config", "Password", "");
 
 
-            protocol.SetCom(portName, coms);
+            protocol.SetCom(portName, baudRate);
             // Single-digit addresses are padded to two characters, for example "1" becomes "01".
             protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
             protocol.Password = strPassword;
