@@ -493,7 +493,7 @@ namespace PRIRALIO.VALRARA
         {
             // Operator and rights management need level 3 or higher. Lower levels see them
             // disabled.
-            if (level >= 3)
+            if (level >= Login.UserLevel.admin)
             {
                 menuOperatorManager.Enabled = true;
                 menuRightManager.Enabled = true;
