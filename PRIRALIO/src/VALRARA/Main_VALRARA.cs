@@ -601,10 +601,10 @@ namespace PRIRALIO.VALRARA
                 {
                     if (m.DropDownItems[i] is ToolStripMenuItem)
                     {
-                        string exsp = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
+                        string hidden = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
                         // Any non-empty value under the meter's section hides the item, whatever
                         // the value is. Visibility is applied recursively to sub-items.
-                        if (exsp != "")
+                        if (hidden != "")
                             m.DropDownItems[i].Visible = false;
                         else
                             m.DropDownItems[i].Visible = true;
@@ -780,13 +780,13 @@ namespace PRIRALIO.VALRARA
             if (s.IndexOf(lang.GetLanguage("ShakeHand")) != (-1))
             {
                 FormatData fd = new FormatData();
-                string strFormatData = "\r" + DateTime.Now.ToString("dd\\/MM\\/yyyy") + " " + DateTime.Now.ToString("HH:mm:ss");
+                string time = "\r" + DateTime.Now.ToString("dd\\/MM\\/yyyy") + " " + DateTime.Now.ToString("HH:mm:ss");
 
                 // On an empty log the leading "\r" is dropped so the first line does not start
                 // blank.
                 if (this.richTextBox.Lines.Length == 0)
-                    strFormatData = strFormatData.Replace("\r", "");
-                this.richTextBox.AppendText(strFormatData);
+                    time = time.Replace("\r", "");
+                this.richTextBox.AppendText(time);
             }
             this.richTextBox.AppendText(s);
             this.richTextBox.Select(this.richTextBox.Text.Length, 0);
