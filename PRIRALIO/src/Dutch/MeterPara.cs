@@ -179,15 +179,15 @@ namespace PRIRALIO.Dutch
 
             mpro.RS485 = Convert.ToBoolean(fs.ReadStrValue("COM", "RS485", "False"));
 
-            string maddress = fs.ReadStrValue("Config", "MeterNo", "");
-            string mprotocolkind = fs.ReadStrValue("Config", "PriAddr", "17");
-            string mcipher = fs.ReadStrValue("Config", "MeterAddr", "");
+            string meterNo = fs.ReadStrValue("Config", "MeterNo", "");
+            string priAddr = fs.ReadStrValue("Config", "PriAddr", "17");
+            string meterAddr = fs.ReadStrValue("Config", "MeterAddr", "");
             string pass = fs.ReadStrValue("Config", "Password", "");
 
             mpro.SetCom(COMName, Band);
             // Both values are padded to two digits, so "7" becomes "07" and an empty MeterAddr
             // becomes "00".
-            mpro.SetPara(mprotocolkind.PadLeft(2, '0'), mcipher.PadLeft(2, '0'), maddress);
+            mpro.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
             mpro.Password = pass;
             mpro.EK = null;
             mpro.SleeppingTime = SleepTime;
@@ -378,13 +378,13 @@ namespace PRIRALIO.Dutch
 
             mpro.RS485 = Convert.ToBoolean(fs.ReadStrValue("COM", "RS485", "False"));
 
-            string maddress = fs.ReadStrValue("Config", "MeterNo", "");
-            string mprotocolkind = fs.ReadStrValue("Config", "PriAddr", "17");
-            string mcipher = fs.ReadStrValue("Config", "MeterAddr", "");
+            string meterNo = fs.ReadStrValue("Config", "MeterNo", "");
+            string priAddr = fs.ReadStrValue("Config", "PriAddr", "17");
+            string meterAddr = fs.ReadStrValue("Config", "MeterAddr", "");
             string pass = fs.ReadStrValue("Config", "Password", "");
 
             mpro.SetCom(COMName, Band);
-            mpro.SetPara(mprotocolkind.PadLeft(2, '0'), mcipher.PadLeft(2, '0'), maddress);
+            mpro.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
             mpro.Password = pass;
             mpro.EK = null;
             mpro.SleeppingTime = SleepTime;
