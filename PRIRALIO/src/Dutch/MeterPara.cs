@@ -259,8 +259,8 @@ namespace PRIRALIO.Dutch
                     // but no result follows it.
                     if (cmdTable.Rows.Count == 0) continue;
 
-                    string ddiType = "";
-                    int dem = 0;
+                    string unit = "";
+                    int scaler = 0;
 
                     str = cmdTable.Rows[0]["Obis"].ToString();
                     int cmdid = Convert.ToInt32(cmdTable.Rows[0]["CmdID"].ToString());
@@ -271,8 +271,8 @@ namespace PRIRALIO.Dutch
                     // Attribute. The operator write below has the same shape: "0001" + OBIS +
                     // "0200".
                     metercmd = cmdTable.Rows[0]["ClassID"].ToString() + str + cmdTable.Rows[0]["Attribute"].ToString();
-                    dem = Convert.ToInt16(cmdTable.Rows[0]["scaler"].ToString());
-                    ddiType = cmdTable.Rows[0]["DataUnits"].ToString();
+                    scaler = Convert.ToInt16(cmdTable.Rows[0]["scaler"].ToString());
+                    unit = cmdTable.Rows[0]["DataUnits"].ToString();
 
                     string classid = cmdTable.Rows[0]["ClassID"].ToString();
                     // For DLMS Register and Extended Register values (class 3 or 4, attribute 2),
@@ -295,8 +295,8 @@ namespace PRIRALIO.Dutch
                         str = format.GetDetailData_DLMS(str);
                         // The reply is expected as "scaler,unit", with the unit as a byte code.
                         string[] arrstr = str.Split(',');
-                        dem = Convert.ToInt16(arrstr[0]);
-                        ddiType = format.GetDlmsUnit(Convert.ToByte(arrstr[1]));
+                        scaler = Convert.ToInt16(arrstr[0]);
+                        unit = format.GetDlmsUnit(Convert.ToByte(arrstr[1]));
                     }
 
                     mpro.MeterCmd = metercmd;
@@ -313,7 +313,7 @@ namespace PRIRALIO.Dutch
                     switch (loop)
                     {
                         case 0://"Meter NO"; 
-                            txtMeterNo.Text = format.GetDetailDataWithScalerAndUnit(cmdid, str, dem, ddiType);
+                            txtMeterNo.Text = format.GetDetailDataWithScalerAndUnit(cmdid, str, scaler, unit);
                             break;
                         case 1://正向有功累积方式
                             // The character at index 3 of the reply is taken as the mode digit. A
