@@ -169,7 +169,7 @@ namespace PRIRALIO.Dutch
             fs.IniFileName = Application.StartupPath + "\\sys.cfg";
             string COMName = fs.ReadStrValue("COM", "COM", "COM1");
             // A non-numeric value in sys.cfg throws here, before the try block is entered.
-            int Band = Convert.ToInt32(fs.ReadStrValue("COM", "BaudRate", "1200"));
+            int baudRate = Convert.ToInt32(fs.ReadStrValue("COM", "BaudRate", "1200"));
             int SleepTime = Convert.ToInt32(fs.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaitTime = Convert.ToInt32(fs.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNum = Convert.ToUInt32(fs.ReadStrValue("Config", "LoopNums", "1"));
@@ -184,7 +184,7 @@ namespace PRIRALIO.Dutch
             string meterAddr = fs.ReadStrValue("Config", "MeterAddr", "");
             string pass = fs.ReadStrValue("Config", "Password", "");
 
-            mpro.SetCom(COMName, Band);
+            mpro.SetCom(COMName, baudRate);
             // Both values are padded to two digits, so "7" becomes "07" and an empty MeterAddr
             // becomes "00".
             mpro.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
@@ -368,7 +368,7 @@ namespace PRIRALIO.Dutch
             IniFiles.IniFiles fs = new IniFiles.IniFiles();
             fs.IniFileName = Application.StartupPath + "\\sys.cfg";
             string COMName = fs.ReadStrValue("COM", "COM", "COM1");
-            int Band = Convert.ToInt32(fs.ReadStrValue("COM", "BaudRate", "1200"));
+            int baudRate = Convert.ToInt32(fs.ReadStrValue("COM", "BaudRate", "1200"));
             int SleepTime = Convert.ToInt32(fs.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaitTime = Convert.ToInt32(fs.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNum = Convert.ToUInt32(fs.ReadStrValue("Config", "LoopNums", "1"));
@@ -383,7 +383,7 @@ namespace PRIRALIO.Dutch
             string meterAddr = fs.ReadStrValue("Config", "MeterAddr", "");
             string pass = fs.ReadStrValue("Config", "Password", "");
 
-            mpro.SetCom(COMName, Band);
+            mpro.SetCom(COMName, baudRate);
             mpro.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterNo);
             mpro.Password = pass;
             mpro.EK = null;
