@@ -158,11 +158,11 @@ namespace PRIRALIO.Dutch
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterId = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");
-            string macAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string meterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string pwd = ini.ReadStrValue("Config", "Password", "");
 
             protocol.SetCom(com, baud);
-            protocol.SetPara(priAddr.PadLeft(2, '0'), macAddr.PadLeft(2, '0'), meterId);
+            protocol.SetPara(priAddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterId);
             protocol.Password = pwd;
             protocol.EK = null;
             protocol.SleeppingTime = sleep;

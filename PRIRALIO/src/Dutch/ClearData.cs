@@ -113,7 +113,7 @@ namespace PRIRALIO.Dutch
 
             //获取表号、密码
             string meterno = myIni.ReadStrValue("Config", "MeterNo", "");
-            string prias = myIni.ReadStrValue("Config", "PriAddr", "17");
+            string priAddr = myIni.ReadStrValue("Config", "PriAddr", "17");
             string meteraddr = myIni.ReadStrValue("Config", "MeterAddr", "");
             string pwd = myIni.ReadStrValue("Config", "Password", "");
 
@@ -121,7 +121,7 @@ namespace PRIRALIO.Dutch
             protocol.SetCom(sPortName, nPortBaud);
             // Pads short addresses to two digits, e.g. "5" becomes "05" and an empty MeterAddr
             // becomes "00".
-            protocol.SetPara(prias.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
+            protocol.SetPara(priAddr.PadLeft(2, '0'), meteraddr.PadLeft(2, '0'), meterno);
             protocol.Password = pwd;
             protocol.EK = null;
             protocol.SleeppingTime = nSleepTime;
