@@ -293,25 +293,24 @@ namespace PRIRALIO.Dutch
                 if (rbAllData.Checked) des = classID + OBIS + "0200";   //详细数据读取命令
                 else
                 {
-                    // timeM holds the year, timeD the month, timeH the day and timeYear the day of
-                    // week. Year is four hex digits; the others are two.
-                    int timeM = dtTimeFrom.Value.Year;
-                    int timeD = dtTimeFrom.Value.Month;
-                    int timeH = dtTimeFrom.Value.Day;
+                    // Year is four hex digits; month, day and day of week are two.
+                    int year = dtTimeFrom.Value.Year;
+                    int month = dtTimeFrom.Value.Month;
+                    int day = dtTimeFrom.Value.Day;
                     // DayOfWeek gives Sunday as 0, so "00" becomes "07", making Monday 1 through
                     // Sunday 7.
-                    string timeYear = ((int)dtTimeFrom.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                    string week = ((int)dtTimeFrom.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
 
                     // For example, Tuesday 5 March 2024 14:30 gives "07E8" "03" "05" "02" "0E"
                     // "1E" plus ten zeros, 24 characters in all.
-                    string TimeFrom = timeM.ToString("X4") + timeD.ToString("X2") + timeH.ToString("X2") + timeYear
+                    string TimeFrom = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week
                     + dtTimeFrom.Value.Hour.ToString("X2") + dtTimeFrom.Value.Minute.ToString("X2") + "0000000000";
 
-                    timeM = dtTimeTo.Value.Year;
-                    timeD = dtTimeTo.Value.Month;
-                    timeH = dtTimeTo.Value.Day;
-                    timeYear = ((int)dtTimeTo.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
-                    string TimeTo = timeM.ToString("X4") + timeD.ToString("X2") + timeH.ToString("X2") + timeYear
+                    year = dtTimeTo.Value.Year;
+                    month = dtTimeTo.Value.Month;
+                    day = dtTimeTo.Value.Day;
+                    week = ((int)dtTimeTo.Value.DayOfWeek).ToString("D").PadLeft(2, '0').Replace("00", "07");
+                    string TimeTo = year.ToString("X4") + month.ToString("X2") + day.ToString("X2") + week
                      + dtTimeTo.Value.Hour.ToString("X2") + dtTimeTo.Value.Minute.ToString("X2") + "0000000000";
 
 
