@@ -103,11 +103,11 @@ namespace PRIRALIO.Dutch
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
-            string DataAddr = ini.ReadStrValue("Config", "MeterAddr", "");
+            string MeterAddr = ini.ReadStrValue("Config", "MeterAddr", "");
             string Pwd = ini.ReadStrValue("Config", "Password", "");
 
             p.SetCom(COMPort, BaudRate);
-            p.SetPara(PriAddr.PadLeft(2, '0'), DataAddr.PadLeft(2, '0'), MeterNo);
+            p.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
             p.Password = Pwd;
             p.EK = null;
             p.SleeppingTime = SleeppingTime;
@@ -196,13 +196,13 @@ namespace PRIRALIO.Dutch
 
                 p.MeterCmd = tmpCmd;
                 System.Windows.Forms.Application.DoEvents();
-                // ReadLoadProfile clears firstReadFlag through ref when no more blocks follow,
+                // ReadLoadProfile clears readMore through ref when no more blocks follow,
                 // which ends the loop.
-                bool firstReadFlag = true;
+                bool readMore = true;
                 bool nextReadFlag = false;
                 int iIndex = 1;
                 stop = false;
-                while (firstReadFlag)
+                while (readMore)
                 {
                     System.Windows.Forms.Application.DoEvents();
                     // Stop is only seen here, between blocks, so a block already requested still
@@ -217,7 +217,7 @@ namespace PRIRALIO.Dutch
                         nextReadFlag = false;
                     else
                         nextReadFlag = true;
-                    data = p.ReadLoadProfile(ref firstReadFlag, nextReadFlag);
+                    data = p.ReadLoadProfile(ref readMore, nextReadFlag);
                     if (data == "" || data == null)
                     {
                         
