@@ -271,25 +271,25 @@ namespace PRIRALIO.Dutch
         private void DisplayLoadProfile_New(string data, int index)
         {
             #region Display DataGridView...
-            string formatData = "";
+            string detailData = "";
             string[] arrayPr;
             if (index == 1)
             {
                 // The first block starts with a count byte. Above 128, the part over 128 is the
                 // number of extra length bytes to skip. For example, 0x82 is 130, so 2 extra bytes
                 // and Substring(8). A count of 0 shows nothing.
-                Int16 DATASET = Convert.ToInt16(data.Substring(2, 2), 16);
-                if (DATASET == 0) return;
-                if (DATASET > 128)
+                Int16 count = Convert.ToInt16(data.Substring(2, 2), 16);
+                if (count == 0) return;
+                if (count > 128)
                 {
-                    int hexNum = DATASET - 128;
+                    int hexNum = count - 128;
                     data = data.Substring(4 + hexNum * 2);
                 }
                 else
                     data = data.Substring(4);
             }
-            formatData = this.formatData.GetDetailData_DLMS(data);
-            arrayPr = formatData.Split('&');        
+            detailData = this.formatData.GetDetailData_DLMS(data);
+            arrayPr = detailData.Split('&');        
 
             for (int tmpRow = 0; tmpRow < arrayPr.Length; tmpRow++)
             {
