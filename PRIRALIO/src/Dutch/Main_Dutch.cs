@@ -32,13 +32,13 @@ namespace PRIRALIO.Dutch
             // Must run after InitializeComponent, because it writes the captions of menu items
             // created there.
             GetLocalLanguage();
-            IniFiles.IniFiles frm = new IniFiles.IniFiles();
-            frm.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
+            IniFiles.IniFiles ini = new IniFiles.IniFiles();
+            ini.IniFileName = System.Windows.Forms.Application.StartupPath + "\\sys.cfg";
             // An empty result means the rights query matches only rows whose MeterType is empty.
-            MeterKind = frm.ReadStrValue("Config", "MeterKind", "");
+            MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
             // Rewritten to True every time the window is constructed, whatever the file held
             // before.
-            frm.WriteStrValue("Config", "StandardOBIS", "True");
+            ini.WriteStrValue("Config", "StandardOBIS", "True");
         }
        
         /// <summary>
