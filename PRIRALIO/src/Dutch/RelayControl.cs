@@ -98,7 +98,7 @@ namespace PRIRALIO.Dutch
             //等待时间
             int WaittingTime = Convert.ToInt32(SysCfg.ReadStrValue("COM", "WaittingTime", "1500"));
             //循环次数
-            uint SN = Convert.ToUInt32(SysCfg.ReadStrValue("Config", "LoopNums", "1"));
+            uint loopNums = Convert.ToUInt32(SysCfg.ReadStrValue("Config", "LoopNums", "1"));
             #endregion
             // stop is cleared at the start of each run so an earlier interrupt does not end this
             // one.
@@ -277,7 +277,7 @@ namespace PRIRALIO.Dutch
             //等待时间
             int WaittingTime = Convert.ToInt32(SysCfg.ReadStrValue("COM", "WaittingTime", "1500"));
             //循环次数
-            uint SN = Convert.ToUInt32(SysCfg.ReadStrValue("Config", "LoopNums", "1"));
+            uint loopNums = Convert.ToUInt32(SysCfg.ReadStrValue("Config", "LoopNums", "1"));
             #endregion
             stop = false;  //允许中断
             //实例化抄表类
