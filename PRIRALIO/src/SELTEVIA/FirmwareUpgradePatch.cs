@@ -165,7 +165,7 @@ namespace PRIRALIO.SELTEVIA
             progressBar1.Maximum = 500;
             
             int iCount = 1;
-            int iRebegin = 0;
+            int rowCount = 0;
             try
             {
                 while (!sr.EndOfStream)
@@ -222,8 +222,8 @@ namespace PRIRALIO.SELTEVIA
                         // This is the record's 16-byte slot within its row, from 1 to 16. Record
                         // address 0x1230 gives 0x30/16 + 1 = 4, so its bytes go to columns "30" to
                         // "3F". Data always goes into the last row.
-                        iRebegin = (int)((low_addr % 256) / 16) + 1;
-                        adddata(line.Trim(), ref high_addr, iRebegin);
+                        rowCount = (int)((low_addr % 256) / 16) + 1;
+                        adddata(line.Trim(), ref high_addr, rowCount);
                     }
                     iCount++;
                 }
@@ -605,7 +605,7 @@ namespace PRIRALIO.SELTEVIA
                         totalBit = Convert.ToByte(strDetailData.Substring(0, 2), 16);
                         strDetailData = strDetailData.Substring(2);
                     }
-                    int iRebegin = 0;
+                    int missingCount = 0;
                     for (int jj = 0; jj < strDetailData.Length / 2; jj++)
                     {
                         string strTemp = strDetailData.Substring(2 * jj, 2);
@@ -616,15 +616,15 @@ namespace PRIRALIO.SELTEVIA
                             if (jj * 8 + iii >= totalBit) break;
                             if (strTemp.Substring(iii, 1) == "0")
                             {
-                                arryItem[iRebegin] = jj * 8 + iii;
-                                iRebegin++;
+                                arryItem[missingCount] = jj * 8 + iii;
+                                missingCount++;
                             }
                         }
                     }
                     iCount++;
-                    if (iRebegin != 0)
+                    if (missingCount != 0)
                     {
-                        main.WriteLogInRichedit(Color.Red, "Transfer missing blocks: " + iRebegin.ToString() + "\r");
+                        main.WriteLogInRichedit(Color.Red, "Transfer missing blocks: " + missingCount.ToString() + "\r");
                         if (iCount >= 3)
                         {
                             main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
@@ -632,8 +632,8 @@ namespace PRIRALIO.SELTEVIA
                         }
                     }
                     progressBar1.Value = 0;
-                    progressBar1.Maximum = iRebegin;
-                    for (int i = 0; i < iRebegin; i++)
+                    progressBar1.Maximum = missingCount;
+                    for (int i = 0; i < missingCount; i++)
                     {
                         main.WriteLogInRichedit(Color.Black, string.Format("Write transfer missing blocks: {0}...", arryItem[i]));
                         str_image_block_value = CopyBytesToString(BinFileBytes, arryItem[i] * block_size, block_size);
@@ -670,7 +670,7 @@ namespace PRIRALIO.SELTEVIA
                         progressBar1.Value = i;
                         Application.DoEvents();
                     }
-                    if (iRebegin == 0 || iCount > 3)
+                    if (missingCount == 0 || iCount > 3)
                     {
                         break;
                     }
@@ -1065,7 +1065,7 @@ namespace PRIRALIO.SELTEVIA
                         totalBit = Convert.ToByte(strDetailData.Substring(0, 2), 16);
                         strDetailData = strDetailData.Substring(2);
                     }
-                    int iRebegin = 0;
+                    int missingCount = 0;
                     for (int jj = 0; jj < strDetailData.Length / 2; jj++)
                     {
                         string strTemp = strDetailData.Substring(2 * jj, 2);
@@ -1080,8 +1080,8 @@ namespace PRIRALIO.SELTEVIA
                             if (jj * 8 + iii >= totalBit) break;
                             if (strTemp.Substring(iii, 1) == "0")
                             {
-                                arryItem[iRebegin] = jj * 8 + iii;
-                                iRebegin++;
+                                arryItem[missingCount] = jj * 8 + iii;
+                                missingCount++;
                             }
                         }
                     }
@@ -1089,9 +1089,9 @@ namespace PRIRALIO.SELTEVIA
                     // missing on the third read, the upgrade fails without resending. The loop
                     // ends as soon as a read shows no missing block.
                     iCount++;
-                    if (iRebegin != 0)
+                    if (missingCount != 0)
                     {
-                        main.WriteLogInRichedit(Color.Red, "Transfer missing blocks: " + iRebegin.ToString() + "\r");
+                        main.WriteLogInRichedit(Color.Red, "Transfer missing blocks: " + missingCount.ToString() + "\r");
                         if (iCount >= 3)
                         {
                             main.WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "\r");
@@ -1099,8 +1099,8 @@ namespace PRIRALIO.SELTEVIA
                         }
                     }
                     progressBar1.Value = 0;
-                    progressBar1.Maximum = iRebegin;
-                    for (int i = 0; i < iRebegin; i++)
+                    progressBar1.Maximum = missingCount;
+                    for (int i = 0; i < missingCount; i++)
                     {
                         main.WriteLogInRichedit(Color.Black, string.Format("Write transfer missing blocks: {0}...", arryItem[i]));
                         str_image_block_value = CopyBytesToString(BinFileBytes, arryItem[i] * block_size, block_size);
@@ -1137,7 +1137,7 @@ namespace PRIRALIO.SELTEVIA
                         progressBar1.Value = i;
                         Application.DoEvents();
                     }
-                    if (iRebegin == 0 || iCount > 3)
+                    if (missingCount == 0 || iCount > 3)
                     {
                         break;
                     }
