@@ -1513,21 +1513,21 @@ namespace PRIRALIO.SELTEVIA
                 // One more than the row count, so the last row index never fills the bar past
                 // Maximum.
                 progressBar1.Maximum = dgvImageData.Rows.Count + 1;
-                int ll = 0;
+                int startBlock = 0;
                 // If the previous run ended while still sending, cStatus is still SendBag and
                 // sending restarts at iHaveSendBag. That is the last block the meter acknowledged,
                 // so it is sent once more. A run that got as far as the check step has set
                 // CheckBag, and then sending starts again from block 0.
                 if (cStatus == ComStatue.SendBag)
                 {
-                    ll = iHaveSendBag;
+                    startBlock = iHaveSendBag;
                 }
                 cStatus = ComStatue.SendBag;
                 // While this is set, the busy-cycling helpers leave the bar alone so it shows real
                 // block progress.
                 bSendImage = true;
                 int failCount = 0;
-                for (int i = ll; i < image_blocks.Length; i++)
+                for (int i = startBlock; i < image_blocks.Length; i++)
                 {
                     if (bStop)
                     {
@@ -1674,19 +1674,19 @@ namespace PRIRALIO.SELTEVIA
                                     main.WriteLogInRichedit(Color.Black, lang.GetLanguage("Stopped!") + "\r");
                                     return;
                                 }
-                                int item_count_value = ((i - item_begin) * 8) + j;
-                                if (item_count_value >= total_count)
+                                int blockNum = ((i - item_begin) * 8) + j;
+                                if (blockNum >= total_count)
                                     break;
                                 // The mask from getBit picks bit j most significant first. A clear
-                                // bit means block item_count_value is missing, and it is resent up
+                                // bit means block blockNum is missing, and it is resent up
                                 // to twice. A failed resend does not stop the upgrade.
                                 byte btemp = (getBit(j));
                                 if ((btemp & bytes_check[i]) != btemp)
                                 {
                                     string strdata = Byte2String(bytes_check);
-                                    main.WriteLogInRichedit(Color.Black, string.Format("Write transfer missing blocks: {0}...", item_count_value));
-                                    string str_image_block_value = image_blocks[item_count_value];
-                                    str_image_block_value = "020206" + item_count_value.ToString("X").PadLeft(8, '0') + "09" + "820106" + str_image_block_value;
+                                    main.WriteLogInRichedit(Color.Black, string.Format("Write transfer missing blocks: {0}...", blockNum));
+                                    string str_image_block_value = image_blocks[blockNum];
+                                    str_image_block_value = "020206" + blockNum.ToString("X").PadLeft(8, '0') + "09" + "820106" + str_image_block_value;
                                     p.WriteData = str_image_block_value;
                                     p.MeterCmd = "001200002C0000FF0201";
                                     for (int jj = 0; jj < 2; jj++)
