@@ -63,7 +63,7 @@ namespace PRIRALIO.Dutch
         {
             dataGridView1.Columns.Clear();
 
-            int execptCols = arrary.Length;
+            int count = arrary.Length;
 
             dataGridView1.Columns.Add("Index", lang.GetLanguage("Index"));
             dataGridView1.Columns.Add("Object", lang.GetLanguage("Items"));
@@ -71,7 +71,7 @@ namespace PRIRALIO.Dutch
             // An empty first entry leaves only the two header columns and no rows.
             if (arrary[0] == "") return;
 
-            for (int i = 0; i < execptCols; i++)
+            for (int i = 0; i < count; i++)
             {
                 string itemName = "";
 
@@ -247,9 +247,9 @@ namespace PRIRALIO.Dutch
 
                 data = formatData.GetDetailData_DLMS(data);
 
-                string[] execpts = data.Split('&');
+                string[] items = data.Split('&');
 
-                CreatLoadCurveGrid(execpts);  //动态添加数据列
+                CreatLoadCurveGrid(items);  //动态添加数据列
 
                 ((Main_Dutch)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
 
