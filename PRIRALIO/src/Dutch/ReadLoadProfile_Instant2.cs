@@ -415,10 +415,10 @@ namespace PRIRALIO.Dutch
             string cellstr = data.Substring(4 + len * 2, data.Length - 4 - len * 2);
             string str = string.Empty;
             // Records are taken as equal slices: 200 chars with count 4 gives 50 chars each.
-            int widthPage = cellstr.Length / count;
+            int recordLen = cellstr.Length / count;
             for (int i = 0; i < count; i++)
             {
-                str = cellstr.Substring(i * widthPage, widthPage);
+                str = cellstr.Substring(i * recordLen, recordLen);
                 str = this.formatData.GetDetailData_DLMS(str);
 
                 this.dataGridView1.Rows.Add();
