@@ -1050,9 +1050,9 @@ namespace PRIRALIO.SELTEVIA
                         progressBar1.Maximum = 0X100;
                         for (int i = 0; i < 0X100; i++)
                         {
-                            string j = i.ToString("X").PadLeft(2, '0');
-                            dgvImageData.Columns.Add(j, j);
-                            dgvImageData.Columns[j].SortMode = DataGridViewColumnSortMode.NotSortable;
+                            string colName = i.ToString("X").PadLeft(2, '0');
+                            dgvImageData.Columns.Add(colName, colName);
+                            dgvImageData.Columns[colName].SortMode = DataGridViewColumnSortMode.NotSortable;
                             CommIsDoingImport();
                         }
                         dgvImageData.Columns.Add("CRC", "CRC");
