@@ -375,8 +375,7 @@ namespace PRIRALIO.VALRARA
                         // first so the value read next is scaled by what the meter reports.
                         if ((sClassID == "0003" || sClassID == "0004") && (tableDLMS.Rows[0]["Attribute"].ToString() == "0200"))
                         {
-                            string tt = tableDLMS.Rows[0]["ClassID"].ToString() + strSQL + "0300";
-                            protocol.MeterCmd = tt;
+                            protocol.MeterCmd = tableDLMS.Rows[0]["ClassID"].ToString() + strSQL + "0300";
                             strSQL = protocol.Read();
                             // An empty or null reply counts as failure. The item is skipped
                             // without reading attribute 2, so the control keeps its old value.

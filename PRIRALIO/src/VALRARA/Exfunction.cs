@@ -181,8 +181,7 @@ namespace PRIRALIO.VALRARA
                     if ((classID == "0003" || classID == "0004") && dt1.Rows[0]["Attribute"].ToString() == "0200")
                     {
                         //R_rate、R_category、R_Sample从0300读值
-                        string obis = dt1.Rows[0]["ClassID"].ToString() + strSql + "0300";
-                        m_func.MeterCmd = obis;
+                        m_func.MeterCmd = dt1.Rows[0]["ClassID"].ToString() + strSql + "0300";
                         strSql = m_func.Read();
                         if (strSql == "" || strSql == null)
                         {

@@ -665,8 +665,7 @@ namespace PRIRALIO.VALRARA
                     // read fails, the value itself is not read.
                     if ((strClassID == "0003" || strClassID=="0004") && dt.Rows[0]["Attribute"].ToString() == "0200")
                     {
-                        string strOBISNew = dt.Rows[0]["ClassID"].ToString() + strSQL + "0300";
-                        pro.MeterCmd = strOBISNew;
+                        pro.MeterCmd = dt.Rows[0]["ClassID"].ToString() + strSQL + "0300";
                         strSQL = pro.Read();
                         if (strSQL == "" || strSQL == null)
                         {
