@@ -2788,17 +2788,17 @@ namespace PRIRALIO.VALRARA
             try
             {
                 dgvImageData.Rows.Clear();
-                OpenFileDialog orgfileName = new OpenFileDialog();
-                orgfileName.Title = lang.GetLanguage("FirmwareUpgrade");
-                orgfileName.Filter = @"all files|*.*|(*.bin)|*.bin|(*.HEX)|*.HEX";
-                if (orgfileName.ShowDialog() == DialogResult.OK)
+                OpenFileDialog openFile = new OpenFileDialog();
+                openFile.Title = lang.GetLanguage("FirmwareUpgrade");
+                openFile.Filter = @"all files|*.*|(*.bin)|*.bin|(*.HEX)|*.HEX";
+                if (openFile.ShowDialog() == DialogResult.OK)
                 {
-                    tbImageIdentifier.Text = Path.GetFileNameWithoutExtension(orgfileName.FileName);
-                    tbPath.Text = orgfileName.FileName;
-                    if (orgfileName.FileName.ToLower().EndsWith(".bin"))
+                    tbImageIdentifier.Text = Path.GetFileNameWithoutExtension(openFile.FileName);
+                    tbPath.Text = openFile.FileName;
+                    if (openFile.FileName.ToLower().EndsWith(".bin"))
                     {
                         #region loading bin file
-                        ReadBinFile(orgfileName.FileName);
+                        ReadBinFile(openFile.FileName);
                         if (BinFileBytes != null)
                         {
                             tbSize.Text = BinFileBytes.Length.ToString();
@@ -2806,7 +2806,7 @@ namespace PRIRALIO.VALRARA
                         }
                         #endregion
                     }
-                    else if (orgfileName.FileName.ToLower().EndsWith(".hex"))
+                    else if (openFile.FileName.ToLower().EndsWith(".hex"))
                     {
 
                         ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("State_LoadImgFile"));
@@ -2830,7 +2830,7 @@ namespace PRIRALIO.VALRARA
                             dgvImageData.Columns["CRC"].SortMode = DataGridViewColumnSortMode.NotSortable;
                         }
                         Refresh();
-                        if (!readfile(orgfileName.FileName))
+                        if (!readfile(openFile.FileName))
                         {
                             dgvImageData.Rows.Clear();
                             ((Main_VALRARA)main).WriteLogInRichedit(Color.Black, lang.GetLanguage("Failed!"));
