@@ -111,7 +111,7 @@ namespace PRIRALIO
                 int waittingtime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));//meter communication wait time
                 uint loopTimes = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
                 this.stop = false;
-                Protocol.Protocol prot = new Protocol.Protocol(3);
+                Protocol.Protocol prot = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
                 prot.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                 string meterNo = ini.ReadStrValue("Config", "MeterNo", ""); 
@@ -417,7 +417,7 @@ namespace PRIRALIO
                 int waittingtime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));//meter communication wait time
                 uint loopTimes = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
                 this.stop = false;
-                Protocol.Protocol prot = new Protocol.Protocol(3);
+                Protocol.Protocol prot = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
                 prot.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                 string meterNo = ini.ReadStrValue("Config", "MeterNo", ""); 

@@ -142,7 +142,7 @@ namespace PRIRALIO
             
             // Clears any earlier Stop so it does not cancel this run.
             stop = false;
-            Protocol.Protocol MeterProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol MeterProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             MeterProtocol.RS485 = Convert.ToBoolean(IniFiles.ReadStrValue("COM", "RS485", "False"));
             MeterProtocol.SetCom(comm, baudrate);
             // Addresses are padded to two digits, e.g. "1" becomes "01". The boxes allow at most

@@ -179,7 +179,7 @@ namespace PRIRALIO.CN8N403
             int bau = System.Convert.ToInt32(iniRead.ReadStrValue("COM","BaudRate","1200"));//获取通讯波特率
             int intortime = System.Convert.ToInt32(iniRead.ReadStrValue("COM","SleeppingTime","200"));//获取通讯间隔时间
             int waittime = System.Convert.ToInt32(iniRead.ReadStrValue("COM", "WaittingTime", "1500"));//获取通讯等待时间
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             //设置RS485，不是光电载波需设定
             protocol.RS485 = System.Convert.ToBoolean(iniRead.ReadStrValue("COM", "RS485", "False"));
             //读取设置参数

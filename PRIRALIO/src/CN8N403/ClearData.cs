@@ -91,7 +91,7 @@ namespace PRIRALIO.CN8N403
             // Cleared on every click so a previous stop does not end this run.
             stop = false;
 
-            Protocol.Protocol myProtocol = new Protocol.Protocol(3);
+            Protocol.Protocol myProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             myProtocol.RS485 = Convert.ToBoolean(cfgini.ReadStrValue("COM", "RS485", "False"));
             //setup param
             //读取表号

@@ -181,7 +181,7 @@ namespace PRIRALIO.CN8N403
             // stop is reset on every press, so a stop left over from an earlier run does not
             // cancel this one.
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3) ;
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS) ;
             // Convert.ToBoolean accepts only "True" or "False" in any letter case. Any other text
             // throws.
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -457,7 +457,7 @@ namespace PRIRALIO.CN8N403
             int waitTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loop = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");

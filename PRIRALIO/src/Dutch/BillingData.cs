@@ -154,7 +154,7 @@ namespace PRIRALIO.Dutch
             int baud = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int sleep = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));   //程序休眠时间(毫秒)
             int wait = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterId = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");

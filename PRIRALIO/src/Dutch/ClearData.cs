@@ -107,7 +107,7 @@ namespace PRIRALIO.Dutch
             uint nLoop = Convert.ToUInt32(myIni.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             protocol.RS485 = Convert.ToBoolean(myIni.ReadStrValue("COM", "RS485", "False"));
 

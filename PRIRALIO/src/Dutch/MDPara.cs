@@ -69,7 +69,7 @@ namespace PRIRALIO.Dutch
             uint Cnt = Convert.ToUInt32(file.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol1 = new Protocol.Protocol(3);
+            Protocol.Protocol protocol1 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol1.RS485 = Convert.ToBoolean(file.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = file.ReadStrValue("Config", "MeterNo", "");
 
@@ -245,7 +245,7 @@ namespace PRIRALIO.Dutch
             uint Cnt = Convert.ToUInt32(file.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol protocol1 = new Protocol.Protocol(3);
+            Protocol.Protocol protocol1 = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol1.RS485 = Convert.ToBoolean(file.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = file.ReadStrValue("Config", "MeterNo", "");
 

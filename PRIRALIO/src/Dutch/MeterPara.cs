@@ -175,7 +175,7 @@ namespace PRIRALIO.Dutch
             uint LoopNum = Convert.ToUInt32(fs.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol mpro = new Protocol.Protocol(3);
+            Protocol.Protocol mpro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             mpro.RS485 = Convert.ToBoolean(fs.ReadStrValue("COM", "RS485", "False"));
 
@@ -374,7 +374,7 @@ namespace PRIRALIO.Dutch
             uint LoopNum = Convert.ToUInt32(fs.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
 
-            Protocol.Protocol mpro = new Protocol.Protocol(3);
+            Protocol.Protocol mpro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
             mpro.RS485 = Convert.ToBoolean(fs.ReadStrValue("COM", "RS485", "False"));
 

@@ -149,7 +149,7 @@ namespace PRIRALIO.Dutch
             int baudrate = Convert.ToInt32(ini.ReadStrValue("COM", "BaudRate", "1200"));
             int sleeptime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));//端口清洗时间
             int waittime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));//端口等待数据时间
-            Protocol.Protocol protocol = new Protocol.Protocol(3);//DLMS
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);//DLMS
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -104,7 +104,7 @@ namespace PRIRALIO.Dutch
             // one.
             stop = false;  //允许中断
             //实例化抄表类
-            Protocol.Protocol api = new Protocol.Protocol( 3);
+            Protocol.Protocol api = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             api.RS485 = Convert.ToBoolean(SysCfg.ReadStrValue("COM", "RS485", "False"));
 
             // Missing MeterNo, MeterAddr and Password default to empty, and PriAddr defaults to
@@ -281,7 +281,7 @@ namespace PRIRALIO.Dutch
             #endregion
             stop = false;  //允许中断
             //实例化抄表类
-            Protocol.Protocol api = new Protocol.Protocol( 3);
+            Protocol.Protocol api = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             api.RS485 = Convert.ToBoolean(SysCfg.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = SysCfg.ReadStrValue("Config", "MeterNo", "");  //表号

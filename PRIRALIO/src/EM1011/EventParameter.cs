@@ -98,7 +98,7 @@ namespace PRIRALIO.EM1011
             // The flag is cleared at the start of each run, so an earlier stop does not end this
             // one at once.
             this.stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string meterNo = inifile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = inifile.ReadStrValue("Config", "PriAddr", "17");
@@ -409,7 +409,7 @@ namespace PRIRALIO.EM1011
 
             uint loopNums = Convert.ToUInt32(inifile.ReadStrValue("Config", "LoopNums", "1"));
             this.stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string meterNo = inifile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = inifile.ReadStrValue("Config", "PriAddr", "17");

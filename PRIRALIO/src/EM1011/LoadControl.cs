@@ -170,7 +170,7 @@ namespace PRIRALIO.EM1011
             int WaittingTime = Convert.ToInt32(inf.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 LoopNums = Convert.ToUInt32(inf.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(inf.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = inf.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = inf.ReadStrValue("Config", "PriAddr", "17");
@@ -417,7 +417,7 @@ namespace PRIRALIO.EM1011
             int WaittingTime = Convert.ToInt32(inf.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 LoopNums = Convert.ToUInt32(inf.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(inf.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = inf.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = inf.ReadStrValue("Config", "PriAddr", "17");

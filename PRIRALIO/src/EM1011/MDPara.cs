@@ -74,7 +74,7 @@ namespace PRIRALIO.EM1011
             stop = false;
 
             //执行通讯
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string mn = inif.ReadStrValue("Config", "MeterNo", "");
             string pa = inif.ReadStrValue("Config", "PriAddr", "17");
@@ -251,7 +251,7 @@ namespace PRIRALIO.EM1011
             stop = false;
 
             //执行通讯
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string mn = inif.ReadStrValue("Config", "MeterNo", "");
             string pa = inif.ReadStrValue("Config", "PriAddr", "17");

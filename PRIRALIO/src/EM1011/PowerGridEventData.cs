@@ -101,7 +101,7 @@ namespace PRIRALIO.EM1011
 
             stop = false;
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNO = ini.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -106,7 +106,7 @@ namespace PRIRALIO.EM1011
             int waittingtime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint timeout = Convert.ToUInt32(ini.ReadStrValue("COM", "TimeOut", "3000"));
             byte timespan = Convert.ToByte(ini.ReadStrValue("COM", "TimeSpan", "50"));
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");

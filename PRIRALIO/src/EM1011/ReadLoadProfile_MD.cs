@@ -165,7 +165,7 @@ namespace PRIRALIO.EM1011
             int SleepTime = Convert.ToInt32(ifile.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaitTime = Convert.ToInt32(ifile.ReadStrValue("COM", "WaittingTime", "1500"));
             //声明通信协议类
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
             string meterno = ifile.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ifile.ReadStrValue("Config", "PriAddr", "17");

@@ -163,7 +163,7 @@ namespace PRIRALIO.EM1011
             int baudrate = Convert.ToInt32(file.ReadStrValue("COM", "BaudRate", "1200"));
             int sleepingTime = Convert.ToInt32(file.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittingTime = Convert.ToInt32(file.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol protocol = new Protocol(3);
+            Protocol protocol = new Protocol((int)Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(file.ReadStrValue("COM", "RS485", "False"));
             string str7 = file.ReadStrValue("Config", "MeterNo", "");//配置文件
             string str8 = file.ReadStrValue("Config", "PriAddr", "17");

@@ -112,7 +112,7 @@ namespace PRIRALIO.EM1011
             uint Num = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol proto = new Protocol.Protocol(3);
+            Protocol.Protocol proto = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             proto.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             String meterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             String sa = iniFile.ReadStrValue("Config", "PriAddr", "17");
@@ -317,7 +317,7 @@ namespace PRIRALIO.EM1011
             uint Num = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol proto = new Protocol.Protocol(3);
+            Protocol.Protocol proto = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             proto.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             String meterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             String sa = iniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -156,7 +156,7 @@ namespace PRIRALIO.SELTEVIA
             int baudRate = Convert.ToInt32(inif.ReadStrValue("COM", "BaudRate", "1200"));
             int sleepingTime = Convert.ToInt32(inif.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittintTime = Convert.ToInt32(inif.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
 
             string meterNo = inif.ReadStrValue("Config", "MeterNo", "");

@@ -404,7 +404,7 @@ namespace PRIRALIO.SELTEVIA
             int waittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 loops = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -718,7 +718,7 @@ namespace PRIRALIO.SELTEVIA
                     {
                         p.ResetMeter();
                         p.CloseCom();
-                        p = new Protocol.Protocol(3);
+                        p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                         p.SetCom(com, baudRate);
                         p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
@@ -842,7 +842,7 @@ namespace PRIRALIO.SELTEVIA
             int waittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 loops = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -1193,7 +1193,7 @@ namespace PRIRALIO.SELTEVIA
                     {
                         p.ResetMeter();
                         p.CloseCom();
-                        p = new Protocol.Protocol(3);
+                        p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                         p.SetCom(com, baudRate);
                         p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
@@ -1348,7 +1348,7 @@ namespace PRIRALIO.SELTEVIA
             int waittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 loops = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string meterno = ini.ReadStrValue("Config", "MeterNo", "");
             string priaddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -1549,7 +1549,7 @@ namespace PRIRALIO.SELTEVIA
                         {
                             p.ResetMeter();
                             p.CloseCom();
-                            p = new Protocol.Protocol(3);
+                            p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                             p.SetCom(com, baudRate);
                             p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
@@ -1607,7 +1607,7 @@ namespace PRIRALIO.SELTEVIA
                         {
                             p.ResetMeter();
                             p.CloseCom();
-                            p = new Protocol.Protocol(3);
+                            p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                             p.SetCom(com, baudRate);
                             p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);
@@ -1748,7 +1748,7 @@ namespace PRIRALIO.SELTEVIA
                     {
                         p.ResetMeter();
                         p.CloseCom();
-                        p = new Protocol.Protocol(3);
+                        p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
                         p.SetCom(com, baudRate);
                         p.SetPara(priaddr.PadLeft(2, '0'), meterAddr.PadLeft(2, '0'), meterno);

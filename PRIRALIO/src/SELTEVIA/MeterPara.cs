@@ -144,7 +144,7 @@ namespace PRIRALIO.SELTEVIA
             int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint iTimes = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol prot = new Protocol.Protocol(3); ;
+            Protocol.Protocol prot = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS); ;
             prot.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -414,7 +414,7 @@ namespace PRIRALIO.SELTEVIA
             int WaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint iTimes = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol prot = new Protocol.Protocol(3); ;
+            Protocol.Protocol prot = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS); ;
             prot.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string sMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string sPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -108,7 +108,7 @@ namespace PRIRALIO.SELTEVIA
             int WaittingTime = Convert.ToInt32(fs.ReadStrValue("COM", "WaittingTime", "1500"));
 
             Protocol.Protocol protocol;
-            protocol = new Protocol.Protocol(3);
+            protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(fs.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = fs.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = fs.ReadStrValue("Config", "PriAddr", "17");

@@ -170,7 +170,7 @@ namespace PRIRALIO.SELTEVIA
             int iSleeppingTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "SleeppingTime", "200"));
             int iwaittingTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            myProtocol mProtocol = new Protocol.Protocol(3);
+            myProtocol mProtocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             mProtocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string meterno = iniFile.ReadStrValue("Config", "MeterNo", "");
             string primaddr = iniFile.ReadStrValue("Config", "PriAddr", "17");

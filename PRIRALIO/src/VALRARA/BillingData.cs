@@ -175,7 +175,7 @@ namespace PRIRALIO.VALRARA
             int rate = Convert.ToInt32(iniFile.ReadStrValue("COM", "BaudRate", "1200"));
             int sleeppingTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittingTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol pt = new Protocol.Protocol(3);
+            Protocol.Protocol pt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pt.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string meterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string priAdr = iniFile.ReadStrValue("Config", "PriAddr", "17");

@@ -190,7 +190,7 @@ namespace PRIRALIO.VALRARA
             uint nRepeatTimes = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -493,7 +493,7 @@ namespace PRIRALIO.VALRARA
             int nWaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint nRepeatTimes = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string strMeterNo = ini.ReadStrValue("Config", "MeterNo", "");
             string strPriAddr = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -96,7 +96,7 @@ namespace PRIRALIO.VALRARA
             //--------------------------------
             //建立连接
             //--------------------------------
-            Protocol.Protocol m_func = new Protocol.Protocol(3);
+            Protocol.Protocol m_func = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             // Accepts only "True" or "False", in any letter case. Other text throws
             // FormatException.
             m_func.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
@@ -249,7 +249,7 @@ namespace PRIRALIO.VALRARA
             //--------------------------------
             //建立连接
             //--------------------------------
-            Protocol.Protocol m_func = new Protocol.Protocol(3);
+            Protocol.Protocol m_func = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             m_func.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = inif.ReadStrValue("Config", "MeterNo", "");
             string priaddr = inif.ReadStrValue("Config", "PriAddr", "17");

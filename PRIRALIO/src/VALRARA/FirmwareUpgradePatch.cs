@@ -388,7 +388,7 @@ namespace PRIRALIO.VALRARA
             uint iLoopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol prt = new Protocol.Protocol(3);
+            Protocol.Protocol prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
             prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -756,7 +756,7 @@ namespace PRIRALIO.VALRARA
                     {
                         prt.ResetMeter();
                         prt.CloseCom();
-                        prt = new Protocol.Protocol(3);
+                        prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
                         prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -906,7 +906,7 @@ namespace PRIRALIO.VALRARA
             uint iLoopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol prt = new Protocol.Protocol(3);
+            Protocol.Protocol prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
             prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -1313,7 +1313,7 @@ namespace PRIRALIO.VALRARA
                     {
                         prt.ResetMeter();
                         prt.CloseCom();
-                        prt = new Protocol.Protocol(3);
+                        prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
                         prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -1496,7 +1496,7 @@ namespace PRIRALIO.VALRARA
             uint iLoopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol prt = new Protocol.Protocol(3);
+            Protocol.Protocol prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
             prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -1730,7 +1730,7 @@ namespace PRIRALIO.VALRARA
                         {
                             prt.ResetMeter();
                             prt.CloseCom();
-                            prt = new Protocol.Protocol(3);
+                            prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
                             prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -1790,7 +1790,7 @@ namespace PRIRALIO.VALRARA
                         {
                             prt.ResetMeter();
                             prt.CloseCom();
-                            prt = new Protocol.Protocol(3);
+                            prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
                             prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -1963,7 +1963,7 @@ namespace PRIRALIO.VALRARA
                     {
                         prt.ResetMeter();
                         prt.CloseCom();
-                        prt = new Protocol.Protocol(3);
+                        prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
                         prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -2115,7 +2115,7 @@ namespace PRIRALIO.VALRARA
             uint iLoopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol prt = new Protocol.Protocol(3);
+            Protocol.Protocol prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
             prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -2329,7 +2329,7 @@ namespace PRIRALIO.VALRARA
                         {
                             prt.ResetMeter();
                             prt.CloseCom();
-                            prt = new Protocol.Protocol(3);
+                            prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
                             prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -2387,7 +2387,7 @@ namespace PRIRALIO.VALRARA
                         {
                             prt.ResetMeter();
                             prt.CloseCom();
-                            prt = new Protocol.Protocol(3);
+                            prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
                             prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
@@ -2551,7 +2551,7 @@ namespace PRIRALIO.VALRARA
                     {
                         prt.ResetMeter();
                         prt.CloseCom();
-                        prt = new Protocol.Protocol(3);
+                        prt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
 
 
                         prt.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));

@@ -171,7 +171,7 @@ namespace PRIRALIO.VALRARA
             Int32 intSleeppingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             Int32 intWaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol Comm = new Protocol.Protocol(3);//DLMS协议
+            Protocol.Protocol Comm = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);//DLMS协议
             Comm.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             String MeterNo = ini.ReadStrValue("Config", "MeterNo", "");

@@ -173,7 +173,7 @@ namespace PRIRALIO.ZALDEREX
             int Tr = Convert.ToInt32(inif.ReadStrValue("COM", "SleeppingTime", "200"));
             int Ta = Convert.ToInt32(inif.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3); //dlms
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS); //dlms
             protocol.RS485 = Convert.ToBoolean(inif.ReadStrValue("COM", "RS485", "False"));
 
             string meterNo = inif.ReadStrValue("Config", "MeterNo", "");

@@ -97,7 +97,7 @@ namespace PRIRALIO.ZALDEREX
             uint loopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));  //取得抄读该订户的次数
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string No = ini.ReadStrValue("Config", "MeterNo", "");
             string PA = ini.ReadStrValue("Config", "PriAddr", "17");
@@ -397,7 +397,7 @@ namespace PRIRALIO.ZALDEREX
             uint loopNum = Convert.ToUInt32(ini.ReadStrValue("Config", "LoopNums", "1"));  //取得抄读该订户的次数
             stop = false;
 
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string No = ini.ReadStrValue("Config", "MeterNo", "");
             string PA = ini.ReadStrValue("Config", "PriAddr", "17");

@@ -354,7 +354,7 @@ namespace PRIRALIO.ZALDEREX
             int WaitTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 LoopNums = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = iniFile.ReadStrValue("Config", "PriAddr", "11");
@@ -713,7 +713,7 @@ namespace PRIRALIO.ZALDEREX
                     {
                         protocol.ResetMeter();
                         protocol.CloseCom();
-                        protocol = new Protocol.Protocol(3);
+                        protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                         protocol.SetCom(COM, BaudRate);
                         protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
@@ -836,7 +836,7 @@ namespace PRIRALIO.ZALDEREX
             int WaitTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 LoopNums = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = iniFile.ReadStrValue("Config", "PriAddr", "11");
@@ -1052,7 +1052,7 @@ namespace PRIRALIO.ZALDEREX
                         // before the run fails.
                         protocol.ResetMeter();
                         protocol.CloseCom();
-                        protocol = new Protocol.Protocol(3);
+                        protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                         protocol.SetCom(COM, BaudRate);
                         protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
@@ -1234,7 +1234,7 @@ namespace PRIRALIO.ZALDEREX
                     {
                         protocol.ResetMeter();
                         protocol.CloseCom();
-                        protocol = new Protocol.Protocol(3);
+                        protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                         protocol.SetCom(COM, BaudRate);
                         protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
@@ -1395,7 +1395,7 @@ namespace PRIRALIO.ZALDEREX
             int WaitTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 LoopNums = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = iniFile.ReadStrValue("Config", "PriAddr", "11");
@@ -1637,7 +1637,7 @@ namespace PRIRALIO.ZALDEREX
                         {
                             protocol.ResetMeter();
                             protocol.CloseCom();
-                            protocol = new Protocol.Protocol(3);
+                            protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                             protocol.SetCom(COM, BaudRate);
                             protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
@@ -1690,7 +1690,7 @@ namespace PRIRALIO.ZALDEREX
                         {
                             protocol.ResetMeter();
                             protocol.CloseCom();
-                            protocol = new Protocol.Protocol(3);
+                            protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                             protocol.SetCom(COM, BaudRate);
                             protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
@@ -1843,7 +1843,7 @@ namespace PRIRALIO.ZALDEREX
                     {
                         protocol.ResetMeter();
                         protocol.CloseCom();
-                        protocol = new Protocol.Protocol(3);
+                        protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                         protocol.SetCom(COM, BaudRate);
                         protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
@@ -1991,7 +1991,7 @@ namespace PRIRALIO.ZALDEREX
             int WaitTime = Convert.ToInt32(iniFile.ReadStrValue("COM", "WaittingTime", "1500"));
             UInt32 LoopNums = Convert.ToUInt32(iniFile.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = iniFile.ReadStrValue("Config", "MeterNo", "");
             string PriAddr = iniFile.ReadStrValue("Config", "PriAddr", "11");
@@ -2201,7 +2201,7 @@ namespace PRIRALIO.ZALDEREX
                         {
                             protocol.ResetMeter();
                             protocol.CloseCom();
-                            protocol = new Protocol.Protocol(3);
+                            protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                             protocol.SetCom(COM, BaudRate);
                             protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
@@ -2249,7 +2249,7 @@ namespace PRIRALIO.ZALDEREX
                         {
                             protocol.ResetMeter();
                             protocol.CloseCom();
-                            protocol = new Protocol.Protocol(3);
+                            protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                             protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                             protocol.SetCom(COM, BaudRate);
                             protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);
@@ -2393,7 +2393,7 @@ namespace PRIRALIO.ZALDEREX
                     {
                         protocol.ResetMeter();
                         protocol.CloseCom();
-                        protocol = new Protocol.Protocol(3);
+                        protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
                         protocol.RS485 = Convert.ToBoolean(iniFile.ReadStrValue("COM", "RS485", "False"));
                         protocol.SetCom(COM, BaudRate);
                         protocol.SetPara(PriAddr.PadLeft(2, '0'), MeterAddr.PadLeft(2, '0'), MeterNo);

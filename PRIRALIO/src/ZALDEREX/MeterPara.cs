@@ -613,7 +613,7 @@ namespace PRIRALIO.ZALDEREX
             stop = false;
             // Each click builds its own Protocol from sys.cfg, so changed settings apply on the
             // next read or write.
-            Protocol.Protocol comu = new Protocol.Protocol(3);
+            Protocol.Protocol comu = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             comu.RS485 = Convert.ToBoolean(sysini.ReadStrValue("COM", "RS485", "False"));
             string meterno = sysini.ReadStrValue("Config", "MeterNo", "");
             string deviceAddr = sysini.ReadStrValue("Config", "PriAddr", "17");
@@ -892,7 +892,7 @@ namespace PRIRALIO.ZALDEREX
             int waitTime = Convert.ToInt32(sysini.ReadStrValue("COM", "WaittingTime", "1500"));
             uint loopnums = Convert.ToUInt32(sysini.ReadStrValue("Config", "LoopNums", "1"));
             stop = false;
-            Protocol.Protocol comu = new Protocol.Protocol(3);
+            Protocol.Protocol comu = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             comu.RS485 = Convert.ToBoolean(sysini.ReadStrValue("COM", "RS485", "False"));
             string meterno = sysini.ReadStrValue("Config", "MeterNo", "");
             string deviceAddr = sysini.ReadStrValue("Config", "PriAddr", "17");

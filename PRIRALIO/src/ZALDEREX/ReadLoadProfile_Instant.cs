@@ -113,7 +113,7 @@ namespace PRIRALIO.ZALDEREX
             int sleepTime = Convert.ToInt32(inifile.ReadStrValue("COM", "SleeppingTime", "200"));
             int waitTime = Convert.ToInt32(inifile.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol m = new Protocol.Protocol(3);
+            Protocol.Protocol m = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             m.RS485 = Convert.ToBoolean(inifile.ReadStrValue("COM", "RS485", "False"));
             string meterno = inifile.ReadStrValue("Config", "MeterNo", "");
             string priAddr = inifile.ReadStrValue("Config", "PriAddr", "17");

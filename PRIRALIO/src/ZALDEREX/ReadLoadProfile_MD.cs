@@ -191,7 +191,7 @@ namespace PRIRALIO.ZALDEREX
             int iSleeppingTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int iWaittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol pro = new Protocol.Protocol(3);
+            Protocol.Protocol pro = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pro.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
             string idString = ini.ReadStrValue("Config", "MeterNo", ""); //meter NO.
             string priAddr = ini.ReadStrValue("Config", "PriAddr", "17");

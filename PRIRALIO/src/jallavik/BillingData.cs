@@ -189,7 +189,7 @@ namespace PRIRALIO.jallavik
             int slTime = Convert.ToInt32(ini.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittingTime = Convert.ToInt32(ini.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(ini.ReadStrValue("COM", "RS485", "False"));
 
             string MeterNo = ini.ReadStrValue("Config", "MeterNo", ""); //客户端地址

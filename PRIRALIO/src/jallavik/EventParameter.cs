@@ -114,7 +114,7 @@ namespace PRIRALIO.jallavik
 
             // The stop flag is cleared at the start of every read or write run.
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(cfg.ReadStrValue("COM", "RS485", "False"));
             string meterno = cfg.ReadStrValue("Config", "MeterNo", "");
             string pri = cfg.ReadStrValue("Config", "PriAddr", "17");
@@ -380,7 +380,7 @@ namespace PRIRALIO.jallavik
             uint num = Convert.ToUInt32(cfg.ReadStrValue("Config", "LoopNums", "1"));
 
             stop = false;
-            Protocol.Protocol p = new Protocol.Protocol(3);
+            Protocol.Protocol p = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             p.RS485 = Convert.ToBoolean(cfg.ReadStrValue("COM", "RS485", "False"));
             string meterno = cfg.ReadStrValue("Config", "MeterNo", "");
             string pri = cfg.ReadStrValue("Config", "PriAddr", "17");

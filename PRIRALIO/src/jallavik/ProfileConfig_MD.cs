@@ -483,7 +483,7 @@ namespace PRIRALIO.jallavik
             int SleeppingTime = Convert.ToInt32(f.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaittingTime = Convert.ToInt32(f.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNum = Convert.ToUInt32(f.ReadStrValue("Config", "LoopNums", "1"));
-            Protocol.Protocol pt = new Protocol.Protocol(3);
+            Protocol.Protocol pt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pt.RS485 = Convert.ToBoolean(f.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = f.ReadStrValue("Config", "MeterNo", "");
             string MeterPriAddr = f.ReadStrValue("Config", "PriAddr", "17");
@@ -635,7 +635,7 @@ namespace PRIRALIO.jallavik
             int SleeppingTime = Convert.ToInt32(f.ReadStrValue("COM", "SleeppingTime", "200"));
             int WaittingTime = Convert.ToInt32(f.ReadStrValue("COM", "WaittingTime", "1500"));
             uint LoopNum = Convert.ToUInt32(f.ReadStrValue("Config", "LoopNums", "1"));
-            Protocol.Protocol pt = new Protocol.Protocol(3);
+            Protocol.Protocol pt = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             pt.RS485 = Convert.ToBoolean(f.ReadStrValue("COM", "RS485", "False"));
             string MeterNo = f.ReadStrValue("Config", "MeterNo", "");
             string MeterPriAddr = f.ReadStrValue("Config", "PriAddr", "17");

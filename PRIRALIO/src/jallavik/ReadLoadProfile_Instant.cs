@@ -96,7 +96,7 @@ namespace PRIRALIO.jallavik
             int mBaudrate = Convert.ToInt32(inc.ReadStrValue("COM", "BaudRate", "1200"));
             int mSleepingTime = Convert.ToInt32(inc.ReadStrValue("COM", "SleeppingTime", "200"));
             int mWaittingTime = Convert.ToInt32(inc.ReadStrValue("COM", "WaittingTime", "1500"));
-            Protocol.Protocol m = new Protocol.Protocol(3);
+            Protocol.Protocol m = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             m.RS485 = Convert.ToBoolean(inc.ReadStrValue("COM", "RS485", "False"));
             string mMeterNo = inc.ReadStrValue("Config", "MeterNo", "");
             string mPriAddr = inc.ReadStrValue("Config", "PriAddr", "17");

@@ -166,7 +166,7 @@ namespace PRIRALIO.jallavik
             int sleepingtime = Convert.ToInt32(ifile.ReadStrValue("COM", "SleeppingTime", "200"));
             int waittingtime = Convert.ToInt32(ifile.ReadStrValue("COM", "WaittingTime", "1500"));
 
-            Protocol.Protocol protocol = new Protocol.Protocol(3);
+            Protocol.Protocol protocol = new Protocol.Protocol((int)Protocol.Protocol.ProtocolList.DLMS);
             protocol.RS485 = Convert.ToBoolean(ifile.ReadStrValue("COM", "RS485", "False"));
 
             string meterno = ifile.ReadStrValue("Config", "MeterNo", "");
