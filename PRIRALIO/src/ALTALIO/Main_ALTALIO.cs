@@ -287,7 +287,7 @@ namespace PRIRALIO.ALTALIO
             {
                 if (m.DropDownItems[i] is ToolStripMenuItem)
                 {
-                    string s = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
+                    string s = fvis.ReadStrValue(meter, m.DropDownItems[i].Name, "");
 
                     // An item stays visible only when the INI key named after it under the meter's
                     // section is missing or empty. Any non-empty value hides it.

@@ -247,7 +247,7 @@ namespace PRIRALIO.Dutch
 
             for (int i = 0; i < this.MdiChildren.Length; i++)
             {
-                if (this.MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (this.MdiChildren[i].Name == ChildrenFormName)
                 {
                     this.MdiChildren[i].Activate();
                     return true;
@@ -372,7 +372,7 @@ namespace PRIRALIO.Dutch
                 {
                     if (m.DropDownItems[i] is ToolStripMenuItem)
                     {
-                        string temp = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
+                        string temp = fvis.ReadStrValue(meter, m.DropDownItems[i].Name, "");
                         if (temp != "")
                             m.DropDownItems[i].Visible = false;
                         else

@@ -177,7 +177,7 @@ namespace PRIRALIO.EM1011
 
             for (int i = 0; i < this.MdiChildren.Length; i++)
             {
-                if (this.MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (this.MdiChildren[i].Name == ChildrenFormName)
                 {
                     this.MdiChildren[i].Activate();
                     return true;
@@ -313,7 +313,7 @@ namespace PRIRALIO.EM1011
                     {
                         // Any non-empty value under the meter's section hides the item; a missing
                         // key shows it.
-                        string s = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
+                        string s = fvis.ReadStrValue(meter, m.DropDownItems[i].Name, "");
                         if (s != "")
                             m.DropDownItems[i].Visible = false;
                         else

@@ -301,7 +301,7 @@ namespace PRIRALIO.FM1S
         {
             // Level 3 already reaches both managers here, while full page rights in ShowChildForm
             // start above 3.
-            if (level >= 3)
+            if (level >= Login.UserLevel.admin)
             {
                 this.menuOperatorManager.Enabled = true;
                 this.menuRightManager.Enabled = true;
@@ -320,7 +320,7 @@ namespace PRIRALIO.FM1S
             if (!UsbKey.CheckUsbKey()) return true;
             for (int i = 0; i < MdiChildren.Length; i++)
             {
-                if (MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (MdiChildren[i].Name == ChildrenFormName)
                 {
                     MdiChildren[i].Activate();
                     return true;

@@ -172,7 +172,7 @@ namespace PRIRALIO.QuaviLin
 
             for (int i = 0; i < MdiChildren.Length; i++)
             {
-                if (MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (MdiChildren[i].Name == ChildrenFormName)
                 {
                     MdiChildren[i].Activate();
                     return true;
@@ -299,7 +299,7 @@ namespace PRIRALIO.QuaviLin
                 {
                     if (m.DropDownItems[k] is ToolStripMenuItem)
                     {
-                        string s = fvis.ReadStrValue(meter, m.DropDownItems[k].Name.ToString(), "");
+                        string s = fvis.ReadStrValue(meter, m.DropDownItems[k].Name, "");
                         if (s != "")
                             m.DropDownItems[k].Visible = false;
                         else

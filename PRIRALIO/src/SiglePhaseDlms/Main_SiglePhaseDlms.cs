@@ -224,7 +224,7 @@ namespace PRIRALIO.SiglePhaseDlms
             if (!UsbKey.CheckUsbKey()) return true;
             for (int i = 0; i < this.MdiChildren.Length; i++)
             {
-                if (this.MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (this.MdiChildren[i].Name == ChildrenFormName)
                 {
                     this.MdiChildren[i].Activate();
                     return true;
@@ -346,7 +346,7 @@ namespace PRIRALIO.SiglePhaseDlms
                     {
                         // A non-empty value under the meter section, keyed by the item Name, hides
                         // the item. A missing key shows it.
-                        string s = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
+                        string s = fvis.ReadStrValue(meter, m.DropDownItems[i].Name, "");
                         if (s != "")
                             m.DropDownItems[i].Visible = false;
                         else

@@ -358,7 +358,7 @@ namespace PRIRALIO.VALRARA
                 return true;
             for (int i = 0; i < this.MdiChildren.Length; i++)
             {
-                if (this.MdiChildren[i].Name.ToString() == ChildrenFormName)
+                if (this.MdiChildren[i].Name == ChildrenFormName)
                 {
                     this.MdiChildren[i].Activate();
                     return true;
@@ -545,7 +545,7 @@ namespace PRIRALIO.VALRARA
                             // A button is linked to a menu item by putting the item's Name in the
                             // button's Tag. btnExit's tag names no menu item, so its state is left
                             // as it was.
-                            if (m.DropDownItems[i].Name.ToString() == btn.Tag.ToString())
+                            if (m.DropDownItems[i].Name == btn.Tag.ToString())
                             {
                                 btn.Enabled = m.DropDownItems[i].Enabled;
                                 blnBreak = true;
@@ -601,7 +601,7 @@ namespace PRIRALIO.VALRARA
                 {
                     if (m.DropDownItems[i] is ToolStripMenuItem)
                     {
-                        string hidden = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
+                        string hidden = fvis.ReadStrValue(meter, m.DropDownItems[i].Name, "");
                         // Any non-empty value under the meter's section hides the item, whatever
                         // the value is. Visibility is applied recursively to sub-items.
                         if (hidden != "")

@@ -298,7 +298,7 @@ namespace PRIRALIO.ZENRATIX
             {
                 for (int i = 0; i < this.MdiChildren.Length; i++)
                 {
-                    if (this.MdiChildren[i].Name.ToString() == ChildrenFormName)
+                    if (this.MdiChildren[i].Name == ChildrenFormName)
                     {
                         this.MdiChildren[i].Activate();
                         return true;
@@ -417,7 +417,7 @@ namespace PRIRALIO.ZENRATIX
                 {
                     if (m.DropDownItems[i] is ToolStripMenuItem)
                     {
-                        string strVisId = fvis.ReadStrValue(meter, m.DropDownItems[i].Name.ToString(), "");
+                        string strVisId = fvis.ReadStrValue(meter, m.DropDownItems[i].Name, "");
                         if (strVisId != "")
                             m.DropDownItems[i].Visible = false;
                         else
