@@ -28,8 +28,8 @@ namespace PRIRALIO.FM1S
             GetLocalLanguage();
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
-            // Read once per instance. It becomes an empty string when sys.cfg lacks the key, and
-            // it feeds both the window title and the rights query.
+            // Read here and again by menuSelectMeterKind_Click. It becomes an empty string when
+            // sys.cfg lacks the key, and it feeds both the window title and the rights query.
             MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
             // The comparison ignores case. Only the admin operator keeps the role and user toolbar
             // buttons.
@@ -397,7 +397,7 @@ namespace PRIRALIO.FM1S
             // A cancelled selection leaves sys.cfg unread.
             IniFiles.IniFiles ini = new IniFiles.IniFiles();
             ini.IniFileName = Application.StartupPath + "\\sys.cfg";
-            string MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
+            MeterKind = ini.ReadStrValue("Config", "MeterKind", "");
         }
 
         private void menuSetCom_Click(object sender, EventArgs e)
