@@ -269,10 +269,11 @@ namespace PRIRALIO.FM1S
                     }
                 }
 
-                // If either read failed or was skipped, dtdate lacks its date or time part and
-                // ParseExact throws. The finally block still resets the meter and closes the port.
-                if (ckClock.Checked) 
-                    dtCustClock.Value = DateTime.ParseExact(dtdate, "dd/MM/yyyy HH:mm:ss", DateTimeFormatInfo.InvariantInfo);
+                // If either read failed or was skipped, dtdate lacks its date or time part and the
+                // picker keeps its value; a failed read is logged above.
+                DateTime clock;
+                if (ckClock.Checked && DateTime.TryParseExact(dtdate, "dd/MM/yyyy HH:mm:ss", DateTimeFormatInfo.InvariantInfo, DateTimeStyles.None, out clock)) 
+                    dtCustClock.Value = clock;
             }
             finally
             {
