@@ -483,7 +483,9 @@ namespace PRIRALIO.FM1S
 
                             }
                             // broad must hold 14 characters, yyyyMMddHHmmss, e.g. "20240305" +
-                            // "140709". If either read failed it is shorter, and Substring throws.
+                            // "140709". If either read failed it is shorter, and the broadcast is
+                            // not sent; a failed read is logged above.
+                            if (broad.Length < 14) continue;
                             DateTime date = new DateTime(Convert.ToInt32(broad.Substring(0, 4)), Convert.ToInt32(broad.Substring(4, 2)), Convert.ToInt32(broad.Substring(6, 2)), Convert.ToInt32(broad.Substring(8, 2)), Convert.ToInt32(broad.Substring(10, 2)), Convert.ToInt32(broad.Substring(12, 2))); 
                             TimeSpan ts;
                             ts = DateTime.Now - date;
