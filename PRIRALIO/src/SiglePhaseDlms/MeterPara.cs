@@ -347,7 +347,7 @@ namespace PRIRALIO.SiglePhaseDlms
                 string cmd = string.Empty;
                 string data = string.Empty;
                 string dataToWrite = string.Empty;
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < 5; i++)
                 {
                     Application.DoEvents();
                     if (stop)
@@ -384,6 +384,12 @@ namespace PRIRALIO.SiglePhaseDlms
                             else if (cbCountWay_WG.SelectedIndex == 1) dataToWrite = "1";
                             else if (cbCountWay_WG.SelectedIndex == 2) dataToWrite = "5";
                             else if (cbCountWay_WG.SelectedIndex == 3) dataToWrite = "7";
+                            break;
+                        case 4:
+                            if (!ckAesKey.Checked) continue;
+                            ID = 512007;
+                            ((Main_SiglePhaseDlms)main).WriteLogInRichedit(Color.Black, ckAesKey.Text + "......");
+                            dataToWrite = formatdata.AscToStrHex(txtAesKey.Text);
                             break;
                         default:
                             break;

@@ -370,7 +370,7 @@ namespace PRIRALIO.ThreePhaseBasic
                 string strMeterCmd = string.Empty;
                 string strValue = string.Empty;
                 
-                for (int i = 0; i < 5; i++)
+                for (int i = 0; i < 6; i++)
                 {
                     Application.DoEvents();
                     if (stop)
@@ -424,6 +424,13 @@ namespace PRIRALIO.ThreePhaseBasic
                             cmdid = 500054;
                             ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, cbDevice.Text + "......");
                             strValue = nudDevice.Value.ToString();
+                            break;
+                        case 5:
+                            if (!ckAesKey.Checked)
+                                continue;
+                            cmdid = 512007;
+                            ((Main_ThreePhaseBasic)main).WriteLogInRichedit(Color.Black, ckAesKey.Text + "......");
+                            strValue = formatdata.AscToStrHex(txtAesKey.Text);
                             break;
                     }
 
