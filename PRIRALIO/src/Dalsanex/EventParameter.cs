@@ -224,28 +224,28 @@ namespace PRIRALIO.Dalsanex
                         switch (k)
                         {
                             case 0:
-                                // A reading below the control's Minimum is raised to that Minimum,
-                                // because assigning a Value under the Minimum makes the
+                                // A reading outside the control's Minimum..Maximum is held to that
+                                // range, because assigning a Value outside it makes the
                                 // NumericUpDown setter throw.
-                                numLowVoltageValue1.Value = ConvertResult < numLowVoltageValue1.Minimum ? numLowVoltageValue1.Minimum : ConvertResult;
+                                numLowVoltageValue1.Value = ClampToRange(numLowVoltageValue1, ConvertResult);
                                 break;
                             case 1:
-                                numLowVoltageTime.Value = ConvertResult < numLowVoltageTime.Minimum ? numLowVoltageTime.Minimum : ConvertResult;
+                                numLowVoltageTime.Value = ClampToRange(numLowVoltageTime, ConvertResult);
                                 break;
                             case 2:
-                                numOverVoltageValue1.Value = ConvertResult < numOverVoltageValue1.Minimum ? numOverVoltageValue1.Minimum : ConvertResult;
+                                numOverVoltageValue1.Value = ClampToRange(numOverVoltageValue1, ConvertResult);
                                 break;
                             case 3:
-                                numOverVoltageTime.Value = ConvertResult < numOverVoltageTime.Minimum ? numOverVoltageTime.Minimum : ConvertResult;
+                                numOverVoltageTime.Value = ClampToRange(numOverVoltageTime, ConvertResult);
                                 break;
                             case 4:
-                                nudAbsenceVoltage.Value = ConvertResult < nudAbsenceVoltage.Minimum ? nudAbsenceVoltage.Minimum : ConvertResult;
+                                nudAbsenceVoltage.Value = ClampToRange(nudAbsenceVoltage, ConvertResult);
                                 break;
                             case 5:
-                                nudAbsenceTime.Value = ConvertResult < nudAbsenceTime.Minimum ? nudAbsenceTime.Minimum : ConvertResult;
+                                nudAbsenceTime.Value = ClampToRange(nudAbsenceTime, ConvertResult);
                                 break;
                             case 6:
-                                nudAbsenceCurrent.Value = ConvertResult < nudAbsenceCurrent.Minimum ? nudAbsenceCurrent.Minimum : ConvertResult;
+                                nudAbsenceCurrent.Value = ClampToRange(nudAbsenceCurrent, ConvertResult);
                                 break;
                         }
                     }
