@@ -4,6 +4,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Globalization;
+using System.Linq;
 using PRIRALIO;
 using IniFiles;
 
@@ -663,7 +664,8 @@ namespace PRIRALIO.FM1S
         private void deleteToolStripMenuItem_Click_1(object sender, EventArgs e)
         {
             int Index=0;
-            foreach (DataGridViewRow row in dataGridView1.SelectedRows)
+            // The highest Index goes first, so the slices still to be cut keep their offsets.
+            foreach (DataGridViewRow row in dataGridView1.SelectedRows.Cast<DataGridViewRow>().OrderByDescending(r => (int)r.Cells["Index"].Value))
             {	
                 Index=(int)row.Cells["Index"].Value;
                 // The offset is 12 * (Index - 1), e.g. Index 3 removes characters 24 to 35. This
