@@ -285,7 +285,7 @@ namespace PRIRALIO.ZENREVIK {
                 string sqlSelect = string.Empty;
                 string obis = string.Empty;
                 string writeData = string.Empty;
-                for (int i = 0; i < 5; i++) {//依次写入配置参数
+                for (int i = 0; i < 7; i++) {//依次写入配置参数
                     System.Windows.Forms.Application.DoEvents();
                     if (stop) return;
                     int cmdID = 0;
