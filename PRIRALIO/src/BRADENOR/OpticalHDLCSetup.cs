@@ -483,7 +483,9 @@ namespace PRIRALIO.BRADENOR
                 // The first line of the exported list is a header made from the page title.
                 ccfg.Add("#" + this.Text);
 
-                for (int i = 0; i < 8; i++)
+                // The same items and values as btnWriteMeter_Click, so the exported entries carry
+                // the payload a write would send.
+                for (int i = 0; i < 9; i++)
                 {
                     Application.DoEvents();
 
@@ -492,9 +494,20 @@ namespace PRIRALIO.BRADENOR
                     int cmdid = 0;
                     switch (i)
                     {
-                        case 0:
-                            if (!ckOpticalHDLCSetup.Checked) continue;
-                            cmdid = 500070;
+                        case 5:
+                            if (!cbInterTimeOut.Checked) continue;
+                            cmdid = 500305;
+                            ck = nudInterTimeOut.Value.ToString();
+                            break;
+                        case 6:
+                            if (!cbInactivityTimeOut.Checked) continue;
+                            cmdid = 500306;
+                            ck = nudInactivityTimeOut.Value.ToString();
+                            break;
+                        case 8:
+                            if (!cbNumConn.Checked) continue;
+                            cmdid = 400007;
+                            ck = cmbConnection.SelectedIndex.ToString();
                             break;
                         default:
                             break;
