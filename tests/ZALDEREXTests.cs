@@ -127,6 +127,23 @@ namespace Tests
         }
 
         [Fact]
+        public void ReadDemand_keeps_each_group_in_its_own_rows_when_a_time_read_fails()
+        {
+            string[] lines = System.IO.File.ReadAllLines(System.IO.Path.Combine(Root(), "stubs/meter/data/skat315e.txt"))
+                .Where(l => l.Trim() != "" && !l.StartsWith("#") && !l.StartsWith("obj 1 1.0.1.6.0.254")).ToArray();
+            using (StandInMeter.OnTcp("meter.txt", "00000000", "17", lines.Concat(new[] { "model " + Model }).ToArray()))
+                InWindow("ZALDEREX", m =>
+                {
+                    ReadDemand screen = (ReadDemand)Open((Main_ZALDEREX)m, "ReadDemand");
+                    Find<Button>(screen, "btnReadMeter").PerformClick();
+                    DataGridView grid = Find<DataGridView>(screen, "dataGridView1");
+                    Assert.Equal(4, grid.Rows.Count);
+                    Assert.Null(grid.Rows[0].Cells["ReturnData"].Value);
+                    Assert.Equal("0.3 kvar--15/01/2026 12:00:00", Cell(grid, 2, "ReturnData"));
+                });
+        }
+
+        [Fact]
         public void BillingData_reads_the_monthly_and_the_daily_energies()
         {
             WithMeter("ZALDEREX", Model, m =>

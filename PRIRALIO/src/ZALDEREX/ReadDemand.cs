@@ -331,13 +331,13 @@ namespace PRIRALIO.ZALDEREX
                     {
                         (main as PRIRALIO.ZALDEREX.Main_ZALDEREX).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                         ShowDataEx(data, offset);
-                        // offset is the grid index where the next group's rows begin. It moves on
-                        // by the item count only after the values have been shown.
-                        offset += num;
                         dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                     }
                     else
                         (main as PRIRALIO.ZALDEREX.Main_ZALDEREX).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                    // offset is the grid index where the next group's rows begin. It moves past
+                    // this group's rows whether or not its values could be read.
+                    offset += num;
                 }//正向有功
                 
 
@@ -359,11 +359,11 @@ namespace PRIRALIO.ZALDEREX
                     {
                         (main as PRIRALIO.ZALDEREX.Main_ZALDEREX).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                         ShowDataEx(data, offset);
-                        offset += num;
                         dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                     }
                     else
                         (main as PRIRALIO.ZALDEREX.Main_ZALDEREX).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                    offset += num;
                 }//正向无功
 
                 (main as PRIRALIO.ZALDEREX.Main_ZALDEREX).WriteLogInRichedit(Color.Black, lang.GetLanguage("DemandData_Apparent") + "......");
@@ -384,11 +384,11 @@ namespace PRIRALIO.ZALDEREX
                     {
                         (main as PRIRALIO.ZALDEREX.Main_ZALDEREX).WriteLogInRichedit(Color.Black, lang.GetLanguage("Success") + "\r");
                         ShowDataEx(data, offset);
-                        offset += num;
                         dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                     }
                     else
                         (main as PRIRALIO.ZALDEREX.Main_ZALDEREX).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                    offset += num;
                 }
 
                 (main as PRIRALIO.ZALDEREX.Main_ZALDEREX).WriteLogInRichedit(Color.Black, lang.GetLanguage("DemandData_Total") + "......");
@@ -411,11 +411,11 @@ namespace PRIRALIO.ZALDEREX
                         // The total group is formatted by ShowData rather than ShowDataEx, so its
                         // values go through GetDetailData_DLMS instead of GetDetailData_DLMS_MD.
                         ShowData(data, offset);
-                        offset += num;
                         dataGridView1.CurrentCell = dataGridView1.Rows[dataGridView1.Rows.Count - 1].Cells[0];
                     }
                     else
                         (main as PRIRALIO.ZALDEREX.Main_ZALDEREX).WriteLogInRichedit(Color.Red, lang.GetLanguage("Failure") + "(" + protocol.ReturnErrorInfo + ")\r");
+                    offset += num;
                 }
 
             }
