@@ -19,7 +19,7 @@ namespace Tests
             Assert.Equal("1200", ini.ReadStrValue("Com", "baudrate", "x"));
             Assert.Equal("COM1", ini.ReadStrValue("COM", "COM", "COM1"));
             Assert.Equal("Счётчик", ini.ReadStrValue_Unicode("language", "TITLE", ""));
-            Assert.Equal("Missing", ini.ReadStrValue_Unicode("Language", "Missing", ""));
+            Assert.Equal("Fallback", ini.ReadStrValue_Unicode("Language", "Missing", "Fallback"));
             Assert.DoesNotContain("CN8N403", File.ReadAllText(file));
             File.Delete(file);
         }

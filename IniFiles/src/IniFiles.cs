@@ -76,10 +76,9 @@ namespace IniFiles
             // The decoded string spans the whole buffer, padding included; bufLen is the character
             // count the API copied, so only that prefix is kept.
             s = s.Substring(0, bufLen);
-            // An empty result, found empty or not found alike, falls back to the key itself, not
-            // to DefauleValue.
+            // An empty result, found empty or not found alike, falls back to DefauleValue.
             if (s == string.Empty)
-                s = Key;
+                s = DefauleValue;
             return s.Trim();
         }
     }
