@@ -237,5 +237,31 @@ namespace Tests
                 wrong.CloseCom();
             }
         }
+
+        [Fact]
+        public void IecExecuteAnsweredWithAnErrorMessageFails()
+        {
+            using (var pty = new Pty())
+            using (var meter = new System.IO.FileStream(pty.Dir + "/meter", System.IO.FileMode.Open, System.IO.FileAccess.ReadWrite, System.IO.FileShare.ReadWrite, 1))
+            {
+                // The meter end answers the E2 command (up to its ETX and BCC) with an IEC error message.
+                var answer = System.Threading.Tasks.Task.Run(() =>
+                {
+                    for (int b = 0; b != 3; )
+                        b = meter.ReadByte();
+                    meter.ReadByte();
+                    meter.Write(Encoding.ASCII.GetBytes("\u0002(ERROR)\u0003Z"), 0, 10);
+                    meter.Flush();
+                });
+                var iec = new communication.IEC62056_21 { AcitveFrameCountAddEvent = false };
+                iec.Setcom(pty.Dir + "/com", 9600, 7, 1);
+                string err = "", show = "";
+                bool sendNrec = false;
+                Assert.False(iec.ExcuteOrder("", "C.R.1", "", "", false, ref err, ref show, ref sendNrec, 5, 2000));
+                Assert.Equal("Er8", err);
+                Assert.True(answer.Wait(2000));
+                iec.Close_port();
+            }
+        }
     }
 }

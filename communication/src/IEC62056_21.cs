@@ -1352,6 +1352,18 @@ namespace communication
                     ErrFlag = "Er: Invalid data!"; return false;
                 }
 
+                if (delay_occur || buffer_receive == "") //over time
+                {
+                    if (buffer_receive.Trim() == "")
+                    {
+                        ErrFlag = "Er2"; //failed
+                    }
+                    else
+                        ErrFlag = "Er6"; //overtime
+                    return false;
+
+                }
+
                 if (buffer_receive[0] == 0x15 )
                 {
                     ErrFlag = "Er8"; 
@@ -1363,6 +1375,18 @@ namespace communication
                 if (buffer_receive.ToLower().Contains("not support" + (char)0x03))//Not supported
                 {
                     ErrFlag = "Er: Not support"; return false;
+                }
+
+                if (!checkBCC) //BCC error
+                {
+                    ErrFlag = "Er5"; return false;
+                }
+
+                // Only an acknowledgement means the command was carried out.
+                if (buffer_receive[0] != 0x06)
+                {
+                    ErrFlag = "Er8";
+                    return false;
                 }
 
                 ErrFlag = "";
