@@ -1265,8 +1265,18 @@ namespace communication
                     ErrFlag = "Er: Invalid data!"; return false;
                 }
 
-                // Unlike WriteToMeter, there is no timeout test and no ACK test. An empty reply
-                // throws here, and the catch reports Er2.
+                if (delay_occur || buffer_receive == "") //over time
+                {
+                    if (buffer_receive.Trim() == "")
+                    {
+                        ErrFlag = "Er2"; //failed
+                    }
+                    else
+                        ErrFlag = "Er6"; //overtime
+                    return false;
+
+                }
+
                 if (buffer_receive[0] == 0x15)
                 {
                     ErrFlag = "Er8";
@@ -1282,6 +1292,13 @@ namespace communication
                 if (!checkBCC) //BCC error
                 {
                     ErrFlag = "Er5"; return false;
+                }
+
+                // Only an acknowledgement means the time was written.
+                if (buffer_receive[0] != 0x06)
+                {
+                    ErrFlag = "Er8";
+                    return false;
                 }
 
                 ErrFlag = "";
