@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.IO.Ports;
 using System.Net;
@@ -126,6 +127,52 @@ namespace Tests
             finally
             {
                 if (com != null) com.Close();
+                socat.Kill();
+                socat.WaitForExit();
+            }
+        }
+
+        [Fact]
+        public void ComPortSMSDecodesTheTimeOfAMessageReadInAnyCulture()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "netcommsms" + Process.GetCurrentProcess().Id);
+            Directory.CreateDirectory(dir);
+            string port = Path.Combine(dir, "com"), far = Path.Combine(dir, "far");
+            Process socat = Process.Start(new ProcessStartInfo("socat",
+                "pty,raw,echo=0,link=" + port + " pty,raw,echo=0,link=" + far) { UseShellExecute = false });
+            ComPortSMS modem = null;
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            try
+            {
+                for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(far)); i++)
+                    Thread.Sleep(100);
+                modem = new ComPortSMS(port);
+                modem.StartListen();
+                Assert.True(modem.IsOpen);
+                // Message 1 from +70000000010, sent 2024-05-12 16:34:56, 7-bit text "hello".
+                string reply = "AT+CMGR=1\r\r\n+CMGR: 0,,24\r\n"
+                    + "07917000000000F1040B917000000010F1000042502161436500" + "05E8329BFD06\r\n\r\nOK\r\n";
+                using (FileStream modemEnd = new FileStream(far, FileMode.Open, FileAccess.ReadWrite))
+                {
+                    byte[] bytes = Encoding.ASCII.GetBytes(reply);
+                    modemEnd.Write(bytes, 0, bytes.Length);
+                    modemEnd.Flush();
+                    for (int i = 0; i < 50 && modem.Port.BytesToRead < bytes.Length; i++)
+                        Thread.Sleep(100);
+                    // A machine set to Arabic (Saudi Arabia), whose calendar is not the Gregorian one.
+                    Thread.CurrentThread.CurrentCulture = new CultureInfo("ar-SA");
+                    // Mono's SerialPort raises no DataReceived: hand the answer over as the example does.
+                    modem.DataEvent(modem.Port, null);
+                }
+                Assert.Equal(1, modem.SMSList.Count);
+                SMSInfo sms = (SMSInfo)modem.SMSList[0];
+                Assert.Equal("hello", sms.Message);
+                Assert.Equal(new DateTime(2024, 5, 12, 16, 34, 56), sms.RcvTime);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+                if (modem != null) modem.Close();
                 socat.Kill();
                 socat.WaitForExit();
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Text;
 
 namespace NetComm
@@ -426,9 +427,9 @@ namespace NetComm
             totalMsg[2] = message; //--信息内容
 
             smsInfo.EndTel = GT;
-            // This parses a date text with Chinese year, month and day marks, so the result
-            // depends on the current culture accepting that form.
-            smsInfo.RcvTime = DateTime.Parse(dt);
+            // The date text with Chinese year, month and day marks is parsed by its exact form,
+            // whatever the current culture and its calendar.
+            smsInfo.RcvTime = DateTime.ParseExact(dt, "yyyy年MM月dd日 HH:mm:ss", CultureInfo.InvariantCulture);
             smsInfo.Message = message;
 
 
