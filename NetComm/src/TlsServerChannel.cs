@@ -85,6 +85,7 @@ namespace NetComm
 				mtlsServerThread.str_sub_ca_pem=sub_ca_pem;
 				mtlsServerThread.str_server_pem=server_pem;
 				mtlsServerThread.str_server_key_pem=server_key_pem;
+				mtlsServerThread.str_password=password;
 
 				mtlsServerThread.mDataReceived+=
 					new tlsServerThread.DataReceived(mServerThread_mDataReceived);
