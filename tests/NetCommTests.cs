@@ -8,6 +8,13 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
 using NetComm;
+using Org.BouncyCastle.Asn1.TeleTrust;
+using Org.BouncyCastle.Asn1.X9;
+using Org.BouncyCastle.Crypto.Parameters;
+using Org.BouncyCastle.Crypto.Signers;
+using Org.BouncyCastle.Math;
+using Org.BouncyCastle.Math.EC;
+using Org.BouncyCastle.Utilities.Encoders;
 using Xunit;
 
 namespace Tests
@@ -98,6 +105,24 @@ namespace Tests
             {
                 server.Stop();
             }
+        }
+
+        [Fact]
+        public void TlsServerVerifiesASignatureWithThePublicKeyPassedIn()
+        {
+            X9ECParameters curve = TeleTrusTNamedCurves.GetByName("brainpoolP256r1");
+            ECDomainParameters domain = new ECDomainParameters(curve.Curve, curve.G, curve.N, curve.H);
+            BigInteger d = new BigInteger("5F3A9C1E7B2D4F6081A3C5E7092B4D6F", 16);
+            ECPoint q = domain.G.Multiply(d).Normalize();
+            string x = q.AffineXCoord.ToBigInteger().ToString(16), y = q.AffineYCoord.ToBigInteger().ToString(16);
+            string hash = "1BD4ED430B0F384B4E8D458EFF1A8A553286D7AC21CB2F6806172EF5F94A06AD";
+            ECDsaSigner signer = new ECDsaSigner();
+            signer.Init(true, new ECPrivateKeyParameters(d, domain));
+            BigInteger[] rs = signer.GenerateSignature(Hex.Decode(hash));
+            TlsServer server = new TlsServer();
+            Assert.True(server.VerifySignature(x, y, hash, rs[0].ToString(16), rs[1].ToString(16)));
+            // The same signature does not hold for another message.
+            Assert.False(server.VerifySignature(x, y, "2" + hash.Substring(1), rs[0].ToString(16), rs[1].ToString(16)));
         }
 
         [Fact]

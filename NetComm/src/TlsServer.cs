@@ -597,14 +597,6 @@ namespace NetComm
         /// <returns></returns>
         public bool VerifySignature(string pPublicKeyX, string pPublicKeyY, string pMessageHash, string pSignatureX, string pSignatureY)
         {
-            //读取公钥
-            X509CertificateStructure s = TlsTestUtilities.LoadCertificateResource("E:\\tls\\server.pem");
-            // The public key comes from a certificate file at a fixed path; the key arguments do
-            // not take part.
-            byte[] pubKeyData = s.SubjectPublicKeyInfo.PublicKeyData.GetOctets();
-            // X is the first 64 hex characters and Y the rest. This assumes 32-byte coordinates.
-            string pubKeyText = Hex.ToHexString(pubKeyData).Substring(2);//去除前面的04
-
             X9ECParameters x9ECParameters = TeleTrusTNamedCurves.GetByName("brainpoolP256r1");
             ECDomainParameters domainParameters = new ECDomainParameters(
                     x9ECParameters.Curve,
@@ -614,8 +606,9 @@ namespace NetComm
             // pMessageHash is decoded and used as the digest as it is; it is not hashed again
             // here.
             byte[] message = Hex.Decode(pMessageHash);
-            Org.BouncyCastle.Math.BigInteger x = new Org.BouncyCastle.Math.BigInteger(pubKeyText.Substring(0, 64), 16);
-            Org.BouncyCastle.Math.BigInteger y = new Org.BouncyCastle.Math.BigInteger(pubKeyText.Substring(64), 16);
+            // The public key is the point of the X and Y passed in, as hex.
+            Org.BouncyCastle.Math.BigInteger x = new Org.BouncyCastle.Math.BigInteger(pPublicKeyX, 16);
+            Org.BouncyCastle.Math.BigInteger y = new Org.BouncyCastle.Math.BigInteger(pPublicKeyY, 16);
             Org.BouncyCastle.Math.EC.ECPoint ecPoint = domainParameters.Curve.CreatePoint(x, y, false);
             ECPublicKeyParameters keyParameters = new ECPublicKeyParameters(ecPoint, domainParameters);
             // The signature is r and s as hex, for example the two 64-character halves produced by
