@@ -126,6 +126,13 @@ namespace Tests
         }
 
         [Fact]
+        public void TlsServerWakeUpReportsAKeyFileThatCannotBeRead()
+        {
+            TlsServer server = new TlsServer();
+            Assert.ThrowsAny<IOException>(() => server.WakeUp(Path.Combine(Certs(), "no_such_key.pem"), "1ABC0112345678", ""));
+        }
+
+        [Fact]
         public void ComPortRaisesRecvDataWithTheBytesReceived()
         {
             string dir = Path.Combine(Path.GetTempPath(), "netcomm" + Process.GetCurrentProcess().Id);

@@ -720,13 +720,13 @@ namespace NetComm
             {
                 try
                 {
-                    // Up to 11 attempts, 500 ms apart. If all fail, k stays empty and an empty
-                    // array is returned.
+                    // Up to 11 attempts, 500 ms apart. If all fail, the error of the last one
+                    // goes to the caller, instead of an empty signature.
                     if (k1++ > 10) break;
                     k = GenerateSignature(strKeyCer, bbuffer);
                     break;
                 }
-                catch (System.Exception eX)
+                catch (System.Exception eX) when (k1 <= 10)
                 {
                     Thread.Sleep(500);
                     continue;
