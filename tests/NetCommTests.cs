@@ -100,6 +100,10 @@ namespace Tests
                 // The server sees the client's close_notify (and closing its channel must not recurse).
                 client.Close();
                 Assert.True(closed.WaitOne(5000));
+                // and drops the closed channel from its table.
+                for (int i = 0; i < 50 && server.TlsClientsTable.Count > 0; i++)
+                    Thread.Sleep(100);
+                Assert.Equal(0, server.TlsClientsTable.Count);
             }
             finally
             {

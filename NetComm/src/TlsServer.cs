@@ -247,6 +247,12 @@ namespace NetComm
             // The channel's Close raises ClientClose again: unsubscribe first, or this recurses
             // until the stack overflows.
             ISChannel.ClientClose -= new ListenEvent(tlsChannel_ClientClose);
+            // The closed channel leaves the table, unless a newer channel has taken its ID.
+            lock (RecvLock)
+            {
+                if (TlsClientsTable[ISChannel.ChannelID] == ISChannel)
+                    TlsClientsTable.Remove(ISChannel.ChannelID);
+            }
             ISChannel.Close();
         }
 
@@ -311,9 +317,9 @@ namespace NetComm
         /// </summary>  
         public void CloseAllClient()
         {
-            // Each channel is closed first; the table is cleared only after the loop, since
-            // changing a Hashtable while enumerating it throws.
-            foreach (IChannel channel in TlsClientsTable.Values)
+            // The loop runs over a copy, since closing a channel removes it from the table and
+            // changing a Hashtable while enumerating it throws; the table is cleared after it.
+            foreach (IChannel channel in new ArrayList(TlsClientsTable.Values))
             {
                 channel.Close();
             }
