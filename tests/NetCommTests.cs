@@ -4,6 +4,7 @@ using System.Globalization;
 using System.IO;
 using System.IO.Ports;
 using System.Net;
+using System.Net.Sockets;
 using System.Runtime.CompilerServices;
 using System.Text;
 using System.Threading;
@@ -67,6 +68,29 @@ namespace Tests
         }
 
         [Fact]
+        public void TcpChannelSendReportsAConnectionResetByThePeer()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 15113);
+            listener.Start();
+            Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
+            try
+            {
+                socket.Connect(IPAddress.Loopback, 15113);
+                TcpChannel channel = new TcpChannel(socket);
+                // The far end drops the connection with a reset.
+                using (Socket peer = listener.AcceptSocket())
+                    peer.LingerState = new LingerOption(true, 0);
+                Thread.Sleep(200);
+                Assert.Throws<SocketException>(() => channel.Send(Encoding.ASCII.GetBytes("ping")));
+            }
+            finally
+            {
+                socket.Close();
+                listener.Stop();
+            }
+        }
+
+        [Fact]
         public void TlsClientExchangesWithTlsServerAndCloses()
         {
             TlsServer server = new TlsServer(IPAddress.Loopback, 15112);
@@ -104,6 +128,45 @@ namespace Tests
                 for (int i = 0; i < 50 && server.TlsClientsTable.Count > 0; i++)
                     Thread.Sleep(100);
                 Assert.Equal(0, server.TlsClientsTable.Count);
+            }
+            finally
+            {
+                server.Stop();
+            }
+        }
+
+        [Fact]
+        public void TlsServerChannelSendReportsAClosedConnection()
+        {
+            TlsServer server = new TlsServer(IPAddress.Loopback, 15114);
+            server.str_sub_ca_pem_path = Path.Combine(Certs(), "sub_ca.pem");
+            server.str_server_pem_path = Path.Combine(Certs(), "server.pem");
+            server.str_server_key_pem_path = Path.Combine(Certs(), "server_key.pem");
+            IChannel channel = null;
+            ManualResetEvent closed = new ManualResetEvent(false);
+            server.ClientConn += (s, e) => channel = e.Channel;
+            server.ClientClose += (s, e) => closed.Set();
+            server.StartListen();
+            TlsClientChannel client = new TlsClientChannel();
+            client.str_client_pem_path = Path.Combine(Certs(), "client.pem");
+            client.str_client_key_pem_path = Path.Combine(Certs(), "client_key.pem");
+            client.str_sub_ca_pem_path = Path.Combine(Certs(), "sub_ca.pem");
+            bool connected = false;
+            client.ClientConnect += (s, e) => connected = true;
+            try
+            {
+                for (int i = 0; i < 20 && !connected; i++)
+                {
+                    client.Connect("127.0.0.1", 15114);
+                    if (!connected) Thread.Sleep(250);
+                }
+                Assert.True(connected);
+                for (int i = 0; i < 50 && channel == null; i++)
+                    Thread.Sleep(100);
+                client.Close();
+                Assert.True(closed.WaitOne(5000));
+                // The client has gone: a send on its channel fails, and says so.
+                Assert.ThrowsAny<IOException>(() => channel.Send(Encoding.ASCII.GetBytes("ping")));
             }
             finally
             {

@@ -188,7 +188,8 @@ namespace NetComm
             try
             {
                 // The lock keeps concurrent Send calls from interleaving bytes. SendTime is
-                // updated only after a send on a connected socket returns.
+                // updated only after a send on a connected socket returns. A dropped or reset
+                // connection goes to the caller as the socket's exception.
                 lock (oLock)
                 {
                     if (this.socket != null && this.socket.Connected)
@@ -200,7 +201,7 @@ namespace NetComm
 
                 }
             }
-            catch(Exception)
+            catch(Exception ex) when (!(ex is SocketException || ex is ObjectDisposedException))
             {
             }
           

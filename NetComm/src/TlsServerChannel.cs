@@ -161,14 +161,14 @@ namespace NetComm
 		/// <param name="bData">数据</param>
         public void Send(Byte[] bData) {
             try {
-                // Sends from several threads are serialised on oLock; any failure is ignored and
-                // nothing reaches the caller.
+                // Sends from several threads are serialised on oLock; a closed or dropped
+                // connection goes to the caller as the stream's exception.
                 lock (oLock) {
                     if (mtlsServerThread != null) {
                         mtlsServerThread.Write(bData);
                     }
                 }
-            } catch (Exception) {
+            } catch (Exception ex) when (!(ex is IOException || ex is ObjectDisposedException)) {
             }
         }
 
