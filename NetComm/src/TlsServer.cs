@@ -728,7 +728,7 @@ namespace NetComm
                 {
                     // Up to 11 attempts, 500 ms apart. If all fail, the error of the last one
                     // goes to the caller, instead of an empty signature.
-                    if (k1++ > 10) break;
+                    k1++;
                     k = GenerateSignature(strKeyCer, bbuffer);
                     break;
                 }
