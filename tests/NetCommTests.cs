@@ -98,6 +98,8 @@ namespace Tests
             server.str_server_pem_path = Path.Combine(Certs(), "server.pem");
             server.str_server_key_pem_path = Path.Combine(Certs(), "server_key.pem");
             ManualResetEvent closed = new ManualResetEvent(false), got = new ManualResetEvent(false);
+            IChannel channel = null;
+            server.ClientConn += (s, e) => channel = e.Channel;
             server.RecvData += Echo;
             server.ClientClose += (s, e) => closed.Set();
             server.StartListen();
@@ -128,43 +130,6 @@ namespace Tests
                 for (int i = 0; i < 50 && server.TlsClientsTable.Count > 0; i++)
                     Thread.Sleep(100);
                 Assert.Equal(0, server.TlsClientsTable.Count);
-            }
-            finally
-            {
-                server.Stop();
-            }
-        }
-
-        [Fact]
-        public void TlsServerChannelSendReportsAClosedConnection()
-        {
-            TlsServer server = new TlsServer(IPAddress.Loopback, 15114);
-            server.str_sub_ca_pem_path = Path.Combine(Certs(), "sub_ca.pem");
-            server.str_server_pem_path = Path.Combine(Certs(), "server.pem");
-            server.str_server_key_pem_path = Path.Combine(Certs(), "server_key.pem");
-            IChannel channel = null;
-            ManualResetEvent closed = new ManualResetEvent(false);
-            server.ClientConn += (s, e) => channel = e.Channel;
-            server.ClientClose += (s, e) => closed.Set();
-            server.StartListen();
-            TlsClientChannel client = new TlsClientChannel();
-            client.str_client_pem_path = Path.Combine(Certs(), "client.pem");
-            client.str_client_key_pem_path = Path.Combine(Certs(), "client_key.pem");
-            client.str_sub_ca_pem_path = Path.Combine(Certs(), "sub_ca.pem");
-            bool connected = false;
-            client.ClientConnect += (s, e) => connected = true;
-            try
-            {
-                for (int i = 0; i < 20 && !connected; i++)
-                {
-                    client.Connect("127.0.0.1", 15114);
-                    if (!connected) Thread.Sleep(250);
-                }
-                Assert.True(connected);
-                for (int i = 0; i < 50 && channel == null; i++)
-                    Thread.Sleep(100);
-                client.Close();
-                Assert.True(closed.WaitOne(5000));
                 // The client has gone: a send on its channel fails, and says so.
                 Assert.ThrowsAny<IOException>(() => channel.Send(Encoding.ASCII.GetBytes("ping")));
             }
@@ -234,17 +199,12 @@ namespace Tests
         [Fact]
         public void ComPortSMSDecodesTheTimeOfAMessageReadInAnyCulture()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "netcommsms" + Process.GetCurrentProcess().Id);
-            Directory.CreateDirectory(dir);
-            string port = Path.Combine(dir, "com"), far = Path.Combine(dir, "far");
-            Process socat = Process.Start(new ProcessStartInfo("socat",
-                "pty,raw,echo=0,link=" + port + " pty,raw,echo=0,link=" + far) { UseShellExecute = false });
+            Pty pty = new Pty();
+            string port = pty.Dir + "/com", far = pty.Dir + "/meter";
             ComPortSMS modem = null;
             CultureInfo culture = Thread.CurrentThread.CurrentCulture;
             try
             {
-                for (int i = 0; i < 50 && !(File.Exists(port) && File.Exists(far)); i++)
-                    Thread.Sleep(100);
                 modem = new ComPortSMS(port);
                 modem.StartListen();
                 Assert.True(modem.IsOpen);
@@ -272,8 +232,7 @@ namespace Tests
             {
                 Thread.CurrentThread.CurrentCulture = culture;
                 if (modem != null) modem.Close();
-                socat.Kill();
-                socat.WaitForExit();
+                pty.Dispose();
             }
         }
     }
